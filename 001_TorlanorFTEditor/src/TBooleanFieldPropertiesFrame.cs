@@ -1,0 +1,110 @@
+namespace Torlanor.FTEditor
+{
+    using System;
+    using System.ComponentModel;
+    using Borland.Delphi;
+    using Torlanor.FieldedText;
+    using Borland.Delphi.System;
+    using Borland.Vcl;
+
+    [Borland.Delphi.TUnitName("Torlanor.FTEditor.BooleanFieldPropertiesFrame")]
+    public class TBooleanFieldPropertiesFrame: TBaseFieldPropertiesFrame
+    {
+        /// <summary>
+        /// Value 3 is passed as the mask to the styles editor and to every save. It limits which
+        /// TBooleanStyles bits this frame changes.
+        /// </summary>
+        private const TBooleanStyles StylesMask = (TBooleanStyles)3;
+
+        public TLabel Label6;
+        public TEdit TrueTextEdit;
+        public TLabel Label27;
+        public TEdit FalseTextEdit;
+        public TLabel Label28;
+        public TEdit StylesEdit;
+        public TButton StylesButton;
+        public TCheckBox ConstantValueCheckBox;
+
+        /// <summary>
+        /// Opens the styles editor using the stored value and the mask. The result is saved only if
+        /// the editor reports acceptance.
+        /// </summary>
+        public void StylesButtonClick(System.Object Sender)
+        {
+            TBooleanStyles oldValue;
+            string s;
+            TBooleanStyles maskValue;
+            oldValue = (TBooleanStyles)FBinder.GetPropertyValue(StylesEdit, FFieldIndex);
+            maskValue = StylesMask;
+            if (FBinder.EditBooleanStyles(this, StylesEdit.Text, oldValue, maskValue, out s))
+            {
+                StylesEdit.Text = s;
+                FBinder.SaveBooleanStylesEdit(StylesEdit, FFieldIndex, maskValue);
+            }
+        }
+
+        public void StylesEditExit(System.Object Sender)
+        {
+            FBinder.SaveBooleanStylesEdit((TEdit)Sender, FFieldIndex, StylesMask);
+        }
+
+        public void StylesEditKeyPress(
+            System.Object Sender, ref char Key
+        )
+        {
+            FBinder.HandleBooleanStylesEditKeyPress((TEdit)Sender, FFieldIndex, StylesMask, ref Key);
+        }
+
+        public TBooleanFieldPropertiesFrame(System.ComponentModel.Component AOwner)
+            : base(AOwner)
+        {
+            FalseTextEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piFalseText);
+            TrueTextEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piTrueText);
+            StylesEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piBooleanStyles);
+            ConstantValueCheckBox.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piBooleanValue);
+        }
+
+        /// <summary>
+        /// This override increments the loading counter itself, because base.Refresh has already
+        /// decremented it. Without that, the load of ConstantValueCheckBox below would be saved
+        /// back as a user click.
+        /// </summary>
+        public override void Refresh()
+        {
+            int r;
+            base.Refresh();
+            FLoadingControlsCount = 
+                checked((FLoadingControlsCount + 1));
+            try
+            {
+                FBinder.LoadStringEdit(FalseTextEdit, FFieldIndex);
+                FBinder.LoadStringEdit(TrueTextEdit, FFieldIndex);
+                FBinder.LoadBooleanStylesEdit(StylesEdit, FFieldIndex);
+                // As with the other constant values, the checkbox is live only for a constant,
+                // non-null field. Otherwise it is disabled and unchecked.
+                if (!ConstantCheckBox.Checked || NullConstantCheckBox.Checked)
+                    r = 0;
+                else
+                    r = 1;
+                bool b = r != 0;
+                ConstantValueCheckBox.Enabled = b;
+                if (b)
+                    FBinder.LoadCheckBox(ConstantValueCheckBox, FFieldIndex);
+                else
+                    ConstantValueCheckBox.Checked = false;
+            }
+            finally
+            {
+                FLoadingControlsCount = 
+                    checked((FLoadingControlsCount - 1));
+            }
+        }
+
+        static TBooleanFieldPropertiesFrame()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.BooleanFieldPropertiesFrame).TypeHandle);
+        }
+
+    }
+
+}

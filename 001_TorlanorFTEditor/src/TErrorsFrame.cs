@@ -1,0 +1,147 @@
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Vcl.Units;
+using System;
+using System.ComponentModel;
+namespace Torlanor.FTEditor
+{
+	/// <summary>
+	/// Shows the parse error reported by the engine, with where it happened, or clears those
+	/// details when the engine reports success.
+	/// </summary>
+	public class TErrorsFrame: TEditorFrame
+	{
+		#region Designer Managed Code
+		public Borland.Vcl.TMemo ErrorsMemo;
+		public Borland.Vcl.TFlowPanel TopFlowPanel;
+		public Borland.Vcl.TPanel LinePanel;
+		public Borland.Vcl.TLabel Label1;
+		public Borland.Vcl.TEdit LineEdit;
+		public Borland.Vcl.TPanel LinePosPanel;
+		public Borland.Vcl.TLabel Label2;
+		public Borland.Vcl.TEdit LinePosEdit;
+		public Borland.Vcl.TPanel FilePosPanel;
+		public Borland.Vcl.TLabel Label3;
+		public Borland.Vcl.TEdit FilePosEdit;
+		public Borland.Vcl.TPanel RecordPanel;
+		public Borland.Vcl.TLabel Label4;
+		public Borland.Vcl.TEdit RecordEdit;
+		public Borland.Vcl.TPanel TablePanel;
+		public Borland.Vcl.TLabel Label5;
+		public Borland.Vcl.TEdit TableEdit;
+		public Borland.Vcl.TPanel ActiveIndexPanel;
+		public Borland.Vcl.TLabel Label6;
+		public Borland.Vcl.TEdit ActiveIndexEdit;
+		public Borland.Vcl.TPanel ItemIndexPanel;
+		public Borland.Vcl.TLabel Label7;
+		public Borland.Vcl.TEdit ItemIndexEdit;
+		public Borland.Vcl.TPanel FieldPanel;
+		public Borland.Vcl.TLabel Label8;
+		public Borland.Vcl.TEdit FieldEdit;
+		public Borland.Vcl.TPanel SequencePanel;
+		public Borland.Vcl.TLabel Label9;
+		public Borland.Vcl.TEdit SequenceEdit;
+		public Borland.Vcl.TSplitter TopSplitter;
+		#endregion
+
+		/// <summary>
+		/// When true, the memo holds only the newest message, and success empties it rather than
+		/// logging a line.
+		/// </summary>
+		internal bool FOnlyShowLastError;
+
+		#region updating
+		internal void HandleErrorEvent(string errorText)
+		{
+			Torlanor.FieldedText.TFieldedTextField myTField;
+			// Every message is stamped with the current local time to tell repeated parses apart.
+			errorText = DateTime.Now + "> " + errorText;
+			if ((FOnlyShowLastError))
+			{
+				ErrorsMemo.Text = errorText;
+			}
+			else
+			{
+				ErrorsMemo.Lines.Add(errorText);
+			}
+			// The position values are read from the engine at the moment the event arrives, so
+			// they describe the parse that just failed.
+			LineEdit.Text = FEditEngine.LineNumber.ToString();
+			LinePosEdit.Text = FEditEngine.LinePos.ToString();
+			RecordEdit.Text = FEditEngine.RecordNumber.ToString();
+			ActiveIndexEdit.Text = FEditEngine.ActiveItemNumber.ToString();
+			myTField = FEditEngine.CurrentField;
+			// An error can occur outside any field, and then the field box is blanked so a stale
+			// name does not remain.
+			if (myTField != null)
+			{
+				FieldEdit.Text = myTField.Name;
+			}
+			else
+			{
+				FieldEdit.Text = "";
+			}
+		}
+
+		internal void HandleSuccessEvent()
+		{
+			if ((FOnlyShowLastError))
+			{
+				ErrorsMemo.Text = "";
+			}
+			else
+			{
+				ErrorsMemo.Lines.Add(DateTime.Now + ">  Success");
+			}
+			// Success clears every position box, including ones this frame never fills on error.
+			LineEdit.Text = "";
+			LinePosEdit.Text = "";
+			RecordEdit.Text = "";
+			ActiveIndexEdit.Text = "";
+			FieldEdit.Text = "";
+			SequenceEdit.Text = "";
+			ItemIndexEdit.Text = "";
+			FilePosEdit.Text = "";
+			TableEdit.Text = "";
+		}
+
+		#endregion
+		#region overrides
+		protected internal override int GetInitialHeight()
+		{
+			return 50;
+		}
+
+		protected internal override int GetInitialWidth()
+		{
+			return 300;
+		}
+		#endregion
+		static TErrorsFrame()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.ErrorsFrame).TypeHandle);
+		}
+		public TErrorsFrame(System.ComponentModel.Component AOwner) : base(AOwner)
+		{
+			FOnlyShowLastError = true;
+			// The memo starts empty, so nothing is shown until the first parse result arrives.
+			ErrorsMemo.Text = "";
+		}
+		#region other overrides
+		public override void Prepare(TEditEngine myEditEngine, TBinder myBinder)
+		{
+			base.Prepare(myEditEngine, myBinder);
+			FEditEngine.ErrorEvent += new TErrorEvent(HandleErrorEvent);
+			FEditEngine.SuccessEvent += new TSuccessEvent(HandleSuccessEvent);
+		}
+
+		public override void Unprepare()
+		{
+			FEditEngine.ErrorEvent -= new TErrorEvent(HandleErrorEvent);
+			FEditEngine.SuccessEvent -= new TSuccessEvent(HandleSuccessEvent);
+			base.Unprepare();
+		}
+
+		#endregion
+	}
+}

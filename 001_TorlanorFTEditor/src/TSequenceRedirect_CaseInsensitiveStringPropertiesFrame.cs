@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Delphi.Classes;
+using Torlanor.FieldedText;
+
+namespace Torlanor.FTEditor
+{
+	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_CaseInsensitiveStringPropertiesFrame")]
+	public class TSequenceRedirect_CaseInsensitiveStringPropertiesFrame : TSequenceRedirect_StringPropertiesFrame
+	{
+        public TLabel Label2;
+
+        internal TFieldedTextSequenceRedirect_CaseInsensitiveString FRedirect;
+
+        protected internal override TFieldedTextSequenceRedirect GetRedirect()
+        {
+            return FRedirect;
+        }
+
+        protected internal override void SetRedirect(TFieldedTextSequenceRedirect value)
+        {
+            FRedirect = (TFieldedTextSequenceRedirect_CaseInsensitiveString)value;
+        }
+
+        static TSequenceRedirect_CaseInsensitiveStringPropertiesFrame()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_CaseInsensitiveStringPropertiesFrame).TypeHandle);
+        }
+
+        public TSequenceRedirect_CaseInsensitiveStringPropertiesFrame(Component AOwner) : base(AOwner)
+        {
+        }
+	}
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Delphi.Classes;
+using Torlanor.FieldedText;
+
+namespace Torlanor.FTEditor
+{
+	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_DatePropertiesFrame")]
+	public class TSequenceRedirect_DatePropertiesFrame : TSequenceRedirect_DateTimePropertiesFrame
+	{
+        public TLabel Label2;
+
+        internal TFieldedTextSequenceRedirect_Date FRedirect;
+
+        protected internal override TFieldedTextSequenceRedirect GetRedirect()
+        {
+            return FRedirect;
+        }
+
+        protected internal override void SetRedirect(TFieldedTextSequenceRedirect value)
+        {
+            FRedirect = (TFieldedTextSequenceRedirect_Date)value;
+        }
+
+        static TSequenceRedirect_DatePropertiesFrame()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_DatePropertiesFrame).TypeHandle);
+        }
+
+        public TSequenceRedirect_DatePropertiesFrame(Component AOwner) : base(AOwner)
+        {
+        }
+	}
+}

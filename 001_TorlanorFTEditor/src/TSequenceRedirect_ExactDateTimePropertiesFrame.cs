@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Delphi.Classes;
+using Torlanor.FieldedText;
+
+namespace Torlanor.FTEditor
+{
+	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_ExactDateTimePropertiesFrame")]
+	public class TSequenceRedirect_ExactDateTimePropertiesFrame : TSequenceRedirect_DateTimePropertiesFrame
+	{
+        public TLabel Label2;
+
+        internal TFieldedTextSequenceRedirect_ExactDateTime FRedirect;
+
+        protected internal override TFieldedTextSequenceRedirect GetRedirect()
+        {
+            return FRedirect;
+        }
+
+        protected internal override void SetRedirect(TFieldedTextSequenceRedirect value)
+        {
+            FRedirect = (TFieldedTextSequenceRedirect_ExactDateTime)value;
+        }
+
+        static TSequenceRedirect_ExactDateTimePropertiesFrame()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_ExactDateTimePropertiesFrame).TypeHandle);
+        }
+
+        public TSequenceRedirect_ExactDateTimePropertiesFrame(Component AOwner) : base(AOwner)
+        {
+        }
+	}
+}

@@ -1,0 +1,77 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using Borland.Delphi.Classes;
+using Torlanor.FieldedText;
+
+namespace Torlanor.FTEditor
+{
+	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_FloatPropertiesFrame")]
+	public class TSequenceRedirect_FloatPropertiesFrame : TSequenceRedirect_BasePropertiesFrame
+	{
+        public TLabel Label2;
+
+        public TLabel ValueLabel;
+
+        public TEdit ValueEdit;
+
+        internal TFieldedTextSequenceRedirect_ExactFloat FRedirect;
+
+        public void ValueEditExit(System.Object Sender)
+        {
+            TEdit Edit = (TEdit)Sender;
+            FBinder.HandleRedirectDoubleEditExit(Edit, Redirect);
+        }
+
+        /// <summary>
+        /// The binder may change or drop the key through the ref parameter.
+        /// </summary>
+        public void ValueEditKeyPress(System.Object Sender, ref Char Key)
+        {
+            TEdit Edit = (TEdit)Sender;
+            FBinder.HandleRedirectDoubleEditKeyPress(Edit, Redirect, ref Key);
+        }
+
+        protected internal override TFieldedTextSequenceRedirect GetRedirect()
+        {
+            return FRedirect;
+        }
+
+        /// <summary>
+        /// Only an exact-float redirect is accepted; a cast fails on any other type.
+        /// </summary>
+        protected internal override void SetRedirect(TFieldedTextSequenceRedirect value)
+        {
+            FRedirect = (TFieldedTextSequenceRedirect_ExactFloat)value;
+        }
+
+        public TSequenceRedirect_FloatPropertiesFrame(Component AOwner) : base(AOwner)
+        {
+            ValueEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piRedirectValue);
+        }
+
+        public override void Refresh()
+        {
+            base.Refresh();
+            checked
+            {
+                FLoadingControlsCount++;
+                try
+                {
+                    FBinder.LoadRedirectDoubleEdit(ValueEdit, Redirect);
+                }
+                finally
+                {
+                    FLoadingControlsCount--;
+                }
+            }
+        }
+
+        static TSequenceRedirect_FloatPropertiesFrame()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_FloatPropertiesFrame).TypeHandle);
+        }
+	}
+}

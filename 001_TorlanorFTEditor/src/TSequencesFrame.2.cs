@@ -1,0 +1,21 @@
+namespace Torlanor.FTEditor {
+    /// <summary>
+    /// Top-level editor frame for the list of record sequences.
+    /// </summary>
+    public class TSequencesFrame : TEditorFrame {
+        public override TTypeId GetTypeId() {
+            return TTypeId.ftSequences;
+        }
+
+        /// <summary>
+        /// Type name and caption are the same here; the source frames use a spaced caption instead.
+        /// </summary>
+        public override string GetTypeName() {
+            return "Sequences";
+        }
+
+        public override string GetTypeCaption() {
+            return "Sequences";
+        }
+    }
+}

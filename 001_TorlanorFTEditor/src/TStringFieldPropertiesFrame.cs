@@ -1,0 +1,46 @@
+namespace Torlanor.FTEditor
+{
+    using System.ComponentModel;
+    using Borland.Delphi;
+    using Borland.Delphi.System;
+    using Borland.Vcl;
+    using Torlanor.FieldedText;
+
+    [Borland.Delphi.TUnitName("Torlanor.FTEditor.StringFieldPropertiesFrame")]
+    public class TStringFieldPropertiesFrame: TBaseFieldPropertiesFrame
+    {
+        public TEdit ConstantValueEdit;
+        public TLabel Label8;
+
+        public TStringFieldPropertiesFrame(System.ComponentModel.Component AOwner)
+            : base(AOwner)
+        {
+            ConstantValueEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piStringValue);
+        }
+
+        public override void Refresh()
+        {
+            int r;
+            base.Refresh();
+            // The constant value can be edited only for a constant, non-null field. Otherwise it
+            // is read-only and shown empty.
+            if (!ConstantCheckBox.Checked || NullConstantCheckBox.Checked)
+                r = 0;
+            else
+                r = 1;
+            bool b = r != 0;
+            ConstantValueEdit.ReadOnly = !b;
+            if (b)
+                FBinder.LoadStringEdit(ConstantValueEdit, FFieldIndex);
+            else
+                FBinder.ClearEdit(ConstantValueEdit);
+        }
+
+        static TStringFieldPropertiesFrame()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.StringFieldPropertiesFrame).TypeHandle);
+        }
+
+    }
+
+}

@@ -1,0 +1,22 @@
+namespace Torlanor.FTEditor {
+    /// <summary>
+    /// Source view showing the file as plain text.
+    /// </summary>
+    public class TTextViewFrame : TSourceFrame {
+        public override TTypeId GetTypeId() {
+            return TTypeId.ftTextView;
+        }
+
+        public override string GetTypeName() {
+            return "TextView";
+        }
+
+        /// <summary>
+        /// Caption carries a space; the type name above does not, so the two are not
+        /// interchangeable.
+        /// </summary>
+        public override string GetTypeCaption() {
+            return "Text View";
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+
+using Borland.Delphi;
+using Borland.Delphi.System;
+using Borland.Vcl;
+using Borland.Delphi.Classes;
+
+using Torlanor;
+using Torlanor.FieldedText;
+
+namespace Torlanor.FTEditor {
+   #region TBooleanFieldPropertiesFrame
+
+   /// <summary>
+   /// Frame for true/false field properties.
+   /// </summary>
+   [TUnitName("Torlanor.FTEditor.BooleanFieldPropertiesFrame")]
+   public class TBooleanFieldPropertiesFrame : TBaseFieldPropertiesFrame {
+
+      public TBooleanFieldPropertiesFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
+      }
+
+      public static new string GetAddCaption() {
+         return "Boolean";
+      }
+
+      /// <summary>
+      /// Static, so the result depends on the type named at the call.
+      /// </summary>
+      public static new TFieldedTextFieldDataType GetDataType() {
+         return TFieldedTextFieldDataType.fdtBoolean;
+      }
+   }
+   #endregion
+}
