@@ -2,7 +2,7 @@ namespace Torlanor.FieldedText
 {
     #region EFieldedTextFieldTruncated
     [global::Borland.Delphi.TUnitNameAttribute("Torlanor.FieldedText.BaseField")]
-    public class EFieldedTextFieldTruncated : EFieldedTextField
+    public partial class EFieldedTextFieldTruncated : EFieldedTextField
     {
         public EFieldedTextFieldTruncated(string myMessage, TFieldedTextField myfield, global::System.Exception innerException)
             : base(myMessage, myfield, TFieldedTextErrorCode.etecValueTruncated, innerException)
@@ -21,7 +21,7 @@ namespace Torlanor.FieldedText
 
     #region EFieldedTextNullField
     [global::Borland.Delphi.TUnitNameAttribute("Torlanor.FieldedText.BaseField")]
-    public class EFieldedTextNullField : EFieldedTextField
+    public partial class EFieldedTextNullField : EFieldedTextField
     {
         public EFieldedTextNullField(TFieldedTextField myfield)
             : base("Cannot read Null Value", myfield, TFieldedTextErrorCode.etecReadingNullField)
@@ -38,7 +38,7 @@ namespace Torlanor.FieldedText
 
     #region TFieldedTextField_String
     [global::Borland.Delphi.TUnitNameAttribute("Torlanor.FieldedText.StandardFields")]
-    public class TFieldedTextField_String : TFieldedTextField
+    public partial class TFieldedTextField_String : TFieldedTextField
     {
         string FValue;
 
@@ -368,11 +368,11 @@ namespace Torlanor.FieldedText
         /// The runtime class of this instance, so the default format and styles come from the
         /// concrete number subclass.
         /// </summary>
-        private TMetaClass MetaClass
+        private s MetaClass
         {
             get
             {
-                TMetaClass result = global::Borland.Delphi.TObjectHelper.ClassType(this) as TMetaClass;
+                s result = global::Borland.Delphi.TObjectHelper.ClassType(this) as s;
                 return result;
             }
         }
@@ -385,14 +385,14 @@ namespace Torlanor.FieldedText
         }
 
         [Borland.Delphi.TMethodAttribute(4u)]
-        public static string NumberStylesToXmlValue(TFieldedTextField_Number.TMetaClass Self, global::System.Globalization.NumberStyles stylesValue)
+        public static string NumberStylesToXmlValue(TFieldedTextField_Number.s Self, global::System.Globalization.NumberStyles stylesValue)
         {
             string Result = stylesValue.ToString();
             return Result;
         }
 
         [Borland.Delphi.TMethodAttribute(4u)]
-        public static bool TryXmlValueToNumberStyles(TFieldedTextField_Number.TMetaClass Self, string xmlValue, out global::System.Globalization.NumberStyles stylesValue)
+        public static bool TryXmlValueToNumberStyles(TFieldedTextField_Number.s Self, string xmlValue, out global::System.Globalization.NumberStyles stylesValue)
         {
             // Blank or white-space-only text means the class default. Enum.Parse is
             // case-insensitive and accepts comma-separated names such as "AllowThousands,
@@ -421,7 +421,7 @@ namespace Torlanor.FieldedText
         }
 
         [Borland.Delphi.TMethodAttribute(4u)]
-        public static global::System.Globalization.NumberStyles CleanStyles(TFieldedTextField_Number.TMetaClass Self, global::System.Globalization.NumberStyles value)
+        public static global::System.Globalization.NumberStyles CleanStyles(TFieldedTextField_Number.s Self, global::System.Globalization.NumberStyles value)
         {
             global::System.Globalization.NumberStyles result;
             // None is kept as it is so that a request for no styles is honoured. Every other set

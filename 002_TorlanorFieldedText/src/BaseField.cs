@@ -14,7 +14,7 @@ namespace Torlanor.FieldedText
 	/// Field is null when built through a constructor that takes no field.
 	/// </summary>
 	[TUnitName("Torlanor.FieldedText.BaseField")]
-	public class EFieldedTextField : EFieldedTextBase
+	public partial class EFieldedTextField : EFieldedTextBase
 	{
 		private TFieldedTextField FField;
 		public EFieldedTextField(String myMessage, TFieldedTextField myField, TFieldedTextErrorCode myErrorCode, Exception innerException) : base(myMessage, myErrorCode, innerException)
@@ -66,7 +66,7 @@ namespace Torlanor.FieldedText
 	}
 
 	[TUnitName("Torlanor.FieldedText.BaseField")]
-	public class EFieldedTextBase : Exception
+	public partial class EFieldedTextBase : Exception
 	{
 		private TFieldedTextErrorCode FErrorCode;
 		public EFieldedTextBase(String myMessage, TFieldedTextErrorCode myErrorCode, Exception innerException) : base(myMessage, innerException)
@@ -109,7 +109,7 @@ namespace Torlanor.FieldedText
 	}
 
 	[TUnitName("Torlanor.FieldedText.BaseField")]
-	public class TFieldedTextFields : CollectionBase
+	public partial class TFieldedTextFields : CollectionBase
 	{
 		protected CultureInfo FCulture;
 		private int HandleRequireIndexEvent(TFieldedTextField field_local)

@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //--------------------
     // EFieldedTextBase 
     //--------------------
-    [TUnitName("Torlanor.FieldedText.BaseField")]
     public partial class EFieldedTextBase : System.Exception
     {
         [ComVisible(false)]

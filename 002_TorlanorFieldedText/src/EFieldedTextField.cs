@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //--------------------
     // EFieldedTextField 
     //--------------------
-    [TUnitName("Torlanor.FieldedText.BaseField")]
     public partial class EFieldedTextField : EFieldedTextBase
     {
         [ComVisible(false)]
@@ -60,13 +59,13 @@ namespace Torlanor.FieldedText
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode, System.Exception innerException)
+            public override object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode, System.Exception innerException)
             {
                 object result = new EFieldedTextField(myMessage, myErrorCode, innerException);
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode)
+            public override object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode)
             {
                 object result = new EFieldedTextField(myMessage, myErrorCode);
                 return result;
@@ -76,19 +75,19 @@ namespace Torlanor.FieldedText
             /// The parameterless and message-only overloads create the exception without a field or
             /// an error code.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307()
+            public override object __n44d8890f883820620ec58307()
             {
                 object result = new EFieldedTextField();
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string message)
+            public override object __n44d8890f883820620ec58307(string message)
             {
                 object result = new EFieldedTextField(message);
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
             {
                 object result = new EFieldedTextField(message, innerException);
                 return result;

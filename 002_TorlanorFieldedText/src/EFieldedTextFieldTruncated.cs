@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //-----------------------------
     // EFieldedTextFieldTruncated 
     //-----------------------------
-    [TUnitName("Torlanor.FieldedText.BaseField")]
     public partial class EFieldedTextFieldTruncated : EFieldedTextField
     {
         [ComVisible(false)]

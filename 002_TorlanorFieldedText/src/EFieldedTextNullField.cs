@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //----------------------------
     // EFieldedTextNullField 
     //----------------------------
-    [TUnitName("Torlanor.FieldedText.BaseField")]
     public partial class EFieldedTextNullField : EFieldedTextField
     {
         [ComVisible(false)]

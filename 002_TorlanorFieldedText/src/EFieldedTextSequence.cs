@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //------------------------ 
     // EFieldedTextSequence 
     //------------------------
-    [TUnitName("Torlanor.FieldedText.Sequence")]
     public partial class EFieldedTextSequence : EFieldedTextBase
     {
         [ComVisible(false)]
@@ -41,13 +40,13 @@ namespace Torlanor.FieldedText
             /// Each overload forwards its arguments unchanged to the EFieldedTextSequence
             /// constructor with the same parameter list. None of these overloads takes a field.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode, System.Exception innerException)
+            public override object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode, System.Exception innerException)
             {
                 object result = new EFieldedTextSequence(myMessage, myErrorCode, innerException);
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode)
+            public override object __n44d8890f883820620ec58307(string myMessage, TFieldedTextErrorCode myErrorCode)
             {
                 object result = new EFieldedTextSequence(myMessage, myErrorCode);
                 return result;
@@ -56,19 +55,19 @@ namespace Torlanor.FieldedText
             /// <summary>
             /// These forms build the exception without an error code.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307()
+            public override object __n44d8890f883820620ec58307()
             {
                 object result = new EFieldedTextSequence();
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string message)
+            public override object __n44d8890f883820620ec58307(string message)
             {
                 object result = new EFieldedTextSequence(message);
                 return result;
             }
 
-            public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
             {
                 object result = new EFieldedTextSequence(message, innerException);
                 return result;

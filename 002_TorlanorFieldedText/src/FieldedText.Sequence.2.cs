@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using Borland.Delphi;
 using System.Globalization;
 using System.Xml;
-using Borland.Delphi.Classes;
 
 namespace Torlanor.FieldedText {
 
@@ -13,7 +12,7 @@ namespace Torlanor.FieldedText {
 
 #region TFieldedTextSequence
 [TUnitName("Torlanor.FieldedText.Sequence")]
-public class TFieldedTextSequence: CollectionBase {
+public partial class TFieldedTextSequence: CollectionBase {
   /// <summary>
   /// Pairs a loaded item with its position among the loaded entries and its index from the
   /// metadata, so the two can be ordered together when sorting.
@@ -48,7 +47,6 @@ public class TFieldedTextSequence: CollectionBase {
   TFieldedTextSequenceItem CreateItem(TFieldedTextField field) {
     TFieldedTextSequenceItem result;
     result = new TFieldedTextSequenceItem(this, field);
-    result.set_RequireIndexEvent(new TFieldedTextRequireSequenceItemIndexEvent(HandleItemRequireIndexEvent));
     return result;
   }
 
@@ -543,7 +541,7 @@ public class TFieldedTextSequence: CollectionBase {
 
 #region TFieldedTextSequenceRedirect_CaseInsensitiveString
 [TUnitName("Torlanor.FieldedText.Sequence")]
-public class TFieldedTextSequenceRedirect_CaseInsensitiveString: TFieldedTextSequenceRedirect_String {
+public partial class TFieldedTextSequenceRedirect_CaseInsensitiveString: TFieldedTextSequenceRedirect_String {
   public const string TypeMetaXmlValue = "CaseInsensitiveString";
 
   protected override TFieldedTextSequenceRedirectType GetType() {

@@ -12,7 +12,7 @@ namespace Torlanor.FieldedText
 	using System.ComponentModel;
 	
 	[TUnitNameAttribute("Torlanor.FieldedText.Sequence")]
-	public class TFieldedTextSequenceItem
+	public partial class TFieldedTextSequenceItem
 	{
 		private const string MetaTag_Index = "Index";
 		
@@ -101,7 +101,7 @@ namespace Torlanor.FieldedText
 		private TFieldedTextSequenceRedirect CreateRedirect(TFieldedTextSequenceRedirectType type)
 		{
 			TFieldedTextSequenceRedirect Result;
-			Result = Torlanor.FieldedText.Units.Sequence.FieldedTextSequenceRedirectTypeInfos[(int) type].Class.Create(this) as TFieldedTextSequenceRedirect;
+			Result = Torlanor.FieldedText.Units.Sequence.FieldedTextSequenceRedirectTypeInfos[(int) type].Class.__n44d8890f883820620ec58307(this) as TFieldedTextSequenceRedirect;
 			// Each redirect asks this item for its position through this handler. RemoveRedirect
 			// must unhook it again.
 			Result.RequireIndexEvent += HandleRedirectRequireIndexEvent;
@@ -491,10 +491,10 @@ namespace Torlanor.FieldedText
 				do
 				{
 					redirectElement = (XmlElement) element.AppendChild(element.OwnerDocument.CreateElement(MetaTag_Redirect));
-					// The redirect is told whether its type equals the field's default. LoadMeta
-					// falls back to that default when a Type attribute is absent.
+					// The Type attribute is written only when the type differs from the field's
+					// default. LoadMeta falls back to that default when a Type attribute is absent.
 					sequenceItemIsDefaultType = FRedirects[I].Type == defaultType;
-					FRedirects[I].SaveMeta(I, redirectElement, sequenceItemIsDefaultType, sequences, explicitIndices);
+					FRedirects[I].SaveMeta(I, redirectElement, !sequenceItemIsDefaultType, sequences, explicitIndices);
 					I++;
 				}
 				while ( !(I == stop3));

@@ -7,7 +7,7 @@ using Borland.Delphi;
 
 namespace Torlanor.FieldedText {
 	[Borland.Delphi.TUnitNameAttribute("Torlanor.FieldedText.StandardFields")]
-	public class TFieldedTextField_Boolean : TFieldedTextField {
+	public partial class TFieldedTextField_Boolean : TFieldedTextField {
 		private bool FValue;
 		private string FFalseText;
 		private string FTrueText;
@@ -457,9 +457,8 @@ namespace Torlanor.FieldedText {
 		}
 	}
 	[Borland.Delphi.TUnitNameAttribute("Torlanor.FieldedText.StandardFields")]
-	public class TFieldedTextField_Integer : TFieldedTextField_Number {
+	public partial class TFieldedTextField_Integer : TFieldedTextField_Number {
 		private long FValue;
-		private System.Globalization.NumberStyles FStyles;
 		public const char DefaultFormat = 'G';
 		public const System.Globalization.NumberStyles DefaultStyles = System.Globalization.NumberStyles.Integer;
 		
@@ -679,9 +678,8 @@ namespace Torlanor.FieldedText {
 		}
 	}
 	[Borland.Delphi.TUnitNameAttribute("Torlanor.FieldedText.StandardFields")]
-	public class TFieldedTextField_Float : TFieldedTextField_Number {
+	public partial class TFieldedTextField_Float : TFieldedTextField_Number {
 		private double FValue;
-		private System.Globalization.NumberStyles FStyles;
 		public const char DefaultFormat = 'G';
 		/// <summary>
 		/// NumberStyles.Float accepts a sign, a decimal point and an exponent, such as "-1.5e3" for

@@ -7,7 +7,7 @@ namespace Torlanor.FieldedText
     /// Fires only when the field is non-null and its AsString equals Value exactly, with case and
     /// whitespace counted.
     /// </summary>
-    public class TFieldedTextSequenceRedirect_ExactString : TFieldedTextSequenceRedirect_String
+    public partial class TFieldedTextSequenceRedirect_ExactString : TFieldedTextSequenceRedirect_String
     {
         public const string TypeMetaXmlValue = "ExactString";
 
@@ -41,7 +41,7 @@ namespace Torlanor.FieldedText
     /// Base for redirects that are keyed by a string Value. Here, triggering only requires a
     /// non-null field.
     /// </summary>
-    public abstract class TFieldedTextSequenceRedirect_String : TFieldedTextSequenceRedirect
+    public abstract partial class TFieldedTextSequenceRedirect_String : TFieldedTextSequenceRedirect
     {
         protected string FValue;
 

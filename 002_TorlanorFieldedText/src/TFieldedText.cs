@@ -2,7 +2,6 @@ using Borland.Delphi;
 
 namespace Torlanor.FieldedText
 {
-	using Borland.Delphi.Exceptions;
 	using System;
 	using System.Data;
 	using System.IO;
@@ -343,7 +342,7 @@ namespace Torlanor.FieldedText
 							}
 							break;
 						case 36:
-							if (HasNumberStylesXmlAttribute(this, ref context, MetaTag_NewDateTimeFieldStyles))
+							if (HasDateTimeStylesXmlAttribute(this, ref context, MetaTag_NewDateTimeFieldStyles))
 							{
 								NewDateTimeFieldStyles = context.DateTimeStylesValue;
 							}
@@ -553,7 +552,7 @@ namespace Torlanor.FieldedText
 				context.element.SetAttribute(MetaTag_AutoDetectCharEncoding, AutoDetectCharEncoding.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 
-			if ((EndOfLineType != TFieldedTextEndOfLineType.ftelDefault))
+			if ((EndOfLineType != DefaultEndOfLineType))
 			{
 				context.element.SetAttribute(MetaTag_EndOfLineType, EndOfLineTypeToXmlValue(((TFieldedText.MetaClass)(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this))), EndOfLineType));
 			}
@@ -708,27 +707,27 @@ namespace Torlanor.FieldedText
 
 				if ((NewBooleanFieldStyles != (TBooleanStyles.IgnoreCase | TBooleanStyles.MatchFirstCharOnly)))
 				{
-					context.element.SetAttribute(MetaTag_NewBooleanFieldStyles, TFieldedTextField_Boolean.BooleanStylesToXmlValue(TFieldedTextField_Boolean.MetaClass.Instance, NewBooleanFieldStyles));
+					context.element.SetAttribute(MetaTag_NewBooleanFieldStyles, TFieldedTextField_Boolean.BooleanStylesToXmlValue(NewBooleanFieldStyles));
 				}
 
 				if ((NewIntegerFieldStyles != System.Globalization.NumberStyles.Integer))
 				{
-					context.element.SetAttribute(MetaTag_NewIntegerFieldStyles, TFieldedTextField_Number.NumberStylesToXmlValue(TFieldedTextField_Number.MetaClass.Instance, NewIntegerFieldStyles));
+					context.element.SetAttribute(MetaTag_NewIntegerFieldStyles, TFieldedTextField_Number.NumberStylesToXmlValue(TFieldedTextField_Integer.u.ch, NewIntegerFieldStyles));
 				}
 
 				if ((NewFloatFieldStyles != System.Globalization.NumberStyles.Float))
 				{
-					context.element.SetAttribute(MetaTag_NewFloatFieldStyles, TFieldedTextField_Number.NumberStylesToXmlValue(TFieldedTextField_Number.MetaClass.Instance, NewFloatFieldStyles));
+					context.element.SetAttribute(MetaTag_NewFloatFieldStyles, TFieldedTextField_Number.NumberStylesToXmlValue(TFieldedTextField_Float.v.ci, NewFloatFieldStyles));
 				}
 
 				if ((NewDateTimeFieldStyles != System.Globalization.DateTimeStyles.None))
 				{
-					context.element.SetAttribute(MetaTag_NewDateTimeFieldStyles, TFieldedTextField_DateTime.DateTimeStylesToXmlValue(TFieldedTextField_DateTime.MetaClass.Instance, NewDateTimeFieldStyles));
+					context.element.SetAttribute(MetaTag_NewDateTimeFieldStyles, TFieldedTextField_DateTime.DateTimeStylesToXmlValue(null, NewDateTimeFieldStyles));
 				}
 
 				if ((NewDecimalFieldStyles != System.Globalization.NumberStyles.Currency))
 				{
-					context.element.SetAttribute(MetaTag_NewDecimalFieldStyles, TFieldedTextField_Number.NumberStylesToXmlValue(TFieldedTextField_Number.MetaClass.Instance, NewDecimalFieldStyles));
+					context.element.SetAttribute(MetaTag_NewDecimalFieldStyles, TFieldedTextField_Number.NumberStylesToXmlValue(TFieldedTextField_Decimal.x.ck, NewDecimalFieldStyles));
 				}
 			}
 
@@ -741,7 +740,7 @@ namespace Torlanor.FieldedText
 			for (index = 0; index < substitutionArrayLength; index++)
 			{
 				childElement = CreateMetaElement(ref context, MetaTag_Substitution);
-				SaveSubstitutionsMeta(index, childElement);
+				FSubstitutions[index].SaveMeta(childElement);
 			}
 
 			// The exclusive-or is true only when the flag disagrees with "has substitutions".

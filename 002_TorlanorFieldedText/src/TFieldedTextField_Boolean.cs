@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //----------------------------
     // TFieldedTextField_Boolean 
     //----------------------------
-    [TUnitName("Torlanor.FieldedText.StandardFields")]
     public partial class TFieldedTextField_Boolean : TFieldedTextField
     {
         [ComVisible(false)]

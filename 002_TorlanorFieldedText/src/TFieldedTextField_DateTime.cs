@@ -10,7 +10,7 @@ namespace Torlanor.FieldedText
     /// Date-time field. Text uses Format and Styles with the field's culture; raw bytes are the
     /// 8-byte tick count.
     /// </summary>
-    public class TFieldedTextField_DateTime : TFieldedTextField
+    public partial class TFieldedTextField_DateTime : TFieldedTextField
     {
         public const string DefaultFormat = "yyyyMMdd";
 
@@ -294,14 +294,14 @@ namespace Torlanor.FieldedText
         public override string GetAsMetaXmlValue()
         {
             // Throws on a null field because Value is read.
-            string Result = TFieldedTextField.CalculateDateTimeInvariantFormatString(this, Value);
+            string Result = TFieldedTextField.CalculateDateTimeInvariantFormatString(TInvariantDateTimeFormat.Full, Value);
             return Result;
         }
 
         public override void SetAsMetaXmlValue(string aValue, out string errorDescription)
         {
             DateTime InValue;
-            if (!TFieldedTextField.TryParseDateTimeInvariantFormatString(this, aValue, out InValue))
+            if (!TFieldedTextField.TryParseDateTimeInvariantFormatString(TInvariantDateTimeFormat.Full, aValue, out InValue))
             {
                 errorDescription = "Invalid DateTime Value: " + aValue;
             }

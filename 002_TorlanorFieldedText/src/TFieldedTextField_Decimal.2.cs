@@ -37,7 +37,7 @@ namespace Torlanor.FieldedText
                 FClassParent = s.cf;
             }
 
-            public virtual object __n44d8890f883820620ec58307()
+            public override object __n44d8890f883820620ec58307()
             {
                 object result = new TFieldedTextField_Decimal();
                 return result;

@@ -7,7 +7,7 @@ namespace Torlanor.FieldedText
     /// <summary>
     /// Decimal field. Raw bytes are the four Int32 parts from decimal.GetBits, written as 16 bytes.
     /// </summary>
-    public class TFieldedTextField_Decimal : TFieldedTextField_Number
+    public partial class TFieldedTextField_Decimal : TFieldedTextField_Number
     {
         public const char DefaultFormat = 'G';
 
@@ -44,7 +44,7 @@ namespace Torlanor.FieldedText
             FFormat = DefaultFormat.ToString();
             // Currency styles accept a leading sign, parentheses, thousands separators, a decimal
             // point and a currency symbol.
-            FNumberStyles = DefaultStyles;
+            FStyles = DefaultStyles;
         }
 
         protected override TFieldedTextFieldDataType GetDataType()
@@ -166,7 +166,7 @@ namespace Torlanor.FieldedText
 
         protected override void SetValueAsString(string aValue)
         {
-            // Parses with the current culture and default number styles, not FNumberStyles or
+            // Parses with the current culture and default number styles, not FStyles or
             // FCulture.
             Value = Convert.ToDecimal(aValue);
         }
@@ -206,7 +206,7 @@ namespace Torlanor.FieldedText
         public TFieldedTextField_Decimal()
         {
             FBytesSize = 16;
-            FNumberStyles = DefaultStyles;
+            FStyles = DefaultStyles;
             FAutoLeftPad = true;
         }
 
@@ -230,7 +230,7 @@ namespace Torlanor.FieldedText
                 {
                     try
                     {
-                        decimal Val = decimal.Parse(FParsedText, FNumberStyles, FCulture);
+                        decimal Val = decimal.Parse(FParsedText, FStyles, FCulture);
                         // A constant field keeps its configured value, and the parsed value is
                         // only compared with it.
                         if (FConstant)

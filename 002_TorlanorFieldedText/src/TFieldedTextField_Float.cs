@@ -11,7 +11,6 @@ namespace Torlanor.FieldedText
     //----------------------------
     // TFieldedTextField_Float 
     //----------------------------
-    [TUnitName("Torlanor.FieldedText.StandardFields")]
     public partial class TFieldedTextField_Float : TFieldedTextField_Number
     {
         [ComVisible(false)]
@@ -37,7 +36,7 @@ namespace Torlanor.FieldedText
                 FClassParent = s.cf;
             }
 
-            public virtual object __n44d8890f883820620ec58307()
+            public override object __n44d8890f883820620ec58307()
             {
                 object result = new TFieldedTextField_Float();
                 return result;

@@ -11,7 +11,6 @@ namespace Torlanor.FieldedText
     //----------------------------
     // TFieldedTextField_Number 
     //----------------------------
-    [TUnitName("Torlanor.FieldedText.StandardFields")]
     public abstract partial class TFieldedTextField_Number : TFieldedTextField
     {
         [ComVisible(false)]

@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //----------------------------
     // TFieldedTextField_String 
     //----------------------------
-    [TUnitName("Torlanor.FieldedText.StandardFields")]
     public partial class TFieldedTextField_String : TFieldedTextField
     {
         [ComVisible(false)]

@@ -11,7 +11,6 @@ namespace Torlanor.FieldedText
     //-----------------------
     // TFieldedTextFields 
     //-----------------------
-    [TUnitName("Torlanor.FieldedText.BaseField")]
     public partial class TFieldedTextFields : CollectionBase
     {
         [ComVisible(false)]

@@ -11,7 +11,6 @@ namespace Torlanor.FieldedText
     //--------------------
     // TFieldedTextSequence 
     //--------------------
-    [TUnitName("Torlanor.FieldedText.Sequence")]
     public partial class TFieldedTextSequence : CollectionBase
     {
         [ComVisible(false)]

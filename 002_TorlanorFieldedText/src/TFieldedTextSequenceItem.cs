@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //--------------------------
     // TFieldedTextSequenceItem 
     //--------------------------
-    [TUnitName("Torlanor.FieldedText.Sequence")]
     public partial class TFieldedTextSequenceItem
     {
         [ComVisible(false)]

@@ -109,7 +109,7 @@ public abstract partial class TFieldedTextSequenceRedirect {
 		if (specifyType) {
 			// The Type attribute holds the subclass's TypeMetaXmlValue, for example
 			// "ExactInteger", so the right subclass can be created again when loading.
-			element.SetAttribute(MetaTag_Type, (ClassType() as TFieldedTextSequenceRedirect.TMetaClass).GetTypeMetaXmlValue());
+			element.SetAttribute(MetaTag_Type, (ClassType() as TFieldedTextSequenceRedirect.an).GetTypeMetaXmlValue());
 		}
 	}
 
@@ -170,37 +170,37 @@ public abstract partial class TFieldedTextSequenceRedirect {
 		return Result;
 	}
 
-	public static string ClassName(TFieldedTextSequenceRedirect.TMetaClass Self) {
+	public static string ClassName(TFieldedTextSequenceRedirect.an Self) {
 		string Result = TObjectHelper.ClassName((_TClass) Self);
 		return Result;
 	}
 
-	public static bool ClassNameIs(TFieldedTextSequenceRedirect.TMetaClass Self, string Name) {
+	public static bool ClassNameIs(TFieldedTextSequenceRedirect.an Self, string Name) {
 		bool Result = TObjectHelper.ClassNameIs((_TClass) Self, Name);
 		return Result;
 	}
 
-	public static _TClass ClassParent(TFieldedTextSequenceRedirect.TMetaClass Self) {
+	public static _TClass ClassParent(TFieldedTextSequenceRedirect.an Self) {
 		_TClass Result = TObjectHelper.ClassParent((_TClass) Self);
 		return Result;
 	}
 
-	public static System.Type ClassInfo(TFieldedTextSequenceRedirect.TMetaClass Self) {
+	public static System.Type ClassInfo(TFieldedTextSequenceRedirect.an Self) {
 		System.Type Result = TObjectHelper.ClassInfo((_TClass) Self);
 		return Result;
 	}
 
-	public static bool InheritsFrom(TFieldedTextSequenceRedirect.TMetaClass Self, _TClass AClass) {
+	public static bool InheritsFrom(TFieldedTextSequenceRedirect.an Self, _TClass AClass) {
 		bool Result = TObjectHelper.InheritsFrom((_TClass) Self, AClass);
 		return Result;
 	}
 
-	public static System.Reflection.MemberInfo MethodAddress(TFieldedTextSequenceRedirect.TMetaClass Self, string AName) {
+	public static System.Reflection.MemberInfo MethodAddress(TFieldedTextSequenceRedirect.an Self, string AName) {
 		System.Reflection.MemberInfo Result = TObjectHelper.MethodAddress((_TClass) Self, AName);
 		return Result;
 	}
 
-	public static string MethodName(TFieldedTextSequenceRedirect.TMetaClass Self, System.Reflection.MemberInfo ACode) {
+	public static string MethodName(TFieldedTextSequenceRedirect.an Self, System.Reflection.MemberInfo ACode) {
 		string Result = TObjectHelper.MethodName((_TClass) Self, ACode);
 		return Result;
 	}

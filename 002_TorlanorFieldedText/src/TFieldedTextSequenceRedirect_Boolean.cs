@@ -8,7 +8,7 @@ namespace Torlanor.FieldedText {
 /// <summary>
 /// A redirect rule that fires when a non-null field reads as the stored true/false value.
 /// </summary>
-public class TFieldedTextSequenceRedirect_Boolean : TFieldedTextSequenceRedirect {
+public partial class TFieldedTextSequenceRedirect_Boolean : TFieldedTextSequenceRedirect {
 	private bool FValue;
 
 	public const string TypeMetaXmlValue = "Boolean";

@@ -10,7 +10,6 @@ namespace Torlanor.FieldedText
     //---------------------------------------------------
     // TFieldedTextSequenceRedirect_CaseInsensitiveString 
     //---------------------------------------------------
-    [TUnitName("Torlanor.FieldedText.Sequence")]
     public partial class TFieldedTextSequenceRedirect_CaseInsensitiveString : TFieldedTextSequenceRedirect_String
     {
         [ComVisible(false)]

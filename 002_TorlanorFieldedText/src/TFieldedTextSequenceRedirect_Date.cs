@@ -8,7 +8,7 @@ namespace Torlanor.FieldedText {
 /// <summary>
 /// Matches on the calendar day alone; the time of day is ignored on both sides.
 /// </summary>
-public class TFieldedTextSequenceRedirect_Date : TFieldedTextSequenceRedirect_DateTime {
+public partial class TFieldedTextSequenceRedirect_Date : TFieldedTextSequenceRedirect_DateTime {
 	public const string TypeMetaXmlValue = "Date";
 
 	protected override TFieldedTextSequenceRedirectType GetType() {

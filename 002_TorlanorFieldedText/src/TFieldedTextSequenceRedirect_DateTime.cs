@@ -9,7 +9,7 @@ namespace Torlanor.FieldedText {
 /// Shared storage and XML handling for redirect rules based on dates; subclasses decide how the
 /// stored value is compared.
 /// </summary>
-public abstract class TFieldedTextSequenceRedirect_DateTime : TFieldedTextSequenceRedirect {
+public abstract partial class TFieldedTextSequenceRedirect_DateTime : TFieldedTextSequenceRedirect {
 	protected DateTime FValue;
 
 	public const string MetaTag_Value = "Value";

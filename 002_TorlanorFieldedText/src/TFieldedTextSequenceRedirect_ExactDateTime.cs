@@ -7,7 +7,7 @@ namespace Torlanor.FieldedText {
 /// <summary>
 /// Matches the full date and time, ticks included, against the stored value.
 /// </summary>
-public class TFieldedTextSequenceRedirect_ExactDateTime : TFieldedTextSequenceRedirect_DateTime {
+public partial class TFieldedTextSequenceRedirect_ExactDateTime : TFieldedTextSequenceRedirect_DateTime {
 	public const string TypeMetaXmlValue = "ExactDateTime";
 
 	protected override TFieldedTextSequenceRedirectType GetType() {

@@ -8,7 +8,7 @@ namespace Torlanor.FieldedText {
 /// <summary>
 /// A redirect rule that fires when a non-null field reads as exactly the stored decimal.
 /// </summary>
-public class TFieldedTextSequenceRedirect_ExactDecimal : TFieldedTextSequenceRedirect {
+public partial class TFieldedTextSequenceRedirect_ExactDecimal : TFieldedTextSequenceRedirect {
 	private Decimal FValue;
 
 	public const string TypeMetaXmlValue = "ExactDecimal";

@@ -9,7 +9,7 @@ namespace Torlanor.FieldedText {
 /// A redirect rule that fires when a non-null field reads as a double exactly equal to the stored
 /// value.
 /// </summary>
-public class TFieldedTextSequenceRedirect_ExactFloat : TFieldedTextSequenceRedirect {
+public partial class TFieldedTextSequenceRedirect_ExactFloat : TFieldedTextSequenceRedirect {
 	private double FValue;
 
 	public const string TypeMetaXmlValue = "ExactFloat";

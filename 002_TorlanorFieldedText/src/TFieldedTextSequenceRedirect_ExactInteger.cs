@@ -8,7 +8,7 @@ namespace Torlanor.FieldedText {
 /// <summary>
 /// A redirect rule that fires when a non-null field reads as exactly the stored 64-bit integer.
 /// </summary>
-public class TFieldedTextSequenceRedirect_ExactInteger : TFieldedTextSequenceRedirect {
+public partial class TFieldedTextSequenceRedirect_ExactInteger : TFieldedTextSequenceRedirect {
 	private long FValue;
 
 	public const string TypeMetaXmlValue = "ExactInteger";

@@ -11,7 +11,6 @@ namespace Torlanor.FieldedText
     //----------------------------
     // TFieldedTextSequenceRedirects 
     //----------------------------
-    [TUnitName("Torlanor.FieldedText.Sequence")]
     public partial class TFieldedTextSequenceRedirects : CollectionBase
     {
         [CLSCompliant(false)]

@@ -11,7 +11,6 @@ namespace Torlanor.FieldedText
     //--------------------------
     // TFieldedTextSequences 
     //--------------------------
-    [TUnitName("Torlanor.FieldedText.Sequence")]
     public partial class TFieldedTextSequences : CollectionBase
     {
         [ComVisible(false)]

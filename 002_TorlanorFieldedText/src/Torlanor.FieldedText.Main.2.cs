@@ -406,7 +406,7 @@ namespace Torlanor.FieldedText
 					if (fieldElement.HasAttribute(MetaTag_DataType))
 					{
 						dataTypeAttribute = fieldElement.GetAttribute(MetaTag_DataType);
-						if (!TryXmlValueToDataType(this, dataTypeAttribute, out fieldDataType))
+						if (!TryXmlValueToDataType(((TFieldedText.MetaClass)(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this))), dataTypeAttribute, out fieldDataType))
 						{
 							SetMetaLoadError("Field (" + (index).ToString() + ") has invalid DataType: " + dataTypeAttribute);
 						}
@@ -778,10 +778,12 @@ namespace Torlanor.FieldedText
 				// previous record is kept in FPreviousInvokedSequences.
 				FInvokedSequences = new TInvokedSequences();
 
-				// only switch active sequence if at least one sub-record was initiated
-				if (!(FPreviousInvokedSequences.OneOnly))
+				// only switch active sequence if at least one sub-record was initiated, or if no
+				// heading or record has borrowed the root sequence yet
+				if (!(FPreviousInvokedSequences.OneOnly) || FFirstActiveSequenceReset)
 				{
 					FActiveSequence.BorrowItems(RootSequence);
+					FFirstActiveSequenceReset = false;
 				}
 				FInvokedSequences.ResetRoot(RootSequence);
 			}

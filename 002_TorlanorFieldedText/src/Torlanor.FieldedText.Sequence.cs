@@ -7,7 +7,7 @@ using Borland.Delphi;
 
 namespace Torlanor.FieldedText {
 	[TUnitName("Torlanor.FieldedText.Sequence")]
-	public class TFieldedTextSequenceRedirects : CollectionBase {
+	public partial class TFieldedTextSequenceRedirects : CollectionBase {
 		public TFieldedTextSequenceRedirect GetRedirects(int idx) {
 			TFieldedTextSequenceRedirect result;
 			result = (TFieldedTextSequenceRedirect)(InnerList[idx]);
@@ -78,7 +78,7 @@ namespace Torlanor.FieldedText {
 	/// of components.
 	/// </summary>
 	[TUnitName("Torlanor.FieldedText.Sequence")]
-	public class EFieldedTextSequence : EFieldedTextBase {
+	public partial class EFieldedTextSequence : EFieldedTextBase {
 		public EFieldedTextSequence(string myMessage, TFieldedTextErrorCode myErrorCode, Exception innerException) : base(myMessage, myErrorCode, innerException) {
 		}
 
@@ -106,7 +106,7 @@ namespace Torlanor.FieldedText {
 }
 namespace Torlanor.FieldedText {
 	[TUnitName("Torlanor.FieldedText.Sequence")]
-	public class TFieldedTextSequences : CollectionBase {
+	public partial class TFieldedTextSequences : CollectionBase {
 		private TFieldedTextSequence FRootSequence;
 		private CultureInfo FCulture;
 
@@ -306,7 +306,7 @@ namespace Torlanor.FieldedText {
 		public int Add(TFieldedTextSequence sequence) {
 			int result;
 			this.Insert(this.Count, sequence);
-			result = this.Count;
+			result = this.Count - 1;
 			return result;
 		}
 

@@ -1,0 +1,277 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Runtime.InteropServices;
+using System.Text;
+
+using Borland.Delphi;
+
+namespace Torlanor.FieldedText
+{
+	/// <summary>The fields a TFieldedText owns.</summary>
+	[TUnitName("Torlanor.FieldedText.Main")]
+	public class TMasterFields : TFieldedTextFields
+	{
+		public TMasterFields()
+		{
+			FCulture = CultureInfo.InvariantCulture;
+		}
+
+		public void SetCulture(CultureInfo Value)
+		{
+			FCulture = Value;
+		}
+
+		/// <summary>Checks every field can be parsed, as text or as bytes; throws if one cannot.</summary>
+		public void CheckAll(bool binary)
+		{
+			int idx;
+			for (idx = 0; idx < Count; idx++)
+			{
+				this[idx].CheckField(binary);
+			}
+		}
+
+		static TMasterFields()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FieldedText.Units.Main).TypeHandle);
+		}
+	}
+
+	/// <summary>
+	/// The sequences invoked in the current record, in order, each with the active item index at
+	/// which its items start. The first is the root.
+	/// </summary>
+	[TUnitName("Torlanor.FieldedText.Main")]
+	public class TInvokedSequences
+	{
+		private List<TFieldedTextSequence> FSequences;
+		private List<int> FStartIndices;
+
+		public TInvokedSequences()
+		{
+			FSequences = new List<TFieldedTextSequence>();
+			FStartIndices = new List<int>();
+		}
+
+		public int Count
+		{
+			get { return FSequences.Count; }
+		}
+
+		public TFieldedTextSequence this[int idx]
+		{
+			get { return FSequences[idx]; }
+		}
+
+		public int GetStartIndex(int idx)
+		{
+			return FStartIndices[idx];
+		}
+
+		/// <summary>True while only the root sequence has been invoked.</summary>
+		public bool OneOnly
+		{
+			get { return FSequences.Count <= 1; }
+		}
+
+		public void Add(int startIdx, TFieldedTextSequence sequence)
+		{
+			FStartIndices.Add(startIdx);
+			FSequences.Add(sequence);
+		}
+
+		public void Clear()
+		{
+			FSequences.Clear();
+			FStartIndices.Clear();
+		}
+
+		public void ResetRoot(TFieldedTextSequence rootSequence)
+		{
+			Clear();
+			Add(0, rootSequence);
+		}
+
+		static TInvokedSequences()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FieldedText.Units.Main).TypeHandle);
+		}
+	}
+
+	/// <summary>The version given in a declaration line.</summary>
+	[StructLayout(LayoutKind.Auto)]
+	public struct TDeclaredVersion
+	{
+		public string AsString;
+		public int VersionMajor;
+		public int VersionMinor;
+
+		public void Reset()
+		{
+			AsString = "";
+			VersionMajor = 0;
+			VersionMinor = 0;
+		}
+	}
+
+	/// <summary>The name and value parameters of a declaration line, in order.</summary>
+	[TUnitName("Torlanor.FieldedText.Main")]
+	public class TDeclaredParametersCollection
+	{
+		private List<string> FNames;
+		private List<string> FValues;
+
+		public TDeclaredParametersCollection()
+		{
+			FNames = new List<string>();
+			FValues = new List<string>();
+		}
+
+		public int Count
+		{
+			get { return FNames.Count; }
+		}
+
+		public string GetName(int idx)
+		{
+			return FNames[idx];
+		}
+
+		public string GetValue(int idx)
+		{
+			return FValues[idx];
+		}
+
+		/// <summary>The value of a parameter, matched without regard to case; null if absent.</summary>
+		public string this[string name]
+		{
+			get
+			{
+				int idx = IndexOf(name);
+				return idx < 0 ? null : FValues[idx];
+			}
+		}
+
+		public int IndexOf(string name)
+		{
+			int idx;
+			for (idx = 0; idx < FNames.Count; idx++)
+			{
+				if (string.Compare(FNames[idx], name, StringComparison.OrdinalIgnoreCase) == 0)
+				{
+					return idx;
+				}
+			}
+			return -1;
+		}
+
+		public void Add(string name, string value)
+		{
+			FNames.Add(name);
+			FValues.Add(value);
+		}
+
+		public void Clear()
+		{
+			FNames.Clear();
+			FValues.Clear();
+		}
+
+		static TDeclaredParametersCollection()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FieldedText.Units.Main).TypeHandle);
+		}
+	}
+
+	/// <summary>Integer lists as comma separated text, as in a sequence's FieldIndices.</summary>
+	[TUnitName("Torlanor.FieldedText.BaseField")]
+	public partial class TCommaText
+	{
+		public const char Separator = ',';
+
+		/// <summary>
+		/// Reads the integers in comma separated text; spaces around each are allowed and empty
+		/// text is an empty list. On failure errorDescription names the bad entry.
+		/// </summary>
+		public static bool To(k Self, string text, out int[] values, out string errorDescription)
+		{
+			bool result = true;
+			errorDescription = "";
+			if (text.Trim().Length == 0)
+			{
+				values = new int[0];
+			}
+			else
+			{
+				string[] texts = text.Split(Separator);
+				values = new int[texts.Length];
+				for (int idx = 0; idx < texts.Length; idx++)
+				{
+					if (!int.TryParse(texts[idx].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out values[idx]))
+					{
+						errorDescription = "Invalid Integer: " + texts[idx];
+						result = false;
+						break;
+					}
+				}
+			}
+			return result;
+		}
+
+		public static string From(k Self, int[] values)
+		{
+			StringBuilder builder = new StringBuilder();
+			int valueCount = values != null ? values.Length : 0;
+			for (int idx = 0; idx < valueCount; idx++)
+			{
+				if (idx > 0)
+				{
+					builder.Append(Separator);
+				}
+				builder.Append(values[idx].ToString(CultureInfo.InvariantCulture));
+			}
+			return builder.ToString();
+		}
+
+		/// <summary>Class reference of TCommaText; its single instance is k.bw.</summary>
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public partial class k : Borland.Delphi.__na21253d601aa31a4612b438b
+		{
+			public static k bw;
+
+			static k()
+			{
+				k.bw = new TCommaText.k();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCommaText).TypeHandle);
+			}
+
+			public k()
+			{
+				FInstanceTypeHandle = typeof(TCommaText).TypeHandle;
+			}
+		}
+
+		static TCommaText()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FieldedText.Units.BaseField).TypeHandle);
+		}
+	}
+
+	/// <summary>The pull reader over a TFieldedText, beyond IDataReader.</summary>
+	public interface IFieldedTextDataReader : System.Data.IDataReader
+	{
+		bool AutoNextResult { get; set; }
+		TFieldedText FieldedText { get; }
+	}
+
+	[TUnitName("Torlanor.FieldedText.Main")]
+	public class EFieldedTextDataReader : EFieldedTextBase
+	{
+		public EFieldedTextDataReader(string message) : base(message, TFieldedTextErrorCode.ftecOperation)
+		{
+		}
+	}
+}

@@ -1,0 +1,422 @@
+// Stands in for Borland VCL for .NET's ComCtrls unit (TRichEdit, TDateTimePicker, TPageControl,
+// TTabSheet, TStatusBar with owner-drawn panels, TComboBoxEx with its ItemsEx), each derived from
+// its Windows Forms twin.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Borland.Vcl
+{
+	public partial class TRichEdit : RichTextBox, TCustomEdit
+	{
+		public TNotifyEvent OnChange;
+
+		public TRichEdit(Component AOwner)
+		{
+			InitVcl(AOwner);
+			TextChanged += delegate { if (OnChange != null) OnChange(this); };
+		}
+
+		public int SelStart
+		{
+			get { return SelectionStart; }
+			set { SelectionStart = value; }
+		}
+
+		public int SelLength
+		{
+			get { return SelectionLength; }
+			set { SelectionLength = value; }
+		}
+
+		public new TScrollStyle ScrollBars
+		{
+			get { return (TScrollStyle)(int)base.ScrollBars; }
+			set { base.ScrollBars = (RichTextBoxScrollBars)(int)value; }
+		}
+
+		/// <summary>Handles the rich edit messages the editor sends: EM_CHARFROMPOS with a TPoint.</summary>
+		public IntPtr Perform(uint Msg, IntPtr WParam, ref object LParam)
+		{
+			if (Msg == Units.Messages.EM_CHARFROMPOS && LParam is TPoint)
+			{
+				TPoint point = (TPoint)LParam;
+				return new IntPtr(GetCharIndexFromPosition(new Point(point.X, point.Y)));
+			}
+			return IntPtr.Zero;
+		}
+	}
+
+	public enum TDateTimeKind { dtkDate, dtkTime }
+
+	public partial class TDateTimePicker : DateTimePicker
+	{
+		public TNotifyEvent OnChange;
+
+		public TDateTimePicker(Component AOwner)
+		{
+			InitVcl(AOwner);
+			ValueChanged += delegate { if (OnChange != null) OnChange(this); };
+		}
+
+		public TDateTimeKind Kind
+		{
+			get { return Format == DateTimePickerFormat.Time ? TDateTimeKind.dtkTime : TDateTimeKind.dtkDate; }
+			set
+			{
+				Format = value == TDateTimeKind.dtkTime ? DateTimePickerFormat.Time : DateTimePickerFormat.Short;
+				ShowUpDown = value == TDateTimeKind.dtkTime;
+			}
+		}
+
+		/// <summary>The date part of the value; the time part is kept.</summary>
+		public TDateTime Date
+		{
+			get { return (TDateTime)Value.Date; }
+			set { Value = ((DateTime)value).Date + Value.TimeOfDay; }
+		}
+
+		/// <summary>The time part of the value; the date part is kept.</summary>
+		public TDateTime Time
+		{
+			get { return (TDateTime)(Value.TimeOfDay.TotalDays); }
+			set { Value = Value.Date + ((DateTime)value).TimeOfDay; }
+		}
+	}
+
+	public partial class TPageControl : TabControl
+	{
+		public TNotifyEvent OnChange;
+
+		public TPageControl(Component AOwner)
+		{
+			InitVcl(AOwner);
+			SelectedIndexChanged += delegate { if (OnChange != null) OnChange(this); };
+		}
+
+		public TTabSheet ActivePage
+		{
+			get { return SelectedTab as TTabSheet; }
+			set { SelectedTab = value; }
+		}
+
+		public TTabPosition TabPosition
+		{
+			get { return (TTabPosition)(int)Alignment; }
+			set
+			{
+				Alignment = (TabAlignment)(int)value;
+				Multiline = value == TTabPosition.tpLeft || value == TTabPosition.tpRight;
+			}
+		}
+
+		public TRect TabRect(int Index)
+		{
+			return TRect.FromRectangle(GetTabRect(Index));
+		}
+	}
+
+	public partial class TTabSheet : TabPage
+	{
+		public TTabSheet(Component AOwner)
+		{
+			InitVcl(AOwner);
+		}
+
+		public string Caption
+		{
+			get { return Text; }
+			set { Text = value; }
+		}
+
+		/// <summary>The page control the sheet is a page of.</summary>
+		public TPageControl PageControl
+		{
+			get { return base.Parent as TPageControl; }
+			set
+			{
+				if (base.Parent is TabControl)
+					((TabControl)base.Parent).TabPages.Remove(this);
+				if (value != null)
+					value.TabPages.Add(this);
+			}
+		}
+	}
+
+	/// <summary>A panel of a status bar.</summary>
+	public class TStatusPanel : TCollectionItem
+	{
+		internal readonly StatusBarPanel FPanel = new StatusBarPanel();
+
+		public TStatusPanel()
+		{
+			FPanel.Width = 50;
+			FPanel.AutoSize = StatusBarPanelAutoSize.None;
+		}
+
+		public string Text
+		{
+			get { return FPanel.Text; }
+			set { FPanel.Text = value; }
+		}
+
+		public int Width
+		{
+			get { return FPanel.Width; }
+			set { FPanel.Width = value; }
+		}
+
+		public TStatusPanelStyle Style
+		{
+			get { return FPanel.Style == StatusBarPanelStyle.OwnerDraw ? TStatusPanelStyle.psOwnerDraw : TStatusPanelStyle.psText; }
+			set { FPanel.Style = value == TStatusPanelStyle.psOwnerDraw ? StatusBarPanelStyle.OwnerDraw : StatusBarPanelStyle.Text; }
+		}
+	}
+
+	public class TStatusPanels : TItemList<TStatusPanel>
+	{
+		private readonly StatusBar FBar;
+
+		internal TStatusPanels(StatusBar ABar) : base(delegate { return new TStatusPanel(); })
+		{
+			FBar = ABar;
+			OnChanged = delegate
+			{
+				FBar.Panels.Clear();
+				foreach (TStatusPanel panel in FItems)
+					FBar.Panels.Add(panel.FPanel);
+			};
+		}
+	}
+
+	/// <summary>A status bar whose owner-drawn panels are painted by OnDrawPanel on Canvas.</summary>
+	public partial class TStatusBar : StatusBar
+	{
+		private readonly TStatusPanels FPanels;
+		private readonly TCanvas FCanvas = new TCanvas();
+		public TDrawPanelEvent OnDrawPanel;
+		public TNotifyEvent OnHint;
+
+		public TStatusBar(Component AOwner)
+		{
+			ShowPanels = true;
+			Dock = DockStyle.Bottom;
+			FPanels = new TStatusPanels(this);
+			InitVcl(AOwner);
+			DrawItem += delegate (object sender, StatusBarDrawItemEventArgs e)
+			{
+				foreach (TStatusPanel panel in FPanels)
+					if (panel.FPanel == e.Panel)
+					{
+						FCanvas.FGraphics = e.Graphics;
+						FCanvas.Font.Assign(Font);
+						FCanvas.Brush.Color = Color;
+						try
+						{
+							if (OnDrawPanel != null)
+								OnDrawPanel(this, panel, TRect.FromRectangle(e.Bounds));
+						}
+						finally
+						{
+							FCanvas.FGraphics = null;
+						}
+					}
+			};
+		}
+
+		public new TStatusPanels Panels
+		{
+			get { return FPanels; }
+		}
+
+		public TCanvas Canvas
+		{
+			get { return FCanvas; }
+		}
+	}
+
+	public enum TComboBoxExStyle { csExDropDown, csExSimple, csExDropDownList }
+
+	public class TComboExItem : TListControlItem
+	{
+		public int ImageIndex = -1;
+		public int SelectedImageIndex = -1;
+		public int OverlayImageIndex = -1;
+		public int Indent;
+	}
+
+	/// <summary>The items of a TComboBoxEx, held in the combo box's own item list.</summary>
+	public class TComboExItems : TListControlItems
+	{
+		private readonly ComboBox FCombo;
+		private TListItemsSortType FSortType;
+
+		internal TComboExItems(ComboBox ACombo)
+		{
+			FCombo = ACombo;
+		}
+
+		public int Count
+		{
+			get { return FCombo.Items.Count; }
+		}
+
+		public TComboExItem this[int Index]
+		{
+			get { return get_Items(Index); }
+		}
+
+		public TComboExItem get_Items(int Index)
+		{
+			return FCombo.Items[Index] as TComboExItem;
+		}
+
+		TListControlItem TListControlItems.get_Items(int Index)
+		{
+			return get_Items(Index);
+		}
+
+		public TComboExItem get_ComboItems(int Index)
+		{
+			return get_Items(Index);
+		}
+
+		public TComboExItem Add()
+		{
+			TComboExItem Result = new TComboExItem();
+			Insert(Result);
+			return Result;
+		}
+
+		public TComboExItem AddItem(string Caption, int ImageIndex, int SelectedImageIndex, int OverlayImageIndex, int Indent, object Data)
+		{
+			TComboExItem Result = new TComboExItem();
+			Result.Caption = Caption;
+			Result.ImageIndex = ImageIndex;
+			Result.SelectedImageIndex = SelectedImageIndex;
+			Result.OverlayImageIndex = OverlayImageIndex;
+			Result.Indent = Indent;
+			Result.Data = Data;
+			Insert(Result);
+			return Result;
+		}
+
+		private void Insert(TComboExItem AItem)
+		{
+			AItem.FOwnerList = FCombo.Items;
+			AItem.FOnChange = ItemChanged;
+			FCombo.Items.Add(AItem);
+			if (FSortType == TListItemsSortType.stText || FSortType == TListItemsSortType.stBoth)
+				Sort();
+		}
+
+		private void ItemChanged(TCollectionItem AItem)
+		{
+			int index = FCombo.Items.IndexOf(AItem);
+			if (index >= 0)
+				FCombo.Items[index] = AItem;
+			if (FSortType == TListItemsSortType.stText || FSortType == TListItemsSortType.stBoth)
+				Sort();
+		}
+
+		public void Clear()
+		{
+			FCombo.Items.Clear();
+		}
+
+		public void Delete(int Index)
+		{
+			FCombo.Items.RemoveAt(Index);
+		}
+
+		public TListItemsSortType SortType
+		{
+			get { return FSortType; }
+			set
+			{
+				FSortType = value;
+				if (value == TListItemsSortType.stText || value == TListItemsSortType.stBoth)
+					Sort();
+			}
+		}
+
+		/// <summary>Orders the items by caption, keeping the selected item selected.</summary>
+		public void Sort()
+		{
+			object selected = FCombo.SelectedItem;
+			List<object> items = new List<object>();
+			foreach (object item in FCombo.Items)
+				items.Add(item);
+			List<object> sorted = new List<object>(items);
+			sorted.Sort(delegate (object A, object B) { return string.Compare(A.ToString(), B.ToString(), StringComparison.CurrentCulture); });
+			bool same = true;
+			for (int i = 0; i < items.Count; i++)
+				same = same && items[i] == sorted[i];
+			if (same)
+				return;
+			FCombo.BeginUpdate();
+			try
+			{
+				FCombo.Items.Clear();
+				FCombo.Items.AddRange(sorted.ToArray());
+				if (selected != null)
+					FCombo.SelectedItem = selected;
+			}
+			finally
+			{
+				FCombo.EndUpdate();
+			}
+		}
+	}
+
+	public partial class TComboBoxEx : ComboBox, TCustomListControl
+	{
+		private readonly TComboExItems FItemsEx;
+		public TNotifyEvent OnChange;
+		public TNotifyEvent OnDropDown;
+
+		public TComboBoxEx(Component AOwner)
+		{
+			FItemsEx = new TComboExItems(this);
+			InitVcl(AOwner);
+			SelectionChangeCommitted += delegate { if (OnChange != null) OnChange(this); };
+			TextUpdate += delegate { if (OnChange != null) OnChange(this); };
+			DropDown += delegate { if (OnDropDown != null) OnDropDown(this); };
+		}
+
+		public TComboExItems ItemsEx
+		{
+			get { return FItemsEx; }
+		}
+
+		public int ItemIndex
+		{
+			get { return SelectedIndex; }
+			set { SelectedIndex = value; }
+		}
+
+		public TComboBoxExStyle Style
+		{
+			get
+			{
+				switch (DropDownStyle)
+				{
+					case ComboBoxStyle.Simple: return TComboBoxExStyle.csExSimple;
+					case ComboBoxStyle.DropDownList: return TComboBoxExStyle.csExDropDownList;
+					default: return TComboBoxExStyle.csExDropDown;
+				}
+			}
+			set
+			{
+				switch (value)
+				{
+					case TComboBoxExStyle.csExSimple: DropDownStyle = ComboBoxStyle.Simple; break;
+					case TComboBoxExStyle.csExDropDownList: DropDownStyle = ComboBoxStyle.DropDownList; break;
+					default: DropDownStyle = ComboBoxStyle.DropDown; break;
+				}
+			}
+		}
+	}
+}

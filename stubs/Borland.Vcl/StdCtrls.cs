@@ -1,0 +1,212 @@
+// Stands in for Borland VCL for .NET's StdCtrls unit (TEdit, TMemo, TLabel, TButton, TCheckBox,
+// TRadioButton, TGroupBox), each derived from its Windows Forms twin.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Borland.Vcl
+{
+	/// <summary>The lines of a memo: Add appends a line.</summary>
+	public class TStrings
+	{
+		private readonly TextBoxBase FEdit;
+
+		internal TStrings(TextBoxBase AEdit)
+		{
+			FEdit = AEdit;
+		}
+
+		public int Count
+		{
+			get { return FEdit.Lines.Length; }
+		}
+
+		public int Add(string S)
+		{
+			if (FEdit.TextLength == 0)
+				FEdit.Text = S;
+			else
+				FEdit.AppendText(Environment.NewLine + S);
+			return FEdit.Lines.Length - 1;
+		}
+
+		public void Clear()
+		{
+			FEdit.Clear();
+		}
+	}
+
+	public partial class TEdit : TextBox, TCustomEdit
+	{
+		public TNotifyEvent OnChange;
+
+		public TEdit(Component AOwner)
+		{
+			InitVcl(AOwner);
+			TextChanged += delegate { if (OnChange != null) OnChange(this); };
+		}
+	}
+
+	public partial class TMemo : TextBox, TCustomEdit
+	{
+		public TNotifyEvent OnChange;
+		private TStrings FLines;
+
+		public TMemo(Component AOwner)
+		{
+			Multiline = true;
+			InitVcl(AOwner);
+			TextChanged += delegate { if (OnChange != null) OnChange(this); };
+		}
+
+		public TStrings Lines
+		{
+			get { return FLines ?? (FLines = new TStrings(this)); }
+		}
+
+		public new TScrollStyle ScrollBars
+		{
+			get { return (TScrollStyle)(int)base.ScrollBars; }
+			set { base.ScrollBars = (System.Windows.Forms.ScrollBars)(int)value; }
+		}
+	}
+
+	public partial class TLabel : Label
+	{
+		public TLabel(Component AOwner)
+		{
+			AutoSize = true;
+			InitVcl(AOwner);
+		}
+
+		public string Caption
+		{
+			get { return Text; }
+			set { Text = value; }
+		}
+	}
+
+	public partial class TButton : Button
+	{
+		private TAction FAction;
+		private bool FDefault;
+		private bool FCancel;
+
+		public TButton(Component AOwner)
+		{
+			InitVcl(AOwner);
+			Click += delegate
+			{
+				if (OnClick != null)
+					OnClick(this);
+				else if (FAction != null)
+					FAction.Execute();
+			};
+		}
+
+		public string Caption
+		{
+			get { return Text; }
+			set { Text = value; }
+		}
+
+		/// <summary>The action whose caption and enabled state the button shows and which it executes.</summary>
+		public TAction Action
+		{
+			get { return FAction; }
+			set
+			{
+				if (FAction != null)
+					FAction.RemoveClient(this);
+				FAction = value;
+				if (FAction != null)
+					FAction.AddClient(this);
+			}
+		}
+
+		public TModalResult ModalResult
+		{
+			get { return (TModalResult)(int)DialogResult; }
+			set { DialogResult = (DialogResult)(int)value; }
+		}
+
+		public bool Default
+		{
+			get { return FDefault; }
+			set { FDefault = value; ApplyFormButtons(); }
+		}
+
+		public bool Cancel
+		{
+			get { return FCancel; }
+			set { FCancel = value; ApplyFormButtons(); }
+		}
+
+		private void ApplyFormButtons()
+		{
+			Form form = FindForm();
+			if (form == null)
+				return;
+			if (FDefault)
+				form.AcceptButton = this;
+			if (FCancel)
+				form.CancelButton = this;
+		}
+
+		protected override void OnParentChanged(EventArgs e)
+		{
+			base.OnParentChanged(e);
+			ApplyFormButtons();
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			ApplyFormButtons();
+		}
+	}
+
+	public partial class TCheckBox : CheckBox
+	{
+		public TCheckBox(Component AOwner)
+		{
+			InitVcl(AOwner);
+			CheckedChanged += delegate { if (OnClick != null) OnClick(this); };
+		}
+
+		public string Caption
+		{
+			get { return Text; }
+			set { Text = value; }
+		}
+	}
+
+	public partial class TRadioButton : RadioButton
+	{
+		public TRadioButton(Component AOwner)
+		{
+			InitVcl(AOwner);
+			CheckedChanged += delegate { if (Checked && OnClick != null) OnClick(this); };
+		}
+
+		public string Caption
+		{
+			get { return Text; }
+			set { Text = value; }
+		}
+	}
+
+	public partial class TGroupBox : GroupBox
+	{
+		public TGroupBox(Component AOwner)
+		{
+			InitVcl(AOwner);
+		}
+
+		public string Caption
+		{
+			get { return Text; }
+			set { Text = value; }
+		}
+	}
+}
