@@ -127,11 +127,11 @@ namespace Torlanor.FieldedText
 
 		/// <summary>
 		/// Ends reading: readers that this component created are disposed, and the operation
-		/// returns to Idle. Calling Close when idle does nothing.
+		/// returns to Idle. Calling Close when not reading does nothing.
 		/// </summary>
 		public void Close()
 		{
-			if (FOperation == TFieldedTextOperation.ftopReading || FOperation == TFieldedTextOperation.ftopParsing)
+			if (FOperation == TFieldedTextOperation.ftopReading)
 			{
 				EndParse();
 			}
@@ -643,10 +643,24 @@ namespace Torlanor.FieldedText
 			bool isMetaLine;
 
 			// Without a character before the Signature, the first meta line's first character
-			// (the comment character) starts every meta line.
-			if (FEmbeddedMetaState == TEmbeddedMetaState.ftemExpected && FEmbeddedMetaXmlStartLine == "" && lineText.Length > 0)
+			// (the comment character) starts every meta line. The margin of white space after it
+			// on the first meta line is taken off every meta line.
+			if (FEmbeddedMetaState == TEmbeddedMetaState.ftemExpected)
 			{
-				FEmbeddedMetaXmlStartLine = lineText[0].ToString();
+				int marginEnd;
+				if (FEmbeddedMetaXmlStartLine == "" && lineText.Length > 0)
+				{
+					FEmbeddedMetaXmlStartLine = lineText[0].ToString();
+				}
+				marginEnd = FEmbeddedMetaXmlStartLine.Length;
+				if (lineText.StartsWith(FEmbeddedMetaXmlStartLine, StringComparison.Ordinal))
+				{
+					while (marginEnd < lineText.Length && lineText[marginEnd] == ' ')
+					{
+						marginEnd ++;
+					}
+					FEmbeddedMetaXmlStartLine = lineText.Substring(0, marginEnd);
+				}
 			}
 			isMetaLine = lineText.StartsWith(FEmbeddedMetaXmlStartLine, StringComparison.Ordinal) && lineText.Length > 0;
 
@@ -826,7 +840,7 @@ namespace Torlanor.FieldedText
 
 			if (FInField == TFieldedTextInField.ftifIn)
 			{
-				field = CurrentItemField();
+				field = CurrentField;
 				if (field != null && field.FixedWidth && FCurrentFieldLength < field.Width && !FInHeadingLine)
 				{
 					// the line ended inside a fixed width field
@@ -891,16 +905,6 @@ namespace Torlanor.FieldedText
 						break;
 					}
 				}
-			}
-			return Result;
-		}
-
-		private TFieldedTextField CurrentItemField()
-		{
-			TFieldedTextField Result = null;
-			if (FActiveItemIndex >= 0 && FActiveItemIndex < FActiveSequence.Count)
-			{
-				Result = FActiveSequence[FActiveItemIndex].Field;
 			}
 			return Result;
 		}

@@ -130,8 +130,6 @@ namespace Torlanor.FieldedText
 		public const TFieldedTextFieldTruncateType DefaultValueTruncateType = TFieldedTextFieldTruncateType.ftttRight;
 		public const char DefaultValueTruncateChar = '#';
 		public const char DefaultValueNullChar = ' ';
-		public const char HeadingsCommaTextQuoteChar = '"';
-		public const char HeadingsCommaTextSeparator = ',';
 		#endregion
 
 		#region Nested types
@@ -498,87 +496,12 @@ namespace Torlanor.FieldedText
 			}
 		}
 
-		/// <summary>
-		/// The headings separated by commas. A heading holding a comma or quote, or with spaces at
-		/// an end, is quoted, with its quotes doubled.
-		/// </summary>
+		/// <summary>The headings as comma text (TCommaText).</summary>
 		[Browsable(true)]
 		public string HeadingsAsCommaText
 		{
-			get
-			{
-				StringBuilder builder = new StringBuilder();
-				for (int i = 0; i < FHeadings.Length; i++)
-				{
-					string heading = FHeadings[i];
-					if (i > 0)
-					{
-						builder.Append(HeadingsCommaTextSeparator);
-					}
-					if (heading.IndexOf(HeadingsCommaTextSeparator) >= 0 || heading.IndexOf(HeadingsCommaTextQuoteChar) >= 0 || heading.Trim() != heading)
-					{
-						builder.Append(HeadingsCommaTextQuoteChar);
-						builder.Append(heading.Replace(HeadingsCommaTextQuoteChar.ToString(), new string(HeadingsCommaTextQuoteChar, 2)));
-						builder.Append(HeadingsCommaTextQuoteChar);
-					}
-					else
-					{
-						builder.Append(heading);
-					}
-				}
-				return builder.ToString();
-			}
-			set
-			{
-				System.Collections.Generic.List<string> headings = new System.Collections.Generic.List<string>();
-				string text = value ?? "";
-				if (text.Length > 0)
-				{
-					StringBuilder heading = new StringBuilder();
-					bool inQuotes = false;
-					int idx = 0;
-					while (idx < text.Length)
-					{
-						char ch = text[idx];
-						if (inQuotes)
-						{
-							if (ch == HeadingsCommaTextQuoteChar)
-							{
-								if (idx + 1 < text.Length && text[idx + 1] == HeadingsCommaTextQuoteChar)
-								{
-									heading.Append(ch);
-									idx++;
-								}
-								else
-								{
-									inQuotes = false;
-								}
-							}
-							else
-							{
-								heading.Append(ch);
-							}
-						}
-						else if (ch == HeadingsCommaTextQuoteChar && heading.ToString().Trim().Length == 0)
-						{
-							heading.Length = 0;
-							inQuotes = true;
-						}
-						else if (ch == HeadingsCommaTextSeparator)
-						{
-							headings.Add(heading.ToString());
-							heading.Length = 0;
-						}
-						else
-						{
-							heading.Append(ch);
-						}
-						idx++;
-					}
-					headings.Add(heading.ToString());
-				}
-				FHeadings = headings.ToArray();
-			}
+			get { return TCommaText.From(TCommaText.DefaultSeparatorChars, FHeadings); }
+			set { FHeadings = TCommaText.ToStringArray(TCommaText.DefaultSeparatorChars, value); }
 		}
 		#endregion
 

@@ -450,10 +450,20 @@ namespace Torlanor.FieldedText
     }
     }
 
+    /// <summary>
+    /// One row per field: ColumnName, ColumnOrdinal, DataType and AllowDBNull.
+    /// </summary>
     public System.Data.DataTable GetSchemaTable()
     {
       System.Data.DataTable result;
-    result = null;
+    int i;
+    result = new System.Data.DataTable("SchemaTable");
+    result.Columns.Add("ColumnName", typeof(string));
+    result.Columns.Add("ColumnOrdinal", typeof(int));
+    result.Columns.Add("DataType", typeof(Type));
+    result.Columns.Add("AllowDBNull", typeof(bool));
+    for (i = 0; i < FieldCount; i++)
+      result.Rows.Add(GetName(i), i, GetFieldType(i), true);
     return result;
     }
 
@@ -465,12 +475,11 @@ namespace Torlanor.FieldedText
     public bool NextResult()
     {
     bool result;
-    if (FReadState != TReadState.rsNoMoreRecords)
+    if (FReadState == TReadState.rsInTable)
       do
       {
 	// Reads forward until a table boundary or end of file, skipping any records left in the
-	// current table; if a boundary was already pending, the loop still reads first, so that
-	// pending table is passed over.
+	// current table. A boundary already pending is kept, so its first record is not lost.
 	switch (FFieldedText.ReadRecord())
 	{
 	  case TFieldedTextReadRecordResult.ftrrSameTable: break;

@@ -185,11 +185,136 @@ namespace Torlanor.FieldedText
 		}
 	}
 
-	/// <summary>Integer lists as comma separated text, as in a sequence's FieldIndices.</summary>
+	/// <summary>
+	/// Lists as comma separated text: integers, as in a sequence's FieldIndices, and strings, as in
+	/// a field's headings. A string holding a separator or quote, or with spaces at an end, is
+	/// quoted, with its quotes doubled.
+	/// </summary>
 	[TUnitName("Torlanor.FieldedText.BaseField")]
 	public partial class TCommaText
 	{
 		public const char Separator = ',';
+		public const char QuoteChar = '"';
+		public const string DefaultSeparatorChars = ",";
+
+		/// <summary>The separator sets the editor validates with.</summary>
+		public static class Constants
+		{
+			public const string Standard = DefaultSeparatorChars;
+		}
+
+		/// <summary>The strings joined by the first separator char.</summary>
+		public static string From(string separatorChars, string[] values)
+		{
+			StringBuilder builder = new StringBuilder();
+			int valueCount = values != null ? values.Length : 0;
+			for (int idx = 0; idx < valueCount; idx++)
+			{
+				string value = values[idx] ?? "";
+				if (idx > 0)
+				{
+					builder.Append(separatorChars[0]);
+				}
+				if (value.IndexOfAny(separatorChars.ToCharArray()) >= 0 || value.IndexOf(QuoteChar) >= 0 || value.Trim() != value)
+				{
+					builder.Append(QuoteChar);
+					builder.Append(value.Replace(QuoteChar.ToString(), new string(QuoteChar, 2)));
+					builder.Append(QuoteChar);
+				}
+				else
+				{
+					builder.Append(value);
+				}
+			}
+			return builder.ToString();
+		}
+
+		/// <summary>The strings in comma text; empty text gives none. Never fails.</summary>
+		public static string[] ToStringArray(string separatorChars, string text)
+		{
+			string[] values;
+			string errorDescription;
+			TryToStringArray(separatorChars, text, false, out values, out errorDescription);
+			return values;
+		}
+
+		/// <summary>
+		/// True when the text is well formed: each quoted string closed, and followed by nothing but
+		/// spaces before the next separator.
+		/// </summary>
+		public static bool StrictValidate(string separatorChars, string text, out string errorDescription)
+		{
+			string[] values;
+			return TryToStringArray(separatorChars, text, true, out values, out errorDescription);
+		}
+
+		private static bool TryToStringArray(string separatorChars, string text, bool strict, out string[] values, out string errorDescription)
+		{
+			System.Collections.Generic.List<string> valueList = new System.Collections.Generic.List<string>();
+			bool result = true;
+			errorDescription = "";
+			text = text ?? "";
+			if (text.Length > 0)
+			{
+				StringBuilder value = new StringBuilder();
+				bool inQuotes = false;
+				bool afterQuotes = false;
+				int idx = 0;
+				while (idx < text.Length)
+				{
+					char ch = text[idx];
+					if (inQuotes)
+					{
+						if (ch != QuoteChar)
+						{
+							value.Append(ch);
+						}
+						else if (idx + 1 < text.Length && text[idx + 1] == QuoteChar)
+						{
+							value.Append(ch);
+							idx++;
+						}
+						else
+						{
+							inQuotes = false;
+							afterQuotes = true;
+						}
+					}
+					else if (separatorChars.IndexOf(ch) >= 0)
+					{
+						valueList.Add(value.ToString());
+						value.Length = 0;
+						afterQuotes = false;
+					}
+					else if (ch == QuoteChar && !afterQuotes && value.ToString().Trim().Length == 0)
+					{
+						value.Length = 0;
+						inQuotes = true;
+					}
+					else if (afterQuotes)
+					{
+						if (ch != ' ' && result)
+						{
+							result = false;
+							errorDescription = "Text after closing quote at position " + idx.ToString(CultureInfo.InvariantCulture);
+						}
+					}
+					else
+					{
+						value.Append(ch);
+					}
+					idx++;
+				}
+				if (inQuotes)
+				{
+					result = false;
+					errorDescription = "Missing closing quote";
+				}
+				valueList.Add(value.ToString());
+			}
+			values = valueList.ToArray();
+			return result || !strict;
+		}
 
 		/// <summary>
 		/// Reads the integers in comma separated text; spaces around each are allowed and empty

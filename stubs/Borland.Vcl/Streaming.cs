@@ -261,6 +261,11 @@ namespace Borland.Vcl
 					Result.Name = Result.ClassName;
 					Result.ClassName = ReadIdent();
 				}
+				else if (Result.Kind != "object")
+				{
+					Result.Name = Result.ClassName;	// "inherited Name" without the class
+					Result.ClassName = null;
+				}
 				if (IsSymbol('['))
 				{
 					Next();

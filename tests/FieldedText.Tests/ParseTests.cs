@@ -151,7 +151,10 @@ namespace FieldedText.Tests
 		{
 			StringWriter meta = new StringWriter();
 			Load("<Field Name=\"N\" DataType=\"Integer\"/>", "LineCommentChar=\"#\"").SaveMeta(meta);
-			string text = Declaration + "MetaEmbedded=\"True\"\r\n# " + meta.ToString().Replace("\r\n", "\r\n# ") + "\r\n5\r\n6\r\n";
+			string text = Declaration + "MetaEmbedded=\"True\"\r\n";
+			foreach (string metaLine in meta.ToString().Split('\n'))
+				text += "#  " + metaLine.TrimEnd('\r') + "\r\n";
+			text += "5\r\n6\r\n";
 			TFieldedText ft = new TFieldedText();
 			bool metaLoaded = false;
 			ft.ParseEvent += delegate (TFieldedText sender, TFieldedTextParseEventType eventType, ref bool stop)
