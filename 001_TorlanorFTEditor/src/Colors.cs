@@ -189,6 +189,25 @@ namespace Torlanor.FTEditor
 
 
 
+        /// <summary>
+        /// Class reference type of TColorScheme, the Self of its class methods.
+        /// </summary>
+        public class n : Borland.Delphi.__na21253d601aa31a4612b438b
+        {
+            public n()
+            {
+                FInstanceTypeHandle = typeof(TColorScheme).TypeHandle;
+            }
+        }
+
+        /// <summary>
+        /// The class reference of TColorScheme.
+        /// </summary>
+        public sealed class TMetaClass : TColorScheme.n
+        {
+            public static readonly TColorScheme.TMetaClass Instance = new TColorScheme.TMetaClass();
+        }
+
         public void Free() => Borland.Delphi.TObjectHelper.Free(this);
         
         [return: Borland.Delphi.TAliasTypeAttribute(typeof(Borland.Delphi.__na21253d601aa31a4612b438b))]

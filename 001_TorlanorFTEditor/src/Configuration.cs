@@ -11,60 +11,7 @@ using System.Xml.Serialization;
 namespace Torlanor.FTEditor
 {
 	/// <exclude/>
-	public enum TNonViewableCharFormat
-	{
-		nv0xHex,
-		nvBrackHex,
-		nvHex,
-		nvXHex,
-		nvBrackXHex,
-		nvBrackReset,
-		nvAngBrackReset,
-		nvBrackAbbrev,
-		nvBrackAbbrevNoPeriod,
-		nvBrackFull,
-		nvBrackFull2,
-		nvCurlyBrackHex,
-		nvCurlyBrackMask
-	}
-
-	/// <exclude/>
-	public enum TDisplayCultureType
-	{
-		dcGlobalisation,
-		dcInvariant,
-		dcLocal,
-		dcNamed
-	}
-
-	/// <exclude/>
-	public enum TDisplayCharEncodingType
-	{
-		deAscii,
-		deBigEndianUnicode,
-		deLittleEndianUnicode,
-		deUtf8,
-		deNamed
-	}
-
-	/// <summary>Default source to use for a new open text</summary>
-	public enum TSourceOnNewOpenText
-	{
-		soOpenTextWindow,
-		soOpenFileWindow,
-		soRecent0,
-		soRecent1,
-		soRecent2,
-		soRecent3,
-		soRecent4,
-		soRecent5,
-		soRecent6,
-		soRecent7
-	}
-
-	public delegate void TConfigurationUpdatedEvent();
-
-	/// <exclude/>
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.Configuration")]
 	public class TConfiguration
 	{
 		private static TConfiguration FConfig;

@@ -46,7 +46,7 @@ namespace Torlanor.FTEditor
         /// </summary>
         public static int CountToNumber(int value)
         {
-            if (Configuration.NumberFromZero)
+            if (Configuration.Self.NumberFromZero)
             {
                 value = checked(value - 1);
             }
@@ -59,7 +59,7 @@ namespace Torlanor.FTEditor
         /// </summary>
         public static int IndexToNumber(int value)
         {
-            if (!(Configuration.NumberFromZero))
+            if (!(Configuration.Self.NumberFromZero))
             {
                 value = checked(value + 1);
             }
@@ -68,7 +68,7 @@ namespace Torlanor.FTEditor
 
         public static long IndexToNumber(long value)
         {
-            if (!(Configuration.NumberFromZero))
+            if (!(Configuration.Self.NumberFromZero))
             {
                 value = checked(value + 1L);
             }
@@ -83,25 +83,25 @@ namespace Torlanor.FTEditor
         private static readonly TEditEngine.TDataTypeAbbrRec[] DataTypeAbbrs = new TEditEngine.TDataTypeAbbrRec[7]
         {
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtCustom,
+        Type = TFieldedTextFieldDataType.ftdtCustom,
         Abbr = "Cus"},
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtString,
+        Type = TFieldedTextFieldDataType.ftdtString,
         Abbr = "Str"},
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtBoolean,
+        Type = TFieldedTextFieldDataType.ftdtBoolean,
         Abbr = "Boo"},
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtInteger,
+        Type = TFieldedTextFieldDataType.ftdtInteger,
         Abbr = "Int"},
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtFloat,
+        Type = TFieldedTextFieldDataType.ftdtFloat,
         Abbr = "Flt"},
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtDateTime,
+        Type = TFieldedTextFieldDataType.ftdtDateTime,
         Abbr = "Dtm"},
             new TEditEngine.TDataTypeAbbrRec() {
-        Type = TFieldedTextFieldDataType.dtDecimal,
+        Type = TFieldedTextFieldDataType.ftdtDecimal,
         Abbr = "Dec"}
         };
 
@@ -166,7 +166,7 @@ namespace Torlanor.FTEditor
 
             switch (eventType)
             {
-                case TFieldedTextParseEventType.peField:
+                case TFieldedTextParseEventType.ftpeFieldParsed:
                     if (FFieldedText.InHeadingLine)
                     {
                         // On a heading line the cell holds that line's heading text; on a record
@@ -179,26 +179,26 @@ namespace Torlanor.FTEditor
                         FEditData.AddCell(FFieldedText.ActiveItemIndex, FFieldedText.CurrentField.AsObject, FFieldedText.CurrentSequenceItem, FFieldedText.CurrentFieldStartPosition, checked((int)(FFieldedText.CurrentFieldLength)));
                     }
                     break;
-                case TFieldedTextParseEventType.peHeadingLine:
+                case TFieldedTextParseEventType.ftpeNewHeading:
                     // True marks the main heading line among several heading lines.
                     FEditData.AddHeading((FFieldedText.HeadingLineIndex == FFieldedText.MainHeadingLineIndex));
                     break;
-                case TFieldedTextParseEventType.peRecord:
+                case TFieldedTextParseEventType.ftpeNewRecord:
                     // Counts are one past the index of the newest record and table. For example,
                     // RecordCount 3 gives record index 2, so the parser must count the record
                     // before raising peRecord.
                     FEditData.AddRecord(checked(FFieldedText.RecordCount - 1), checked(FFieldedText.TableCount - 1));
                     break;
-                case TFieldedTextParseEventType.peLineStart:
+                case TFieldedTextParseEventType.ftpeLineStart:
                     FEditData.StartLine(FFieldedText.Position);
                     break;
-                case TFieldedTextParseEventType.peLineFinish:
+                case TFieldedTextParseEventType.ftpeLineFinish:
                     FEditData.FinishLine(FFieldedText.Position);
                     break;
-                case TFieldedTextParseEventType.peNewTable:
+                case TFieldedTextParseEventType.ftpeNewTable:
                     FEditData.SetLastRecordAsNewTable();
                     break;
-                case TFieldedTextParseEventType.peEmbeddedMetaLoaded:
+                case TFieldedTextParseEventType.ftpeEmbeddedMetaLoaded:
                     // Layout embedded in the text is not a user edit. Setting false never
                     // unsynchronises, because SetMetaModified does that only for true.
                     MetaModified = false;
@@ -284,9 +284,9 @@ namespace Torlanor.FTEditor
         /// </summary>
         private void HandleConfigurationUpdatedEvent()
         {
-            FFieldedText.EmbeddedMetaMargin = Configuration.EmbeddedMetaMargin;
-            FFieldedText.EmbeddedMetaIncludeDesignOnly = Configuration.SaveDesignOnlyMeta;
-            FFieldedText.EmbeddedMetaExplicitIndices = Configuration.SaveMetaWithExplicitIndices;
+            FFieldedText.EmbeddedMetaMargin = Configuration.Self.EmbeddedMetaMargin;
+            FFieldedText.EmbeddedMetaIncludeDesignOnly = Configuration.Self.SaveDesignOnlyMeta;
+            FFieldedText.EmbeddedMetaExplicitIndices = Configuration.Self.SaveMetaWithExplicitIndices;
        }
 
         #endregion
@@ -341,13 +341,13 @@ namespace Torlanor.FTEditor
             string Result = "Code: " + errorCode.ToString();
             switch (errorCode)
             {
-                case TFieldedTextErrorCode.errorDeclaration:
+                case TFieldedTextErrorCode.ftecDeclaration:
                     {
                         Result += ": " + FFieldedText.DeclarationErrorDescription;
                         break;
                     }
 
-                case TFieldedTextErrorCode.errorUnableLoadMetaFromFile:
+                case TFieldedTextErrorCode.ftecMetaLoad:
                     {
                         Result += ": " + FFieldedText.MetaLoadErrorDescription;
                         break;
@@ -416,23 +416,25 @@ namespace Torlanor.FTEditor
         }
 
         /// <summary>
-        /// Substitution properties are indexed properties of TFieldedText itself, so idx is passed
-        /// as the index argument rather than used to pick an object.
+        /// Substitution properties are indexed members of TFieldedText itself (get_Name(idx) and
+        /// set_Name(idx, value)), so idx is passed as the index argument rather than used to pick
+        /// an object.
         /// </summary>
         private object GetSubstitutionProperties(string name, int idx)
         {
-            PropertyInfo PropertyInfo = FFieldedText.GetType().GetProperty(name);
+            MethodInfo MethodInfo = FFieldedText.GetType().GetMethod("get_" + name);
             object[] ParamsArray = new object[1];
             ParamsArray[0] = idx;
-            return (PropertyInfo.GetValue(FFieldedText, ParamsArray));
+            return (MethodInfo.Invoke(FFieldedText, ParamsArray));
         }
 
         private void SetSubstitutionProperties(string name, int idx, [In] object Value)
         {
-            PropertyInfo PropertyInfo = FFieldedText.GetType().GetProperty(name);
-            object[] ParamsArray = new object[1];
+            MethodInfo MethodInfo = FFieldedText.GetType().GetMethod("set_" + name);
+            object[] ParamsArray = new object[2];
             ParamsArray[0] = idx;
-            PropertyInfo.SetValue(FFieldedText, Value, ParamsArray);
+            ParamsArray[1] = Value;
+            MethodInfo.Invoke(FFieldedText, ParamsArray);
         }
 
         private object GetSequenceProperties(string name, int idx)
@@ -535,6 +537,35 @@ namespace Torlanor.FTEditor
                 object AnonymousResult3;
                 AnonymousResult3 = this[name];
                 return AnonymousResult3;
+            }
+        }
+
+        /// <summary>
+        /// Write counterpart of GetProperties, with the same split by category.
+        /// </summary>
+        private void SetProperties(string name, int idx, TEditEngine.TPropertyCategory cat, [In] object Value)
+        {
+            if (cat >= TEditEngine.TPropertyCategory.pcField)
+            {
+                switch (cat)
+                {
+                    case TEditEngine.TPropertyCategory.pcField:
+                        set_FieldProperties(name, idx, Value);
+                        break;
+                    case TEditEngine.TPropertyCategory.pcSubstitution:
+                        set_SubstitutionProperties(name, idx, Value);
+                        break;
+                    case TEditEngine.TPropertyCategory.pcSequence:
+                        set_SequenceProperties(name, idx, Value);
+                        break;
+                    default:
+                        Debug.Assert(false, "Assertion failure");
+                        break;
+                }
+            }
+            else
+            {
+                this[name] = Value;
             }
         }
 
@@ -767,7 +798,7 @@ namespace Torlanor.FTEditor
             FFieldedText.ErrorEvent += new TFieldedTextErrorEvent(HandleErrorEvent);
             // Keeps the embedded layout options on FFieldedText in step with later configuration
             // changes.
-            Configuration.UpdatedEvent += new TConfigurationUpdatedEvent(HandleConfigurationUpdatedEvent);
+            Configuration.Self.UpdatedEvent += new TConfigurationUpdatedEvent(HandleConfigurationUpdatedEvent);
 
             // prepare display fields
             UpdateDisplayCulture();
@@ -790,7 +821,7 @@ namespace Torlanor.FTEditor
         public bool UpdateDisplayCulture()
         {
             CultureInfo NewDisplayCulture;
-            switch (Configuration.DisplayCultureType)
+            switch (Configuration.Self.DisplayCultureType)
             {
                 case TDisplayCultureType.dcInvariant:
                     {
@@ -806,7 +837,7 @@ namespace Torlanor.FTEditor
 
                 case TDisplayCultureType.dcNamed:
                     {
-                        NewDisplayCulture = Configuration.NamedDisplayCulture;
+                        NewDisplayCulture = Configuration.Self.NamedDisplayCulture;
                         break;
                     }
 
@@ -1145,6 +1176,26 @@ namespace Torlanor.FTEditor
             return GetProperties(name, idx, cat);
         }
 
+        public void set_Properties(string name, int idx, TEditEngine.TPropertyCategory cat, [In] object Value)
+        {
+            SetProperties(name, idx, cat, Value);
+        }
+
+        /// <summary>
+        /// Same rules as SetSequenceItemPropertyValue: the old value is read first, and Value must
+        /// not be null.
+        /// </summary>
+        public void SetPropertyValue(string name, int idx, TEditEngine.TPropertyCategory cat, [In] object Value, out bool modified)
+        {
+            object ItemValue = get_Properties(name, idx, cat);
+            set_Properties(name, idx, cat, Value);
+            modified = (!(Value.Equals(ItemValue)));
+            if (modified)
+            {
+                MetaModified = true;
+            }
+        }
+
         public object get_SequenceItemProperties(string name, TFieldedTextSequenceItem sequenceItem)
         {
             return GetSequenceItemProperties(name, sequenceItem);
@@ -1393,7 +1444,7 @@ namespace Torlanor.FTEditor
 
         public void SaveMetaAs(string filePath)
         {
-            FFieldedText.SaveMeta(filePath, Configuration.SaveDesignOnlyMeta, Configuration.SaveMetaWithExplicitIndices);
+            FFieldedText.SaveMeta(filePath, Configuration.Self.SaveDesignOnlyMeta, Configuration.Self.SaveMetaWithExplicitIndices);
         }
 
         [Browsable(false)]
@@ -1450,7 +1501,7 @@ namespace Torlanor.FTEditor
                 try
                 {
                     // Zero or less means no limit, and the whole file is read as is.
-                    if (Configuration.MaxOpenTextLines <= 0)
+                    if (Configuration.Self.MaxOpenTextLines <= 0)
                     {
                         textLines = Reader.ReadToEnd();
                     }
@@ -1459,7 +1510,7 @@ namespace Torlanor.FTEditor
                         textLines = "";
                         int startLineIdx = 1; // start at 1 as using 1 based line indices here
                         string lineStr;
-                        long maxOpenTextLinesLongValue = Configuration.MaxOpenTextLines;
+                        long maxOpenTextLinesLongValue = Configuration.Self.MaxOpenTextLines;
                         // The checked cast throws OverflowException for a limit above the int
                         // range.
                         highLineIdx = checked((int)maxOpenTextLinesLongValue);
@@ -1730,7 +1781,7 @@ namespace Torlanor.FTEditor
                     highIdx2++;
                     do
                     {
-                        result[fieldIdx2] = FFieldedText.RootSequence.get_Items(fieldIdx2).Field.Name;
+                        result[fieldIdx2] = FFieldedText.RootSequence[fieldIdx2].Field.Name;
                         fieldIdx2++;
                     } while (fieldIdx2 != highIdx2);
                 }

@@ -6,7 +6,7 @@ namespace Torlanor.FTEditor
     /// <summary>
     /// Frame showing text.
     /// </summary>
-    public class TTextViewFrame : TSourceFrame
+    public partial class TTextViewFrame : TSourceFrame
     {
         internal const int WM_CELL_SELECTED = 0x0800;
 
@@ -99,7 +99,7 @@ namespace Torlanor.FTEditor
         public void TextEditEnter(object Sender)
         {
             FCursorActive = true;
-            if (Units.Configuration.hy.TextTrackCursor)
+            if (Units.Configuration.Self.TextTrackCursor)
                 DoColorText(true);
         }
 
@@ -178,7 +178,7 @@ namespace Torlanor.FTEditor
         internal void HandleMouseOverChangedEvent()
         {
             // Redraws only when the mouse is elsewhere, matching DetermineMouseOverCell.
-            if (!FHasMouse && Units.Configuration.hy.TextTrackMouse)
+            if (!FHasMouse && Units.Configuration.Self.TextTrackMouse)
                 DoColorText(true);
         }
 
@@ -187,7 +187,7 @@ namespace Torlanor.FTEditor
             PopulateActiveCursorInfo(frameChanged, cellChanged);
             // Moves the caret to the cursor cell chosen in another view, but only when this pane
             // is not being edited.
-            if ((frameChanged || cellChanged) && !FCursorActive && Units.Configuration.hy.TextTrackCursor && FEditEngine.CursorActiveRichPos >= 0)
+            if ((frameChanged || cellChanged) && !FCursorActive && Units.Configuration.Self.TextTrackCursor && FEditEngine.CursorActiveRichPos >= 0)
             {
                 TextEdit.SelStart = FEditEngine.CursorActiveRichPos;
                 DoColorText(true);
@@ -216,13 +216,13 @@ namespace Torlanor.FTEditor
         }
 
         /// <summary>
-        /// Auto-parse only when a parse already succeeded, auto-parse is enabled and no
+        /// Auto-parse only when this frame is the active source, auto-parse is enabled and no
         /// synchronisation is running. Returns true if a parse was requested, so callers can skip
         /// their own text or colour update.
         /// </summary>
         internal bool CheckDoAutoParse(bool passText)
         {
-            if (FEditEngine.Synchronising || SourceState != EditEngineState.parsed || !Units.Configuration.hy.AutoParse)
+            if (FEditEngine.Synchronising || SourceState != TSourceState.ssActive || !Units.Configuration.Self.AutoParse)
                 return false;
             else
             {
@@ -253,7 +253,7 @@ namespace Torlanor.FTEditor
                 // painted.
                 if (FColored || !ReferenceEquals(FColoredMouseOverCell, null) || !ReferenceEquals(FColoredCursorActiveCell, null))
                 {
-                    Framework.DoColorTextParams Params = new Framework.DoColorTextParams();
+                    ViewStateLocals Params = new ViewStateLocals();
                     PrepColor(ref Params, this);
                     try
                     {
@@ -265,11 +265,11 @@ namespace Torlanor.FTEditor
                     }
                 }
             }
-            else if (Units.Configuration.hy.ColorText)
+            else if (Units.Configuration.Self.ColorText)
             {
                 if (FColored == false)
                 {
-                    Framework.DoColorTextParams Params = new Framework.DoColorTextParams();
+                    ViewStateLocals Params = new ViewStateLocals();
                     PrepColor(ref Params, this);
                     try
                     {
@@ -285,7 +285,7 @@ namespace Torlanor.FTEditor
                 else
                 if (refreshColor)
                 {
-                    Framework.DoColorTextParams Params = new Framework.DoColorTextParams();
+                    ViewStateLocals Params = new ViewStateLocals();
                     PrepColor(ref Params, this);
                     try
                     {
@@ -302,7 +302,7 @@ namespace Torlanor.FTEditor
             {
                 // Highlight-only mode: the pane is repainted only if a tracked cell differs from
                 // the one last painted, or full colouring is still left over.
-                Framework.DoColorTextParams Params = new Framework.DoColorTextParams();
+                ViewStateLocals Params = new ViewStateLocals();
                 Params.MouseOverCell = DetermineMouseOverCell(this);
                 bool examiningMouseOverCell = !Equals(Params.MouseOverCell, FColoredMouseOverCell);
                 Params.CursorActiveCell = DetermineCursorActiveCell(this);
@@ -341,11 +341,11 @@ namespace Torlanor.FTEditor
         protected internal override void ProcessConfigurationChange()
         {
             base.ProcessConfigurationChange();
-            TextEdit.Color = Units.Configuration.hy.Colors[Convert.ToInt32(TResolvedColorId.rcGridEven)].Background;
-            TextEdit.Font = Units.Configuration.hy.TextFont;
-            TextEdit.Font.Color = Units.Configuration.hy.Colors[Convert.ToInt32(TResolvedColorId.rcGridEven)].Font;
-            TextEdit.Font.Style = Units.Configuration.hy.Colors[Convert.ToInt32(TResolvedColorId.rcGridEven)].FontStyles;
-            TextEdit.WordWrap = Units.Configuration.hy.WrapText;
+            TextEdit.Color = Units.Configuration.Self.Colors[Convert.ToInt32(TResolvedColorId.rcTextView)].Background;
+            TextEdit.Font = Units.Configuration.Self.TextFont;
+            TextEdit.Font.Color = Units.Configuration.Self.Colors[Convert.ToInt32(TResolvedColorId.rcTextView)].Font;
+            TextEdit.Font.Style = Units.Configuration.Self.Colors[Convert.ToInt32(TResolvedColorId.rcTextView)].FontStyles;
+            TextEdit.WordWrap = Units.Configuration.Self.WrapText;
             // A parse recolours through HandleEditEngineParseEvent; otherwise the new colour
             // settings are applied here.
             if (!CheckDoAutoParse(false))
@@ -430,14 +430,14 @@ namespace Torlanor.FTEditor
 
         private static TCell DetermineMouseOverCell(TTextViewFrame Self)
         {
-            if (Self.FHasMouse || !Units.Configuration.hy.TextTrackMouse)
+            if (Self.FHasMouse || !Units.Configuration.Self.TextTrackMouse)
                 return null;
             return Self.FEditEngine.MouseOverCell;
         }
 
         private static TCell DetermineCursorActiveCell(TTextViewFrame Self)
         {
-            if (Self.FCursorActive || !Units.Configuration.hy.TextTrackCursor || Self.FEditEngine.CursorActiveRichPos < 0)
+            if (Self.FCursorActive || !Units.Configuration.Self.TextTrackCursor || Self.FEditEngine.CursorActiveRichPos < 0)
                 return null;
             return Self.FEditEngine.CursorActiveCell;
         }
@@ -447,7 +447,7 @@ namespace Torlanor.FTEditor
         /// TextEditChange as user edits. Must always be paired with RestoreColor in a finally
         /// block, or FUpdating stays true and edits stop reaching the engine.
         /// </summary>
-        private static void PrepColor(ref Framework.DoColorTextParams Params, TTextViewFrame Self)
+        private static void PrepColor(ref ViewStateLocals Params, TTextViewFrame Self)
         {
             Self.FUpdating = true;
             Params.SelStart = Self.TextEdit.SelStart;
@@ -458,7 +458,7 @@ namespace Torlanor.FTEditor
         /// <summary>
         /// Puts back the user's selection, which colouring moves to each cell in turn.
         /// </summary>
-        private static void RestoreColor(TTextViewFrame Self, ref Framework.DoColorTextParams Params)
+        private static void RestoreColor(TTextViewFrame Self, ref ViewStateLocals Params)
         {
             Self.TextEdit.SelStart = Params.SelStart;
             Self.TextEdit.SelLength = Params.SelLength;
@@ -469,12 +469,12 @@ namespace Torlanor.FTEditor
         /// Resets the whole text to the even-row grid colours and forgets which cells were painted,
         /// so the tracking fields match the screen.
         /// </summary>
-        private static void ClearAllColors(TTextViewFrame Self, ref Framework.DoColorTextParams Params)
+        private static void ClearAllColors(TTextViewFrame Self, ref ViewStateLocals Params)
         {
             Params.Attributes = new TTextAttributes2();
-            Params.Attributes.SetBackgroundColor(Units.Configuration.hy.Colors[Convert.ToInt32(TResolvedColorId.rcGridEven)].Background);
-            Params.Attributes.SetFontColor(Units.Configuration.hy.Colors[Convert.ToInt32(TResolvedColorId.rcGridEven)].Font);
-            Params.Attributes.SetFontStyles(Units.Configuration.hy.Colors[Convert.ToInt32(TResolvedColorId.rcGridEven)].FontStyles);
+            Params.Attributes.SetBackgroundColor(Units.Configuration.Self.Colors[Convert.ToInt32(TResolvedColorId.rcTextView)].Background);
+            Params.Attributes.SetFontColor(Units.Configuration.Self.Colors[Convert.ToInt32(TResolvedColorId.rcTextView)].Font);
+            Params.Attributes.SetFontStyles(Units.Configuration.Self.Colors[Convert.ToInt32(TResolvedColorId.rcTextView)].FontStyles);
             Self.TextEdit.SelectAll();
             Params.Attributes.Save(Self.TextEdit);
             Self.FColored = false;
@@ -486,7 +486,7 @@ namespace Torlanor.FTEditor
         /// Mouse-over takes precedence over cursor-active, and an error cell gets the error variant
         /// of either highlight. Other cells use their own resolved colour.
         /// </summary>
-        private static void ColorCell(TTextViewFrame Self, ref Framework.DoColorTextParams Params, TCell Cell)
+        private static void ColorCell(TTextViewFrame Self, ref ViewStateLocals Params, TCell Cell)
         {
             TResolvedColorId ResolvedColorId;
             if (Equals(Cell, Params.MouseOverCell))
@@ -509,9 +509,9 @@ namespace Torlanor.FTEditor
             }
             else
                 ResolvedColorId = Cell.TextResolvedColorId;
-            Params.Attributes.SetBackgroundColor(Units.Configuration.hy.Colors[Convert.ToInt32(ResolvedColorId)].Background);
-            Params.Attributes.SetFontColor(Units.Configuration.hy.Colors[Convert.ToInt32(ResolvedColorId)].Font);
-            Params.Attributes.SetFontStyles(Units.Configuration.hy.Colors[Convert.ToInt32(ResolvedColorId)].FontStyles);
+            Params.Attributes.SetBackgroundColor(Units.Configuration.Self.Colors[Convert.ToInt32(ResolvedColorId)].Background);
+            Params.Attributes.SetFontColor(Units.Configuration.Self.Colors[Convert.ToInt32(ResolvedColorId)].Font);
+            Params.Attributes.SetFontStyles(Units.Configuration.Self.Colors[Convert.ToInt32(ResolvedColorId)].FontStyles);
             // Colouring applies to the selection, so the cell's range is selected before the
             // attributes are saved.
             Self.TextEdit.SelStart = Cell.RichPos;
@@ -519,7 +519,7 @@ namespace Torlanor.FTEditor
             Params.Attributes.Save(Self.TextEdit);
         }
 
-        private static void ColorRow(ref Framework.DoColorTextParams Params, TTextViewFrame Self, TRow row)
+        private static void ColorRow(ref ViewStateLocals Params, TTextViewFrame Self, TRow row)
         {
             for (int c = 0; c < row.Cells.Count; c++)
             {
@@ -527,7 +527,7 @@ namespace Torlanor.FTEditor
             }
         }
 
-        private static void DoColor(TTextViewFrame Self, ref Framework.DoColorTextParams Params)
+        private static void DoColor(TTextViewFrame Self, ref ViewStateLocals Params)
         {
             Params.Attributes = new TTextAttributes2();
             Params.MouseOverCell = DetermineMouseOverCell(Self);

@@ -11,7 +11,6 @@ using Borland.Vcl;
 namespace Torlanor.FTEditor
 {
 	/*  TAboutForm  */
-	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.AboutForm")]
 	public partial class TAboutForm : TForm
 	{
 		[ComVisible(false)]

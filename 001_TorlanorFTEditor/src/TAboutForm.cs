@@ -5,7 +5,7 @@ using Borland.Vcl.Units;
 namespace Torlanor.FTEditor
 {
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.AboutForm")]
-	public class TAboutForm : TForm
+	public partial class TAboutForm : TForm
 	{
 		public TLabel Label1;
 		public TLabel Label2;
@@ -22,6 +22,13 @@ namespace Torlanor.FTEditor
 		public TLabel TorlanorFTEditorLinkLabel;
 
 		public TAboutForm(System.ComponentModel.Component AOwner) : base(AOwner)
+		{
+		}
+
+		/// <summary>
+		/// CreateNew path of the class reference (TAboutForm.__ClassType.CreateNew).
+		/// </summary>
+		public TAboutForm(System.ComponentModel.Component AOwner, int Dummy, InitCheck Check) : base(AOwner, Dummy, Check)
 		{
 		}
 

@@ -9,7 +9,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FieldedText;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.BaseFieldPropertiesFrame")]
-    public class TBaseFieldPropertiesFrame: TFrame
+    public partial class TBaseFieldPropertiesFrame: TFrame
     {
         public TPanel TopPanel;
         public TLabel Label1;

@@ -8,7 +8,7 @@ namespace Torlanor.FTEditor
     using Borland.Vcl;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.BooleanFieldPropertiesFrame")]
-    public class TBooleanFieldPropertiesFrame: TBaseFieldPropertiesFrame
+    public partial class TBooleanFieldPropertiesFrame: TBaseFieldPropertiesFrame
     {
         /// <summary>
         /// Value 3 is passed as the mask to the styles editor and to every save. It limits which

@@ -7,6 +7,7 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor
 {
 	#region BooleanStylesForm Unit
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.BooleanStylesForm")]
 	public partial class TBooleanStylesForm : TForm
 	{
 		public TButton OkButton;
@@ -77,6 +78,15 @@ namespace Torlanor.FTEditor
 
 		#endregion Events
 		#region Controller Functions
+
+		/// <summary>
+		/// Checks the box exactly when all bits of its Tag are set in FValue.
+		/// </summary>
+		internal void SetCheckBox(TCheckBox checkBox)
+		{
+			int tagValue = Convert.ToInt32(checkBox.Tag);
+			checkBox.Checked = ((int)FValue & tagValue) == tagValue;
+		}
 
 		internal void LoadControls()
 		{

@@ -7,6 +7,7 @@ namespace Torlanor.FTEditor
 	/// Takes the raw command line as one argument and sorts it into a text file path or a meta file
 	/// path; a second path of either kind sets ErrorDescription instead.
 	/// </summary>
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.CommandLineParser")]
 	public class TCommandLineParser
 	{
 		private string FTextFilePath;

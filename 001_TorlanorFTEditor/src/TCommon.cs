@@ -341,6 +341,20 @@ namespace Torlanor.FTEditor
             return result;
         }
 
+        /// <summary>
+        /// Class reference of TCommon; fm is its one instance, handed as Self to the class
+        /// methods above.
+        /// </summary>
+        public class o : Borland.Delphi.__na21253d601aa31a4612b438b
+        {
+            public static readonly TCommon.o fm = new TCommon.o();
+
+            public o()
+            {
+                FInstanceTypeHandle = typeof(TCommon).TypeHandle;
+            }
+        }
+
         public void Free() => Borland.Delphi.TObjectHelper.Free(this);
         
         [return: Borland.Delphi.TAliasTypeAttribute(typeof(Borland.Delphi.__na21253d601aa31a4612b438b))]

@@ -5,16 +5,16 @@ namespace Torlanor.FTEditor {
     /// DateTime fields derive from the base field panel, not the number panel, so they get no
     /// number-specific properties.
     /// </summary>
-    public class TDateTimeFieldPropertiesFrame : TBaseFieldPropertiesFrame {
-        public override string GetAddCaption() {
+    public partial class TDateTimeFieldPropertiesFrame : TBaseFieldPropertiesFrame {
+        public static new string GetAddCaption() {
             return "DateTime";
         }
 
         /// <summary>
         /// Must match the caption above, since the panel is chosen by this value.
         /// </summary>
-        public override TFieldedTextFieldDataType GetDataType() {
-            return TFieldedTextFieldDataType.DateTime;
+        public static new TFieldedTextFieldDataType GetDataType() {
+            return TFieldedTextFieldDataType.ftdtDateTime;
         }
     }
 }

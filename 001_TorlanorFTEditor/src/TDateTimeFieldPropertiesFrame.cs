@@ -13,7 +13,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FTEditor.Units;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.DateTimeFieldPropertiesFrame")]
-    public class TDateTimeFieldPropertiesFrame : TBaseFieldPropertiesFrame
+    public partial class TDateTimeFieldPropertiesFrame : TBaseFieldPropertiesFrame
     {
         static TDateTimeFieldPropertiesFrame()
         {

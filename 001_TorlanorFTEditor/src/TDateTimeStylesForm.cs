@@ -7,6 +7,7 @@ using System.Globalization;
 namespace Torlanor.FTEditor
 {
 	#region DateTimeStylesForm Unit
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.DateTimeStylesForm")]
 	public partial class TDateTimeStylesForm : TForm
 	{
 		/// <summary>
@@ -71,6 +72,15 @@ namespace Torlanor.FTEditor
 
 		#endregion Events
 		#region Controller Functions
+
+		/// <summary>
+		/// Checks the box exactly when all bits of its Tag are set in FValue.
+		/// </summary>
+		internal void SetCheckBox(TCheckBox checkBox)
+		{
+			int tagValue = Convert.ToInt32(checkBox.Tag);
+			checkBox.Checked = ((int)FValue & tagValue) == tagValue;
+		}
 
 		internal void LoadControls()
 		{

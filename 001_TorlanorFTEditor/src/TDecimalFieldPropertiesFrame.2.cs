@@ -5,13 +5,13 @@ namespace Torlanor.FTEditor {
     /// Decimal field panel; shares the number-field panel with Float and differs only in caption
     /// and data type.
     /// </summary>
-    public class TDecimalFieldPropertiesFrame : TNumberFieldPropertiesFrame {
-        public override string GetAddCaption() {
+    public partial class TDecimalFieldPropertiesFrame : TNumberFieldPropertiesFrame {
+        public static new string GetAddCaption() {
             return "Decimal";
         }
 
-        public override TFieldedTextFieldDataType GetDataType() {
-            return TFieldedTextFieldDataType.Decimal;
+        public static new TFieldedTextFieldDataType GetDataType() {
+            return TFieldedTextFieldDataType.ftdtDecimal;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FTEditor.Units;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.DecimalFieldPropertiesFrame")]
-    public class TDecimalFieldPropertiesFrame : TNumberFieldPropertiesFrame
+    public partial class TDecimalFieldPropertiesFrame : TNumberFieldPropertiesFrame
     {
         static TDecimalFieldPropertiesFrame()
         {

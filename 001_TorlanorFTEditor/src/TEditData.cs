@@ -38,6 +38,21 @@ namespace Torlanor.FTEditor {
 		}
 		
 		private class TAllCells : System.Collections.ArrayList {
+			public TAllCells() {
+			}
+
+			/// <summary>
+			/// Capacity only presizes storage; the list starts empty.
+			/// </summary>
+			public TAllCells(int capacity) : base(capacity) {
+			}
+
+			/// <summary>
+			/// Copies the entries of the given collection; a null collection throws.
+			/// </summary>
+			public TAllCells(System.Collections.ICollection c) : base(c) {
+			}
+
 			private TCell GetCells(int idx) { 
 				TCell result;
 				result = ((TAllCellsEntry)base[idx]).Cell;
@@ -276,6 +291,7 @@ namespace Torlanor.FTEditor {
 			FRows = new TRows();
 			FAllCells = new TAllCells();
 			ResetParsing(myDisplayCulture);
+			FDisplayCulture = myDisplayCulture;
 		}
 
 		[System.ComponentModel.Browsable(false)]

@@ -8,6 +8,7 @@ namespace Torlanor.FTEditor
 	/// Base for editor frames that are bound to one edit engine and one binder at a time, between
 	/// Prepare and Unprepare.
 	/// </summary>
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.EditorFrame")]
 	public abstract class TEditorFrame : TLayoutableFrame
 	{
 	

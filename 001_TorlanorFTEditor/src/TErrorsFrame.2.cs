@@ -2,7 +2,13 @@ namespace Torlanor.FTEditor {
     /// <summary>
     /// Editor frame listing errors; derives from the editor frame, not the source frame.
     /// </summary>
-    public class TErrorsFrame : TEditorFrame {
+    public partial class TErrorsFrame : TEditorFrame {
+        /// <summary>
+        /// Class reference of TErrorsFrame; its class methods give the frame type details.
+        /// </summary>
+        public new class TMetaClass : TLayoutableFrame.TMetaClass {
+        public static new readonly TMetaClass Instance = new TMetaClass();
+
         public override TTypeId GetTypeId() {
             return TTypeId.ftErrors;
         }
@@ -14,5 +20,6 @@ namespace Torlanor.FTEditor {
         public override string GetTypeCaption() {
             return "Errors";
         }
+    }
     }
 }

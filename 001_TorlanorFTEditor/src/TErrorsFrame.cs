@@ -9,7 +9,7 @@ namespace Torlanor.FTEditor
 	/// Shows the parse error reported by the engine, with where it happened, or clears those
 	/// details when the engine reports success.
 	/// </summary>
-	public class TErrorsFrame: TEditorFrame
+	public partial class TErrorsFrame: TEditorFrame
 	{
 		#region Designer Managed Code
 		public Borland.Vcl.TMemo ErrorsMemo;

@@ -11,7 +11,8 @@ namespace Torlanor.FTEditor
 	/// Lists the file definition's fields as buttons and hosts one property frame, chosen by the
 	/// selected field's data type.
 	/// </summary>
-	public class TFieldsFrame : TEditorFrame
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.FieldsFrame")]
+	public partial class TFieldsFrame : TEditorFrame
 	{
 			public Borland.Vcl.TButtonGroup FieldsButtonGroup;
 			public Borland.Vcl.TPanel PropertiesPanel;
@@ -126,9 +127,9 @@ namespace Torlanor.FTEditor
 				for (int i = 0; i <= FieldsButtonGroup.Items.Count - 1; i++)
 				{
 					TFieldedTextField data = (TFieldedTextField)(FieldsButtonGroup.Items.get_Items(i).Data);
-					// Only fields with a fixed-count heading constraint get a new caption after a
-					// parse.
-					if (data.HeadingConstraint == TFieldedTextHeadingConstraint.htcFixedCount)
+					// Only fields whose name is taken from the main heading get a new caption
+					// after a parse.
+					if (data.HeadingConstraint == TFieldedTextHeadingConstraint.ftcNameIsMain)
 					{
 						if (i == FieldsButtonGroup.ItemIndex)
 						{
@@ -340,8 +341,8 @@ namespace Torlanor.FTEditor
 			{
 				// The placeholder has null data, which AddFieldComboBoxChange takes as no choice.
 				AddFieldComboBox.ItemsEx.AddItem("<Add>", -1, -1, -1, 0, null);
-				// Types without a property frame, such as dtCalc, are not offered for adding.
-				for (var i = TFieldedTextFieldDataType.dtString; i <= TFieldedTextFieldDataType.dtDecimal; i = i + 1)
+				// Types without a property frame, such as ftdtCustom, are not offered for adding.
+				for (var i = TFieldedTextFieldDataType.ftdtString; i <= TFieldedTextFieldDataType.ftdtDecimal; i = i + 1)
 				{
 					if (DataTypeInfos[(int)i].FrameClass != null)
 					{
@@ -378,42 +379,42 @@ namespace Torlanor.FTEditor
 			
 			static TFieldsFrame()
 			{
-				// Seven slots, dtCalc through dtDecimal; a new data type needs a bigger array and
+				// Seven slots, ftdtCustom through ftdtDecimal; a new data type needs a bigger array and
 				// a new entry.
 				DataTypeInfos = new TDataTypeInfoRec[7];
 
 				TDataTypeInfoRec dataTypeInfoRec;
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtCalc;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtCustom;
 				dataTypeInfoRec.FrameClass = null;
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtCalc)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtCustom)] = dataTypeInfoRec;
 
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtString;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtString;
 				dataTypeInfoRec.FrameClass = typeof(TStringFieldPropertiesFrame);
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtString)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtString)] = dataTypeInfoRec;
 
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtBoolean;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtBoolean;
 				dataTypeInfoRec.FrameClass = typeof(TBooleanFieldPropertiesFrame);
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtBoolean)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtBoolean)] = dataTypeInfoRec;
 
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtInteger;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtInteger;
 				dataTypeInfoRec.FrameClass = typeof(TIntegerFieldPropertiesFrame);
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtInteger)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtInteger)] = dataTypeInfoRec;
 
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtFloat;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtFloat;
 				dataTypeInfoRec.FrameClass = typeof(TFloatFieldPropertiesFrame);
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtFloat)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtFloat)] = dataTypeInfoRec;
 
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtDateTime;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtDateTime;
 				dataTypeInfoRec.FrameClass = typeof(TDateTimeFieldPropertiesFrame);
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtDateTime)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtDateTime)] = dataTypeInfoRec;
 
-				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.dtDecimal;
+				dataTypeInfoRec.DataType = TFieldedTextFieldDataType.ftdtDecimal;
 				dataTypeInfoRec.FrameClass = typeof(TDecimalFieldPropertiesFrame);
-				DataTypeInfos[(byte)(TFieldedTextFieldDataType.dtDecimal)] = dataTypeInfoRec;
+				DataTypeInfos[(byte)(TFieldedTextFieldDataType.ftdtDecimal)] = dataTypeInfoRec;
 			
 				// Fails at type load if a slot holds the wrong type or its frame class reports a
 				// different data type.
-				for (int i = (int)TFieldedTextFieldDataType.dtCalc; i <= (int)TFieldedTextFieldDataType.dtDecimal; i = i + 1)
+				for (int i = (int)TFieldedTextFieldDataType.ftdtCustom; i <= (int)TFieldedTextFieldDataType.ftdtDecimal; i = i + 1)
 				{
 					if (DataTypeInfos[i].DataType != (TFieldedTextFieldDataType)(i))
 					{

@@ -11,7 +11,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FTEditor.Units;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.FloatFieldPropertiesFrame")]
-    public class TFloatFieldPropertiesFrame : TNumberFieldPropertiesFrame
+    public partial class TFloatFieldPropertiesFrame : TNumberFieldPropertiesFrame
     {
         /// <summary>
         /// Forces the Units class initializer to run before this frame type is used, so that unit's

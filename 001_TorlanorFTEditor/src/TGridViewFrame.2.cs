@@ -2,7 +2,13 @@ namespace Torlanor.FTEditor {
     /// <summary>
     /// Source view showing the file as a grid.
     /// </summary>
-    public class TGridViewFrame : TSourceFrame {
+    public partial class TGridViewFrame : TSourceFrame {
+        /// <summary>
+        /// Class reference of TGridViewFrame; its class methods give the frame type details.
+        /// </summary>
+        public new class TMetaClass : TLayoutableFrame.TMetaClass {
+        public static new readonly TMetaClass Instance = new TMetaClass();
+
         public override TTypeId GetTypeId() {
             return TTypeId.ftGridView;
         }
@@ -18,5 +24,6 @@ namespace Torlanor.FTEditor {
         public override string GetTypeCaption() {
             return "Grid View";
         }
+    }
     }
 }

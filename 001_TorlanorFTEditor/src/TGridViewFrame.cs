@@ -9,7 +9,7 @@ namespace Torlanor.FTEditor
 	/// Grid view of the parsed records: column 0 holds row numbers, grid column c maps to cell
 	/// index c - 1, and grid row r maps to record index r - FDataRowOffset.
 	/// </summary>
-	public class TGridViewFrame : TSourceFrame
+	public partial class TGridViewFrame : TSourceFrame
 	{
 		#region Designer Managed Code
 		public Borland.Vcl.TButton GenerateButton;
@@ -35,7 +35,7 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void GridDrawCell(Object Sender, int ACol, int ARow, Borland.Vcl.TRect Rect, Borland.Vcl.TGridDrawState State)
 		{
-			var myRectCopy = new Torlanor.FTEditor.Units.GridViewFrame.SUB_RECT();
+			var myRectCopy = new RectLocals();
 			myRectCopy.Rect = Rect;
 			TResolvedColorId colorId;
 			int rIdx;
@@ -103,7 +103,7 @@ namespace Torlanor.FTEditor
 					}
 					// The mouse highlight is shown only when this grid does not own the mouse, so
 					// it mirrors the pointer over another view of the same text.
-					if ((!FHasMouse && Torlanor.FTEditor.Units.Configuration.Instance.GridTrackMouse && FEditEngine.IsMouseOverRow(myRow)))
+					if ((!FHasMouse && Torlanor.FTEditor.Units.Configuration.Self.GridTrackMouse && FEditEngine.IsMouseOverRow(myRow)))
 					{
 						if (inError)
 						{
@@ -124,7 +124,7 @@ namespace Torlanor.FTEditor
 					// Cells
 					var myCell = FEditEngine.get_Cells(cIdx, rIdx);
 					inError = myCell.Error;
-					if ((!FHasMouse && Torlanor.FTEditor.Units.Configuration.Instance.GridTrackMouse && FEditEngine.IsMouseOverCell(myCell)))
+					if ((!FHasMouse && Torlanor.FTEditor.Units.Configuration.Self.GridTrackMouse && FEditEngine.IsMouseOverCell(myCell)))
 					{
 						if (inError)
 						{
@@ -135,7 +135,7 @@ namespace Torlanor.FTEditor
 							colorId = TResolvedColorId.rcGridMouseOverCell;
 						}
 					}
-					else if ((((!FCursorActive && Torlanor.FTEditor.Units.Configuration.Instance.GridTrackCursor && FEditEngine.IsCursorActiveCell(myCell))) || ((FCursorActive && ((State & TGridDrawState.gdFocused) != 0 || (State & TGridDrawState.gdSelected) != 0)))))
+					else if ((((!FCursorActive && Torlanor.FTEditor.Units.Configuration.Self.GridTrackCursor && FEditEngine.IsCursorActiveCell(myCell))) || ((FCursorActive && ((State & TGridDrawState.gdFocused) != 0 || (State & TGridDrawState.gdSelected) != 0)))))
 					{
 						if (myCell.Error)
 						{
@@ -154,13 +154,13 @@ namespace Torlanor.FTEditor
 				}
 			}
 			var myBrush = Grid.Canvas.Brush;
-			var myColor = Torlanor.FTEditor.Units.Configuration.Instance.Colors[(byte)colorId];
+			var myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId];
 			myBrush.Color = myColor.Background;
 			var myFont = Grid.Canvas.Font;
-			myColor = Torlanor.FTEditor.Units.Configuration.Instance.Colors[(byte)colorId];
+			myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId];
 			myFont.Color = myColor.Font;
 			var myFont1 = Grid.Canvas.Font;
-			myColor = Torlanor.FTEditor.Units.Configuration.Instance.Colors[(byte)colorId];
+			myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId];
 			myFont1.Style = myColor.FontStyles;
 			Grid.Canvas.FillRect(myRectCopy.Rect);
 			// The 2-pixel offset keeps the text clear of the cell border and of any indent from
@@ -218,7 +218,7 @@ namespace Torlanor.FTEditor
 		public void GridEnter(Object Sender)
 		{
 			FCursorActive = true;
-			if (Torlanor.FTEditor.Units.Configuration.Instance.GridTrackCursor)
+			if (Torlanor.FTEditor.Units.Configuration.Self.GridTrackCursor)
 			{
 				Grid.Invalidate();
 			}
@@ -227,7 +227,7 @@ namespace Torlanor.FTEditor
 		public void GridExit(Object Sender)
 		{
 			FCursorActive = false;
-			if (Torlanor.FTEditor.Units.Configuration.Instance.GridTrackCursor)
+			if (Torlanor.FTEditor.Units.Configuration.Self.GridTrackCursor)
 			{
 				Grid.Invalidate();
 			}
@@ -266,7 +266,7 @@ namespace Torlanor.FTEditor
 
 		internal void HandleMouseOverChangedEvent()
 		{
-			if ((!FHasMouse && Torlanor.FTEditor.Units.Configuration.Instance.GridTrackMouse))
+			if ((!FHasMouse && Torlanor.FTEditor.Units.Configuration.Self.GridTrackMouse))
 			{
 				Grid.Invalidate();
 			}
@@ -277,7 +277,7 @@ namespace Torlanor.FTEditor
 			PopulateActiveCursorInfo(frameChanged, cellChanged);
 			// Only an unfocused grid follows the text cursor, so dragging the selection never
 			// fights the user's own navigation in the grid.
-			if (((frameChanged || cellChanged) && ! (FCursorActive) && Torlanor.FTEditor.Units.Configuration.Instance.GridTrackCursor && ! (FSelectingCell)))
+			if (((frameChanged || cellChanged) && ! (FCursorActive) && Torlanor.FTEditor.Units.Configuration.Self.GridTrackCursor && ! (FSelectingCell)))
 			{
 				if (FEditEngine.CursorActiveCell != null)
 				{
@@ -326,9 +326,9 @@ namespace Torlanor.FTEditor
 
 		internal void CheckDoAutoGenerate()
 		{
-			// Auto-generation is skipped while the engine is synchronising or this frame is itself
-			// a text change source, which stops generate and parse from triggering each other.
-			if ((! FEditEngine.Synchronising && SourceState == TTextChangeSourceStateEnum.tcNone && Torlanor.FTEditor.Units.Configuration.Instance.AutoGenerate))
+			// Auto-generation runs only while this frame is the active source and the engine is not
+			// synchronising, which stops generate and parse from triggering each other.
+			if ((! FEditEngine.Synchronising && SourceState == TSourceState.ssActive && Torlanor.FTEditor.Units.Configuration.Self.AutoGenerate))
 			{
 				FEditEngine.Generate(this);
 			}
@@ -352,11 +352,11 @@ namespace Torlanor.FTEditor
 			else
 			{
 				int fixedRowCount;
-				fixedRowCount = Torlanor.FTEditor.Units.Configuration.Instance.GridFixedHeadingRows? FEditEngine.HeadingCount: 0;
+				fixedRowCount = Torlanor.FTEditor.Units.Configuration.Self.GridFixedHeadingRows? FEditEngine.HeadingCount: 0;
 				FFieldNames = null;
 				// The field-name row is shown only when no fixed heading rows are in use, and it
 				// then becomes the single fixed row.
-				if ((fixedRowCount == 0) && Torlanor.FTEditor.Units.Configuration.Instance.GridShowFieldNamesIfNoFixedHeadingRows)
+				if ((fixedRowCount == 0) && Torlanor.FTEditor.Units.Configuration.Self.GridShowFieldNamesIfNoFixedHeadingRows)
 				{
 					FFieldNames = FEditEngine.GetOrderedRootFieldNames();
 					FDataRowOffset = 1;
@@ -425,25 +425,25 @@ namespace Torlanor.FTEditor
 		protected internal override void ProcessConfigurationChange()
 		{
 			base.ProcessConfigurationChange();
-			Grid.Font = Torlanor.FTEditor.Units.Configuration.Instance.GridFont;
+			Grid.Font = Torlanor.FTEditor.Units.Configuration.Self.GridFont;
 			var myDrawGrid = Grid;
-			var myColor = Torlanor.FTEditor.Units.Configuration.Instance.Colors[(byte)TResolvedColorId.rcGridNormal];
+			var myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView];
 			myDrawGrid.Color = myColor.Background;
 			var myFont = Grid.Font;
-			var myColor1 = Torlanor.FTEditor.Units.Configuration.Instance.Colors[(byte)TResolvedColorId.rcGridNormal];
+			var myColor1 = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView];
 			myFont.Color = myColor1.Font;
 			var myFont1 = Grid.Font;
-			var myColor2 = Torlanor.FTEditor.Units.Configuration.Instance.Colors[(byte)TResolvedColorId.rcGridNormal];
+			var myColor2 = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView];
 			myFont1.Style = myColor2.FontStyles;
-			if (!Torlanor.FTEditor.Units.Configuration.Instance.GridRowHeightAuto)
+			if (!Torlanor.FTEditor.Units.Configuration.Self.GridRowHeightAuto)
 			{
-				Grid.DefaultRowHeight = Torlanor.FTEditor.Units.Configuration.Instance.GridManualRowHeight;
+				Grid.DefaultRowHeight = Torlanor.FTEditor.Units.Configuration.Self.GridManualRowHeight;
 			}
 			else
 			{
 				Grid.DefaultRowHeight = CalculateGridAutoRowHeight((this as TGridViewFrame), Grid.Font);
 			}
-			if (Torlanor.FTEditor.Units.Configuration.Instance.GridHorizontalLinesVisible)
+			if (Torlanor.FTEditor.Units.Configuration.Self.GridHorizontalLinesVisible)
 			{
 				Grid.Options = Grid.Options | (TGridOptions.goFixedHorzLine | TGridOptions.goHorzLine);
 			}
@@ -451,7 +451,7 @@ namespace Torlanor.FTEditor
 			{
 				Grid.Options = Grid.Options & ~(TGridOptions.goFixedHorzLine | TGridOptions.goHorzLine);
 			}
-			if (Torlanor.FTEditor.Units.Configuration.Instance.GridVerticalLinesVisible)
+			if (Torlanor.FTEditor.Units.Configuration.Self.GridVerticalLinesVisible)
 			{
 				Grid.Options = Grid.Options | (TGridOptions.goFixedVertLine | TGridOptions.goVertLine);
 			}
@@ -548,7 +548,7 @@ namespace Torlanor.FTEditor
 		/// Shrinks the rect by 1 pixel on each side, so headings and boundary areas show the grid
 		/// background as a thin border.
 		/// </summary>
-		private static void RectIndent(ref Torlanor.FTEditor.Units.GridViewFrame.SUB_RECT c)
+		private static void RectIndent(ref RectLocals c)
 		{
 			c.Rect.Left = checked(c.Rect.Left + 1);
 			c.Rect.Right = checked(c.Rect.Right - 1);

@@ -8,7 +8,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FieldedText;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.IntegerFieldPropertiesFrame")]
-    public class TIntegerFieldPropertiesFrame: TNumberFieldPropertiesFrame
+    public partial class TIntegerFieldPropertiesFrame: TNumberFieldPropertiesFrame
     {
         public void ConstantValueEditExit(System.Object Sender)
         {

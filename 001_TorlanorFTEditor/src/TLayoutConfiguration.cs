@@ -4,6 +4,7 @@ using System.Xml;
 
 namespace Torlanor.FTEditor
 {
+    [Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.LayoutConfiguration")]
     public class TLayoutConfiguration
     {
         public enum TArrangement : byte { laNone, laSingle, la2Vertical, la2Horizontal,
@@ -674,6 +675,15 @@ namespace Torlanor.FTEditor
             public int Main;
             public int[] Halves;
             public int[] Frames;
+
+            /// <summary>
+            /// Allocates the arrays: Halves indexed by THalfId, Frames by TFrameSlot.
+            /// </summary>
+            public void __Initialize__()
+            {
+                Halves = new int[(int)THalfId.lhB + 1];
+                Frames = new int[(int)TFrameSlot.fsBRight + 1];
+            }
         }
 
         /// <summary>

@@ -134,6 +134,13 @@ namespace Torlanor.FTEditor {
             }
         }
 
+        public void HalvesRightBottomFillRadioButtonClick(object Sender) {
+            if (!FLoadingControls) {
+                Configuration.LeftHalfFill = false;
+                LoadControls();
+            }
+        }
+
         public void HalfAHorizontalRadioButtonClick(object Sender) {
             if (!FLoadingControls) {
                 FConfiguration.HalfA.Arrangement = TLayoutConfiguration.TArrangement.la3Horizontal;
@@ -420,15 +427,13 @@ namespace Torlanor.FTEditor {
                 switch (FConfiguration.Arrangement) {
                     case TLayoutConfiguration.TArrangement.la2Vertical:
                     case TLayoutConfiguration.TArrangement.la3Vertical:
-                    case TLayoutConfiguration.TArrangement.la3Left1Right:
-                    case TLayoutConfiguration.TArrangement.la3Right1Left: {
+                    case TLayoutConfiguration.TArrangement.la2Left1Right: {
                         HalvesVerticalRadioButton.Checked = true;
                         break;
                     }
                     case TLayoutConfiguration.TArrangement.la2Horizontal:
                     case TLayoutConfiguration.TArrangement.la3Horizontal:
-                    case TLayoutConfiguration.TArrangement.la3Top1Bottom:
-                    case TLayoutConfiguration.TArrangement.la3Bottom1Top: {
+                    case TLayoutConfiguration.TArrangement.la2Top1Bottom: {
                         HalvesHorizontalRadioButton.Checked = true;
                         break;
                     }
@@ -625,6 +630,7 @@ namespace Torlanor.FTEditor {
         }
 
         internal static readonly THalfSelection[] HalfSelections;
+        internal static readonly TLayoutableFrame.TMetaClass[] FrameSelections;
 
         /// <summary>
         /// Static constructor. HalfSelections is indexed by (int)THalfId, so its order must match

@@ -99,13 +99,13 @@ public class TLayoutFrame : TFrame
     }
 
     /// <summary>
-    /// FrameSlotConfigs must not be null and needs an entry for every slot up to fsFTree. Slots
+    /// FrameSlotConfigs must not be null and needs an entry for every slot up to fsBRight. Slots
     /// without a config element or without a frame are skipped.
     /// </summary>
     public void SaveFrameConfigurations(XmlElement[] FrameSlotConfigs, out TLayoutConfiguration.TExplicitSizesRec ExplicitSizes)
     {
         FrameSlotConfigs = (XmlElement[])FrameSlotConfigs?.Clone();
-        for (TLayoutConfiguration.TFrameSlot slot = TLayoutConfiguration.TFrameSlot.fsALeft; slot <= TLayoutConfiguration.TFrameSlot.fsFTree; slot++)
+        for (TLayoutConfiguration.TFrameSlot slot = TLayoutConfiguration.TFrameSlot.fsALeft; slot <= TLayoutConfiguration.TFrameSlot.fsBRight; slot++)
         {
             if (FrameSlotConfigs[(int)slot] != null && FFrameSlotInfos[(int)slot].Frame != null)
                 FFrameSlotInfos[(int)slot].Frame.SaveToXml(FrameSlotConfigs[(int)slot]);
@@ -115,11 +115,11 @@ public class TLayoutFrame : TFrame
     }
     #endregion
     /// <summary>
-    /// Indexed by THalfId from lhNone to lhFTree.
+    /// Indexed by THalfId from lhNone to lhB.
     /// </summary>
     private readonly TExplicitSizeControlRec[] FHalfExplicitSizeControls = new TExplicitSizeControlRec[3];
     /// <summary>
-    /// Indexed by TFrameSlot from fsALeft to fsFTree.
+    /// Indexed by TFrameSlot from fsALeft to fsBRight.
     /// </summary>
     private readonly TFrameSlotInfo[] FFrameSlotInfos = new TFrameSlotInfo[6];
 
@@ -776,12 +776,12 @@ public class TLayoutFrame : TFrame
         result.__Initialize__();
         CalculateExplicitSize(FMainExplicitSizeControl.ExplicitSizeOrientation, FMainExplicitSizeControl.Control, ref result.Main);
 
-        for (TLayoutConfiguration.THalfId halfId = TLayoutConfiguration.THalfId.lhNone; halfId <= TLayoutConfiguration.THalfId.lhFTree; halfId++)
+        for (TLayoutConfiguration.THalfId halfId = TLayoutConfiguration.THalfId.lhNone; halfId <= TLayoutConfiguration.THalfId.lhB; halfId++)
         {
             CalculateExplicitSize(FHalfExplicitSizeControls[(int)halfId].ExplicitSizeOrientation, FHalfExplicitSizeControls[(int)halfId].Control, ref result.Halves[(int)halfId]);
         }
 
-        for (TLayoutConfiguration.TFrameSlot slot = TLayoutConfiguration.TFrameSlot.fsALeft; slot <= TLayoutConfiguration.TFrameSlot.fsFTree; slot++)
+        for (TLayoutConfiguration.TFrameSlot slot = TLayoutConfiguration.TFrameSlot.fsALeft; slot <= TLayoutConfiguration.TFrameSlot.fsBRight; slot++)
         {
             CalculateExplicitSize(FFrameSlotInfos[(int)slot].ExplicitSizeOrientation, FFrameSlotInfos[(int)slot].Frame, ref result.Frames[(int)slot]);
         }
@@ -828,13 +828,13 @@ public class TLayoutFrame : TFrame
         FMainExplicitSizeControl.Control = null;
         FMainExplicitSizeControl.ExplicitSizeOrientation = TExplicitSizeOrientation.esdNone;
 
-        for (TLayoutConfiguration.THalfId halfId = TLayoutConfiguration.THalfId.lhNone; halfId <= TLayoutConfiguration.THalfId.lhFTree; halfId++)
+        for (TLayoutConfiguration.THalfId halfId = TLayoutConfiguration.THalfId.lhNone; halfId <= TLayoutConfiguration.THalfId.lhB; halfId++)
         {
             FHalfExplicitSizeControls[(int)halfId].Control = null;
             FHalfExplicitSizeControls[(int)halfId].ExplicitSizeOrientation = TExplicitSizeOrientation.esdNone;
         }
 
-        for (TLayoutConfiguration.TFrameSlot slot = TLayoutConfiguration.TFrameSlot.fsALeft; slot <= TLayoutConfiguration.TFrameSlot.fsFTree; slot++)
+        for (TLayoutConfiguration.TFrameSlot slot = TLayoutConfiguration.TFrameSlot.fsALeft; slot <= TLayoutConfiguration.TFrameSlot.fsBRight; slot++)
         {
             FFrameSlotInfos[(int)slot].Frame = null;
             FFrameSlotInfos[(int)slot].ExplicitSizeOrientation = TExplicitSizeOrientation.esdNone;

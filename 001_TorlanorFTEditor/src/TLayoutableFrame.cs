@@ -12,11 +12,11 @@ using Borland.Delphi.RTL;
 using Borland.Vcl;
 using Borland.Vcl.CompLib;
 using Borland.Vcl.IO;
-using Torlanor.Basic;
 using Torlanor.FieldedText;
 using Borland.VCLActnBand;
 using Borland.Vcl.Design;
 
+[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.LayoutableFrame")]
 public abstract partial class TLayoutableFrame : TFrame {
 
   protected internal String FNamePrefix;

@@ -7,7 +7,7 @@ namespace Torlanor.FTEditor
     using Borland.Vcl;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.NumberFieldPropertiesFrame")]
-    public class TNumberFieldPropertiesFrame: TBaseFieldPropertiesFrame
+    public partial class TNumberFieldPropertiesFrame: TBaseFieldPropertiesFrame
     {
         public TLabel Label6;
         public TEdit FormatEdit;
@@ -16,6 +16,44 @@ namespace Torlanor.FTEditor
         public TLabel Label27;
         public TEdit StylesEdit;
         public TButton StyleButton;
+
+        /// <summary>
+        /// Styles the field gets when the styles text is left blank: the default of its data type,
+        /// the same defaults the main properties use for new fields.
+        /// </summary>
+        private System.Globalization.NumberStyles GetDefaultStyles()
+        {
+            switch (GetDataType(GetType()))
+            {
+                case TFieldedTextFieldDataType.ftdtFloat:
+                    return System.Globalization.NumberStyles.Float;
+                case TFieldedTextFieldDataType.ftdtDecimal:
+                    return System.Globalization.NumberStyles.Currency;
+                default:
+                    return System.Globalization.NumberStyles.Integer;
+            }
+        }
+
+        public void StyleButtonClick(System.Object Sender)
+        {
+            System.Globalization.NumberStyles DefaultStyles = GetDefaultStyles();
+            string NewTextValue;
+            if (FBinder.EditNumberStyles(this, StylesEdit.Text, (System.Globalization.NumberStyles)FBinder.GetPropertyValue(StylesEdit, FFieldIndex), DefaultStyles, out NewTextValue))
+            {
+                StylesEdit.Text = NewTextValue;
+                FBinder.SaveNumberStylesEdit(StylesEdit, FFieldIndex, DefaultStyles);
+            }
+        }
+
+        public void StylesEditExit(System.Object Sender)
+        {
+            FBinder.SaveNumberStylesEdit((TEdit)Sender, FFieldIndex, GetDefaultStyles());
+        }
+
+        public void StylesEditKeyPress(System.Object Sender, ref char Key)
+        {
+            FBinder.HandleNumberStylesEditKeyPress((TEdit)Sender, FFieldIndex, GetDefaultStyles(), ref Key);
+        }
 
         public TNumberFieldPropertiesFrame(System.ComponentModel.Component AOwner)
             : base(AOwner)

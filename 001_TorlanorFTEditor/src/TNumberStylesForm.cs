@@ -7,6 +7,7 @@ using System.Globalization;
 namespace Torlanor.FTEditor
 {
 	#region NumberStylesForm Unit
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.NumberStylesForm")]
 	public partial class TNumberStylesForm : TForm
 	{
 		/// <summary>
@@ -125,6 +126,24 @@ namespace Torlanor.FTEditor
 
 		#endregion Events
 		#region Controller Functions
+
+		/// <summary>
+		/// Checks the box exactly when all bits of its Tag are set in FValue.
+		/// </summary>
+		internal void SetCheckBox(TCheckBox checkBox)
+		{
+			int tagValue = Convert.ToInt32(checkBox.Tag);
+			checkBox.Checked = ((int)FValue & tagValue) == tagValue;
+		}
+
+		/// <summary>
+		/// Checks the button exactly when FValue equals the composite style in its Tag.
+		/// </summary>
+		internal void SetRadioButton(TRadioButton radioButton)
+		{
+			int tagValue = Convert.ToInt32(radioButton.Tag);
+			radioButton.Checked = (int)FValue == tagValue;
+		}
 
 		internal void LoadControls()
 		{

@@ -337,7 +337,7 @@ namespace Torlanor.FTEditor
 					}
 					else
 					{
-						TColorScheme schema = TColorScheme.CreateFromFile(TColorScheme.Filing, form.SelectedSchemeName);
+						TColorScheme schema = TColorScheme.CreateFromFile(TColorScheme.TMetaClass.Instance, form.SelectedSchemeName);
 						if (schema == null)
 							Borland.Vcl.Units.Dialogs.MessageDlg("Could not load Color Scheme: \"" + form.SelectedSchemeName + '\"', TMsgDlgType.mtError, (TMsgDlgButtons) (1 << (int) TMsgDlgBtn.mbOK), 0);
 						else
@@ -401,13 +401,13 @@ namespace Torlanor.FTEditor
 
 		public void TextFontResetButtonClick(Object Sender)
 		{
-			FTextFont.Assign(TConfiguration.CreateDefaultTextFont(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Configuration.Default) as TConfiguration.MetaClass));
+			FTextFont.Assign(TConfiguration.CreateDefaultTextFont());
 			TextFontExampleMemo.Font = FTextFont;
 		}
 
 		public void GridFontResetButtonClick(Object Sender)
 		{
-			FGridFont.Assign(TConfiguration.CreateDefaultGridFont(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Configuration.Default) as TConfiguration.MetaClass));
+			FGridFont.Assign(TConfiguration.CreateDefaultGridFont());
 			GridFontExampleEdit.Font = FGridFont;
 		}
 
@@ -620,18 +620,18 @@ namespace Torlanor.FTEditor
 		{
 			// Decrements only when the control really was showing the error colour, so clearing a
 			// valid edit leaves the count unchanged.
-			if (control.Color == Configuration.Default.Colors[(int) TResolvedColorId.cError].Background)
+			if (control.Color == Configuration.Self.Colors[(int) TResolvedColorId.rcControlError].Background)
 				FErrorCount = (FErrorCount) - (1);
-			control.Color = Configuration.Default.Colors[(int) TResolvedColorId.cTextEditorDataBackground].Background;
+			control.Color = Configuration.Self.Colors[(int) TResolvedColorId.rcControlOk].Background;
 		}
 
 		internal void  SetControlError(TWinControl control)
 		{
 			// The colour test makes this idempotent: marking a control that already shows the
 			// error colour does not count it twice.
-			if (control.Color != Configuration.Default.Colors[(int) TResolvedColorId.cError].Background)
+			if (control.Color != Configuration.Self.Colors[(int) TResolvedColorId.rcControlError].Background)
 			{
-				control.Color = Configuration.Default.Colors[(int) TResolvedColorId.cError].Background;
+				control.Color = Configuration.Self.Colors[(int) TResolvedColorId.rcControlError].Background;
 				FErrorCount = (FErrorCount) + (1);
 			}
 		}
@@ -746,7 +746,7 @@ namespace Torlanor.FTEditor
 			if (auto || result)
 			{
 				if (auto) 
-					actualRowHeight = TGridViewFrame.CalculateGridAutoRowHeight(TGridViewFrame.MetaClass.Instance, FGridFont);
+					actualRowHeight = TGridViewFrame.CalculateGridAutoRowHeight(null, FGridFont);
                 else 
 					actualRowHeight = manualRowHeight;
 				GridFontExampleEdit.Height = actualRowHeight;
@@ -936,73 +936,73 @@ namespace Torlanor.FTEditor
 			FLoadingControlsCount = (FLoadingControlsCount) + (1);
 			try
 			{
-				DefaultNonViewableCharacterFormatComboBox.ItemIndex = FindComboBoxItem(DefaultNonViewableCharacterFormatComboBox, Configuration.Default.DefaultNonViewableCharFormat);
+				DefaultNonViewableCharacterFormatComboBox.ItemIndex = FindComboBoxItem(DefaultNonViewableCharacterFormatComboBox, Configuration.Self.DefaultNonViewableCharFormat);
 				
-				DisplayCultureComboBox.ItemIndex = FindComboBoxItem(DisplayCultureComboBox, Configuration.Default.DisplayCultureType);
-				NamedDisplayCultureEdit.Text = Configuration.Default.NamedDisplayCultureName;
+				DisplayCultureComboBox.ItemIndex = FindComboBoxItem(DisplayCultureComboBox, Configuration.Self.DisplayCultureType);
+				NamedDisplayCultureEdit.Text = Configuration.Self.NamedDisplayCultureName;
 				
-				DisplayEncodingComboBox.ItemIndex = FindComboBoxItem(DisplayEncodingComboBox, Configuration.Default.DisplayCharEncodingType);
-				NamedDisplayEncodingEdit.Text = Configuration.Default.NamedDisplayCharEncodingName;
+				DisplayEncodingComboBox.ItemIndex = FindComboBoxItem(DisplayEncodingComboBox, Configuration.Self.DisplayCharEncodingType);
+				NamedDisplayEncodingEdit.Text = Configuration.Self.NamedDisplayCharEncodingName;
 				
-				FTextFont.Assign(Configuration.Default.TextFont);
+				FTextFont.Assign(Configuration.Self.TextFont);
 				TextFontExampleMemo.Font = FTextFont;
 				
-				ColorTextCheckBox.Checked = Configuration.Default.ColorText;
+				ColorTextCheckBox.Checked = Configuration.Self.ColorText;
 
-				WrapTextCheckBox.Checked = Configuration.Default.WrapText;
+				WrapTextCheckBox.Checked = Configuration.Self.WrapText;
 
-				TextTrackMouseCheckBox.Checked = Configuration.Default.TextTrackMouse;
+				TextTrackMouseCheckBox.Checked = Configuration.Self.TextTrackMouse;
 
-				TextTrackCursorCheckBox.Checked = Configuration.Default.TextTrackCursor;
+				TextTrackCursorCheckBox.Checked = Configuration.Self.TextTrackCursor;
 				
-				FGridFont.Assign(Configuration.Default.GridFont);
+				FGridFont.Assign(Configuration.Self.GridFont);
 				GridFontExampleEdit.Font = FGridFont;
 				
-				GridHorizontalLinesVisibleCheckBox.Checked = Configuration.Default.GridHorizontalLinesVisible;
+				GridHorizontalLinesVisibleCheckBox.Checked = Configuration.Self.GridHorizontalLinesVisible;
 				
-				GridVerticalLinesVisibleCheckBox.Checked = Configuration.Default.GridVerticalLinesVisible;
+				GridVerticalLinesVisibleCheckBox.Checked = Configuration.Self.GridVerticalLinesVisible;
 				
-				GridShowFieldNamesIfNoFixedHeadingRowsCheckBox.Checked = Configuration.Default.GridShowFieldNamesIfNoFixedHeadingRows;
+				GridShowFieldNamesIfNoFixedHeadingRowsCheckBox.Checked = Configuration.Self.GridShowFieldNamesIfNoFixedHeadingRows;
 				
-				FixedHeadingRowsCheckBox.Checked = Configuration.Default.GridFixedHeadingRows;
+				FixedHeadingRowsCheckBox.Checked = Configuration.Self.GridFixedHeadingRows;
 				
-				GridTrackMouseCheckBox.Checked = Configuration.Default.GridTrackMouse;
+				GridTrackMouseCheckBox.Checked = Configuration.Self.GridTrackMouse;
 				
-				GridTrackCursorCheckBox.Checked = Configuration.Default.GridTrackCursor;
+				GridTrackCursorCheckBox.Checked = Configuration.Self.GridTrackCursor;
 				
-				GridRowHeightAutoRadioButton.Checked = Configuration.Default.GridRowHeightAuto;
-				GridRowHeightManualRadioButton.Checked = !Configuration.Default.GridRowHeightAuto;
-				GridRowHeightEdit.Text = Configuration.Default.GridManualRowHeight.ToString();
-				GridNullTextEdit.Text = Configuration.Default.GridNullText;
+				GridRowHeightAutoRadioButton.Checked = Configuration.Self.GridRowHeightAuto;
+				GridRowHeightManualRadioButton.Checked = !Configuration.Self.GridRowHeightAuto;
+				GridRowHeightEdit.Text = Configuration.Self.GridManualRowHeight.ToString();
+				GridNullTextEdit.Text = Configuration.Self.GridNullText;
 
 				// FColorItems is the object returned by the configuration. Edits made in this form
 				// are applied to the configuration through SetColorItems in Save.
-				FColorItems = Configuration.Default.ColorItems;
+				FColorItems = Configuration.Self.ColorItems;
 				System.Array.Copy(FColorItems.Resolve(), FResolvedColors, 39);
 				// Selects the first item before LoadColor, which reads the selected button's Data.
 				ColoursButtonGroup.ItemIndex = 0;
 				LoadColor();
 
-				ResetMetaForNewOpenTextCheckBox.Checked = Configuration.Default.ResetMetaForNewOpenText;
+				ResetMetaForNewOpenTextCheckBox.Checked = Configuration.Self.ResetMetaForNewOpenText;
 				
-				IgnoreDeclaredMetaCheckBox.Checked = Configuration.Default.IgnoreDeclaredMeta;
+				IgnoreDeclaredMetaCheckBox.Checked = Configuration.Self.IgnoreDeclaredMeta;
 				
-				IndentMetaXmlCheckBox.Checked = Configuration.Default.MetaTextFormatting == Formatting.Indented;
+				IndentMetaXmlCheckBox.Checked = Configuration.Self.MetaTextFormatting == Formatting.Indented;
 				
-				MetaIndentationEdit.Text = Configuration.Default.MetaTextIndentation.ToString();
+				MetaIndentationEdit.Text = Configuration.Self.MetaTextIndentation.ToString();
 				
-				MetaIndentCharComboBox.ItemIndex = FindComboBoxItem(MetaIndentCharComboBox, Configuration.Default.MetaTextIndentChar);
+				MetaIndentCharComboBox.ItemIndex = FindComboBoxItem(MetaIndentCharComboBox, Configuration.Self.MetaTextIndentChar);
 				
-				EmbeddedMetaMarginEdit.Text = Configuration.Default.EmbeddedMetaMargin.ToString();
+				EmbeddedMetaMarginEdit.Text = Configuration.Self.EmbeddedMetaMargin.ToString();
 
-				SaveDesignOnlyMetaCheckBox.Checked = Configuration.Default.SaveDesignOnlyMeta;
+				SaveDesignOnlyMetaCheckBox.Checked = Configuration.Self.SaveDesignOnlyMeta;
 
-				SaveMetaWithExplicitIndicesCheckBox.Checked = Configuration.Default.SaveMetaWithExplicitIndices;
+				SaveMetaWithExplicitIndicesCheckBox.Checked = Configuration.Self.SaveMetaWithExplicitIndices;
 				
-				FSourceOnNewOpenText = Configuration.Default.SourceOnNewOpenText;
+				FSourceOnNewOpenText = Configuration.Self.SourceOnNewOpenText;
 				LoadSourceOnNewOpenText();
 
-				NumberFromZeroCheckBox.Checked = Configuration.Default.NumberFromZero;
+				NumberFromZeroCheckBox.Checked = Configuration.Self.NumberFromZero;
 
 				CalculateGridRowHeight();
 			}
@@ -1014,27 +1014,27 @@ namespace Torlanor.FTEditor
 
 		internal void  Save()
 		{
-			Configuration.Default.DefaultNonViewableCharFormat = (TNonViewableCharFormat) GetComboBoxItemData(DefaultNonViewableCharacterFormatComboBox);
+			Configuration.Self.DefaultNonViewableCharFormat = (TNonViewableCharFormat) GetComboBoxItemData(DefaultNonViewableCharacterFormatComboBox);
 			
-			Configuration.Default.DisplayCultureType = (TDisplayCultureType) GetComboBoxItemData(DisplayCultureComboBox);
-			Configuration.Default.NamedDisplayCultureName = NamedDisplayCultureEdit.Text;
+			Configuration.Self.DisplayCultureType = (TDisplayCultureType) GetComboBoxItemData(DisplayCultureComboBox);
+			Configuration.Self.NamedDisplayCultureName = NamedDisplayCultureEdit.Text;
 
-			Configuration.Default.DisplayCharEncodingType = (TDisplayCharEncodingType) GetComboBoxItemData(DisplayEncodingComboBox);
-			Configuration.Default.NamedDisplayCharEncodingName = NamedDisplayEncodingEdit.Text;
+			Configuration.Self.DisplayCharEncodingType = (TDisplayCharEncodingType) GetComboBoxItemData(DisplayEncodingComboBox);
+			Configuration.Self.NamedDisplayCharEncodingName = NamedDisplayEncodingEdit.Text;
 
-			Configuration.Default.TextFont = FTextFont;
-			Configuration.Default.ColorText = ColorTextCheckBox.Checked;
-			Configuration.Default.WrapText = WrapTextCheckBox.Checked;
-			Configuration.Default.TextTrackMouse = TextTrackMouseCheckBox.Checked;
-			Configuration.Default.TextTrackCursor = TextTrackCursorCheckBox.Checked;
-			Configuration.Default.GridFont = FGridFont;
-			Configuration.Default.GridHorizontalLinesVisible = GridHorizontalLinesVisibleCheckBox.Checked;
-			Configuration.Default.GridVerticalLinesVisible = GridVerticalLinesVisibleCheckBox.Checked;
-			Configuration.Default.GridShowFieldNamesIfNoFixedHeadingRows = GridShowFieldNamesIfNoFixedHeadingRowsCheckBox.Checked;
-			Configuration.Default.GridFixedHeadingRows = FixedHeadingRowsCheckBox.Checked;
-			Configuration.Default.GridTrackMouse = GridTrackMouseCheckBox.Checked;
-			Configuration.Default.GridTrackCursor = GridTrackCursorCheckBox.Checked;
-			Configuration.Default.GridRowHeightAuto = GridRowHeightAutoRadioButton.Checked;
+			Configuration.Self.TextFont = FTextFont;
+			Configuration.Self.ColorText = ColorTextCheckBox.Checked;
+			Configuration.Self.WrapText = WrapTextCheckBox.Checked;
+			Configuration.Self.TextTrackMouse = TextTrackMouseCheckBox.Checked;
+			Configuration.Self.TextTrackCursor = TextTrackCursorCheckBox.Checked;
+			Configuration.Self.GridFont = FGridFont;
+			Configuration.Self.GridHorizontalLinesVisible = GridHorizontalLinesVisibleCheckBox.Checked;
+			Configuration.Self.GridVerticalLinesVisible = GridVerticalLinesVisibleCheckBox.Checked;
+			Configuration.Self.GridShowFieldNamesIfNoFixedHeadingRows = GridShowFieldNamesIfNoFixedHeadingRowsCheckBox.Checked;
+			Configuration.Self.GridFixedHeadingRows = FixedHeadingRowsCheckBox.Checked;
+			Configuration.Self.GridTrackMouse = GridTrackMouseCheckBox.Checked;
+			Configuration.Self.GridTrackCursor = GridTrackCursorCheckBox.Checked;
+			Configuration.Self.GridRowHeightAuto = GridRowHeightAutoRadioButton.Checked;
 			{
 				bool value = false;
 				int manualRowHeight = 0;
@@ -1042,37 +1042,37 @@ namespace Torlanor.FTEditor
 				// If the manual height text is not a valid integer, the stored manual height stays
 				// as it was and the edit below is rewritten to show it.
 				if (CalculateGridRowHeight(out value, out manualRowHeight, out actualRowHeight))
-					Configuration.Default.GridManualRowHeight = manualRowHeight;
+					Configuration.Self.GridManualRowHeight = manualRowHeight;
 			}
-			Configuration.Default.GridNullText = GridNullTextEdit.Text;
+			Configuration.Self.GridNullText = GridNullTextEdit.Text;
 			// Puts the stored value back in the edit so it matches the configuration, including
 			// when the typed text was rejected.
-			GridRowHeightEdit.Text = Configuration.Default.GridManualRowHeight.ToString();
+			GridRowHeightEdit.Text = Configuration.Self.GridManualRowHeight.ToString();
 
 			// The colour item on screen may have edits not yet stored in FColorItems, so they are
 			// saved before the items are handed to the configuration.
 			SaveColor();
-			Configuration.Default.SetColorItems(FColorItems);
-			Configuration.Default.ResetMetaForNewOpenText = ResetMetaForNewOpenTextCheckBox.Checked;
-			Configuration.Default.IgnoreDeclaredMeta = IgnoreDeclaredMetaCheckBox.Checked;
+			Configuration.Self.SetColorItems(FColorItems);
+			Configuration.Self.ResetMetaForNewOpenText = ResetMetaForNewOpenTextCheckBox.Checked;
+			Configuration.Self.IgnoreDeclaredMeta = IgnoreDeclaredMetaCheckBox.Checked;
 			if (IndentMetaXmlCheckBox.Checked)
-				Configuration.Default.MetaTextFormatting = Formatting.Indented;
+				Configuration.Self.MetaTextFormatting = Formatting.Indented;
 			else
-				Configuration.Default.MetaTextFormatting = Formatting.None;
+				Configuration.Self.MetaTextFormatting = Formatting.None;
 			// int.Parse throws on bad text. This is reached only through OK, which OkActionUpdate
 			// disables while any edit carries the error colour.
-			Configuration.Default.MetaTextIndentation = int.Parse(MetaIndentationEdit.Text);
+			Configuration.Self.MetaTextIndentation = int.Parse(MetaIndentationEdit.Text);
 			{
 				Object indentCharData = GetComboBoxItemData(MetaIndentCharComboBox);
 
-				Configuration.Default.MetaTextIndentChar = (char) indentCharData;
+				Configuration.Self.MetaTextIndentChar = (char) indentCharData;
 			}
-			Configuration.Default.EmbeddedMetaMargin = int.Parse(EmbeddedMetaMarginEdit.Text);
-			Configuration.Default.SaveDesignOnlyMeta = SaveDesignOnlyMetaCheckBox.Checked;
-			Configuration.Default.SaveMetaWithExplicitIndices = SaveMetaWithExplicitIndicesCheckBox.Checked;
-			Configuration.Default.SourceOnNewOpenText = FSourceOnNewOpenText;
-			Configuration.Default.NumberFromZero = NumberFromZeroCheckBox.Checked;
-			Configuration.Default.TriggerUpdatedEvent();
+			Configuration.Self.EmbeddedMetaMargin = int.Parse(EmbeddedMetaMarginEdit.Text);
+			Configuration.Self.SaveDesignOnlyMeta = SaveDesignOnlyMetaCheckBox.Checked;
+			Configuration.Self.SaveMetaWithExplicitIndices = SaveMetaWithExplicitIndicesCheckBox.Checked;
+			Configuration.Self.SourceOnNewOpenText = FSourceOnNewOpenText;
+			Configuration.Self.NumberFromZero = NumberFromZeroCheckBox.Checked;
+			Configuration.Self.TriggerUpdatedEvent();
 		}
 
 		internal bool  GetLoadingControls()

@@ -4,9 +4,14 @@ namespace Torlanor.FTEditor {
     /// <summary>
     /// Frame listing sequences and their redirects.
     /// </summary>
-    public class TSequenceListFrame : TFrame {
+    public partial class TSequenceListFrame : TFrame {
         internal struct TRedirectTypeInfoRec
         {
+            public Torlanor.FieldedText.TFieldedTextSequenceRedirectType Type;
+            public TSequenceListFrame.TItemTypeId Id;
+            public TSequenceRedirect_BasePropertiesFrame.TMetaClass FrameClass;
         }
+
+        internal static readonly TSequenceListFrame.TRedirectTypeInfoRec[] RedirectTypeInfoArray;
     }
 }

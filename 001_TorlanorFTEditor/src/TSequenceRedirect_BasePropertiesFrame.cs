@@ -89,6 +89,15 @@ namespace Torlanor.FTEditor
             }
         }
 
+        /// <summary>
+        /// Class reference of a redirect properties frame class; Create builds a frame of that
+        /// class.
+        /// </summary>
+        public abstract class TMetaClass
+        {
+            public abstract TSequenceRedirect_BasePropertiesFrame Create(Component AOwner);
+        }
+
         public TSequenceRedirect_BasePropertiesFrame(Component AOwner) : base(AOwner)
         {
             SequenceComboBox.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piRedirectSequence);

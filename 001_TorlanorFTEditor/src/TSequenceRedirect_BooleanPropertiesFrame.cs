@@ -40,6 +40,19 @@ namespace Torlanor.FTEditor
             FRedirect = (TFieldedTextSequenceRedirect_Boolean)value;
         }
 
+        /// <summary>
+        /// Class reference of TSequenceRedirect_BooleanPropertiesFrame.
+        /// </summary>
+        public new class TMetaClass : TSequenceRedirect_BasePropertiesFrame.TMetaClass
+        {
+            public static readonly TMetaClass Instance = new TMetaClass();
+
+            public override TSequenceRedirect_BasePropertiesFrame Create(Component AOwner)
+            {
+                return new TSequenceRedirect_BooleanPropertiesFrame(AOwner);
+            }
+        }
+
         public TSequenceRedirect_BooleanPropertiesFrame(Component AOwner) : base(AOwner)
         {
             ValueCheckBox.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piRedirectValue);

@@ -29,6 +29,19 @@ namespace Torlanor.FTEditor
             RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_CaseInsensitiveStringPropertiesFrame).TypeHandle);
         }
 
+        /// <summary>
+        /// Class reference of TSequenceRedirect_CaseInsensitiveStringPropertiesFrame.
+        /// </summary>
+        public new class TMetaClass : TSequenceRedirect_BasePropertiesFrame.TMetaClass
+        {
+            public static readonly TMetaClass Instance = new TMetaClass();
+
+            public override TSequenceRedirect_BasePropertiesFrame Create(Component AOwner)
+            {
+                return new TSequenceRedirect_CaseInsensitiveStringPropertiesFrame(AOwner);
+            }
+        }
+
         public TSequenceRedirect_CaseInsensitiveStringPropertiesFrame(Component AOwner) : base(AOwner)
         {
         }

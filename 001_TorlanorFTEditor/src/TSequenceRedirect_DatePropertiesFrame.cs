@@ -29,6 +29,19 @@ namespace Torlanor.FTEditor
             RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_DatePropertiesFrame).TypeHandle);
         }
 
+        /// <summary>
+        /// Class reference of TSequenceRedirect_DatePropertiesFrame.
+        /// </summary>
+        public new class TMetaClass : TSequenceRedirect_BasePropertiesFrame.TMetaClass
+        {
+            public static readonly TMetaClass Instance = new TMetaClass();
+
+            public override TSequenceRedirect_BasePropertiesFrame Create(Component AOwner)
+            {
+                return new TSequenceRedirect_DatePropertiesFrame(AOwner);
+            }
+        }
+
         public TSequenceRedirect_DatePropertiesFrame(Component AOwner) : base(AOwner)
         {
         }

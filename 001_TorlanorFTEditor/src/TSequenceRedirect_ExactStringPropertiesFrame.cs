@@ -29,6 +29,19 @@ namespace Torlanor.FTEditor
             RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceRedirect_ExactStringPropertiesFrame).TypeHandle);
         }
 
+        /// <summary>
+        /// Class reference of TSequenceRedirect_ExactStringPropertiesFrame.
+        /// </summary>
+        public new class TMetaClass : TSequenceRedirect_BasePropertiesFrame.TMetaClass
+        {
+            public static readonly TMetaClass Instance = new TMetaClass();
+
+            public override TSequenceRedirect_BasePropertiesFrame Create(Component AOwner)
+            {
+                return new TSequenceRedirect_ExactStringPropertiesFrame(AOwner);
+            }
+        }
+
         public TSequenceRedirect_ExactStringPropertiesFrame(Component AOwner) : base(AOwner)
         {
         }

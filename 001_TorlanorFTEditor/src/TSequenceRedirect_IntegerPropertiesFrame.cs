@@ -47,6 +47,19 @@ namespace Torlanor.FTEditor
             FRedirect = (TFieldedTextSequenceRedirect_ExactInteger)value;
         }
 
+        /// <summary>
+        /// Class reference of TSequenceRedirect_IntegerPropertiesFrame.
+        /// </summary>
+        public new class TMetaClass : TSequenceRedirect_BasePropertiesFrame.TMetaClass
+        {
+            public static readonly TMetaClass Instance = new TMetaClass();
+
+            public override TSequenceRedirect_BasePropertiesFrame Create(Component AOwner)
+            {
+                return new TSequenceRedirect_IntegerPropertiesFrame(AOwner);
+            }
+        }
+
         public TSequenceRedirect_IntegerPropertiesFrame(Component AOwner) : base(AOwner)
         {
             ValueEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piRedirectValue);

@@ -2,7 +2,13 @@ namespace Torlanor.FTEditor {
     /// <summary>
     /// Top-level editor frame for the list of record sequences.
     /// </summary>
-    public class TSequencesFrame : TEditorFrame {
+    public partial class TSequencesFrame : TEditorFrame {
+        /// <summary>
+        /// Class reference of TSequencesFrame; its class methods give the frame type details.
+        /// </summary>
+        public new class TMetaClass : TLayoutableFrame.TMetaClass {
+        public static new readonly TMetaClass Instance = new TMetaClass();
+
         public override TTypeId GetTypeId() {
             return TTypeId.ftSequences;
         }
@@ -17,5 +23,6 @@ namespace Torlanor.FTEditor {
         public override string GetTypeCaption() {
             return "Sequences";
         }
+    }
     }
 }

@@ -10,7 +10,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FTEditor.Units;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.SequencesFrame")]
-    public class TSequencesFrame : TEditorFrame
+    public partial class TSequencesFrame : TEditorFrame
     {
         static TSequencesFrame()
         {
@@ -74,7 +74,7 @@ namespace Torlanor.FTEditor
             // layouts still load.
             if (config.HasAttribute("SequenceItemFieldSelectorSorted"))
             {
-                SequenceItemFieldSelectorSorted = TLayoutConfiguration.XmlValueToBoolean(TLayoutConfiguration.ab.fx, config.GetAttribute("SequenceItemFieldSelectorSorted"));
+                SequenceItemFieldSelectorSorted = TLayoutConfiguration.XmlValueToBoolean(config.GetAttribute("SequenceItemFieldSelectorSorted"));
                 FListFrame.SequenceItemFieldSelectorSorted = SequenceItemFieldSelectorSorted;
             }
         }
@@ -84,7 +84,7 @@ namespace Torlanor.FTEditor
             base.SaveToXml(config);
             // Always written, so a saved layout carries the sort setting even when it is the
             // default.
-            config.SetAttribute("SequenceItemFieldSelectorSorted", TLayoutConfiguration.BooleanToXmlValue(TLayoutConfiguration.ab.fx, FListFrame.SequenceItemFieldSelectorSorted));
+            config.SetAttribute("SequenceItemFieldSelectorSorted", TLayoutConfiguration.BooleanToXmlValue(FListFrame.SequenceItemFieldSelectorSorted));
         }
 
         public override void Prepare([global::System.Runtime.InteropServices.In] TEditEngine myEditEngine, TBinder myBinder)

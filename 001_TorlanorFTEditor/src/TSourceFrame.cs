@@ -181,7 +181,7 @@ namespace Torlanor.FTEditor {
                     global::Borland.Delphi.Units.System.Assert(false, "TSourceFrame.SetTopPanelColor: Invalid SourceState");
                     break;
             }
-            TopFlowPanel.Color = global::Torlanor.FTEditor.Units.Configuration.Config.Colors[((int)(Id))].Background;
+            TopFlowPanel.Color = global::Torlanor.FTEditor.Units.Configuration.Self.Colors[((int)(Id))].Background;
         }
         
         /// <summary>
@@ -435,7 +435,7 @@ namespace Torlanor.FTEditor {
         public override void LoadFromXml(global::System.Xml.XmlElement config) {
             base.LoadFromXml(config);
             if (config.HasAttribute("TopFlowPanelHeight")) {
-                TopFlowPanel.Height = TLayoutConfiguration.XmlValueToInteger(TLayoutConfiguration.MetaClass.Instance, config.GetAttribute("TopFlowPanelHeight"));
+                TopFlowPanel.Height = TLayoutConfiguration.XmlValueToInteger(config.GetAttribute("TopFlowPanelHeight"));
             }
             if (config.HasAttribute("SourceMode")) {
                 // The setter goes through the property, so the combo and the header are updated as
@@ -452,7 +452,7 @@ namespace Torlanor.FTEditor {
         /// </summary>
         public override void SaveToXml(global::System.Xml.XmlElement config) {
             base.SaveToXml(config);
-            config.SetAttribute("TopFlowPanelHeight", TLayoutConfiguration.IntegerToXmlValue(TLayoutConfiguration.MetaClass.Instance, TopFlowPanel.Height));
+            config.SetAttribute("TopFlowPanelHeight", TLayoutConfiguration.IntegerToXmlValue(TopFlowPanel.Height));
             config.SetAttribute("SourceMode", this.SourceModeAsXmlValue);
             config.SetAttribute("SourceState", this.SourceStateAsXmlValue);
         }

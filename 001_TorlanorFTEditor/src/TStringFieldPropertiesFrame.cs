@@ -7,7 +7,7 @@ namespace Torlanor.FTEditor
     using Torlanor.FieldedText;
 
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.StringFieldPropertiesFrame")]
-    public class TStringFieldPropertiesFrame: TBaseFieldPropertiesFrame
+    public partial class TStringFieldPropertiesFrame: TBaseFieldPropertiesFrame
     {
         public TEdit ConstantValueEdit;
         public TLabel Label8;

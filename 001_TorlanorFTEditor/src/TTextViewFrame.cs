@@ -2,7 +2,13 @@ namespace Torlanor.FTEditor {
     /// <summary>
     /// Source view showing the file as plain text.
     /// </summary>
-    public class TTextViewFrame : TSourceFrame {
+    public partial class TTextViewFrame : TSourceFrame {
+        /// <summary>
+        /// Class reference of TTextViewFrame; its class methods give the frame type details.
+        /// </summary>
+        public new class TMetaClass : TLayoutableFrame.TMetaClass {
+        public static new readonly TMetaClass Instance = new TMetaClass();
+
         public override TTypeId GetTypeId() {
             return TTypeId.ftTextView;
         }
@@ -18,5 +24,6 @@ namespace Torlanor.FTEditor {
         public override string GetTypeCaption() {
             return "Text View";
         }
+    }
     }
 }

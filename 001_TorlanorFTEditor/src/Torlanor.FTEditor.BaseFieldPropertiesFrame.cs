@@ -9,14 +9,7 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor {
    #region TBaseFieldPropertiesFrame
 
-   [TUnitName("Torlanor.FTEditor.BaseFieldPropertiesFrame")]
-   public class TBaseFieldPropertiesFrame : TFrame {
-
-      /// <summary>
-      /// Owner is passed to the base frame, which handles its lifetime.
-      /// </summary>
-      public TBaseFieldPropertiesFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
-      }
+   public partial class TBaseFieldPropertiesFrame : TFrame {
 
       public static string GetAddCaption() {
          return "";
@@ -30,6 +23,22 @@ namespace Torlanor.FTEditor {
          TFieldedTextFieldDataType result = default(TFieldedTextFieldDataType);
          System.Diagnostics.Trace.Assert(false, "Assertion failure");
          return result;
+      }
+
+      /// <summary>
+      /// Class-method call through a class reference: answers with the GetAddCaption of
+      /// frameClass itself, or of its nearest ancestor that declares one.
+      /// </summary>
+      public static string GetAddCaption(System.Type frameClass) {
+         return (string)frameClass.GetMethod("GetAddCaption", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy, null, System.Type.EmptyTypes, null).Invoke(null, null);
+      }
+
+      /// <summary>
+      /// Class-method call through a class reference: answers with the GetDataType of frameClass
+      /// itself, or of its nearest ancestor that declares one.
+      /// </summary>
+      public static TFieldedTextFieldDataType GetDataType(System.Type frameClass) {
+         return (TFieldedTextFieldDataType)frameClass.GetMethod("GetDataType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy, null, System.Type.EmptyTypes, null).Invoke(null, null);
       }
    }
    #endregion

@@ -17,6 +17,7 @@ namespace Torlanor.FTEditor
 	/// display culture, parses edits back, marks invalid entries and counts them, and triggers view
 	/// refreshes according to PropArray.
 	/// </summary>
+	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.Binder")]
 	public class TBinder
 	{
 		public enum TPropertyId : byte {
@@ -792,9 +793,9 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		private void ClearEditError(TextBox edit) {
 			if (FConfigurationChanged || ((TControlTag) edit.Tag).Error) {
-				edit.BackColor = Configuration.Configuration.Colors[NormalFieldColorIndex].Background;
-				edit.ForeColor = Configuration.Configuration.Colors[NormalFieldColorIndex].Font;
-				edit.Font = new Font(edit.Font, Configuration.Configuration.Colors[NormalFieldColorIndex].FontStyles);
+				edit.BackColor = Configuration.Self.Colors[NormalFieldColorIndex].Background;
+				edit.ForeColor = Configuration.Self.Colors[NormalFieldColorIndex].Font;
+				edit.Font = new Font(edit.Font, (FontStyle)Configuration.Self.Colors[NormalFieldColorIndex].FontStyles);
 				((TControlTag) edit.Tag).Error = false;
 				FErrorCount--;
 				if (!FConfigurationChanged) FErrorCountChangeEvent();
@@ -808,9 +809,9 @@ namespace Torlanor.FTEditor
 		private void SetEditError(TextBox edit) {
 			if (FConfigurationChanged || (!((TControlTag) edit.Tag).Error)) {
 				// set color to error color
-				edit.BackColor = Configuration.Configuration.Colors[ErrorColorIndex].Background;
-				edit.ForeColor = Configuration.Configuration.Colors[ErrorColorIndex].Font;
-				edit.Font = new Font(edit.Font, Configuration.Configuration.Colors[ErrorColorIndex].FontStyles);
+				edit.BackColor = Configuration.Self.Colors[ErrorColorIndex].Background;
+				edit.ForeColor = Configuration.Self.Colors[ErrorColorIndex].Font;
+				edit.Font = new Font(edit.Font, (FontStyle)Configuration.Self.Colors[ErrorColorIndex].FontStyles);
 				// increment total error count
 				FErrorCount++;
 				// mark edit tagged with Id (as textbox error)
@@ -868,10 +869,10 @@ namespace Torlanor.FTEditor
 		/// encoding, so the same char can show different bytes when that encoding changes.
 		/// </summary>
 		private Encoding CalculateDisplayCharEncoding() {
-            switch (Configuration.Configuration.DisplayCharEncodingType) {
+            switch (Configuration.Self.DisplayCharEncodingType) {
                 case TDisplayCharEncodingType.deAscii: return Encoding.ASCII;
                 case TDisplayCharEncodingType.deUtf8: return Encoding.UTF8;
-                case TDisplayCharEncodingType.deNamed: return Configuration.Configuration.NamedDisplayCharEncoding;
+                case TDisplayCharEncodingType.deNamed: return Configuration.Self.NamedDisplayCharEncoding;
                 case TDisplayCharEncodingType.deFile: return FEditEngine.CharEncoding;
             }
             Debug.Assert(false);
@@ -1371,9 +1372,9 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void SetEditWarning(TextBox edit) {
 			if (!((TControlTag)edit.Tag).Error) {
-				edit.BackColor = Configuration.Configuration.Colors[WarningColorIndex].Background;
-				edit.ForeColor = Configuration.Configuration.Colors[WarningColorIndex].Font;
-				edit.Font = new Font(edit.Font, Configuration.Configuration.Colors[WarningColorIndex].FontStyles);
+				edit.BackColor = Configuration.Self.Colors[WarningColorIndex].Background;
+				edit.ForeColor = Configuration.Self.Colors[WarningColorIndex].Font;
+				edit.Font = new Font(edit.Font, (FontStyle)Configuration.Self.Colors[WarningColorIndex].FontStyles);
 			}
 		}
 
@@ -1383,9 +1384,9 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void ClearEditWarning(TextBox edit) {
 			if (!((TControlTag) edit.Tag).Error) {
-				edit.BackColor = Configuration.Configuration.Colors[NormalFieldColorIndex].Background;
-				edit.ForeColor = Configuration.Configuration.Colors[NormalFieldColorIndex].Font;
-				edit.Font = new Font(edit.Font, Configuration.Configuration.Colors[NormalFieldColorIndex].FontStyles);
+				edit.BackColor = Configuration.Self.Colors[NormalFieldColorIndex].Background;
+				edit.ForeColor = Configuration.Self.Colors[NormalFieldColorIndex].Font;
+				edit.Font = new Font(edit.Font, (FontStyle)Configuration.Self.Colors[NormalFieldColorIndex].FontStyles);
 			}
 		}
 
@@ -1505,8 +1506,8 @@ namespace Torlanor.FTEditor
 				String hexDecValue;
 				// Text of fewer than two characters cannot carry a prefix, so the default format
 				// is used.
-				if ((edit.Text?.Length ?? 0) < 2) format = Configuration.Configuration.DefaultNonViewableCharFormat;
-				else if (!TryCalculateNonViewableCharFormat(edit.Text, out format, out hexDecValue)) format = Configuration.Configuration.DefaultNonViewableCharFormat;
+				if ((edit.Text?.Length ?? 0) < 2) format = Configuration.Self.DefaultNonViewableCharFormat;
+				else if (!TryCalculateNonViewableCharFormat(edit.Text, out format, out hexDecValue)) format = Configuration.Self.DefaultNonViewableCharFormat;
 				edit.Text = FormatNonViewableChar(value, format);
 			}
 			ClearEditError(edit);
@@ -1952,71 +1953,71 @@ namespace Torlanor.FTEditor
         /// </summary>
         public static void PrepareEndOfLineTypeComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("Auto", TFieldedTextEndOfLineType.Auto));
-            comboBox.Items.Add(new TComboBoxItem("Char", TFieldedTextEndOfLineType.Char));
-            comboBox.Items.Add(new TComboBoxItem("CrLf", TFieldedTextEndOfLineType.CrLf));
+            comboBox.Items.Add(new TComboBoxItem("Auto", TFieldedTextEndOfLineType.ftetAuto));
+            comboBox.Items.Add(new TComboBoxItem("Char", TFieldedTextEndOfLineType.ftetChar));
+            comboBox.Items.Add(new TComboBoxItem("CrLf", TFieldedTextEndOfLineType.ftetCrLf));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PrepareEndOfLineAutoWriteTypeComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("Local", TFieldedTextEndOfLineAutoWriteType.Local));
-            comboBox.Items.Add(new TComboBoxItem("CrLf", TFieldedTextEndOfLineAutoWriteType.CrLf));
-            comboBox.Items.Add(new TComboBoxItem("Cr", TFieldedTextEndOfLineAutoWriteType.Cr));
-            comboBox.Items.Add(new TComboBoxItem("Lf", TFieldedTextEndOfLineAutoWriteType.Lf));
+            comboBox.Items.Add(new TComboBoxItem("Local", TFieldedTextEndOfLineAutoWriteType.ftewLocal));
+            comboBox.Items.Add(new TComboBoxItem("CrLf", TFieldedTextEndOfLineAutoWriteType.ftewCrLf));
+            comboBox.Items.Add(new TComboBoxItem("Cr", TFieldedTextEndOfLineAutoWriteType.ftewCr));
+            comboBox.Items.Add(new TComboBoxItem("Lf", TFieldedTextEndOfLineAutoWriteType.ftewLf));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PrepareHeadingConstraintComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("None", TFieldedTextHeadingConstraint.None));
-            comboBox.Items.Add(new TComboBoxItem("All Constant", TFieldedTextHeadingConstraint.AllConstant));
-            comboBox.Items.Add(new TComboBoxItem("Main Constant", TFieldedTextHeadingConstraint.MainConstant));
-            comboBox.Items.Add(new TComboBoxItem("Name Constant", TFieldedTextHeadingConstraint.NameConstant));
-            comboBox.Items.Add(new TComboBoxItem("Name Is Main", TFieldedTextHeadingConstraint.NameIsMain));
+            comboBox.Items.Add(new TComboBoxItem("None", TFieldedTextHeadingConstraint.ftcNone));
+            comboBox.Items.Add(new TComboBoxItem("All Constant", TFieldedTextHeadingConstraint.ftcAllConstant));
+            comboBox.Items.Add(new TComboBoxItem("Main Constant", TFieldedTextHeadingConstraint.ftcMainConstant));
+            comboBox.Items.Add(new TComboBoxItem("Name Constant", TFieldedTextHeadingConstraint.ftcNameConstant));
+            comboBox.Items.Add(new TComboBoxItem("Name Is Main", TFieldedTextHeadingConstraint.ftcNameIsMain));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PrepareQuotedTypeComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("Never", TFieldedTextFieldQuotedType.Never));
-            comboBox.Items.Add(new TComboBoxItem("Always", TFieldedTextFieldQuotedType.Always));
-            comboBox.Items.Add(new TComboBoxItem("Optional", TFieldedTextFieldQuotedType.Optional));
+            comboBox.Items.Add(new TComboBoxItem("Never", TFieldedTextFieldQuotedType.ftqtNever));
+            comboBox.Items.Add(new TComboBoxItem("Always", TFieldedTextFieldQuotedType.ftqtAlways));
+            comboBox.Items.Add(new TComboBoxItem("Optional", TFieldedTextFieldQuotedType.ftqtOptional));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PreparePadAlignmentComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("Auto", TFieldedTextFieldPadAlignment.Auto));
-            comboBox.Items.Add(new TComboBoxItem("Left", TFieldedTextFieldPadAlignment.Left));
-            comboBox.Items.Add(new TComboBoxItem("Right", TFieldedTextFieldPadAlignment.Right));
+            comboBox.Items.Add(new TComboBoxItem("Auto", TFieldedTextFieldPadAlignment.ftalAuto));
+            comboBox.Items.Add(new TComboBoxItem("Left", TFieldedTextFieldPadAlignment.ftalLeft));
+            comboBox.Items.Add(new TComboBoxItem("Right", TFieldedTextFieldPadAlignment.ftalRight));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PreparePadCharTypeComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("Auto", TFieldedTextFieldPadCharType.Auto));
-            comboBox.Items.Add(new TComboBoxItem("Specified", TFieldedTextFieldPadCharType.SpecifiedChar));
-            comboBox.Items.Add(new TComboBoxItem("EndOfValue", TFieldedTextFieldPadCharType.EndOfValueChar));
+            comboBox.Items.Add(new TComboBoxItem("Auto", TFieldedTextFieldPadCharType.ftpcAuto));
+            comboBox.Items.Add(new TComboBoxItem("Specified", TFieldedTextFieldPadCharType.ftpcSpecifiedChar));
+            comboBox.Items.Add(new TComboBoxItem("EndOfValue", TFieldedTextFieldPadCharType.ftpcEndOfValue));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PrepareTruncateTypeComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("Left", TFieldedTextFieldTruncateType.Left));
-            comboBox.Items.Add(new TComboBoxItem("Right", TFieldedTextFieldTruncateType.Right));
-            comboBox.Items.Add(new TComboBoxItem("TruncateChar", TFieldedTextFieldTruncateType.TruncateChar));
-            comboBox.Items.Add(new TComboBoxItem("NullChar", TFieldedTextFieldTruncateType.NullChar));
-            comboBox.Items.Add(new TComboBoxItem("Exception", TFieldedTextFieldTruncateType.Exception));
+            comboBox.Items.Add(new TComboBoxItem("Left", TFieldedTextFieldTruncateType.ftttLeft));
+            comboBox.Items.Add(new TComboBoxItem("Right", TFieldedTextFieldTruncateType.ftttRight));
+            comboBox.Items.Add(new TComboBoxItem("TruncateChar", TFieldedTextFieldTruncateType.ftttTruncateChar));
+            comboBox.Items.Add(new TComboBoxItem("NullChar", TFieldedTextFieldTruncateType.ftttNullChar));
+            comboBox.Items.Add(new TComboBoxItem("Exception", TFieldedTextFieldTruncateType.ftttException));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
         public static void PrepareMetaReferenceTypeComboBox(TBinder Self, ComboBox comboBox, TPropertyId id) {
             comboBox.Items.Clear();
-            comboBox.Items.Add(new TComboBoxItem("None", TFieldedTextMetaReferenceType.None));
-            comboBox.Items.Add(new TComboBoxItem("Embedded", TFieldedTextMetaReferenceType.Embedded));
-            comboBox.Items.Add(new TComboBoxItem("File", TFieldedTextMetaReferenceType.File));
-            comboBox.Items.Add(new TComboBoxItem("Url", TFieldedTextMetaReferenceType.Url));
+            comboBox.Items.Add(new TComboBoxItem("None", TFieldedTextMetaReferenceType.ftmrNone));
+            comboBox.Items.Add(new TComboBoxItem("Embedded", TFieldedTextMetaReferenceType.ftmrEmbedded));
+            comboBox.Items.Add(new TComboBoxItem("File", TFieldedTextMetaReferenceType.ftmrFile));
+            comboBox.Items.Add(new TComboBoxItem("Url", TFieldedTextMetaReferenceType.ftmrUrl));
             comboBox.Tag = TBinder.CreateControlTag(Self, id);
         }
 
@@ -2027,6 +2028,14 @@ namespace Torlanor.FTEditor
         public static TPropertyId TagToPropertyId(TBinder Self, Object value) {
 			return ((TControlTag) value).PropertyId;
 		}
+
+        /// <summary>
+        /// Class reference of TBinder, handed as Self to its class methods (CreateControlTag,
+        /// TagToPropertyId, Prepare...ComboBox), which never read it.
+        /// </summary>
+        public sealed class u {
+            public static readonly TBinder fs = null;
+        }
 
         public static Object CreateControlTag(TBinder Self, TPropertyId value)
         {

@@ -11,14 +11,7 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor {
    #region TBooleanFieldPropertiesFrame
 
-   /// <summary>
-   /// Frame for true/false field properties.
-   /// </summary>
-   [TUnitName("Torlanor.FTEditor.BooleanFieldPropertiesFrame")]
-   public class TBooleanFieldPropertiesFrame : TBaseFieldPropertiesFrame {
-
-      public TBooleanFieldPropertiesFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
-      }
+   public partial class TBooleanFieldPropertiesFrame : TBaseFieldPropertiesFrame {
 
       public static new string GetAddCaption() {
          return "Boolean";
@@ -28,7 +21,7 @@ namespace Torlanor.FTEditor {
       /// Static, so the result depends on the type named at the call.
       /// </summary>
       public static new TFieldedTextFieldDataType GetDataType() {
-         return TFieldedTextFieldDataType.fdtBoolean;
+         return TFieldedTextFieldDataType.ftdtBoolean;
       }
    }
    #endregion

@@ -10,32 +10,25 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor {
    #region TFieldsFrame
 
-   /// <summary>
-   /// Frame listing the defined fields.
-   /// </summary>
-   [TUnitName("Torlanor.FTEditor.FieldsFrame")]
-   public class TFieldsFrame : TEditorFrame {
-
-      internal struct TDataTypeInfoRec {
-      }
-
-      public TFieldsFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
-      }
+   public partial class TFieldsFrame : TEditorFrame {
 
       /// <summary>
-      /// Static and hidden with new, so these values come only from a call made through this class
-      /// name.
+      /// Class reference of TFieldsFrame; its class methods give the frame type details.
       /// </summary>
-      public static new TTypeId GetTypeId() {
+      public new class TMetaClass : TLayoutableFrame.TMetaClass {
+      public static new readonly TMetaClass Instance = new TMetaClass();
+
+      public override TTypeId GetTypeId() {
          return TTypeId.ftFields;
       }
 
-      public static new string GetTypeName() {
+      public override string GetTypeName() {
          return "Fields";
       }
 
-      public static new string GetTypeCaption() {
+      public override string GetTypeCaption() {
          return "Fields";
+      }
       }
    }
 

@@ -11,14 +11,7 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor {
    #region TIntegerFieldPropertiesFrame
 
-   /// <summary>
-   /// Integer field properties inherit the shared number frame.
-   /// </summary>
-   [TUnitName("Torlanor.FTEditor.IntegerFieldPropertiesFrame")]
-   public class TIntegerFieldPropertiesFrame : TNumberFieldPropertiesFrame {
-
-      public TIntegerFieldPropertiesFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
-      }
+   public partial class TIntegerFieldPropertiesFrame : TNumberFieldPropertiesFrame {
 
       public static new string GetAddCaption() {
          return "Integer";
@@ -28,7 +21,7 @@ namespace Torlanor.FTEditor {
       /// Static, so the result depends on the type named at the call.
       /// </summary>
       public static new TFieldedTextFieldDataType GetDataType() {
-         return TFieldedTextFieldDataType.fdtInteger;
+         return TFieldedTextFieldDataType.ftdtInteger;
       }
    }
    #endregion

@@ -95,7 +95,7 @@ namespace Torlanor.FTEditor
 			
 			// The configuration is loaded before the engine and binder are created.
 			// TriggerUpdatedEvent then fires after they exist and have subscribed.
-			Configuration.Self = TConfiguration.Load(TConfiguration.DefaultDirectory);
+			Configuration.Self = TConfiguration.Load();
 			
 			FEditEngine = new TEditEngine();
 			
@@ -140,10 +140,10 @@ namespace Torlanor.FTEditor
 			try
 			{
 				LFrm.Configuration = FActiveLayoutConfiguration;
-				LFrm.ConfigurationChangeEvent = HandleLayoutConfigurationChange;
-				LFrm.CheckDuplicateConfigurationNameExistsEvent = CheckDuplicateConfigurationNameExists;
-				LFrm.RequestNewEvent = HandleRequestNewConfigurationEvent;
-				LFrm.RequestDeleteEvent = HandleRequestDeleteConfigurationEvent;
+				LFrm.set_ConfigurationChangeEvent(HandleLayoutConfigurationChange);
+				LFrm.set_CheckDuplicateConfigurationNameExistsEvent(CheckDuplicateConfigurationNameExists);
+				LFrm.set_RequestNewEvent(HandleRequestNewConfigurationEvent);
+				LFrm.set_RequestDeleteEvent(HandleRequestDeleteConfigurationEvent);
 				if (LFrm.ShowModal() == ModalResultOk)
 				{
 					// If the dialog reset explicit sizes, the current on-screen sizes are not
@@ -157,10 +157,10 @@ namespace Torlanor.FTEditor
 			{
 				// Handlers are detached before Release, so the form being released cannot call
 				// back into this form.
-				LFrm.ConfigurationChangeEvent = default;
-				LFrm.CheckDuplicateConfigurationNameExistsEvent = default;
-				LFrm.RequestNewEvent = default;
-				LFrm.RequestDeleteEvent = default;
+				LFrm.set_ConfigurationChangeEvent(null);
+				LFrm.set_CheckDuplicateConfigurationNameExistsEvent(null);
+				LFrm.set_RequestNewEvent(null);
+				LFrm.set_RequestDeleteEvent(null);
 				LFrm.Release();
 				LFrm = default;
 			}
@@ -232,7 +232,7 @@ namespace Torlanor.FTEditor
 			// Save to reference is enabled only when the meta reference is a non-empty file path.
 			SaveMetaToReferenceAction.Enabled = FEditEngine.MetaReferenceType switch
 			{
-				TFieldedTextMetaReferenceType.Filepath => !String.IsNullOrEmpty(FEditEngine.MetaReference),
+				TFieldedTextMetaReferenceType.ftmrFile => !String.IsNullOrEmpty(FEditEngine.MetaReference),
 				_ => false,
 			};
 		}
@@ -494,6 +494,25 @@ namespace Torlanor.FTEditor
 		
 		public TMainForm(Component AOwner) : base(AOwner)
 		{
+		}
+
+		/// <summary>
+		/// Class reference of TMainForm, handed to Application.CreateForm by Main.
+		/// </summary>
+		public class MetaClass : TForm.__ClassType
+		{
+			public static readonly MetaClass Instance = new MetaClass();
+
+			public MetaClass() : base()
+			{
+				FInstanceTypeHandle = typeof(TMainForm).TypeHandle;
+				FClassParent = TForm.__ClassType.__ClassPlaceholder;
+			}
+
+			public override TObject Create(TComponent AOwner)
+			{
+				return new TMainForm(AOwner);
+			}
 		}
 		
 		void HandleAddFrameEvent(TLayoutFrame sender, TLayoutableFrame frame, XmlElement config)
@@ -1123,7 +1142,7 @@ namespace Torlanor.FTEditor
 			{
 				// Only a meta load failure is reported to the user, using the engine's
 				// description. Any other fielded-text error is rethrown.
-				if (LException.ErrorCode != TFieldedTextErrorCode.V2MetaLoadFail)
+				if (LException.ErrorCode != TFieldedTextErrorCode.ftecMetaLoad)
 				{
 					throw;
 				}

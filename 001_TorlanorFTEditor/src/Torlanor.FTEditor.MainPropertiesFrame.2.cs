@@ -12,29 +12,25 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor {
    #region TMainPropertiesFrame
 
-   [TUnitName("Torlanor.FTEditor.MainPropertiesFrame")]
-   public class TMainPropertiesFrame : TEditorFrame {
+   public partial class TMainPropertiesFrame : TEditorFrame {
 
       /// <summary>
-      /// Owner is passed to the base frame, which handles its lifetime.
+      /// Class reference of TMainPropertiesFrame; its class methods give the frame type details.
       /// </summary>
-      public TMainPropertiesFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
-      }
+      public new class TMetaClass : TLayoutableFrame.TMetaClass {
+      public static new readonly TMetaClass Instance = new TMetaClass();
 
-      /// <summary>
-      /// Static, so these values are chosen by the declared type used at the call, not by the
-      /// runtime type.
-      /// </summary>
-      public static new TTypeId GetTypeId() {
+      public override TTypeId GetTypeId() {
          return TTypeId.ftMainProperties;
       }
 
-      public static new string GetTypeName() {
+      public override string GetTypeName() {
          return "MainProperties";
       }
 
-      public static new string GetTypeCaption() {
+      public override string GetTypeCaption() {
          return "Main";
+      }
       }
    }
    #endregion

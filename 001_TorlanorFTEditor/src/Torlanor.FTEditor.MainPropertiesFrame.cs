@@ -11,7 +11,7 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor
 {
 	[TUnitNameAttribute("Torlanor.FTEditor.MainPropertiesFrame")]
-	public class TMainPropertiesFrame : TEditorFrame
+	public partial class TMainPropertiesFrame : TEditorFrame
 	{
 		private const TBooleanStyles DefaultBooleanStyles = (TBooleanStyles) 3;
 		
@@ -294,7 +294,7 @@ namespace Torlanor.FTEditor
 				// The type is always set to fstString, because the Char and String radio buttons
 				// are two views of one substitution type. RefreshActiveSubstitution picks the Char
 				// button again whenever the value is exactly one character long.
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstString, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbString, out TypeChanged);
 				// Both changes are checked because either one alone changes the caption and which
 				// radio button should be checked.
 				if (ValueChanged || TypeChanged)
@@ -315,7 +315,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstString, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbString, out TypeChanged);
 				if (TypeChanged)
 				{
 					// The true argument keeps the String button checked even when the value is one
@@ -335,7 +335,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstAutoSystemEndOfLine, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbAutoEndOfLine, out TypeChanged);
 				if (TypeChanged)
 				{
 					RefreshActiveSubstitution();
@@ -351,7 +351,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstXmlLessThanCharReference, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbXmlCharLessThan, out TypeChanged);
 				if (TypeChanged)
 				{
 					RefreshActiveSubstitution();
@@ -367,7 +367,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstXmlGreaterThanCharReference, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbXmlCharGreaterThan, out TypeChanged);
 				if (TypeChanged)
 				{
 					RefreshActiveSubstitution();
@@ -383,7 +383,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstXmlAmpersandCharReference, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbXmlCharAmpersand, out TypeChanged);
 				if (TypeChanged)
 				{
 					RefreshActiveSubstitution();
@@ -399,7 +399,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstXmlApostropheCharReference, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbXmlCharApostrophe, out TypeChanged);
 				if (TypeChanged)
 				{
 					RefreshActiveSubstitution();
@@ -415,7 +415,7 @@ namespace Torlanor.FTEditor
 			{
 				//local variables
 				bool TypeChanged;
-				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.fstXmlQuotationMarkCharReference, out TypeChanged);
+				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbXmlCharQuotationMark, out TypeChanged);
 				if (TypeChanged)
 				{
 					RefreshActiveSubstitution();
@@ -630,33 +630,33 @@ namespace Torlanor.FTEditor
 			Result = FEditEngine.get_SubstitutionToken(idx).ToString() + " : ";
 			switch (FEditEngine.get_SubstitutionType(idx))
 			{
-				case TFieldedTextSubstitutionType.fstString:
+				case TFieldedTextSubstitutionType.ftsbString:
 					NewSubValue = "\"" + FEditEngine.get_SubstitutionValue(idx) + "\"";
 					break;
 				
-				case TFieldedTextSubstitutionType.fstAutoSystemEndOfLine:
+				case TFieldedTextSubstitutionType.ftsbAutoEndOfLine:
 					NewSubValue = "EoL";
 					break;
 				
-				case TFieldedTextSubstitutionType.fstXmlLessThanCharReference:
+				case TFieldedTextSubstitutionType.ftsbXmlCharLessThan:
 					NewSubValue = "<";
 					break;
 				
-				case TFieldedTextSubstitutionType.fstXmlGreaterThanCharReference:
+				case TFieldedTextSubstitutionType.ftsbXmlCharGreaterThan:
 					NewSubValue = ">";
 					break;
 				
-				case TFieldedTextSubstitutionType.fstXmlAmpersandCharReference:
+				case TFieldedTextSubstitutionType.ftsbXmlCharAmpersand:
 					// In a VCL caption a single ampersand marks an accelerator key, so it is
 					// doubled to show one literal ampersand.
 					NewSubValue = "&&";
 					break;
 				
-				case TFieldedTextSubstitutionType.fstXmlApostropheCharReference:
+				case TFieldedTextSubstitutionType.ftsbXmlCharApostrophe:
 					NewSubValue = "'";
 					break;
 				
-				case TFieldedTextSubstitutionType.fstXmlQuotationMarkCharReference:
+				case TFieldedTextSubstitutionType.ftsbXmlCharQuotationMark:
 					NewSubValue = "\"";
 					break;
 				
@@ -843,7 +843,7 @@ namespace Torlanor.FTEditor
 					FBinder.LoadCharEdit(SubstitutionTokenEdit, 0, FEditEngine.get_SubstitutionToken(FActiveSubstitutionIdx));
 					switch (ActiveSubType)
 					{
-						case TFieldedTextSubstitutionType.fstString:
+						case TFieldedTextSubstitutionType.ftsbString:
 							// A one-character string is shown as a Char substitution unless the
 							// caller forces the String view. A null value falls through to the
 							// String button.
@@ -858,27 +858,27 @@ namespace Torlanor.FTEditor
 							
 							break;
 						
-						case TFieldedTextSubstitutionType.fstAutoSystemEndOfLine:
+						case TFieldedTextSubstitutionType.ftsbAutoEndOfLine:
 							SubstitutionTypeAutoEndOfLineRadioButton.Checked = true;
 							break;
 						
-						case TFieldedTextSubstitutionType.fstXmlLessThanCharReference:
+						case TFieldedTextSubstitutionType.ftsbXmlCharLessThan:
 							SubstitutionTypeXmlCharLessThanRadioButton.Checked = true;
 							break;
 						
-						case TFieldedTextSubstitutionType.fstXmlGreaterThanCharReference:
+						case TFieldedTextSubstitutionType.ftsbXmlCharGreaterThan:
 							SubstitutionTypeXmlCharGreaterThanRadioButton.Checked = true;
 							break;
 						
-						case TFieldedTextSubstitutionType.fstXmlAmpersandCharReference:
+						case TFieldedTextSubstitutionType.ftsbXmlCharAmpersand:
 							SubstitutionTypeXmlCharAmpersandRadioButton.Checked = true;
 							break;
 						
-						case TFieldedTextSubstitutionType.fstXmlApostropheCharReference:
+						case TFieldedTextSubstitutionType.ftsbXmlCharApostrophe:
 							SubstitutionTypeXmlCharApostropheRadioButton.Checked = true;
 							break;
 						
-						case TFieldedTextSubstitutionType.fstXmlQuotationMarkCharReference:
+						case TFieldedTextSubstitutionType.ftsbXmlCharQuotationMark:
 							SubstitutionTypeXmlCharQuotationMarkRadioButton.Checked = true;
 							break;
 						
@@ -889,7 +889,7 @@ namespace Torlanor.FTEditor
 					
 					// Only string substitutions have a value to show. For every other type, both
 					// value edits are cleared so that an earlier value does not linger.
-					if (ActiveSubType != TFieldedTextSubstitutionType.fstString)
+					if (ActiveSubType != TFieldedTextSubstitutionType.ftsbString)
 					{
 						SubstitutionStringValueEdit.Text = "";
 						FBinder.ClearEdit(SubstitutionCharValueEdit);

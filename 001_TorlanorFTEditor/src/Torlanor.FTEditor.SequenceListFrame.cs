@@ -327,7 +327,7 @@ namespace Torlanor.FTEditor
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Torlanor.FTEditor.Units.SequenceListFrame).TypeHandle);
 			TSequenceListFrame.TItemTypeId IItemId = TSequenceListFrame.TItemTypeId.itSequence;
-			Torlanor.FieldedText.TFieldedTextSequenceRedirectType IRedirectType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactString;
+			Torlanor.FieldedText.TFieldedTextSequenceRedirectType IRedirectType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString;
 			// ItemInfoArray is indexed by TItemTypeId, so entry N must carry the id whose value is
 			// N; the checks after this line enforce that at type load and throw if someone
 			// reorders or inserts an entry.
@@ -335,7 +335,7 @@ namespace Torlanor.FTEditor
 			// RedirectTypeInfoArray is indexed by the redirect type value, and
 			// ProcessFocusRedirect picks the properties frame class from it; each entry also ties
 			// a redirect type to the matching add-menu id used by GetRedirectType.
-			TSequenceListFrame.TRedirectTypeInfoRec[]  LRedirectTypeInfoArray = new TSequenceListFrame.TRedirectTypeInfoRec[8] { new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactString, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactString, FrameClass = TSequenceRedirect_ExactStringPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtCaseInsensitiveString, Id = TSequenceListFrame.TItemTypeId.itRedirect_CaseInsensitiveString, FrameClass = TSequenceRedirect_CaseInsensitiveStringPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtBoolean, Id = TSequenceListFrame.TItemTypeId.itRedirect_Boolean, FrameClass = TSequenceRedirect_BooleanPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactInteger, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactInteger, FrameClass = TSequenceRedirect_IntegerPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactFloat, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactFloat, FrameClass = TSequenceRedirect_FloatPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactDateTime, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactDateTime, FrameClass = TSequenceRedirect_ExactDateTimePropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtDate, Id = TSequenceListFrame.TItemTypeId.itRedirect_Date, FrameClass = TSequenceRedirect_DatePropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactDecimal, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactDecimal, FrameClass = TSequenceRedirect_DecimalPropertiesFrame.TMetaClass.Instance} };
+			TSequenceListFrame.TRedirectTypeInfoRec[]  LRedirectTypeInfoArray = new TSequenceListFrame.TRedirectTypeInfoRec[8] { new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactString, FrameClass = TSequenceRedirect_ExactStringPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtCaseInsensitiveString, Id = TSequenceListFrame.TItemTypeId.itRedirect_CaseInsensitiveString, FrameClass = TSequenceRedirect_CaseInsensitiveStringPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtBoolean, Id = TSequenceListFrame.TItemTypeId.itRedirect_Boolean, FrameClass = TSequenceRedirect_BooleanPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactInteger, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactInteger, FrameClass = TSequenceRedirect_IntegerPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactFloat, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactFloat, FrameClass = TSequenceRedirect_FloatPropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactDateTime, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactDateTime, FrameClass = TSequenceRedirect_ExactDateTimePropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtDate, Id = TSequenceListFrame.TItemTypeId.itRedirect_Date, FrameClass = TSequenceRedirect_DatePropertiesFrame.TMetaClass.Instance}, new TSequenceListFrame.TRedirectTypeInfoRec(){Type = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactDecimal, Id = TSequenceListFrame.TItemTypeId.itRedirect_ExactDecimal, FrameClass = TSequenceRedirect_DecimalPropertiesFrame.TMetaClass.Instance} };
 			TSequenceListFrame.ItemInfoArray = LItemInfoArray;
 			TSequenceListFrame.RedirectTypeInfoArray = LRedirectTypeInfoArray;
 			// Walk every enum value from the first to itRedirect_ExactDecimal and confirm the
@@ -356,7 +356,7 @@ namespace Torlanor.FTEditor
 			// Same ordering check for the redirect table, bounded by rtExactDecimal; a new
 			// redirect type needs a table entry in its enum position or the lookup by type picks
 			// the wrong frame class.
-			IRedirectType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactString;
+			IRedirectType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString;
 			do
 			{
 				if (IRedirectType != TSequenceListFrame.RedirectTypeInfoArray[((System.Int32)(IRedirectType))].Type)
@@ -365,7 +365,7 @@ namespace Torlanor.FTEditor
 				}
 				IRedirectType = ((Torlanor.FieldedText.TFieldedTextSequenceRedirectType)(((System.Int32)(IRedirectType)) + 1));
 			}
-			while (!(IRedirectType > Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactDecimal));
+			while (!(IRedirectType > Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactDecimal));
 		}
 		
 		internal void HandleRefreshSequencesControlsEvent()
@@ -508,9 +508,9 @@ namespace Torlanor.FTEditor
 		{
 			Torlanor.FieldedText.TFieldedTextSequenceRedirectType result;
 			System.Boolean LFound;
-			Torlanor.FieldedText.TFieldedTextSequenceRedirectType LType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactString;
+			Torlanor.FieldedText.TFieldedTextSequenceRedirectType LType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString;
 			LFound = false;
-			Torlanor.FieldedText.TFieldedTextSequenceRedirectType LCount = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactString;
+			Torlanor.FieldedText.TFieldedTextSequenceRedirectType LCount = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString;
 			do
 			{
 				if (id == TSequenceListFrame.RedirectTypeInfoArray[((System.Int32)(LCount))].Id)
@@ -521,7 +521,7 @@ namespace Torlanor.FTEditor
 				}
 				LCount = ((Torlanor.FieldedText.TFieldedTextSequenceRedirectType)(((System.Int32)(LCount)) + 1));
 			}
-			while (!(LCount > Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactDecimal));
+			while (!(LCount > Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactDecimal));
 			if (!LFound)
 			{
 				Borland.Delphi.Units.System._Assert("Assertion failure", "C:\\Torlanor\\FieldedText\\Editor\\trunk\\Torlanor.FTEditor.SequenceListFrame.pas", 596);
@@ -680,7 +680,7 @@ namespace Torlanor.FTEditor
 				}
 				LSequenceItemFrame = new TSequenceItemPropertiesFrame(this);
 				LSequenceItemFrame.FieldSelectorSorted = this.FSequenceItemFieldSelectorSorted;
-				LSequenceItemFrame.FieldSelectorSortedChangeEvent = this.HandleFieldSelectorSortedChangeEvent;
+				LSequenceItemFrame.set_FieldSelectorSortedChangeEvent(this.HandleFieldSelectorSortedChangeEvent);
 				this.SetPropertiesFrame(LSequenceItemFrame);
 			}
 			LSequenceItemFrame.SequenceItem = this.FSelectedSequenceItem;
@@ -811,7 +811,7 @@ namespace Torlanor.FTEditor
 			{
 				if (this.FPropertiesFrame is TSequenceItemPropertiesFrame)
 				{
-					((TSequenceItemPropertiesFrame)(this.FPropertiesFrame)).FieldSelectorSortedChangeEvent = null;
+					((TSequenceItemPropertiesFrame)(this.FPropertiesFrame)).set_FieldSelectorSortedChangeEvent(null);
 				}
 				this.FPropertiesFrame.Unprepare();
 				((Borland.Vcl.TControl)(this.FPropertiesFrame)).Free();
@@ -929,7 +929,7 @@ namespace Torlanor.FTEditor
 			{
 				do
 				{
-					Torlanor.FieldedText.TFieldedTextSequenceItem LSequenceItem = this.FSelectedSequence.get_Items(LCount);
+					Torlanor.FieldedText.TFieldedTextSequenceItem LSequenceItem = this.FSelectedSequence[LCount];
 					System.String LCaption = this.CalculateSequenceItemCaption(LSequenceItem);
 					Borland.Vcl.TButtonItem LButtonItem;
 					if (LCount >= LButtonCount)
@@ -999,7 +999,7 @@ namespace Torlanor.FTEditor
 			{
 				do
 				{
-					Torlanor.FieldedText.TFieldedTextSequenceRedirect LRedirect = this.FSelectedSequenceItem.get_Redirects(LCount);
+					Torlanor.FieldedText.TFieldedTextSequenceRedirect LRedirect = this.FSelectedSequenceItem[LCount];
 					System.String LCaption = this.CalculateRedirectCaption(LRedirect);
 					Borland.Vcl.TButtonItem LButtonItem;
 					if (LCount >= LButtonCount)
@@ -1081,40 +1081,40 @@ namespace Torlanor.FTEditor
 			string LValueStr;
 			switch (redirect.Type)
 			{
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactString:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString:
 					LResult = "ExStr";
 					LValueStr = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_String)(((Torlanor.FieldedText.TFieldedTextSequenceRedirect_ExactString)(redirect)))).Value;
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtCaseInsensitiveString:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtCaseInsensitiveString:
 					LResult = "CiStr";
 					LValueStr = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_String)(((Torlanor.FieldedText.TFieldedTextSequenceRedirect_CaseInsensitiveString)(redirect)))).Value;
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtBoolean:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtBoolean:
 					LResult = "Boo";
 					System.Boolean LValue = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_Boolean)(redirect)).Value;
 					LValueStr = LValue.ToString();
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactInteger:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactInteger:
 					LResult = "ExInt";
 					System.Int64 LValue2 = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_ExactInteger)(redirect)).Value;
 					LValueStr = LValue2.ToString();
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactFloat:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactFloat:
 					LResult = "ExFlt";
 					System.Double LValue3 = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_ExactFloat)(redirect)).Value;
 					LValueStr = LValue3.ToString();
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactDateTime:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactDateTime:
 					LResult = "ExDtm";
 					System.DateTime LValue4 = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_DateTime)(((Torlanor.FieldedText.TFieldedTextSequenceRedirect_ExactDateTime)(redirect)))).Value;
 					LValueStr = LValue4.ToString();
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtDate:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtDate:
 					LResult = "Date";
 					System.DateTime LValue5 = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_DateTime)(((Torlanor.FieldedText.TFieldedTextSequenceRedirect_Date)(redirect)))).Value;
 					LValueStr = LValue5.ToString();
 					break;
-				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.rtExactDecimal:
+				case Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactDecimal:
 					LResult = "ExDec";
 					decimal LValue6 = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect_ExactDecimal)(redirect)).Value;
 					LValueStr = LValue6.ToString();

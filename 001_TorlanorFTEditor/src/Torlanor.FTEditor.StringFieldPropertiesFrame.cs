@@ -11,14 +11,7 @@ using Torlanor.FieldedText;
 namespace Torlanor.FTEditor {
    #region TStringFieldPropertiesFrame
 
-   /// <summary>
-   /// Frame for string field properties.
-   /// </summary>
-   [TUnitName("Torlanor.FTEditor.StringFieldPropertiesFrame")]
-   public class TStringFieldPropertiesFrame : TBaseFieldPropertiesFrame {
-
-      public TStringFieldPropertiesFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
-      }
+   public partial class TStringFieldPropertiesFrame : TBaseFieldPropertiesFrame {
 
       public static new string GetAddCaption() {
          return "String";
@@ -28,7 +21,7 @@ namespace Torlanor.FTEditor {
       /// Static, so the result depends on the type named at the call.
       /// </summary>
       public static new TFieldedTextFieldDataType GetDataType() {
-         return TFieldedTextFieldDataType.fdtString;
+         return TFieldedTextFieldDataType.ftdtString;
       }
    }
    #endregion

@@ -1,7 +1,0 @@
-namespace Torlanor.FTEditor {
-    /// <summary>
-    /// Properties panel for a whole sequence.
-    /// </summary>
-    public class TSequencePropertiesFrame : TSequenceBasePropertiesFrame {
-    }
-}

@@ -1,7 +1,0 @@
-namespace Torlanor.FTEditor {
-    /// <summary>
-    /// Redirect keyed on a decimal value.
-    /// </summary>
-    public class TSequenceRedirect_DecimalPropertiesFrame : TSequenceRedirect_BasePropertiesFrame {
-    }
-}

@@ -1,9 +1,0 @@
-namespace Torlanor.FTEditor {
-    using Borland.Vcl;
-
-    /// <summary>
-    /// Form reached from the About area.
-    /// </summary>
-    public class TUrlForm : TForm {
-    }
-}

@@ -1,0 +1,549 @@
+object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
+  Left = 0
+  Top = 0
+  Width = 230
+  Height = 420
+  object TopPanel: TPanel
+    Left = 0
+    Top = 0
+    Width = 230
+    Height = 180
+    Align = alTop
+    BevelOuter = bvNone
+    TabOrder = 0
+    object DataTypeLabel: TLabel
+      Left = 8
+      Top = 8
+      Width = 30
+      Height = 13
+      Caption = 'Field'
+    end
+    object Label1: TLabel
+      Left = 8
+      Top = 36
+      Width = 24
+      Height = 13
+      Caption = 'Name'
+    end
+    object NameEdit: TEdit
+      Left = 96
+      Top = 32
+      Width = 120
+      Height = 21
+      TabOrder = 0
+      OnExit = StringEditExit
+      OnKeyPress = StringEditKeyPress
+    end
+    object Label2: TLabel
+      Left = 8
+      Top = 60
+      Width = 12
+      Height = 13
+      Caption = 'Id'
+    end
+    object IdEdit: TEdit
+      Left = 96
+      Top = 56
+      Width = 40
+      Height = 21
+      TabOrder = 1
+      OnExit = IntegerEditExit
+      OnKeyPress = IntegerEditKeyPress
+    end
+    object Label3: TLabel
+      Left = 8
+      Top = 84
+      Width = 60
+      Height = 13
+      Caption = 'Constraint'
+    end
+    object HeadingConstraintComboBox: TComboBoxEx
+      Left = 96
+      Top = 80
+      Width = 120
+      Height = 22
+      Style = csExDropDownList
+      TabOrder = 2
+      OnChange = ComboBoxChange
+    end
+    object HeadingsLabel: TLabel
+      Left = 8
+      Top = 108
+      Width = 48
+      Height = 13
+      Caption = 'Headings'
+    end
+    object HeadingsEdit: TEdit
+      Left = 96
+      Top = 104
+      Width = 96
+      Height = 21
+      TabOrder = 3
+      OnExit = CommaTextEditExit
+      OnKeyPress = CommaTextEditKeyPress
+    end
+    object HeadingsButton: TButton
+      Left = 195
+      Top = 104
+      Width = 21
+      Height = 21
+      Caption = '...'
+      TabOrder = 4
+      OnClick = HeadingsButtonClick
+    end
+    object FixedWidthRadioButton: TRadioButton
+      Left = 8
+      Top = 134
+      Width = 88
+      Height = 17
+      Caption = 'Fixed Width'
+      TabOrder = 5
+      OnClick = FixedWidthRadioButtonClick
+    end
+    object DelimitedRadioButton: TRadioButton
+      Left = 112
+      Top = 134
+      Width = 88
+      Height = 17
+      Caption = 'Delimited'
+      TabOrder = 6
+      OnClick = DelimitedRadioButtonClick
+    end
+    object ConstantCheckBox: TCheckBox
+      Left = 8
+      Top = 156
+      Width = 88
+      Height = 17
+      Caption = 'Constant'
+      TabOrder = 7
+      OnClick = CheckBoxClick
+    end
+    object NullConstantCheckBox: TCheckBox
+      Left = 112
+      Top = 156
+      Width = 88
+      Height = 17
+      Caption = 'Null'
+      TabOrder = 8
+      OnClick = CheckBoxClick
+    end
+  end
+  object FixedWidthPanel: TPanel
+    Left = 0
+    Top = 180
+    Width = 230
+    Height = 240
+    Align = alClient
+    BevelOuter = bvNone
+    TabOrder = 1
+    object FxiedWidthTopPanel: TPanel
+      Left = 0
+      Top = 0
+      Width = 230
+      Height = 30
+      Align = alTop
+      BevelOuter = bvNone
+      TabOrder = 0
+      object Label9: TLabel
+        Left = 8
+        Top = 8
+        Width = 30
+        Height = 13
+        Caption = 'Width'
+      end
+      object WidthEdit: TEdit
+        Left = 96
+        Top = 4
+        Width = 40
+        Height = 21
+        TabOrder = 0
+        OnExit = IntegerEditExit
+        OnKeyPress = IntegerEditKeyPress
+      end
+    end
+    object FixedWidthPageControl: TPageControl
+      Left = 0
+      Top = 30
+      Width = 230
+      Height = 210
+      ActivePage = ValueTabSheet
+      Align = alClient
+      TabOrder = 1
+      object ValueTabSheet: TTabSheet
+        Caption = 'Value'
+        object Label14: TLabel
+          Left = 8
+          Top = 12
+          Width = 78
+          Height = 13
+          Caption = 'Pad Alignment'
+        end
+        object ValuePadAlignmentComboBox: TComboBoxEx
+          Left = 96
+          Top = 8
+          Width = 120
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 0
+          OnChange = ComboBoxChange
+        end
+        object Label15: TLabel
+          Left = 8
+          Top = 36
+          Width = 78
+          Height = 13
+          Caption = 'Pad Char Type'
+        end
+        object ValuePadCharTypeComboBox: TComboBoxEx
+          Left = 96
+          Top = 32
+          Width = 120
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 1
+          OnChange = ComboBoxChange
+        end
+        object Label20: TLabel
+          Left = 8
+          Top = 60
+          Width = 48
+          Height = 13
+          Caption = 'Pad Char'
+        end
+        object ValuePadCharEdit: TEdit
+          Left = 96
+          Top = 56
+          Width = 30
+          Height = 21
+          TabOrder = 2
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Label21: TLabel
+          Left = 134
+          Top = 60
+          Width = 44
+          Height = 13
+          Caption = 'End Char'
+        end
+        object ValuePadEoFCharEdit: TEdit
+          Left = 186
+          Top = 56
+          Width = 30
+          Height = 21
+          TabOrder = 3
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Bevel3: TBevel
+          Left = 8
+          Top = 84
+          Width = 208
+          Height = 2
+          Shape = bsTopLine
+        end
+        object Label22: TLabel
+          Left = 8
+          Top = 96
+          Width = 78
+          Height = 13
+          Caption = 'Truncate Type'
+        end
+        object ValueTruncateTypeComboBox: TComboBoxEx
+          Left = 96
+          Top = 92
+          Width = 120
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 4
+          OnChange = ComboBoxChange
+        end
+        object Label16: TLabel
+          Left = 8
+          Top = 120
+          Width = 78
+          Height = 13
+          Caption = 'Truncate Char'
+        end
+        object ValueTruncateCharEdit: TEdit
+          Left = 96
+          Top = 116
+          Width = 30
+          Height = 21
+          TabOrder = 5
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Bevel4: TBevel
+          Left = 8
+          Top = 144
+          Width = 208
+          Height = 2
+          Shape = bsTopLine
+        end
+        object Label23: TLabel
+          Left = 8
+          Top = 156
+          Width = 54
+          Height = 13
+          Caption = 'Null Char'
+        end
+        object ValueNullCharEdit: TEdit
+          Left = 96
+          Top = 152
+          Width = 30
+          Height = 21
+          TabOrder = 6
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Label24: TLabel
+          Left = 134
+          Top = 156
+          Width = 80
+          Height = 13
+          Caption = 'fills a null value'
+        end
+      end
+      object HeadingTabSheet: TTabSheet
+        Caption = 'Heading'
+        object Label19: TLabel
+          Left = 8
+          Top = 4
+          Width = 42
+          Height = 13
+          Caption = 'Padding'
+        end
+        object Label10: TLabel
+          Left = 8
+          Top = 24
+          Width = 78
+          Height = 13
+          Caption = 'Pad Alignment'
+        end
+        object HeadingPadAlignmentComboBox: TComboBoxEx
+          Left = 96
+          Top = 20
+          Width = 120
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 0
+          OnChange = ComboBoxChange
+        end
+        object Label11: TLabel
+          Left = 8
+          Top = 48
+          Width = 78
+          Height = 13
+          Caption = 'Pad Char Type'
+        end
+        object HeadingPadCharTypeComboBox: TComboBoxEx
+          Left = 96
+          Top = 44
+          Width = 120
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 1
+          OnChange = ComboBoxChange
+        end
+        object Label12: TLabel
+          Left = 8
+          Top = 72
+          Width = 48
+          Height = 13
+          Caption = 'Pad Char'
+        end
+        object HeadingPadCharEdit: TEdit
+          Left = 96
+          Top = 68
+          Width = 30
+          Height = 21
+          TabOrder = 2
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Label13: TLabel
+          Left = 134
+          Top = 72
+          Width = 44
+          Height = 13
+          Caption = 'End Char'
+        end
+        object HeadingPadEoFCharEdit: TEdit
+          Left = 186
+          Top = 68
+          Width = 30
+          Height = 21
+          TabOrder = 3
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Bevel1: TBevel
+          Left = 8
+          Top = 96
+          Width = 208
+          Height = 2
+          Shape = bsTopLine
+        end
+        object Label25: TLabel
+          Left = 8
+          Top = 102
+          Width = 60
+          Height = 13
+          Caption = 'Truncation'
+        end
+        object Label17: TLabel
+          Left = 8
+          Top = 122
+          Width = 78
+          Height = 13
+          Caption = 'Truncate Type'
+        end
+        object HeadingTruncateTypeComboBox: TComboBoxEx
+          Left = 96
+          Top = 118
+          Width = 120
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 4
+          OnChange = ComboBoxChange
+        end
+        object Label18: TLabel
+          Left = 8
+          Top = 146
+          Width = 78
+          Height = 13
+          Caption = 'Truncate Char'
+        end
+        object HeadingTruncateCharEdit: TEdit
+          Left = 96
+          Top = 142
+          Width = 30
+          Height = 21
+          TabOrder = 5
+          OnExit = CharEditExit
+          OnKeyPress = CharEditKeyPress
+        end
+        object Bevel2: TBevel
+          Left = 8
+          Top = 170
+          Width = 208
+          Height = 2
+          Shape = bsTopLine
+        end
+        object Label26: TLabel
+          Left = 8
+          Top = 176
+          Width = 160
+          Height = 13
+          Caption = 'Applies to the fields headings'
+        end
+      end
+    end
+  end
+  object DelimitedPanel: TPanel
+    Left = 0
+    Top = 180
+    Width = 230
+    Height = 240
+    Align = alClient
+    BevelOuter = bvNone
+    TabOrder = 2
+    object DelimitedValueLabel: TLabel
+      Left = 8
+      Top = 8
+      Width = 30
+      Height = 13
+      Caption = 'Value'
+    end
+    object Bevel5: TBevel
+      Left = 8
+      Top = 24
+      Width = 208
+      Height = 2
+      Shape = bsTopLine
+    end
+    object Label5: TLabel
+      Left = 8
+      Top = 36
+      Width = 36
+      Height = 13
+      Caption = 'Quoted'
+    end
+    object ValueQuotedComboBox: TComboBoxEx
+      Left = 96
+      Top = 32
+      Width = 120
+      Height = 22
+      Style = csExDropDownList
+      TabOrder = 0
+      OnChange = ComboBoxChange
+    end
+    object ValueWritePrefixSpaceCheckBox: TCheckBox
+      Left = 8
+      Top = 60
+      Width = 208
+      Height = 17
+      Caption = 'Write Prefix Space'
+      TabOrder = 1
+      OnClick = CheckBoxClick
+    end
+    object ValueAlwaysWriteOptionalQuoteCheckBox: TCheckBox
+      Left = 8
+      Top = 80
+      Width = 208
+      Height = 17
+      Caption = 'Always Write Optional Quote'
+      TabOrder = 2
+      OnClick = CheckBoxClick
+    end
+    object DelimitedHeadingLabel: TLabel
+      Left = 8
+      Top = 108
+      Width = 42
+      Height = 13
+      Caption = 'Heading'
+    end
+    object Bevel6: TBevel
+      Left = 8
+      Top = 124
+      Width = 208
+      Height = 2
+      Shape = bsTopLine
+    end
+    object Label4: TLabel
+      Left = 8
+      Top = 136
+      Width = 36
+      Height = 13
+      Caption = 'Quoted'
+    end
+    object HeadingQuotedComboBox: TComboBoxEx
+      Left = 96
+      Top = 132
+      Width = 120
+      Height = 22
+      Style = csExDropDownList
+      TabOrder = 3
+      OnChange = ComboBoxChange
+    end
+    object HeadingWritePrefixSpaceCheckBox: TCheckBox
+      Left = 8
+      Top = 160
+      Width = 208
+      Height = 17
+      Caption = 'Write Prefix Space'
+      TabOrder = 4
+      OnClick = CheckBoxClick
+    end
+    object HeadingAlwaysWriteOptionalQuoteCheckBox: TCheckBox
+      Left = 8
+      Top = 180
+      Width = 208
+      Height = 17
+      Caption = 'Always Write Optional Quote'
+      TabOrder = 5
+      OnClick = CheckBoxClick
+    end
+  end
+end

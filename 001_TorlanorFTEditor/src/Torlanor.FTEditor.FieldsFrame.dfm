@@ -1,0 +1,78 @@
+object FieldsFrame: TFieldsFrame
+  Left = 0
+  Top = 0
+  Width = 400
+  Height = 420
+  object PropertiesPanel: TPanel
+    Left = 170
+    Top = 0
+    Width = 230
+    Height = 420
+    Align = alRight
+    BevelOuter = bvNone
+    TabOrder = 1
+  end
+  object Splitter: TSplitter
+    Left = 167
+    Top = 0
+    Width = 3
+    Height = 420
+    Align = alRight
+  end
+  object FieldListPanel: TPanel
+    Left = 0
+    Top = 0
+    Width = 167
+    Height = 420
+    Align = alClient
+    BevelOuter = bvNone
+    TabOrder = 0
+    object FieldAddRemovePanel: TPanel
+      Left = 0
+      Top = 0
+      Width = 167
+      Height = 30
+      Align = alTop
+      BevelOuter = bvNone
+      TabOrder = 0
+      object Label1: TLabel
+        Left = 4
+        Top = 8
+        Width = 20
+        Height = 13
+        Caption = 'Add'
+      end
+      object AddFieldComboBox: TComboBoxEx
+        Left = 28
+        Top = 4
+        Width = 76
+        Height = 22
+        Style = csExDropDownList
+        TabOrder = 0
+        OnChange = AddFieldComboBoxChange
+      end
+      object RemoveButton: TButton
+        Left = 108
+        Top = 3
+        Width = 56
+        Height = 25
+        Caption = 'Remove'
+        TabOrder = 0
+        OnClick = RemoveButtonClick
+      end
+    end
+    object FieldsButtonGroup: TButtonGroup
+      Left = 0
+      Top = 30
+      Width = 167
+      Height = 390
+      Align = alClient
+      ButtonOptions = [gboAllowReorder, gboFullSize, gboShowCaptions]
+      ShowHint = True
+      TabOrder = 1
+      OnButtonClicked = FieldsButtonGroupButtonClicked
+      OnReorderButton = FieldsButtonGroupReorderButton
+      OnStartDrag = FieldsButtonGroupStartDrag
+    end
+  end
+end

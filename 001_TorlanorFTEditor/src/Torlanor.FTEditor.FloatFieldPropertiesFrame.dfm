@@ -1,0 +1,11 @@
+inherited FloatFieldPropertiesFrame: TFloatFieldPropertiesFrame
+  inherited TopPanel
+    inherited DataTypeLabel
+      Caption = 'Float Field'
+    end
+    inherited ConstantValueEdit
+      OnExit = ConstantValueEditExit
+      OnKeyPress = ConstantValueEditKeyPress
+    end
+  end
+end

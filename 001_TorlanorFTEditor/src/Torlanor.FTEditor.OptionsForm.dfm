@@ -1,0 +1,651 @@
+object OptionsForm: TOptionsForm
+  Left = 0
+  Top = 0
+  Width = 540
+  Height = 440
+  Caption = 'Options'
+  OnClose = FormClose
+  OnCreate = FormCreate
+  object PageControl: TPageControl
+    Left = 0
+    Top = 0
+    Width = 524
+    Height = 361
+    Align = alClient
+    TabOrder = 0
+    object MetaTabSheet: TTabSheet
+      Caption = 'Meta'
+      object Label1: TLabel
+        Left = 24
+        Top = 84
+        Width = 56
+        Height = 13
+        Caption = 'Indentation'
+      end
+      object Label2: TLabel
+        Left = 24
+        Top = 112
+        Width = 80
+        Height = 13
+        Caption = 'Indent character'
+      end
+      object Label3: TLabel
+        Left = 8
+        Top = 140
+        Width = 110
+        Height = 13
+        Caption = 'Embedded meta margin'
+      end
+      object IgnoreDeclaredMetaCheckBox: TCheckBox
+        Left = 8
+        Top = 8
+        Width = 300
+        Height = 17
+        Caption = 'Ignore declared meta'
+        TabOrder = 0
+      end
+      object ResetMetaForNewOpenTextCheckBox: TCheckBox
+        Left = 8
+        Top = 32
+        Width = 300
+        Height = 17
+        Caption = 'Reset meta for new or opened text'
+        TabOrder = 1
+      end
+      object IndentMetaXmlCheckBox: TCheckBox
+        Left = 8
+        Top = 56
+        Width = 300
+        Height = 17
+        Caption = 'Indent meta XML'
+        TabOrder = 2
+      end
+      object MetaIndentationEdit: TEdit
+        Left = 144
+        Top = 80
+        Width = 50
+        Height = 21
+        TabOrder = 3
+        OnExit = IntegerEditExit
+        OnKeyPress = IntegerEditKeyPress
+      end
+      object MetaIndentCharComboBox: TComboBoxEx
+        Left = 144
+        Top = 108
+        Width = 100
+        Height = 22
+        Style = csExDropDownList
+        TabOrder = 4
+      end
+      object EmbeddedMetaMarginEdit: TEdit
+        Left = 144
+        Top = 136
+        Width = 50
+        Height = 21
+        TabOrder = 5
+        OnExit = IntegerEditExit
+        OnKeyPress = IntegerEditKeyPress
+      end
+      object SaveDesignOnlyMetaCheckBox: TCheckBox
+        Left = 8
+        Top = 168
+        Width = 300
+        Height = 17
+        Caption = 'Save design-only meta'
+        TabOrder = 6
+      end
+      object SaveMetaWithExplicitIndicesCheckBox: TCheckBox
+        Left = 8
+        Top = 192
+        Width = 300
+        Height = 17
+        Caption = 'Save meta with explicit indices'
+        TabOrder = 7
+      end
+    end
+    object ControlsTabSheet: TTabSheet
+      Caption = 'Controls'
+      object Label4: TLabel
+        Left = 8
+        Top = 12
+        Width = 130
+        Height = 13
+        Caption = 'Non-viewable characters'
+      end
+      object Label7: TLabel
+        Left = 8
+        Top = 40
+        Width = 72
+        Height = 13
+        Caption = 'Display culture'
+      end
+      object Label8: TLabel
+        Left = 8
+        Top = 68
+        Width = 82
+        Height = 13
+        Caption = 'Display encoding'
+      end
+      object DefaultNonViewableCharacterFormatComboBox: TComboBoxEx
+        Left = 144
+        Top = 8
+        Width = 120
+        Height = 22
+        Style = csExDropDownList
+        TabOrder = 0
+      end
+      object DisplayCultureComboBox: TComboBoxEx
+        Left = 144
+        Top = 36
+        Width = 120
+        Height = 22
+        Style = csExDropDownList
+        TabOrder = 1
+      end
+      object NamedDisplayCultureEdit: TEdit
+        Left = 272
+        Top = 36
+        Width = 100
+        Height = 21
+        TabOrder = 2
+        OnExit = NamedDisplayCultureEditExit
+        OnKeyPress = NamedDisplayCultureEditKeyPress
+      end
+      object DisplayEncodingComboBox: TComboBoxEx
+        Left = 144
+        Top = 64
+        Width = 120
+        Height = 22
+        Style = csExDropDownList
+        TabOrder = 3
+      end
+      object NamedDisplayEncodingEdit: TEdit
+        Left = 272
+        Top = 64
+        Width = 100
+        Height = 21
+        TabOrder = 4
+        OnExit = NamedDisplayEncodingEditExit
+        OnKeyPress = NamedDisplayEncodingEditKeyPress
+      end
+    end
+    object TextTabSheet: TTabSheet
+      Caption = 'Text'
+      object TextFontGroupBox: TGroupBox
+        Left = 8
+        Top = 8
+        Width = 500
+        Height = 110
+        Caption = 'Font'
+        TabOrder = 0
+        object TextFontExampleMemo: TMemo
+          Left = 8
+          Top = 20
+          Width = 380
+          Height = 80
+          Lines.Strings = (
+            'AaBbCcXxYyZz 0123456789')
+          ReadOnly = True
+          TabOrder = 0
+        end
+        object TextFontSelectButton: TButton
+          Left = 400
+          Top = 20
+          Width = 90
+          Height = 25
+          Caption = 'Select...'
+          TabOrder = 1
+          OnClick = TextFontSelectButtonClick
+        end
+        object TextFontResetButton: TButton
+          Left = 400
+          Top = 52
+          Width = 90
+          Height = 25
+          Caption = 'Reset'
+          TabOrder = 2
+          OnClick = TextFontResetButtonClick
+        end
+      end
+      object ColorTextCheckBox: TCheckBox
+        Left = 8
+        Top = 128
+        Width = 300
+        Height = 17
+        Caption = 'Colour text'
+        TabOrder = 1
+      end
+      object WrapTextCheckBox: TCheckBox
+        Left = 8
+        Top = 152
+        Width = 300
+        Height = 17
+        Caption = 'Wrap text'
+        TabOrder = 2
+      end
+      object TextTrackMouseCheckBox: TCheckBox
+        Left = 8
+        Top = 176
+        Width = 300
+        Height = 17
+        Caption = 'Track mouse'
+        TabOrder = 3
+      end
+      object TextTrackCursorCheckBox: TCheckBox
+        Left = 8
+        Top = 200
+        Width = 300
+        Height = 17
+        Caption = 'Track cursor'
+        TabOrder = 4
+      end
+    end
+    object GridTabSheet: TTabSheet
+      Caption = 'Grid'
+      object Label5: TLabel
+        Left = 8
+        Top = 252
+        Width = 44
+        Height = 13
+        Caption = 'Null text'
+      end
+      object FontGroupBox: TGroupBox
+        Left = 8
+        Top = 8
+        Width = 500
+        Height = 84
+        Caption = 'Font'
+        TabOrder = 0
+        object GridFontExampleEdit: TEdit
+          Left = 8
+          Top = 20
+          Width = 380
+          Height = 21
+          ReadOnly = True
+          TabOrder = 0
+          Text = 'AaBbCcXxYyZz 0123456789'
+        end
+        object GridFontSelectButton: TButton
+          Left = 400
+          Top = 20
+          Width = 90
+          Height = 25
+          Caption = 'Select...'
+          TabOrder = 1
+          OnClick = GridFontSelectButtonClick
+        end
+        object GridFontResetButton: TButton
+          Left = 400
+          Top = 52
+          Width = 90
+          Height = 25
+          Caption = 'Reset'
+          TabOrder = 2
+          OnClick = GridFontResetButtonClick
+        end
+      end
+      object GridHorizontalLinesVisibleCheckBox: TCheckBox
+        Left = 8
+        Top = 100
+        Width = 240
+        Height = 17
+        Caption = 'Horizontal lines'
+        TabOrder = 1
+      end
+      object GridVerticalLinesVisibleCheckBox: TCheckBox
+        Left = 8
+        Top = 124
+        Width = 240
+        Height = 17
+        Caption = 'Vertical lines'
+        TabOrder = 2
+      end
+      object FixedHeadingRowsCheckBox: TCheckBox
+        Left = 8
+        Top = 148
+        Width = 240
+        Height = 17
+        Caption = 'Fixed heading rows'
+        TabOrder = 3
+      end
+      object GridShowFieldNamesIfNoFixedHeadingRowsCheckBox: TCheckBox
+        Left = 8
+        Top = 172
+        Width = 240
+        Height = 17
+        Caption = 'Field names if no fixed heading rows'
+        TabOrder = 4
+      end
+      object GridTrackMouseCheckBox: TCheckBox
+        Left = 8
+        Top = 196
+        Width = 240
+        Height = 17
+        Caption = 'Track mouse'
+        TabOrder = 5
+      end
+      object GridTrackCursorCheckBox: TCheckBox
+        Left = 8
+        Top = 220
+        Width = 240
+        Height = 17
+        Caption = 'Track cursor'
+        TabOrder = 6
+      end
+      object GridNullTextEdit: TEdit
+        Left = 72
+        Top = 248
+        Width = 100
+        Height = 21
+        TabOrder = 7
+      end
+      object GridRowHeightGroupBox: TGroupBox
+        Left = 264
+        Top = 100
+        Width = 244
+        Height = 80
+        Caption = 'Row height'
+        TabOrder = 8
+        object Label6: TLabel
+          Left = 156
+          Top = 48
+          Width = 30
+          Height = 13
+          Caption = 'pixels'
+        end
+        object GridRowHeightAutoRadioButton: TRadioButton
+          Left = 8
+          Top = 20
+          Width = 100
+          Height = 17
+          Caption = 'Automatic'
+          TabOrder = 0
+          OnClick = GridRowHeightAutoRadioButtonClick
+        end
+        object GridRowHeightManualRadioButton: TRadioButton
+          Left = 8
+          Top = 46
+          Width = 80
+          Height = 17
+          Caption = 'Manual'
+          TabOrder = 1
+          OnClick = GridRowHeightManualRadioButtonClick
+        end
+        object GridRowHeightEdit: TEdit
+          Left = 96
+          Top = 44
+          Width = 54
+          Height = 21
+          TabOrder = 2
+          OnEnter = GridRowHeightEditEnter
+          OnExit = GridRowHeightEditExit
+          OnKeyPress = GridRowHeightEditKeyPress
+        end
+      end
+    end
+    object ColoursTabSheet: TTabSheet
+      Caption = 'Colours'
+      object ColoursLeftPanel: TPanel
+        Left = 0
+        Top = 0
+        Width = 220
+        Height = 333
+        Align = alLeft
+        BevelOuter = bvNone
+        TabOrder = 0
+        object ColoursButtonGroup: TButtonGroup
+          Left = 0
+          Top = 0
+          Width = 220
+          Height = 300
+          Align = alClient
+          TabOrder = 0
+          OnButtonClicked = ColoursButtonGroupButtonClicked
+          OnKeyDown = ColoursButtonGroupKeyDown
+        end
+        object ColoursLeftBottomPanel: TPanel
+          Left = 0
+          Top = 300
+          Width = 220
+          Height = 33
+          Align = alBottom
+          BevelOuter = bvNone
+          TabOrder = 1
+          object ColoursLoadSchemeButton: TButton
+            Left = 4
+            Top = 4
+            Width = 100
+            Height = 25
+            Caption = 'Load Scheme...'
+            TabOrder = 0
+            OnClick = ColoursLoadSchemeButtonClick
+          end
+          object ColoursSaveSchemeButton: TButton
+            Left = 112
+            Top = 4
+            Width = 100
+            Height = 25
+            Caption = 'Save Scheme...'
+            TabOrder = 1
+            OnClick = ColoursSaveSchemeButtonClick
+          end
+        end
+      end
+      object ColoursPropertyPanel: TPanel
+        Left = 220
+        Top = 0
+        Width = 296
+        Height = 333
+        Align = alClient
+        BevelOuter = bvNone
+        TabOrder = 1
+        object ColourItemLabel: TLabel
+          Left = 8
+          Top = 8
+          Width = 24
+          Height = 13
+          Caption = 'Item'
+        end
+        object Label9: TLabel
+          Left = 8
+          Top = 36
+          Width = 56
+          Height = 13
+          Caption = 'Background'
+        end
+        object Label10: TLabel
+          Left = 8
+          Top = 64
+          Width = 22
+          Height = 13
+          Caption = 'Font'
+        end
+        object Label11: TLabel
+          Left = 8
+          Top = 92
+          Width = 48
+          Height = 13
+          Caption = 'Font style'
+        end
+        object BackgroundColorBox: TColorBox
+          Left = 80
+          Top = 32
+          Width = 150
+          Height = 22
+          TabOrder = 0
+          OnChange = ColorBoxChange
+        end
+        object FontColorBox: TColorBox
+          Left = 80
+          Top = 60
+          Width = 150
+          Height = 22
+          TabOrder = 1
+          OnChange = ColorBoxChange
+        end
+        object ColourBoldFontStyleCheckBox: TCheckBox
+          Left = 80
+          Top = 92
+          Width = 97
+          Height = 17
+          Caption = 'Bold'
+          TabOrder = 2
+          OnClick = ColorFontStyleCheckBoxClick
+        end
+        object ColourItalicFontStyleCheckBox: TCheckBox
+          Left = 80
+          Top = 112
+          Width = 97
+          Height = 17
+          Caption = 'Italic'
+          TabOrder = 3
+          OnClick = ColorFontStyleCheckBoxClick
+        end
+        object ColourUnderlineFontStyleCheckBox: TCheckBox
+          Left = 80
+          Top = 132
+          Width = 97
+          Height = 17
+          Caption = 'Underline'
+          TabOrder = 4
+          OnClick = ColorFontStyleCheckBoxClick
+        end
+        object ColourStrikeOutFontStyleCheckBox: TCheckBox
+          Left = 80
+          Top = 152
+          Width = 97
+          Height = 17
+          Caption = 'Strike out'
+          TabOrder = 5
+          OnClick = ColorFontStyleCheckBoxClick
+        end
+        object ColourExampleMemo: TMemo
+          Left = 8
+          Top = 180
+          Width = 280
+          Height = 60
+          Lines.Strings = (
+            'Example')
+          ReadOnly = True
+          TabOrder = 6
+        end
+      end
+    end
+    object OtherTabSheet: TTabSheet
+      Caption = 'Other'
+      object Label12: TLabel
+        Left = 8
+        Top = 152
+        Width = 300
+        Height = 13
+        Caption = 'The source is chosen when text is created or opened.'
+      end
+      object NumberFromZeroCheckBox: TCheckBox
+        Left = 8
+        Top = 8
+        Width = 300
+        Height = 17
+        Caption = 'Number lines and positions from zero'
+        TabOrder = 0
+      end
+      object SourceOnNewOpenTextGroupBox: TGroupBox
+        Left = 8
+        Top = 32
+        Width = 300
+        Height = 114
+        Caption = 'Source on new or opened text'
+        TabOrder = 1
+        object CurrentSourceRadioButton: TRadioButton
+          Left = 8
+          Top = 20
+          Width = 140
+          Height = 17
+          Caption = 'Current'
+          TabOrder = 0
+          OnClick = CurrentSourceRadioButtonClick
+        end
+        object AllReadOnlySourceRadioButton: TRadioButton
+          Left = 8
+          Top = 42
+          Width = 140
+          Height = 17
+          Caption = 'All read-only'
+          TabOrder = 1
+          OnClick = AllReadOnlySourceRadioButtonClick
+        end
+        object TextSourceRadioButton: TRadioButton
+          Left = 8
+          Top = 64
+          Width = 140
+          Height = 17
+          Caption = 'Text'
+          TabOrder = 2
+          OnClick = TextSourceRadioButtonClick
+        end
+        object TextSourceLatchedCheckBox: TCheckBox
+          Left = 156
+          Top = 64
+          Width = 100
+          Height = 17
+          Caption = 'Latched'
+          TabOrder = 3
+          OnClick = TextSourceLatchedCheckBoxClick
+        end
+        object GridSourceRadioButton: TRadioButton
+          Left = 8
+          Top = 86
+          Width = 140
+          Height = 17
+          Caption = 'Grid'
+          TabOrder = 4
+          OnClick = GridSourceRadioButtonClick
+        end
+        object GridSourceLatchedCheckBox: TCheckBox
+          Left = 156
+          Top = 86
+          Width = 100
+          Height = 17
+          Caption = 'Latched'
+          TabOrder = 5
+          OnClick = GridSourceLatchedCheckBoxClick
+        end
+      end
+    end
+  end
+  object BottomPanel: TPanel
+    Left = 0
+    Top = 361
+    Width = 524
+    Height = 41
+    Align = alBottom
+    BevelOuter = bvNone
+    TabOrder = 1
+    object OkButton: TButton
+      Left = 352
+      Top = 8
+      Width = 75
+      Height = 25
+      Action = OkAction
+      ModalResult = 1
+      TabOrder = 0
+    end
+    object CancelButton: TButton
+      Left = 440
+      Top = 8
+      Width = 75
+      Height = 25
+      Caption = 'Cancel'
+      ModalResult = 2
+      TabOrder = 1
+    end
+  end
+  object ActionList: TActionList
+    object OkAction: TAction
+      Caption = 'OK'
+      OnExecute = OkActionExecute
+      OnUpdate = OkActionUpdate
+    end
+  end
+  object FontDialog: TFontDialog
+  end
+end

@@ -1,0 +1,49 @@
+inherited SequenceItemPropertiesFrame: TSequenceItemPropertiesFrame
+  object Label3: TLabel
+    Left = 8
+    Top = 8
+    Width = 72
+    Height = 13
+    Caption = 'Sequence Item'
+  end
+  object Label1: TLabel
+    Left = 8
+    Top = 36
+    Width = 22
+    Height = 13
+    Caption = 'Field'
+  end
+  object FieldComboBox: TComboBoxEx
+    Left = 72
+    Top = 32
+    Width = 160
+    Height = 22
+    Style = csExDropDownList
+    TabOrder = 0
+    OnChange = FieldComboBoxChange
+    OnDropDown = FieldComboBoxDropDown
+  end
+  object SortCheckBox: TCheckBox
+    Left = 72
+    Top = 60
+    Width = 97
+    Height = 17
+    Caption = 'Sort fields'
+    TabOrder = 1
+    OnClick = SortCheckBoxClick
+  end
+  object Label2: TLabel
+    Left = 8
+    Top = 88
+    Width = 45
+    Height = 13
+    Caption = 'Redirects'
+  end
+  object RedirectsCountLabel: TLabel
+    Left = 72
+    Top = 88
+    Width = 6
+    Height = 13
+    Caption = '0'
+  end
+end

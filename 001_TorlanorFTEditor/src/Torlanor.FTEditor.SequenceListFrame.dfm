@@ -1,0 +1,92 @@
+object SequenceListFrame: TSequenceListFrame
+  Left = 0
+  Top = 0
+  Width = 250
+  Height = 400
+  object ButtonsAndPropertyPanel: TPanel
+    Left = 0
+    Top = 0
+    Width = 250
+    Height = 400
+    Align = alClient
+    BevelOuter = bvNone
+    TabOrder = 0
+    object ButtonsPanel: TPanel
+      Left = 0
+      Top = 0
+      Width = 250
+      Height = 247
+      Align = alClient
+      BevelOuter = bvNone
+      TabOrder = 0
+      object AddRemovePanel: TPanel
+        Left = 0
+        Top = 0
+        Width = 250
+        Height = 27
+        Align = alTop
+        BevelOuter = bvNone
+        TabOrder = 0
+        object AddItemComboBox: TComboBoxEx
+          Left = 2
+          Top = 2
+          Width = 170
+          Height = 22
+          Style = csExDropDownList
+          TabOrder = 0
+          OnChange = AddItemComboBoxChange
+          OnDropDown = AddItemComboBoxDropDown
+        end
+        object RemoveButton: TButton
+          Left = 176
+          Top = 1
+          Width = 70
+          Height = 25
+          Caption = 'Remove'
+          Enabled = False
+          TabOrder = 1
+          OnClick = RemoveButtonClick
+        end
+      end
+      object Buttons: TCategoryButtons
+        Left = 0
+        Top = 27
+        Width = 250
+        Height = 220
+        Align = alClient
+        Categories = <
+          item
+            Caption = 'Sequences'
+          end
+          item
+            Caption = 'Items'
+          end
+          item
+            Caption = 'Redirects'
+          end>
+        TabOrder = 1
+        OnDragDrop = ButtonsDragDrop
+        OnDragOver = ButtonsDragOver
+        OnMouseDown = ButtonsMouseDown
+        OnMouseMove = ButtonsMouseMove
+        OnSelectedItemChange = ButtonsSelectedItemChange
+      end
+    end
+    object PropertyButtonsSplitter: TSplitter
+      Left = 0
+      Top = 247
+      Width = 250
+      Height = 3
+      Align = alBottom
+    end
+    object PropertiesPanel: TPanel
+      Left = 0
+      Top = 250
+      Width = 250
+      Height = 150
+      Align = alBottom
+      BevelOuter = bvNone
+      TabOrder = 1
+    end
+  end
+end

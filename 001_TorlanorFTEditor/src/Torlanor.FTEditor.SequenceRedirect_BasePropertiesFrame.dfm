@@ -1,0 +1,26 @@
+inherited SequenceRedirect_BasePropertiesFrame: TSequenceRedirect_BasePropertiesFrame
+  object Label3: TLabel
+    Left = 8
+    Top = 8
+    Width = 42
+    Height = 13
+    Caption = 'Redirect'
+  end
+  object Label1: TLabel
+    Left = 8
+    Top = 36
+    Width = 48
+    Height = 13
+    Caption = 'Sequence'
+  end
+  object SequenceComboBox: TComboBoxEx
+    Left = 72
+    Top = 32
+    Width = 160
+    Height = 22
+    Style = csExDropDownList
+    TabOrder = 0
+    OnChange = SequenceComboBoxChange
+    OnDropDown = SequenceComboBoxDropDown
+  end
+end

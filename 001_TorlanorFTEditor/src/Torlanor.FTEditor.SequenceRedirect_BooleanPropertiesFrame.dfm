@@ -1,0 +1,18 @@
+inherited SequenceRedirect_BooleanPropertiesFrame: TSequenceRedirect_BooleanPropertiesFrame
+  object Label2: TLabel
+    Left = 72
+    Top = 8
+    Width = 39
+    Height = 13
+    Caption = 'Boolean'
+  end
+  object ValueCheckBox: TCheckBox
+    Left = 72
+    Top = 60
+    Width = 97
+    Height = 17
+    Caption = 'Value'
+    TabOrder = 1
+    OnClick = CheckBoxClick
+  end
+end

@@ -1,0 +1,9 @@
+inherited SequenceRedirect_CaseInsensitiveStringPropertiesFrame: TSequenceRedirect_CaseInsensitiveStringPropertiesFrame
+  object Label2: TLabel
+    Left = 72
+    Top = 8
+    Width = 120
+    Height = 13
+    Caption = 'Case Insensitive String'
+  end
+end

@@ -1,0 +1,9 @@
+inherited SequenceRedirect_DatePropertiesFrame: TSequenceRedirect_DatePropertiesFrame
+  object Label2: TLabel
+    Left = 72
+    Top = 8
+    Width = 120
+    Height = 13
+    Caption = 'Date'
+  end
+end

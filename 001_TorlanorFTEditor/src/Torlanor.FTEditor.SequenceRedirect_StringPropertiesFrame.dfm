@@ -1,0 +1,18 @@
+inherited SequenceRedirect_StringPropertiesFrame: TSequenceRedirect_StringPropertiesFrame
+  object ValueLabel: TLabel
+    Left = 8
+    Top = 64
+    Width = 26
+    Height = 13
+    Caption = 'Value'
+  end
+  object ValueEdit: TEdit
+    Left = 72
+    Top = 60
+    Width = 160
+    Height = 21
+    TabOrder = 1
+    OnExit = ValueEditExit
+    OnKeyPress = ValueEditKeyPress
+  end
+end
