@@ -1109,32 +1109,7 @@ namespace Torlanor.FieldedText
 			switch (substitution.Type)
 			{
 				case TFieldedTextSubstitutionType.ftsbAutoEndOfLine:
-					switch (FEndOfLineType)
-					{
-						case TFieldedTextEndOfLineType.ftetChar:
-							Result = FEndOfLineChar.ToString();
-							break;
-						case TFieldedTextEndOfLineType.ftetCrLf:
-							Result = CrLfString;
-							break;
-						default:
-							switch (FEndOfLineAutoWriteType)
-							{
-								case TFieldedTextEndOfLineAutoWriteType.ftewCrLf:
-									Result = CrLfString;
-									break;
-								case TFieldedTextEndOfLineAutoWriteType.ftewCr:
-									Result = CarriageReturnChar.ToString();
-									break;
-								case TFieldedTextEndOfLineAutoWriteType.ftewLf:
-									Result = LineFeedChar.ToString();
-									break;
-								default:
-									Result = FEndOfLineLocalWriteString;
-									break;
-							}
-							break;
-					}
+					Result = CalculateEndOfLineWriteString();
 					break;
 				case TFieldedTextSubstitutionType.ftsbXmlCharLessThan:
 					Result = XmlCharLessThanChar.ToString();
