@@ -131,6 +131,8 @@ namespace Torlanor.FTEditor
                 // Name is set only after the reader is closed. A deserialization exception still
                 // closes the reader and leaves the method without a result.
                 result.Name = schemeName;
+                // Only the string forms are in the file; the colours are rebuilt from them.
+                for (int i = 0; i < 39; i++) result.FValues[i].StringsToColors();
             }
             return result;
         }
@@ -146,6 +148,8 @@ namespace Torlanor.FTEditor
             // overwrite each other's file.
             string schemeFileName = NameToFilePath(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TColorScheme.n, Name);
             sr = new System.Xml.Serialization.XmlSerializer(typeof(TColorScheme));
+            // The TColor fields are not serialized, so their string forms are filled first.
+            for (int i = 0; i < 39; i++) FValues[i].ColorsToStrings();
             // An existing file is overwritten, not appended to.
             tw = new System.IO.StreamWriter(schemeFileName);
             try

@@ -224,7 +224,7 @@ namespace Torlanor.FTEditor
 
                 catch (FormatException E)
                 {
-                    FErrorEvent("Field Heading Format Error: " + E.Message);
+                    FErrorEvent?.Invoke("Field Heading Format Error: " + E.Message);
                     stop = true;
                 }
             }
@@ -262,7 +262,7 @@ namespace Torlanor.FTEditor
 
                 catch (FormatException E)
                 {
-                    FErrorEvent("Field Value Format Error: " + E.Message);
+                    FErrorEvent?.Invoke("Field Value Format Error: " + E.Message);
                     stop = true;
                 }
             }
@@ -276,7 +276,7 @@ namespace Torlanor.FTEditor
         {
             string ErrorStr = CalculateFieldedTextErrorText(errorCode);
             FEditData.SetError(FFieldedText.ActiveItemIndex);
-            FErrorEvent(ErrorStr);
+            FErrorEvent?.Invoke(ErrorStr);
         }
 
         /// <summary>
@@ -1102,18 +1102,21 @@ namespace Torlanor.FTEditor
             FFieldedText.RemoveSequence(idx);
             TriggerRefreshSequencesControlsEvent();
             TriggerSequencesChangeEvent();
+            MetaModified = true;
         }
 
         public void RemoveSequenceItem(TFieldedTextSequence sequence, int idx)
         {
             sequence.RemoveItem(idx);
             TriggerRefreshSequencesControlsEvent();
+            MetaModified = true;
         }
 
         public void RemoveSequenceRedirect(TFieldedTextSequenceItem sequenceItem, int idx)
         {
             sequenceItem.RemoveRedirect(idx);
             TriggerRefreshSequencesControlsEvent();
+            MetaModified = true;
         }
 
         public void MoveSequence(int oldIndex, int newIndex)
@@ -1346,7 +1349,7 @@ namespace Torlanor.FTEditor
             FParseEvent();
             if (Result)
             {
-                FSuccessEvent();
+                FSuccessEvent?.Invoke();
             }
         }
 
@@ -1379,7 +1382,7 @@ namespace Torlanor.FTEditor
             SetSynchronised(false);
             if (Result)
             {
-                FSuccessEvent();
+                FSuccessEvent?.Invoke();
             }
         }
 
@@ -1439,6 +1442,7 @@ namespace Torlanor.FTEditor
             FFieldedText.LoadMetaFromUrl(url);
             MetaModified = false;
             TriggerSequencesChangeEvent();
+            UpdateDisplayCulture();
             RefreshControls();
         }
 
@@ -1528,7 +1532,7 @@ namespace Torlanor.FTEditor
                                 }
 
                                 // Lines are rejoined with \r\n whatever line breaks the file used.
-                                textLines = textLines + "\r\n" + lineStr;
+                                textLines = lineIdx == startLineIdx ? lineStr : textLines + "\r\n" + lineStr;
 
                                 lineIdx++;
                             } while (lineIdx != highLineIdx);

@@ -366,12 +366,12 @@ namespace Torlanor.FTEditor
         protected internal override void PopulateActiveCursorInfo(bool frameChanged, bool cellChanged)
         {
             base.PopulateActiveCursorInfo(frameChanged, cellChanged);
-            if (FEditEngine.Synchronised)
+            // The position boxes show where the cursor cell lies in the text.
+            if (FEditEngine.Synchronised && FEditEngine.CursorActiveCell != null)
             {
-                // These position boxes are emptied when synchronised.
-                LineNrEdit.Text = "";
-                LinePosEdit.Text = "";
-                FilePosEdit.Text = "";
+                LineNrEdit.Text = FEditEngine.CursorActiveCell.LineNumber.ToString();
+                LinePosEdit.Text = FEditEngine.CursorActiveCell.LinePos.ToString();
+                FilePosEdit.Text = FEditEngine.CursorActiveCell.FilePos.ToString();
             }
         }
 

@@ -4,8 +4,8 @@ using System.ComponentModel;
 namespace Torlanor.FTEditor
 {
 	/// <summary>
-	/// Takes the raw command line as one argument and sorts it into a text file path or a meta file
-	/// path; a second path of either kind sets ErrorDescription instead.
+	/// Sorts each command line argument into a text file path or a meta file path; a second path of
+	/// either kind sets ErrorDescription instead.
 	/// </summary>
 	[Borland.Delphi.TUnitNameAttribute("Torlanor.FTEditor.CommandLineParser")]
 	public class TCommandLineParser
@@ -32,11 +32,10 @@ namespace Torlanor.FTEditor
 		
 		public void Parse()
 		{
-			if (System.Environment.GetCommandLineArgs().Length - 1	 > 0)
+			// Each argument after the executable path is one path.
+			for (int i = 1; i <= System.Environment.GetCommandLineArgs().Length - 1; i++)
 			{
-				// Skips the executable path plus three characters, which assumes the first
-				// argument was wrapped in quotes and followed by one space.
-				string commandLineArgument = System.Environment.CommandLine.Substring(System.Environment.GetCommandLineArgs()[0].Length + 3);
+				string commandLineArgument = System.Environment.GetCommandLineArgs()[i];
 				if ((commandLineArgument?.Length ?? 0) > 0)
 				if ((commandLineArgument?.Length ?? 0) > 1 && commandLineArgument[1 - 1] == '\"')
 				{

@@ -72,12 +72,14 @@ namespace Torlanor.FTEditor
         public void ConstantDatePickerChange(object Sender)
         {
             // Date and time are two pickers over one value, so either change saves both together.
-            FBinder.SaveDateTimePickers(ConstantDatePicker, ConstantTimePicker, FFieldIndex);
+            if (!LoadingControls)
+                FBinder.SaveDateTimePickers(ConstantDatePicker, ConstantTimePicker, FFieldIndex);
         }
 
         public void ConstantTimePickerChange(object Sender)
         {
-            FBinder.SaveDateTimePickers(ConstantDatePicker, ConstantTimePicker, FFieldIndex);
+            if (!LoadingControls)
+                FBinder.SaveDateTimePickers(ConstantDatePicker, ConstantTimePicker, FFieldIndex);
         }
 
         public TDateTimeFieldPropertiesFrame(Component AOwner) : base (AOwner)
@@ -99,16 +101,24 @@ namespace Torlanor.FTEditor
             AutoEnable = ((ConstantCheckBox.Checked)) && (!NullConstantCheckBox.Checked);
             ConstantDatePicker.Enabled = AutoEnable;
             ConstantTimePicker.Enabled = AutoEnable;
-            if (AutoEnable)
+            FLoadingControlsCount = checked((FLoadingControlsCount + 1));
+            try
             {
-                FBinder.LoadDateTimePickers(ConstantDatePicker, ConstantTimePicker, FFieldIndex);
+                if (AutoEnable)
+                {
+                    FBinder.LoadDateTimePickers(ConstantDatePicker, ConstantTimePicker, FFieldIndex);
+                }
+                else
+                {
+                    // With no editable constant, the pickers show a fixed placeholder of 1 January
+                    // 2000 at midnight instead of a stale value.
+                    ConstantDatePicker.Date = ((TDateTime)(new DateTime(2000, 1, 1)));
+                    ConstantTimePicker.Time = (TDateTime)(0d);
+                }
             }
-            else
+            finally
             {
-                // With no editable constant, the pickers show a fixed placeholder of 1 January
-                // 2000 at midnight instead of a stale value.
-                ConstantDatePicker.Date = ((TDateTime)(new DateTime(2000, 1, 1)));
-                ConstantTimePicker.Time = (TDateTime)(0d);
+                FLoadingControlsCount = checked((FLoadingControlsCount - 1));
             }
         }
     }  // class Torlanor.FTEditor.TDateTimeFieldPropertiesFrame - END

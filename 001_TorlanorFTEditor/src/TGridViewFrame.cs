@@ -249,8 +249,9 @@ namespace Torlanor.FTEditor
 			UpdateGrid();
 			if (FHasMouse)
 			{
-				// Mouse.CursorPos is passed unchanged to MouseToCell.
-				ProcessMousePos(Borland.Vcl.Units.Controls.Mouse.CursorPos.X, Borland.Vcl.Units.Controls.Mouse.CursorPos.Y);
+				// The cell under the resting mouse is recomputed in grid coordinates.
+				TPoint MousePos = Grid.ScreenToClient(Borland.Vcl.Units.Controls.Mouse.CursorPos);
+				ProcessMousePos(MousePos.X, MousePos.Y);
 			}
 		}
 

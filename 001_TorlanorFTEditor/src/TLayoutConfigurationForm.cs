@@ -81,13 +81,11 @@ namespace Torlanor.FTEditor {
             }
         }
 
-        /// <summary>
-        /// Unlike the other handlers this one has no FLoadingControls guard. It only reassigns the
-        /// same value during a reload, so the nested LoadControls call just repeats the pass.
-        /// </summary>
         public void HalvesTabbedCheckBoxClick(object Sender) {
-            FConfiguration.Tabbed = HalvesTabbedCheckBox.Checked;
-            LoadControls();
+            if (!FLoadingControls) {
+                FConfiguration.Tabbed = HalvesTabbedCheckBox.Checked;
+                LoadControls();
+            }
         }
 
         /// <summary>
@@ -114,15 +112,14 @@ namespace Torlanor.FTEditor {
 
         public void HalvesLeftTopHalfComboBoxChange(object Sender) {
             int Index = HalvesLeftTopHalfComboBox.ItemIndex;
-            // ItemIndex is -1 when nothing is selected, and get_Items(-1) would then be looked up.
-            // This handler does not check FLoadingControls either. When LoadControls sets
-            // ItemIndex, this can fire and write back the same id before reloading.
+            if (FLoadingControls) return;
             Configuration.LeftHalfId = (TLayoutConfiguration.THalfId)(HalvesLeftTopHalfComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
 
         public void HalvesRightBottomHalfComboBoxChange(object Sender) {
             int Index = HalvesRightBottomHalfComboBox.ItemIndex;
+            if (FLoadingControls) return;
             Configuration.RightHalfId = (TLayoutConfiguration.THalfId)(HalvesRightBottomHalfComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
@@ -257,36 +254,42 @@ namespace Torlanor.FTEditor {
             int Index = HalfALeftComboBox.ItemIndex;
             // The item's Data holds the TTypeId stored by InitialiseFrameSelectComboBoxes. The
             // cast relies on every item having been added there.
+            if (FLoadingControls) return;
             Configuration.HalfA.LeftFrameTypeId = (TLayoutableFrame.TTypeId)(HalfALeftComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
 
         public void HalfAMiddleComboBoxChange(object Sender) {
             int Index = HalfAMiddleComboBox.ItemIndex;
+            if (FLoadingControls) return;
             Configuration.HalfA.MiddleFrameTypeId = (TLayoutableFrame.TTypeId)(HalfAMiddleComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
 
         public void HalfARightComboBoxChange(object Sender) {
             int Index = HalfARightComboBox.ItemIndex;
+            if (FLoadingControls) return;
             Configuration.HalfA.RightFrameTypeId = (TLayoutableFrame.TTypeId)(HalfARightComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
 
         public void HalfBLeftComboBoxChange(object Sender) {
             int Index = HalfBLeftComboBox.ItemIndex;
+            if (FLoadingControls) return;
             Configuration.HalfB.LeftFrameTypeId = (TLayoutableFrame.TTypeId)(HalfBLeftComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
 
         public void HalfBMiddleComboBoxChange(object Sender) {
             int Index = HalfBMiddleComboBox.ItemIndex;
+            if (FLoadingControls) return;
             Configuration.HalfB.MiddleFrameTypeId = (TLayoutableFrame.TTypeId)(HalfBMiddleComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
 
         public void HalfBRightComboBoxChange(object Sender) {
             int Index = HalfBRightComboBox.ItemIndex;
+            if (FLoadingControls) return;
             Configuration.HalfB.RightFrameTypeId = (TLayoutableFrame.TTypeId)(HalfBRightComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }
@@ -306,7 +309,7 @@ namespace Torlanor.FTEditor {
             if (!FOk) ModalResult = TModalResult.mrCancel;
             else {
                 ModalResult = TModalResult.mrOk;
-                if (ResetSizesCheckBox.Checked) {
+                if (ResetSizesCheckBox.Checked && FConfiguration != null) {
                     FConfiguration.ResetExplicitSizes();
                     FExplicitSizesReset = true;
                 }
@@ -324,12 +327,12 @@ namespace Torlanor.FTEditor {
 
         /// <summary>
         /// The configuration is handed to the host to delete, then dropped, and the dialog closes
-        /// with mrOk. Callers must handle Configuration being null after this. FOk stays unchanged,
-        /// so FormClose may still turn the result into mrCancel.
+        /// with mrOk. Callers must handle Configuration being null after this.
         /// </summary>
         public void DeleteButtonClick(object Sender) {
             FRequestDeleteEvent.Invoke(FConfiguration);
             FConfiguration = null;
+            FOk = true;
             ModalResult = TModalResult.mrOk;
         }
 

@@ -191,7 +191,7 @@ public class TLayoutFrame : TFrame
     /// </summary>
     private void CreateHalf(TLayoutConfiguration.THalf half, TWinControl parentControl, out int implicitWidth, out int implicitHeight)
     {
-        switch (half.Arrangement)
+        switch (half.CalculatedArrangement)
         {
             case TLayoutConfiguration.TArrangement.laNone:
                 implicitWidth = -1;
@@ -199,12 +199,12 @@ public class TLayoutFrame : TFrame
                 break;
             case TLayoutConfiguration.TArrangement.laSingle:
             {
-                // A single frame is not recorded in FFrameSlotInfos, so its slot reports no saved
-                // size.
+                // A single frame fills its half, so its slot reports no saved size.
                 var frame = CreateLayoutableFrame(half.CalculatedIdFills[0].FrameTypeId, $"{parentControl.Name}_");
 
                 frame.Align = TAlign.alClient;
                 frame.Parent = parentControl;
+                FFrameSlotInfos[(int)half.CalculatedIdFills[0].Slot].Frame = frame;
 
                 // Raised after the frame is parented, so handlers see it in place.
                 FAddFrameEvent(this, frame, half.CalculatedIdFills[0].Config);
@@ -217,8 +217,8 @@ public class TLayoutFrame : TFrame
             case TLayoutConfiguration.TArrangement.la2Horizontal:
             case TLayoutConfiguration.TArrangement.la3Vertical:
             case TLayoutConfiguration.TArrangement.la3Horizontal:
-                if (half.Tabbed)
-                    CreateTabbedLayoutableFrames(half.CalculatedIdFills, half.Arrangement, parentControl, out implicitWidth, out implicitHeight);
+                if (half.CalculatedTabbed)
+                    CreateTabbedLayoutableFrames(half.CalculatedIdFills, half.CalculatedArrangement, parentControl, out implicitWidth, out implicitHeight);
                 else
                     CreateSplitHalf(half, parentControl, out implicitWidth, out implicitHeight);
                 break;
@@ -235,7 +235,7 @@ public class TLayoutFrame : TFrame
 
     private void CreateSplitHalf(TLayoutConfiguration.THalf half, TWinControl parentControl, out int implicitWidth, out int implicitHeight)
     {
-        switch (half.Arrangement)
+        switch (half.CalculatedArrangement)
         {
             case TLayoutConfiguration.TArrangement.la2Vertical:
             case TLayoutConfiguration.TArrangement.la3Vertical:
@@ -265,7 +265,7 @@ public class TLayoutFrame : TFrame
 
                 int implicitLeftWidth;
                 int implicitLeftHeight;
-                if (half.Tabbed)
+                if (half.CalculatedTabbed)
                     CreateTabbedLayoutableFrames(idFills, TLayoutConfiguration.TArrangement.la2Vertical, leftPanel, out implicitLeftWidth, out implicitLeftHeight);
                 else
                     CreateVerticalSplit(idFills, TLayoutConfiguration.TArrangement.la2Vertical, leftPanel, out implicitLeftWidth, out implicitLeftHeight);
@@ -309,6 +309,7 @@ public class TLayoutFrame : TFrame
                     else
                         explicitWidth = right.ImplicitWidth;
                     right.Width = explicitWidth;
+                    FFrameSlotInfos[(int)half.CalculatedIdFills[2].Slot].ExplicitSizeOrientation = TExplicitSizeOrientation.esdHorizontal;
 
                     // The splitter is re-aligned right after the frame. Its Left is still smaller
                     // than the frame's, so it lands immediately left of the right frame.
@@ -316,6 +317,7 @@ public class TLayoutFrame : TFrame
                     leftPanel.Align = TAlign.alClient;
                 }
 
+                FFrameSlotInfos[(int)half.CalculatedIdFills[2].Slot].Frame = right;
                 FAddFrameEvent(this, right, frameAddObject);
 
                 // Splitter width is not counted. A left part of 300 and a right part of 200 give
@@ -341,7 +343,7 @@ public class TLayoutFrame : TFrame
 
                 int implicitTopWidth;
                 int implicitTopHeight;
-                if (half.Tabbed)
+                if (half.CalculatedTabbed)
                     CreateTabbedLayoutableFrames(idFills, TLayoutConfiguration.TArrangement.la2Horizontal, topPanel, out implicitTopWidth, out implicitTopHeight);
                 else
                     CreateHorizontalSplit(idFills, TLayoutConfiguration.TArrangement.la2Horizontal, topPanel, out implicitTopWidth, out implicitTopHeight);
@@ -378,16 +380,18 @@ public class TLayoutFrame : TFrame
                     height = implicitTopHeight;
                     bottom.Align = TAlign.alBottom; // the idea here is to make the splitter appear aligned with the other splitter to the right
 
-                    if (half.CalculatedIdFills[2].ExplicitSize >= 2)
+                    if (half.CalculatedIdFills[2].ExplicitSize >= 0)
                         explicitHeight = half.CalculatedIdFills[2].ExplicitSize;
                     else
                         explicitHeight = bottom.ImplicitHeight;
                     bottom.Height = explicitHeight;
+                    FFrameSlotInfos[(int)half.CalculatedIdFills[2].Slot].ExplicitSizeOrientation = TExplicitSizeOrientation.esdVertical;
 
                     splitter.Align = TAlign.alBottom;
                     topPanel.Align = TAlign.alClient;
                 }
 
+                FFrameSlotInfos[(int)half.CalculatedIdFills[2].Slot].Frame = bottom;
                 FAddFrameEvent(this, bottom, frameAddObject);
 
                 implicitHeight = height + explicitHeight;
@@ -408,7 +412,7 @@ public class TLayoutFrame : TFrame
     /// Puts one tab per entry in a page control, with tabs on the left for vertical arrangements.
     /// Only one frame shows at a time, so the implicit size is the largest width and height over
     /// all frames, not their sum. A null or empty array gives an empty page control and 0, 0. These
-    /// frames are not recorded in FFrameSlotInfos.
+    /// frames save no size.
     /// </summary>
     private void CreateTabbedLayoutableFrames(TLayoutConfiguration.TFrameTypeAndFillRec[] idFills, TLayoutConfiguration.TArrangement arrangement, TWinControl parentControl, out int implicitWidth, out int implicitHeight)
     {
@@ -433,6 +437,7 @@ public class TLayoutFrame : TFrame
 
             frame.Parent = tabSheet;
             frame.Align = TAlign.alClient;
+            FFrameSlotInfos[(int)idFills[i].Slot].Frame = frame;
 
             FAddFrameEvent(this, frame, idFills[i].Config);
 
@@ -891,8 +896,8 @@ public class TLayoutFrame : TFrame
 
     /// <summary>
     /// Creates the frame for a type id, or null for ftNone and unknown ids. Instance numbers 1, 2,
-    /// … are tried until CalculateName yields a name no owned component has yet. Every call appends
-    /// one entry to FLayoutableFrames, null included.
+    /// … are tried until CalculateName yields a name no owned component has yet. Every frame created
+    /// is appended to FLayoutableFrames.
     /// </summary>
     private TLayoutableFrame CreateLayoutableFrame(TLayoutableFrame.TTypeId id, string namePrefix)
     {
@@ -923,10 +928,10 @@ public class TLayoutFrame : TFrame
                     result.TypeInstance = instanceId;
             }
 
+            int count = FLayoutableFrames?.Length ?? 0;
+            Array.Resize(ref FLayoutableFrames, count + 1);
+            FLayoutableFrames[count] = result;
         }
-        int count = FLayoutableFrames?.Length ?? 0;
-        Array.Resize(ref FLayoutableFrames, count + 1);
-        FLayoutableFrames[count] = result;
         return result;
     }
     #endregion

@@ -28,12 +28,12 @@ public abstract partial class TLayoutableFrame : TFrame {
   /// </summary>
   public enum TTypeId : byte {
     ftNone = 0,
-    ftTextView = 1,
-    ftGridView = 2,
-    ftErrors = 3,
-    ftMainProperties = 4,
-    ftFields = 5,
-    ftSequences = 6,
+    ftMainProperties = 1,
+    ftFields = 2,
+    ftSequences = 3,
+    ftTextView = 4,
+    ftGridView = 5,
+    ftErrors = 6,
   }
   
   /// <summary>

@@ -975,9 +975,10 @@ namespace Torlanor.FTEditor
 				GridRowHeightEdit.Text = Configuration.Self.GridManualRowHeight.ToString();
 				GridNullTextEdit.Text = Configuration.Self.GridNullText;
 
-				// FColorItems is the object returned by the configuration. Edits made in this form
-				// are applied to the configuration through SetColorItems in Save.
-				FColorItems = Configuration.Self.ColorItems;
+				// FColorItems is a copy of the configuration's items, so Cancel leaves them alone.
+				// Edits made in this form are applied to the configuration through SetColorItems in Save.
+				FColorItems = new TColorItems();
+				FColorItems.Values = Configuration.Self.ColorItems.Values;
 				System.Array.Copy(FColorItems.Resolve(), FResolvedColors, 39);
 				// Selects the first item before LoadColor, which reads the selected button's Data.
 				ColoursButtonGroup.ItemIndex = 0;

@@ -17,17 +17,19 @@ namespace Torlanor.FTEditor
         public TLabel ValueLabel;
 
         /// <summary>
-        /// Both pickers are saved on every change, so each change writes a full value made of date
-        /// and time.
+        /// Both pickers are saved on every change the user makes (not while Refresh loads them), so
+        /// each change writes a full value made of date and time.
         /// </summary>
         public void DatePickerChange(System.Object Sender)
         {
-            FBinder.SaveRedirectDateTimePickers(DatePicker, TimePicker, Redirect);
+            if (!LoadingControls)
+                FBinder.SaveRedirectDateTimePickers(DatePicker, TimePicker, Redirect);
         }
 
         public void TimePickerChange(System.Object Sender)
         {
-            FBinder.SaveRedirectDateTimePickers(DatePicker, TimePicker, Redirect);
+            if (!LoadingControls)
+                FBinder.SaveRedirectDateTimePickers(DatePicker, TimePicker, Redirect);
         }
 
         public TSequenceRedirect_DateTimePropertiesFrame(Component AOwner) : base(AOwner)

@@ -212,16 +212,16 @@ namespace Torlanor.FTEditor {
         }
         
         /// <summary>
-        /// Only ssSelectable passes true to SetActive. Both ssActive and ssReadOnly pass false.
+        /// Only ssActive passes true to SetActive. Both ssSelectable and ssReadOnly pass false.
         /// </summary>
         internal void SetSourceState([global::System.Runtime.InteropServices.In] TSourceState Value) {
             FSourceState = Value;
             switch (FSourceState) {
                 case TSourceState.ssSelectable:
-                    SetActive(true);
+                    SetActive(false);
                     break;
                 case TSourceState.ssActive:
-                    SetActive(false);
+                    SetActive(true);
                     break;
                 case TSourceState.ssReadOnly:
                     SetActive(false);

@@ -763,7 +763,8 @@ namespace Torlanor.FTEditor
 			new TPropertyRec {
 				Id = TPropertyId.piRedirectValue,
 				Cat = TEditEngine.TPropertyCategory.pcSequence,
-                Name = "Value"
+                Name = "Value",
+				CaptionChange = true
 			}
 			#endregion
 		};
@@ -1861,6 +1862,8 @@ namespace Torlanor.FTEditor
 		public void LoadDateTimePickers(DateTimePicker datePicker, DateTimePicker timePicker, Int32 idx) {
 			var value = (DateTime) GetPropertyValue(TagToPropertyId(this, datePicker.Tag), idx);
             DateTime dt = new DateTime(value.Year, value.Month, value.Day);
+            // A date before the picker's range (a new constant holds DateTime.MinValue) shows as its first day.
+            if (dt < datePicker.MinDate) dt = datePicker.MinDate;
             datePicker.Value = dt;
 
             dt = new DateTime(1901, 1, 1, value.Hour, value.Minute, value.Second, value.Millisecond);
@@ -1886,6 +1889,8 @@ namespace Torlanor.FTEditor
         public void LoadRedirectDateTimePickers(DateTimePicker datePicker, DateTimePicker timePicker, TFieldedTextSequenceRedirect redirect) {
             var value = (DateTime) GetRedirectPropertyValue(TagToPropertyId(this, datePicker.Tag), redirect);
             DateTime dt = new DateTime(value.Year, value.Month, value.Day);
+            // A date before the picker's range (a new redirect holds DateTime.MinValue) shows as its first day.
+            if (dt < datePicker.MinDate) dt = datePicker.MinDate;
             datePicker.Value = dt;
 
             dt = new DateTime(1901, 1, 1, value.Hour, value.Minute, value.Second, value.Millisecond);

@@ -7,7 +7,7 @@ object ErrorsFrame: TErrorsFrame
     Left = 0
     Top = 0
     Width = 400
-    Height = 50
+    Height = 25
     Align = alTop
     TabOrder = 0
     object LinePanel: TPanel
@@ -220,16 +220,16 @@ object ErrorsFrame: TErrorsFrame
   end
   object TopSplitter: TSplitter
     Left = 0
-    Top = 50
+    Top = 25
     Width = 400
     Height = 3
     Align = alTop
   end
   object ErrorsMemo: TMemo
     Left = 0
-    Top = 53
+    Top = 28
     Width = 400
-    Height = 97
+    Height = 122
     Align = alClient
     ReadOnly = True
     ScrollBars = ssVertical

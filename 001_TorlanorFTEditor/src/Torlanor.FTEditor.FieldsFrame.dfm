@@ -31,7 +31,7 @@ object FieldsFrame: TFieldsFrame
       Left = 0
       Top = 0
       Width = 167
-      Height = 30
+      Height = 58
       Align = alTop
       BevelOuter = bvNone
       TabOrder = 0
@@ -45,27 +45,27 @@ object FieldsFrame: TFieldsFrame
       object AddFieldComboBox: TComboBoxEx
         Left = 28
         Top = 4
-        Width = 76
+        Width = 92
         Height = 22
         Style = csExDropDownList
         TabOrder = 0
         OnChange = AddFieldComboBoxChange
       end
       object RemoveButton: TButton
-        Left = 108
-        Top = 3
-        Width = 56
-        Height = 25
+        Left = 28
+        Top = 30
+        Width = 92
+        Height = 24
         Caption = 'Remove'
-        TabOrder = 0
+        TabOrder = 1
         OnClick = RemoveButtonClick
       end
     end
     object FieldsButtonGroup: TButtonGroup
       Left = 0
-      Top = 30
+      Top = 58
       Width = 167
-      Height = 390
+      Height = 362
       Align = alClient
       ButtonOptions = [gboAllowReorder, gboFullSize, gboShowCaptions]
       ShowHint = True

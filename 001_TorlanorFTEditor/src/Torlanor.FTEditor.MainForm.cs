@@ -272,6 +272,7 @@ namespace Torlanor.FTEditor
 				if (LFrm.ShowModal() == ModalResultOk)
 				{
 					FEditEngine.OpenTextFromUrl(LFrm.Url);
+					ProcessSourceOnNewOpenText();
 				}
 			}
 			finally
@@ -848,7 +849,8 @@ namespace Torlanor.FTEditor
 		void HandleRequestDeleteConfigurationEvent(TLayoutConfiguration configurationToDelete)
 		{
 			FLayoutConfigurations.Remove(configurationToDelete);
-			UpdateLayoutConfigurationsComboBox();
+			SetDefaultActiveLayoutConfiguration();
+			ConfigureLayoutFrame();
 		}
 		
 		/// <summary>
@@ -870,7 +872,6 @@ namespace Torlanor.FTEditor
 			if (FActiveLayoutConfiguration == default)
 			{
 				FActiveLayoutConfiguration = CreateDefaultLayoutConfiguration();
-				FLayoutConfigurations.Add(FActiveLayoutConfiguration);
 			}
 			UpdateLayoutConfigurationsComboBox();
 		}

@@ -50,16 +50,16 @@ object MainForm: TMainForm
     object AutoParseCheckBox: TCheckBox
       Left = 292
       Top = 7
-      Width = 80
+      Width = 100
       Height = 17
       Caption = 'Auto Parse'
       TabOrder = 2
       OnClick = AutoParseCheckBoxClick
     end
     object AutoGenerateCheckBox: TCheckBox
-      Left = 380
+      Left = 400
       Top = 7
-      Width = 95
+      Width = 120
       Height = 17
       Caption = 'Auto Generate'
       TabOrder = 3

@@ -680,7 +680,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Caption = 'Substitution Char'
         end
         object SubstitutionCharEdit: TEdit
-          Left = 100
+          Left = 112
           Top = 8
           Width = 30
           Height = 21
@@ -689,7 +689,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           OnKeyPress = CharEditKeyPress
         end
         object SubstitutionsEnabledCheckBox: TCheckBox
-          Left = 136
+          Left = 148
           Top = 10
           Width = 80
           Height = 17
@@ -902,9 +902,10 @@ object MainPropertiesFrame: TMainPropertiesFrame
         BevelOuter = bvNone
         TabOrder = 0
         object FileNoteLabel: TLabel
+          AutoSize = False
           Left = 8
           Top = 8
-          Width = 378
+          Width = 392
           Height = 13
           Caption = 'Note: these properties are held in the text file''s declaration.'
         end

@@ -228,12 +228,13 @@ namespace Torlanor.FTEditor
 					LField = ((Torlanor.FieldedText.TFieldedTextField)(((Borland.Vcl.TBaseButtonItem)(LButtonGroup.Items.get_Items(LButtonIndex))).Data));
 					if (LSequenceItem != null)
 					{
-						LSequenceItem.Field = LField;
 						// Clearing the selection first forces a selected-item change event even
-						// when the target button was already selected, so the properties frame
-						// reloads the new field.
+						// when the target button was already selected, so the item's properties
+						// frame is shown before the binder writes the field and raises the caption
+						// change for the selected button; the refresh below reloads the frame.
 						this.Buttons.SelectedItem = null;
 						this.Buttons.SelectedItem = this.FSequenceItemsCategory.Items.get_Items(LSequenceItem.Index);
+						this.FBinder.SetSequenceItemField(LSequenceItem, LField);
 					}
 					else if (LSequence != null)
 					{
@@ -980,9 +981,8 @@ namespace Torlanor.FTEditor
 		}
 		
 		/// <summary>
-		/// Same rebuild for the redirects of the selected item, which must not be null.
-		/// FSelectedRedirect stays null during the loop, so the last redirect with a matching
-		/// caption is the one reselected.
+		/// Same rebuild for the redirects of the selected item, which must not be null. As in
+		/// RefreshSequences, the first redirect with a matching caption is the one reselected.
 		/// </summary>
 		internal void RefreshRedirects()
 		{
@@ -1015,6 +1015,7 @@ namespace Torlanor.FTEditor
 					if (System.String.CompareOrdinal(this.FSelectedRedirectCaption, LCaption) == 0 && this.FSelectedRedirect == null)
 					{
 						LSelectedIndex = LCount;
+						this.FSelectedRedirect = LRedirect;
 					}
 					++LCount;
 				}

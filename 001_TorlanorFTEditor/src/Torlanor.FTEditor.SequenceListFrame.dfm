@@ -1,58 +1,58 @@
 object SequenceListFrame: TSequenceListFrame
   Left = 0
   Top = 0
-  Width = 250
-  Height = 400
+  Width = 500
+  Height = 150
   object ButtonsAndPropertyPanel: TPanel
     Left = 0
     Top = 0
-    Width = 250
-    Height = 400
+    Width = 500
+    Height = 150
     Align = alClient
     BevelOuter = bvNone
     TabOrder = 0
-    object ButtonsPanel: TPanel
+    object AddRemovePanel: TPanel
       Left = 0
       Top = 0
-      Width = 250
-      Height = 247
-      Align = alClient
+      Width = 500
+      Height = 27
+      Align = alTop
       BevelOuter = bvNone
       TabOrder = 0
-      object AddRemovePanel: TPanel
-        Left = 0
-        Top = 0
-        Width = 250
-        Height = 27
-        Align = alTop
-        BevelOuter = bvNone
+      object AddItemComboBox: TComboBoxEx
+        Left = 2
+        Top = 2
+        Width = 170
+        Height = 22
+        Style = csExDropDownList
         TabOrder = 0
-        object AddItemComboBox: TComboBoxEx
-          Left = 2
-          Top = 2
-          Width = 170
-          Height = 22
-          Style = csExDropDownList
-          TabOrder = 0
-          OnChange = AddItemComboBoxChange
-          OnDropDown = AddItemComboBoxDropDown
-        end
-        object RemoveButton: TButton
-          Left = 176
-          Top = 1
-          Width = 70
-          Height = 25
-          Caption = 'Remove'
-          Enabled = False
-          TabOrder = 1
-          OnClick = RemoveButtonClick
-        end
+        OnChange = AddItemComboBoxChange
+        OnDropDown = AddItemComboBoxDropDown
       end
+      object RemoveButton: TButton
+        Left = 176
+        Top = 1
+        Width = 70
+        Height = 25
+        Caption = 'Remove'
+        Enabled = False
+        TabOrder = 1
+        OnClick = RemoveButtonClick
+      end
+    end
+    object ButtonsPanel: TPanel
+      Left = 0
+      Top = 27
+      Width = 247
+      Height = 123
+      Align = alClient
+      BevelOuter = bvNone
+      TabOrder = 1
       object Buttons: TCategoryButtons
         Left = 0
-        Top = 27
-        Width = 250
-        Height = 220
+        Top = 0
+        Width = 247
+        Height = 123
         Align = alClient
         Categories = <
           item
@@ -64,7 +64,7 @@ object SequenceListFrame: TSequenceListFrame
           item
             Caption = 'Redirects'
           end>
-        TabOrder = 1
+        TabOrder = 0
         OnDragDrop = ButtonsDragDrop
         OnDragOver = ButtonsDragOver
         OnMouseDown = ButtonsMouseDown
@@ -73,20 +73,20 @@ object SequenceListFrame: TSequenceListFrame
       end
     end
     object PropertyButtonsSplitter: TSplitter
-      Left = 0
-      Top = 247
-      Width = 250
-      Height = 3
-      Align = alBottom
+      Left = 247
+      Top = 27
+      Width = 3
+      Height = 123
+      Align = alRight
     end
     object PropertiesPanel: TPanel
-      Left = 0
-      Top = 250
+      Left = 250
+      Top = 27
       Width = 250
-      Height = 150
-      Align = alBottom
+      Height = 123
+      Align = alRight
       BevelOuter = bvNone
-      TabOrder = 1
+      TabOrder = 2
     end
   end
 end

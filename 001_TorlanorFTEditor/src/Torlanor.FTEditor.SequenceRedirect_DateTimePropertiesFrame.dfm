@@ -17,7 +17,7 @@ inherited SequenceRedirect_DateTimePropertiesFrame: TSequenceRedirect_DateTimePr
   object TimePicker: TDateTimePicker
     Left = 172
     Top = 60
-    Width = 80
+    Width = 76
     Height = 21
     Kind = dtkTime
     TabOrder = 2

@@ -1302,11 +1302,12 @@ namespace Torlanor.FieldedText
 			get { return GetAsText(); }
 		}
 
+		/// <summary>The value, or null when the field is Null (setting null makes it Null).</summary>
 		[Browsable(false)]
 		public object AsObject
 		{
-			get { return GetValueAsObject(); }
-			set { SetValueAsObject(value); }
+			get { return FNull ? null : GetValueAsObject(); }
+			set { if (value == null) FNull = true; else SetValueAsObject(value); }
 		}
 
 		[Browsable(false)]

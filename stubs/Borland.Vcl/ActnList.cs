@@ -169,9 +169,18 @@ namespace Borland.Vcl
 			}
 		}
 
-		protected static Control FocusedControl()
+		protected Control FocusedControl()
 		{
 			Form form = Form.ActiveForm;
+			// Without a window manager no form is active (and an open menu may hold the focus): the
+			// form the action belongs to is meant.
+			if (form == null)
+			{
+				Component owner = TOwnership.Owner(this);
+				while (owner != null && !(owner is Form))
+					owner = TOwnership.Owner(owner);
+				form = owner as Form;
+			}
 			Control Result = form;
 			while (Result is ContainerControl && ((ContainerControl)Result).ActiveControl != null)
 				Result = ((ContainerControl)Result).ActiveControl;
@@ -383,7 +392,7 @@ namespace Borland.Vcl
 		{
 		}
 
-		protected static TextBoxBase Target
+		protected TextBoxBase Target
 		{
 			get { return FocusedControl() as TextBoxBase; }
 		}
@@ -443,7 +452,15 @@ namespace Borland.Vcl
 
 		internal override bool CanRun(TextBoxBase ATarget) { return !ATarget.ReadOnly && Clipboard.ContainsText(); }
 
-		internal override void Run(TextBoxBase ATarget) { ATarget.Paste(); }
+		// A rich edit takes the text only: Mono's rich text box pastes its own rich text copies with an
+		// added line break.
+		internal override void Run(TextBoxBase ATarget)
+		{
+			if (ATarget is RichTextBox)
+				((RichTextBox)ATarget).Paste(DataFormats.GetFormat(DataFormats.UnicodeText));
+			else
+				ATarget.Paste();
+		}
 	}
 
 	public class TEditSelectAll : TEditAction
@@ -454,7 +471,8 @@ namespace Borland.Vcl
 
 		internal override bool CanRun(TextBoxBase ATarget) { return ATarget.TextLength > 0; }
 
-		internal override void Run(TextBoxBase ATarget) { ATarget.SelectAll(); }
+		// Select rather than SelectAll: in Mono SelectAll leaves a rich text box that was clicked into unselected.
+		internal override void Run(TextBoxBase ATarget) { ATarget.Select(0, ATarget.TextLength); }
 	}
 
 	/// <summary>Opens URL in the desktop's browser.</summary>

@@ -79,6 +79,7 @@ namespace Borland.Vcl
 			MouseMove += DoMouseMove;
 			MouseLeave += DoMouseLeave;
 			Enter += DoEnter;
+			KeyDown += DoKeyDown;
 			InitVcl(AOwner);
 			TVcl.SetSelfDrag(this, new TVcl.TSelfDrag
 			{
@@ -207,6 +208,24 @@ namespace Borland.Vcl
 		{
 			base.OnLeave(e);
 			Invalidate();
+		}
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
+		}
+
+		/// <summary>Up/Down move ItemIndex (and scroll it into view) before OnKeyDown runs.</summary>
+		private void DoKeyDown(object sender, KeyEventArgs e)
+		{
+			int index = e.KeyCode == Keys.Up ? FItemIndex - 1 : e.KeyCode == Keys.Down ? FItemIndex + 1 : FItemIndex;
+			if (index != FItemIndex && index >= 0 && index < FItems.Count)
+			{
+				ItemIndex = index;
+				Rectangle r = ButtonRect(index);
+				if (r.Top < 0 || r.Bottom > ClientSize.Height)
+					AutoScrollPosition = new Point(0, r.Top < 0 ? index * FButtonHeight : (index + 1) * FButtonHeight - ClientSize.Height);
+			}
 		}
 	}
 

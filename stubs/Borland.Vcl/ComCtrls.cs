@@ -19,6 +19,16 @@ namespace Borland.Vcl
 			TextChanged += delegate { if (OnChange != null) OnChange(this); };
 		}
 
+		/// <summary>
+		/// The text with each line break as CR LF, as a rich edit hands it out; inside the box (and
+		/// so in SelStart/SelLength) a line break stays one character.
+		/// </summary>
+		public override string Text
+		{
+			get { return base.Text.Replace("\r\n", "\n").Replace("\n", "\r\n"); }
+			set { base.Text = value == null ? value : value.Replace("\r\n", "\n").Replace('\r', '\n'); }
+		}
+
 		public int SelStart
 		{
 			get { return SelectionStart; }
@@ -35,6 +45,32 @@ namespace Borland.Vcl
 		{
 			get { return (TScrollStyle)(int)base.ScrollBars; }
 			set { base.ScrollBars = (RichTextBoxScrollBars)(int)value; }
+		}
+
+		/// <summary>
+		/// Colours the background of the selection. Mono's rich text box keeps SelectionBackColor
+		/// without painting it, so there the colour is also given to its text document's format.
+		/// </summary>
+		internal void SetSelectionBackColor(System.Drawing.Color AColor)
+		{
+			const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+			SelectionBackColor = AColor;
+			System.Reflection.FieldInfo documentField = typeof(TextBoxBase).GetField("document", Flags);
+			if (documentField == null)
+				return;
+			object document = documentField.GetValue(this);
+			Type documentType = document.GetType();
+			object selStart = documentType.GetField("selection_start", Flags).GetValue(document);
+			object selEnd = documentType.GetField("selection_end", Flags).GetValue(document);
+			System.Reflection.FieldInfo lineField = selStart.GetType().GetField("line", Flags);
+			System.Reflection.FieldInfo posField = selStart.GetType().GetField("pos", Flags);
+			Type specifiedType = documentType.Assembly.GetType("System.Windows.Forms.FormatSpecified");
+			System.Reflection.MethodInfo formatText = documentType.GetMethod("FormatText", Flags, null,
+				new Type[] { lineField.FieldType, typeof(int), lineField.FieldType, typeof(int), typeof(Font), typeof(System.Drawing.Color), typeof(System.Drawing.Color), specifiedType }, null);
+			// positions are 1-based there; 2 = FormatSpecified.BackColor
+			formatText.Invoke(document, new object[] { lineField.GetValue(selStart), (int)posField.GetValue(selStart) + 1,
+				lineField.GetValue(selEnd), (int)posField.GetValue(selEnd) + 1, null, System.Drawing.Color.Empty, AColor, Enum.ToObject(specifiedType, 2) });
+			Invalidate();
 		}
 
 		/// <summary>Handles the rich edit messages the editor sends: EM_CHARFROMPOS with a TPoint.</summary>
@@ -58,6 +94,8 @@ namespace Borland.Vcl
 		public TDateTimePicker(Component AOwner)
 		{
 			InitVcl(AOwner);
+			// Kind dtkDate (the default) shows a short date.
+			Format = DateTimePickerFormat.Short;
 			ValueChanged += delegate { if (OnChange != null) OnChange(this); };
 		}
 

@@ -39,11 +39,43 @@ namespace Borland.Vcl
 				case TAlign.alClient: dock = DockStyle.Fill; break;
 				default: dock = DockStyle.None; break;
 			}
+			// Docking moves a control at once; the parent's layout waits so that Realign orders the control by
+			// the position it was given before its Align, as VCL does.
+			Control parent = AControl.Parent;
+			if (parent != null)
+				parent.SuspendLayout();
 			if (AControl.Dock != dock)
 			{
-				AControl.Dock = dock;
-				Realign(AControl.Parent);
+				// A VCL splitter may be unaligned (alNone); the Windows Forms one refuses DockStyle.None,
+				// so its base Control setter is called.
+				if (dock == DockStyle.None && AControl is Splitter)
+					UndockSplitter(AControl);
+				else
+					AControl.Dock = dock;
 			}
+			// Also when the dock is unchanged: a control docked from birth (a status bar) takes its place by
+			// the bounds read before its Align.
+			Realign(AControl.Parent);
+			if (parent != null)
+				parent.ResumeLayout(true);
+		}
+
+		private static Action<Control> FUndockSplitter;
+
+		private static void UndockSplitter(Control AControl)
+		{
+			if (FUndockSplitter == null)
+			{
+				System.Reflection.Emit.DynamicMethod method = new System.Reflection.Emit.DynamicMethod("UndockSplitter", null,
+					new Type[] { typeof(Control) }, typeof(TVcl).Module, true);
+				System.Reflection.Emit.ILGenerator il = method.GetILGenerator();
+				il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+				il.Emit(System.Reflection.Emit.OpCodes.Ldc_I4, (int)DockStyle.None);
+				il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(Control).GetProperty("Dock").GetSetMethod());
+				il.Emit(System.Reflection.Emit.OpCodes.Ret);
+				FUndockSplitter = (Action<Control>)method.CreateDelegate(typeof(Action<Control>));
+			}
+			FUndockSplitter(AControl);
 		}
 
 		/// <summary>
@@ -105,9 +137,14 @@ namespace Borland.Vcl
 
 		public static void SetParent(Control AControl, Control AParent)
 		{
+			// As in SetAlign: an aligned control is ordered by its position before docking moves it.
+			if (AParent != null)
+				AParent.SuspendLayout();
 			AControl.Parent = AParent;
 			if (AControl.Dock != DockStyle.None)
 				Realign(AParent);
+			if (AParent != null)
+				AParent.ResumeLayout(true);
 		}
 
 		public static TAnchors GetAnchors(Control AControl)

@@ -121,10 +121,21 @@ namespace Borland.Vcl.Units
 			return (int)MessageBox.Show(Form.ActiveForm, Msg, caption, boxButtons, icon);
 		}
 
-		/// <summary>Hands an address to the desktop's URL opener.</summary>
+		/// <summary>
+		/// Hands an address to the desktop's URL opener. As with the shell call TBrowseURL makes, an
+		/// opener that cannot be started is not reported.
+		/// </summary>
 		internal static void OpenURL(string AURL)
 		{
-			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + AURL.Replace("\"", "%22") + "\"") { UseShellExecute = false });
+			try
+			{
+				using (System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + AURL.Replace("\"", "%22") + "\"") { UseShellExecute = false }))
+				{
+				}
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+			}
 		}
 	}
 
@@ -167,7 +178,9 @@ namespace Borland.Vcl.Units
 			uint mask = LParam.dwMask, effects = LParam.dwEffects;
 			if ((mask & CFM_COLOR) != 0)
 				edit.SelectionColor = (effects & CFE_AUTOCOLOR) != 0 ? edit.ForeColor : Win32Color(LParam.crTextColor);
-			if ((mask & CFM_BACKCOLOR) != 0)
+			if ((mask & CFM_BACKCOLOR) != 0 && edit is TRichEdit)
+				((TRichEdit)edit).SetSelectionBackColor((effects & CFE_AUTOBACKCOLOR) != 0 ? edit.BackColor : Win32Color(LParam.crBackColor));
+			else if ((mask & CFM_BACKCOLOR) != 0)
 				edit.SelectionBackColor = (effects & CFE_AUTOBACKCOLOR) != 0 ? edit.BackColor : Win32Color(LParam.crBackColor);
 			if ((mask & (CFM_BOLD | CFM_ITALIC | CFM_UNDERLINE | CFM_STRIKEOUT)) != 0)
 			{

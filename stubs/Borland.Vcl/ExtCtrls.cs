@@ -19,6 +19,21 @@ namespace Borland.Vcl
 			InitVcl(AOwner);
 		}
 
+		private bool FVclVisible = true;
+
+		/// <summary>VCL's Visible is the panel's own flag; Windows Forms answers false while a parent is hidden.</summary>
+		public new bool Visible
+		{
+			get { return FVclVisible; }
+			set { base.Visible = value; }
+		}
+
+		protected override void SetVisibleCore(bool value)
+		{
+			FVclVisible = value;
+			base.SetVisibleCore(value);
+		}
+
 		public string Caption
 		{
 			get { return Text; }

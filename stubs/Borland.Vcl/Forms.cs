@@ -57,6 +57,8 @@ namespace Borland.Vcl
 			InitVcl(AOwner);
 			VisibleChanged += delegate { if (Visible && OnShow != null) OnShow(this); };
 			Resize += delegate { if (OnResize != null) OnResize(this); };
+			// The window gets its size when it is made, so OnResize also runs once before the form first shows.
+			Load += delegate { if (OnResize != null) OnResize(this); };
 			FormClosing += delegate (object sender, FormClosingEventArgs e)
 			{
 				TCloseAction Action = TCloseAction.caHide;
@@ -299,9 +301,16 @@ namespace Borland.Vcl
 				FMainForm = form as Form;
 		}
 
-		/// <summary>Runs the message loop until the main form closes.</summary>
+		/// <summary>
+		/// Runs the message loop until the main form closes. An exception an event handler lets
+		/// through is shown in a message box and the loop goes on.
+		/// </summary>
 		public void Run()
 		{
+			System.Windows.Forms.Application.ThreadException += delegate (object sender, System.Threading.ThreadExceptionEventArgs e)
+			{
+				MessageBox.Show(Form.ActiveForm, e.Exception.Message, FTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			};
 			if (FMainForm != null)
 				System.Windows.Forms.Application.Run(FMainForm);
 		}

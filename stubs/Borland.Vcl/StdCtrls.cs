@@ -89,18 +89,23 @@ namespace Borland.Vcl
 	public partial class TButton : Button
 	{
 		private TAction FAction;
+		private TModalResult FModalResult;
 		private bool FDefault;
 		private bool FCancel;
 
 		public TButton(Component AOwner)
 		{
 			InitVcl(AOwner);
+			// OnClick (or the action) runs first; then ModalResult goes to the form, which may close it.
 			Click += delegate
 			{
 				if (OnClick != null)
 					OnClick(this);
 				else if (FAction != null)
 					FAction.Execute();
+				Form form = FindForm();
+				if (FModalResult != TModalResult.mrNone && form != null)
+					form.DialogResult = (DialogResult)(int)FModalResult;
 			};
 		}
 
@@ -124,10 +129,11 @@ namespace Borland.Vcl
 			}
 		}
 
+		/// <summary>Kept here rather than in DialogResult, which Windows Forms hands to the form before Click runs.</summary>
 		public TModalResult ModalResult
 		{
-			get { return (TModalResult)(int)DialogResult; }
-			set { DialogResult = (DialogResult)(int)value; }
+			get { return FModalResult; }
+			set { FModalResult = value; }
 		}
 
 		public bool Default

@@ -3,6 +3,9 @@ using Torlanor.FieldedText;
 using Torlanor.FTEditor;
 using Xunit;
 
+// Every editor test replaces the one configuration instance, so the test classes run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FTEditor.Tests
 {
 	public class EditEngineTests

@@ -1,0 +1,194 @@
+using System;
+using System.Globalization;
+using System.IO;
+using Borland.Vcl;
+using Torlanor.FieldedText;
+using Torlanor.FTEditor;
+using Xunit;
+
+namespace FTEditor.Tests
+{
+	/// <summary>
+	/// The file-wide meta frame joined to a TEditEngine and TBinder as MainForm.HandleAddFrameEvent
+	/// does (Prepare), then filled by the engine's RefreshControls.
+	/// </summary>
+	public class MainPropertiesTests
+	{
+		private int FErrorCountChanges;
+
+		private TMainPropertiesFrame CreateFrame(out TEditEngine engine)
+		{
+			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
+			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
+			engine = new TEditEngine();
+			engine.MetaModifiedChangeEvent += () => { };
+			engine.SynchronisedChangeEvent += () => { };
+			engine.MetaChangeEvent += () => { };
+			engine.TextModifiedChangeEvent += () => { };
+			TBinder binder = new TBinder(engine);
+			binder.ErrorCountChangeEvent += () => FErrorCountChanges++;
+			TMainPropertiesFrame frame = new TMainPropertiesFrame(null);
+			frame.Prepare(engine, binder);
+			engine.RefreshControls();
+			return frame;
+		}
+
+		private static object Meta(TEditEngine engine, string name)
+		{
+			return engine.get_Properties(name, 0, TEditEngine.TPropertyCategory.pcMainMeta);
+		}
+
+		/// <summary>Runs act on the first visible form of type T once the modal loop is running.</summary>
+		private static void WhenShown<T>(Action<T> act) where T : System.Windows.Forms.Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form is T && form.Visible)
+					{
+						timer.Stop();
+						timer.Dispose();
+						act((T) form);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		[Fact]
+		public void EditedMetaIsSavedReloadedAndUsedByTheNextParse()
+		{
+			TMainPropertiesFrame frame = CreateFrame(out TEditEngine engine);
+			engine.AddField(TFieldedTextFieldDataType.ftdtString);
+			engine.AddField(TFieldedTextFieldDataType.ftdtString);
+			frame.DelimiterCharEdit.Text = ";";
+			char key = '\r';
+			frame.CharEditKeyPress(frame.DelimiterCharEdit, ref key);
+			frame.IgnoreBlankLinesCheckBox.Checked = !frame.IgnoreBlankLinesCheckBox.Checked;
+			frame.HeadingQuotedTypeComboBox.ItemIndex = 1;
+			frame.ComboBoxChange(frame.HeadingQuotedTypeComboBox);
+			frame.HeadingLineCountEdit.Text = "1";
+			frame.IntegerEditExit(frame.HeadingLineCountEdit);
+
+			Assert.Equal('\0', key);
+			Assert.True(engine.MetaModified);
+			Assert.Equal(';', Meta(engine, "DelimiterChar"));
+			Assert.Equal(TFieldedTextFieldQuotedType.ftqtAlways, Meta(engine, "HeadingQuotedType"));
+			string path = Path.Combine(Path.GetTempPath(), "H9MainProperties" + Guid.NewGuid().ToString("N") + ".ftm");
+			try
+			{
+				engine.SaveMetaAs(path);
+				TMainPropertiesFrame reloaded = CreateFrame(out TEditEngine engine2);
+				bool blankLinesDefault = reloaded.IgnoreBlankLinesCheckBox.Checked;
+				engine2.OpenMeta(path);
+
+				Assert.False(engine2.MetaModified);
+				Assert.Equal(";", reloaded.DelimiterCharEdit.Text);
+				Assert.Equal(!blankLinesDefault, reloaded.IgnoreBlankLinesCheckBox.Checked);
+				Assert.Equal(1, reloaded.HeadingQuotedTypeComboBox.ItemIndex);
+				Assert.Equal("1", reloaded.HeadingLineCountEdit.Text);
+
+				engine2.Parse(null, "H1;H2\r\na;b,c\r\n");
+				Assert.Equal("a", engine2.get_Cells(0, 1).ValueAsString);
+				Assert.Equal("b,c", engine2.get_Cells(1, 1).ValueAsString);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void RejectedValuesShowAsErrorsAndLeaveTheMetaUnchanged()
+		{
+			TMainPropertiesFrame frame = CreateFrame(out TEditEngine engine);
+			object culture = Meta(engine, "CultureName");
+			System.Drawing.Color normal = frame.DelimiterCharEdit.BackColor;
+
+			frame.DelimiterCharEdit.Text = "";
+			frame.CharEditExit(frame.DelimiterCharEdit);
+			frame.HeadingLineCountEdit.Text = "x";
+			frame.IntegerEditExit(frame.HeadingLineCountEdit);
+			frame.CultureEdit.Text = "xx-no-such-culture";
+			frame.CultureEditExit(frame.CultureEdit);
+			frame.DesignNewFieldStylesBooleanEdit.Text = "NoSuchStyle";
+			frame.DesignNewFieldStylesBooleanEditExit(frame.DesignNewFieldStylesBooleanEdit);
+
+			Assert.False(engine.MetaModified);
+			Assert.Equal(',', Meta(engine, "DelimiterChar"));
+			Assert.Equal(0, Meta(engine, "HeadingLineCount"));
+			Assert.Equal(culture, Meta(engine, "CultureName"));
+			Assert.Equal(4, FErrorCountChanges);
+			Assert.NotEqual(normal, frame.DelimiterCharEdit.BackColor);
+			Assert.Equal("x", frame.HeadingLineCountEdit.Text);
+
+			// A non-viewable char typed in prefixed form is accepted and clears the error.
+			frame.DelimiterCharEdit.Text = "#9";
+			frame.CharEditExit(frame.DelimiterCharEdit);
+			Assert.Equal('\t', Meta(engine, "DelimiterChar"));
+			Assert.Equal(5, FErrorCountChanges);
+			Assert.Equal("#9", frame.DelimiterCharEdit.Text);
+		}
+
+		[Fact]
+		public void SubstitutionsAreAddedEditedAndRemoved()
+		{
+			TMainPropertiesFrame frame = CreateFrame(out TEditEngine engine);
+			frame.SubstitutionsAddButtonClick(frame.SubstitutionsAddButton);
+			frame.SubstitutionTokenEdit.Text = "n";
+			frame.SubstitutionTokenEditExit(frame.SubstitutionTokenEdit);
+			frame.SubstitutionStringValueEdit.Text = "NL";
+			frame.SubstitutionStringValueEditExit(frame.SubstitutionStringValueEdit);
+			frame.SubstitutionsAddButtonClick(frame.SubstitutionsAddButton);
+			frame.SubstitutionTypeAutoEndOfLineRadioButton.Checked = true;
+
+			Assert.True(engine.MetaModified);
+			Assert.Equal(2, engine.SubstitutionCount);
+			Assert.Equal('n', engine.get_SubstitutionToken(0));
+			Assert.Equal("NL", engine.get_SubstitutionValue(0));
+			Assert.Equal(TFieldedTextSubstitutionType.ftsbAutoEndOfLine, engine.get_SubstitutionType(1));
+			Assert.Equal("n : \"NL\"", frame.SubstitutionsButtonGroup.Items[0].Caption);
+
+			// Choosing Char keeps only the first character of a longer string value.
+			frame.SubstitutionsButtonGroup.ItemIndex = 0;
+			frame.SubstitutionsButtonGroupClick(frame.SubstitutionsButtonGroup);
+			frame.SubstitutionTypeCharRadioButton.Checked = true;
+			Assert.Equal("N", engine.get_SubstitutionValue(0));
+			Assert.Equal("N", frame.SubstitutionCharValueEdit.Text);
+
+			frame.SubstitutionsRemoveButtonClick(frame.SubstitutionsRemoveButton);
+			Assert.Equal(1, engine.SubstitutionCount);
+			Assert.Equal(1, frame.SubstitutionsButtonGroup.Items.Count);
+			Assert.Equal(TFieldedTextSubstitutionType.ftsbAutoEndOfLine, engine.get_SubstitutionType(0));
+			Assert.Equal(0, frame.SubstitutionsButtonGroup.ItemIndex);
+		}
+
+		[Fact]
+		public void StylesDialogsReturnTheChosenStylesToTheEditAndMeta()
+		{
+			TMainPropertiesFrame frame = CreateFrame(out TEditEngine engine);
+			TBooleanStyles booleanStyles = (TBooleanStyles) Meta(engine, "NewBooleanFieldStyles");
+
+			WhenShown<TBooleanStylesForm>(form => { form.IgnoreTrailingCharsCheckBox.Checked = true; form.OkButton.PerformClick(); });
+			frame.DesignNewFieldsStyleBooleanButtonClick(frame.DesignNewFieldsStyleBooleanButton);
+			WhenShown<TNumberStylesForm>(form => { form.HexNumberRadioButton.Checked = true; form.OkButton.PerformClick(); });
+			frame.DesignNewFieldStylesIntegerButtonClick(frame.DesignNewFieldStylesIntegerButton);
+			WhenShown<TDateTimeStylesForm>(form => { form.AllowInnerWhiteCheckBox.Checked = true; form.OkButton.PerformClick(); });
+			frame.DesignNewFieldStylesDateTimeButtonClick(frame.DesignNewFieldStylesDateTimeButton);
+			WhenShown<TNumberStylesForm>(form => { form.AnyRadioButton.Checked = true; form.CancelButton.PerformClick(); });
+			frame.DesignNewFieldStylesFloatButtonClick(frame.DesignNewFieldStylesFloatButton);
+
+			Assert.Equal(booleanStyles | TBooleanStyles.IgnoreTrailingChars, Meta(engine, "NewBooleanFieldStyles"));
+			Assert.Equal((booleanStyles | TBooleanStyles.IgnoreTrailingChars).ToString(), frame.DesignNewFieldStylesBooleanEdit.Text);
+			Assert.Equal(NumberStyles.HexNumber, Meta(engine, "NewIntegerFieldStyles"));
+			Assert.Equal("HexNumber", frame.DesignNewFieldStylesIntegerEdit.Text);
+			Assert.Equal(DateTimeStyles.AllowInnerWhite, Meta(engine, "NewDateTimeFieldStyles"));
+			Assert.Equal(NumberStyles.Float, Meta(engine, "NewFloatFieldStyles"));
+			Assert.True(engine.MetaModified);
+		}
+	}
+}

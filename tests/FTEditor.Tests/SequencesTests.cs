@@ -1,0 +1,280 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Borland.Vcl;
+using Torlanor.FieldedText;
+using Torlanor.FTEditor;
+using Xunit;
+
+namespace FTEditor.Tests
+{
+	/// <summary>
+	/// The sequences frame joined to one TEditEngine and TBinder as the main form joins it
+	/// (TMainForm.HandleAddFrameEvent: TEditorFrame.Prepare), with a fields frame beside it as the
+	/// source of dragged fields.
+	/// </summary>
+	public class SequencesTests : IDisposable
+	{
+		private readonly TForm FHost;
+		private readonly TEditEngine FEngine;
+		private readonly TSequencesFrame FFrame;
+		private readonly TSequenceListFrame FList;
+		private readonly TFieldsFrame FFields;
+
+		public SequencesTests()
+		{
+			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
+			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
+			FEngine = new TEditEngine();
+			// the main form's own subscriptions
+			FEngine.TextModifiedChangeEvent += () => { };
+			FEngine.MetaModifiedChangeEvent += () => { };
+			FEngine.SynchronisedChangeEvent += () => { };
+			FEngine.SequencesChangeEvent += () => { };
+			FEngine.FieldedTextFilePathSetEvent += () => { };
+			FEngine.MouseOverChangedEvent += () => { };
+			FEngine.MetaChangeEvent += () => { };
+			FEngine.ParseEvent += () => { };
+			TBinder binder = new TBinder(FEngine);
+			binder.ErrorCountChangeEvent += () => { };
+			FHost = new TForm(null);
+			FHost.Width = 400;
+			FHost.Height = 700;
+			FFields = new TFieldsFrame(FHost);
+			FFields.Parent = FHost;
+			FFields.Align = TAlign.alTop;
+			FFields.Prepare(FEngine, binder);
+			FFrame = new TSequencesFrame(FHost);
+			FFrame.Parent = FHost;
+			FFrame.Align = TAlign.alClient;
+			FFrame.Prepare(FEngine, binder);
+			foreach (Control control in FFrame.Controls)
+				if (control is TSequenceListFrame)
+					FList = (TSequenceListFrame)control;
+			FHost.Show();
+			FEngine.AddField(TFieldedTextFieldDataType.ftdtString);
+			FEngine.AddField(TFieldedTextFieldDataType.ftdtInteger);
+			FEngine.RefreshControls();
+		}
+
+		public void Dispose()
+		{
+			FHost.Dispose();
+		}
+
+		private TButtonCollection Category(int index)
+		{
+			return FList.Buttons.Categories.get_Items(index).Items;
+		}
+
+		private Control PropertiesFrame
+		{
+			get { return FList.PropertiesPanel.Controls.Count == 0 ? null : FList.PropertiesPanel.Controls[0]; }
+		}
+
+		/// <summary>Drops the add combo down and picks the entry with this caption.</summary>
+		private void Add(string caption)
+		{
+			FList.AddItemComboBoxDropDown(FList.AddItemComboBox);
+			for (int i = 0; i < FList.AddItemComboBox.ItemsEx.Count; i++)
+				if (FList.AddItemComboBox.ItemsEx.get_Items(i).Caption == caption)
+				{
+					FList.AddItemComboBox.ItemIndex = i;
+					FList.AddItemComboBoxChange(FList.AddItemComboBox);
+					return;
+				}
+			throw new Exception("no add entry " + caption);
+		}
+
+		/// <summary>Clicks a button as the user does: the selected item changes.</summary>
+		private void Select(int category, int index)
+		{
+			FList.Buttons.SelectedItem = Category(category).get_Items(index);
+		}
+
+		private static void PickComboData(TComboBoxEx combo, object data)
+		{
+			for (int i = 0; i < combo.ItemsEx.Count; i++)
+				if (object.Equals(combo.ItemsEx.get_Items(i).Data, data))
+				{
+					combo.ItemIndex = i;
+					return;
+				}
+			throw new Exception("no combo entry");
+		}
+
+		private void SetSequenceName(string name)
+		{
+			TSequencePropertiesFrame frame = (TSequencePropertiesFrame)PropertiesFrame;
+			frame.NameEdit.Text = name;
+			frame.NameEditExit(frame.NameEdit);
+		}
+
+		[Fact]
+		public void SequenceWithItemAndRedirectBuiltInFramesParsesRedirectedRecords()
+		{
+			Add("Sequence");
+			SetSequenceName("Main");
+			Add("Sequence Item");
+			Add("Sequence");
+			SetSequenceName("Ages");
+			Add("Sequence Item");
+			TSequenceItemPropertiesFrame itemFrame = (TSequenceItemPropertiesFrame)PropertiesFrame;
+			itemFrame.FieldComboBoxDropDown(itemFrame.FieldComboBox);
+			PickComboData(itemFrame.FieldComboBox, FEngine.get_Fields(1));
+			itemFrame.FieldComboBoxChange(itemFrame.FieldComboBox);
+			Select(0, 0);
+			Select(1, 0);
+			Add("Redirect: String");
+			TSequenceRedirect_ExactStringPropertiesFrame redirectFrame = (TSequenceRedirect_ExactStringPropertiesFrame)PropertiesFrame;
+			redirectFrame.SequenceComboBoxDropDown(redirectFrame.SequenceComboBox);
+			PickComboData(redirectFrame.SequenceComboBox, FEngine.get_Sequences(1));
+			redirectFrame.SequenceComboBoxChange(redirectFrame.SequenceComboBox);
+			redirectFrame.ValueEdit.Text = "A";
+			redirectFrame.ValueEditExit(redirectFrame.ValueEdit);
+
+			Assert.Equal(new[] { "Main", "Ages" }, new[] { Category(0).get_Items(0).Caption, Category(0).get_Items(1).Caption });
+			Assert.Equal("0.ExStr: A", Category(2).get_Items(0).Caption);
+			Assert.True(FEngine.get_Sequences(0).IsRoot);
+			FEngine.Parse(null, "A,30\r\nB\r\n");
+			Assert.Equal("A", FEngine.get_Cells(0, 0).Value);
+			Assert.Equal(30L, FEngine.get_Cells(1, 0).Value);
+			Assert.Equal("B", FEngine.get_Cells(0, 1).Value);
+		}
+
+		private static void Mouse(Control control, string method, MouseButtons button, Point client)
+		{
+			Cursor.Position = control.PointToScreen(client);
+			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(control, new object[] { new MouseEventArgs(button, 1, client.X, client.Y, 0) });
+		}
+
+		/// <summary>
+		/// Drags with the left button from a point of source to a point of target as the pointer
+		/// does: press, a short move within the pressed button, a move over the target, release.
+		/// </summary>
+		private static void Drag(Control source, Point from, Control target, Point to)
+		{
+			Mouse(source, "OnMouseDown", MouseButtons.Left, from);
+			Mouse(source, "OnMouseMove", MouseButtons.Left, new Point(from.X + 8, from.Y));
+			Mouse(source, "OnMouseMove", MouseButtons.Left, source.PointToClient(target.PointToScreen(to)));
+			Mouse(source, "OnMouseUp", MouseButtons.Left, source.PointToClient(target.PointToScreen(to)));
+		}
+
+		/// <summary>A point inside the button at row (0 = first category header) of the list.</summary>
+		private static Point Row(int row)
+		{
+			return new Point(40, row * 24 + 12);
+		}
+
+		[Fact]
+		public void RemoveButtonRemovesRedirectItemAndSequence()
+		{
+			Add("Sequence");
+			Add("Sequence Item");
+			Add("Redirect: Integer");
+			TFieldedTextSequence sequence = FEngine.get_Sequences(0);
+			FEngine.MetaModified = false;
+
+			FList.RemoveButtonClick(FList.RemoveButton);
+			Assert.Equal(0, sequence[0].RedirectCount);
+			Assert.Equal(0, Category(2).Count);
+			Assert.Null(PropertiesFrame);
+			Assert.False(FList.RemoveButton.Enabled);
+			Assert.True(FEngine.MetaModified);
+
+			Select(1, 0);
+			FList.RemoveButtonClick(FList.RemoveButton);
+			Assert.Equal(0, sequence.Count);
+			Assert.Equal(0, Category(1).Count);
+
+			Select(0, 0);
+			FList.RemoveButtonClick(FList.RemoveButton);
+			Assert.Equal(0, FEngine.SequenceCount);
+			Assert.Equal(0, Category(0).Count);
+		}
+
+		[Fact]
+		public void DraggingButtonOntoAnotherOfItsCategoryMovesIt()
+		{
+			Add("Sequence");
+			SetSequenceName("A");
+			Add("Sequence Item");
+			Add("Sequence Item");
+			Add("Sequence");
+			SetSequenceName("B");
+			Select(0, 0);
+
+			// rows: 0 Sequences, 1 A, 2 B, 3 Items, 4 item 0, 5 item 1
+			Drag(FList.Buttons, Row(2), FList.Buttons, Row(1));
+			Assert.Equal("B", FEngine.get_Sequences(0).Name);
+			Assert.Equal(new[] { "B", "A" }, new[] { Category(0).get_Items(0).Caption, Category(0).get_Items(1).Caption });
+
+			Select(0, 1);
+			TFieldedTextSequenceItem second = FEngine.get_Sequences(1)[1];
+			Drag(FList.Buttons, Row(5), FList.Buttons, Row(4));
+			Assert.Same(second, FEngine.get_Sequences(1)[0]);
+			Assert.StartsWith("0.", Category(1).get_Items(0).Caption);
+			Assert.True(FEngine.MetaModified);
+		}
+
+		[Fact]
+		public void DroppingFieldAddsItemToSequenceOrSetsItemFieldThroughBinder()
+		{
+			Add("Sequence");
+			TButtonGroup fields = FFields.FieldsButtonGroup;
+			int fieldsRow = fields.ButtonHeight / 2;
+
+			// the second field dropped on the sequence button appends an item with that field
+			Drag(fields, new Point(20, fields.ButtonHeight + 4), FList.Buttons, Row(1));
+			Assert.Same(FEngine.get_Fields(1), FEngine.get_Sequences(0)[0].Field);
+			Assert.IsType<TSequenceItemPropertiesFrame>(PropertiesFrame);
+
+			// the first field dropped on that item's button replaces its field, as an edit
+			FEngine.MetaModified = false;
+			Drag(fields, new Point(20, fieldsRow), FList.Buttons, Row(3));
+			Assert.Same(FEngine.get_Fields(0), FEngine.get_Sequences(0)[0].Field);
+			Assert.True(FEngine.MetaModified);
+			Assert.EndsWith(": " + FEngine.get_Fields(0).Name, Category(1).get_Items(0).Caption);
+			Assert.Same(FEngine.get_Fields(0), ((TSequenceItemPropertiesFrame)PropertiesFrame).FieldComboBox.ItemsEx.get_Items(((TSequenceItemPropertiesFrame)PropertiesFrame).FieldComboBox.ItemIndex).Data);
+		}
+
+		[Fact]
+		public void PropertyFramesLoadSelectionAndWriteEditsThroughBinder()
+		{
+			Add("Sequence");
+			Add("Sequence");
+			TSequencePropertiesFrame sequenceFrame = (TSequencePropertiesFrame)PropertiesFrame;
+			Assert.Equal(FEngine.get_Sequences(1).Name, sequenceFrame.NameEdit.Text);
+			Assert.False(sequenceFrame.IsRootCheckBox.Checked);
+			sequenceFrame.IsRootCheckBox.Checked = true;
+			Assert.True(FEngine.get_Sequences(1).IsRoot);
+			Assert.False(FEngine.get_Sequences(0).IsRoot);
+
+			Add("Sequence Item");
+			TSequenceItemPropertiesFrame itemFrame = (TSequenceItemPropertiesFrame)PropertiesFrame;
+			Assert.Same(FEngine.get_Fields(0), itemFrame.FieldComboBox.ItemsEx.get_Items(itemFrame.FieldComboBox.ItemIndex).Data);
+			itemFrame.SortCheckBox.Checked = true;
+			Assert.True(FList.SequenceItemFieldSelectorSorted);
+
+			Add("Redirect: DateTime");
+			TFieldedTextSequenceRedirect_ExactDateTime redirect = (TFieldedTextSequenceRedirect_ExactDateTime)FEngine.get_Sequences(1)[0][0];
+			FEngine.MetaModified = false;
+			Select(1, 0);
+			Select(2, 0);
+			TSequenceRedirect_ExactDateTimePropertiesFrame redirectFrame = (TSequenceRedirect_ExactDateTimePropertiesFrame)PropertiesFrame;
+			// loading the pickers writes nothing back
+			Assert.Equal(DateTime.MinValue, redirect.Value);
+			Assert.False(FEngine.MetaModified);
+			Assert.Equal(0, redirectFrame.SequenceComboBox.ItemIndex);
+
+			redirectFrame.DatePicker.Value = new DateTime(2020, 5, 6);
+			redirectFrame.TimePicker.Value = new DateTime(1901, 1, 1, 13, 45, 0);
+			Assert.Equal(new DateTime(2020, 5, 6, 13, 45, 0), redirect.Value);
+			Assert.True(FEngine.MetaModified);
+			Assert.Equal("0.ExDtm: " + redirect.Value.ToString(), Category(2).get_Items(0).Caption);
+		}
+	}
+}
