@@ -186,7 +186,7 @@ namespace Torlanor.FTEditor
                 case TFieldedTextParseEventType.ftpeNewRecord:
                     // Counts are one past the index of the newest record and table. For example,
                     // RecordCount 3 gives record index 2, so the parser must count the record
-                    // before raising peRecord.
+                    // before raising ftpeNewRecord.
                     FEditData.AddRecord(checked(FFieldedText.RecordCount - 1), checked(FFieldedText.TableCount - 1));
                     break;
                 case TFieldedTextParseEventType.ftpeLineStart:

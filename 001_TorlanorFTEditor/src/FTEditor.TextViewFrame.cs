@@ -466,7 +466,7 @@ namespace Torlanor.FTEditor
         }
 
         /// <summary>
-        /// Resets the whole text to the even-row grid colours and forgets which cells were painted,
+        /// Resets the whole text to the text view colours and forgets which cells were painted,
         /// so the tracking fields match the screen.
         /// </summary>
         private static void ClearAllColors(TTextViewFrame Self, ref ViewStateLocals Params)

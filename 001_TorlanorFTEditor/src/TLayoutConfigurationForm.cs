@@ -252,9 +252,9 @@ namespace Torlanor.FTEditor {
 
         public void HalfALeftComboBoxChange(object Sender) {
             int Index = HalfALeftComboBox.ItemIndex;
+            if (FLoadingControls) return;
             // The item's Data holds the TTypeId stored by InitialiseFrameSelectComboBoxes. The
             // cast relies on every item having been added there.
-            if (FLoadingControls) return;
             Configuration.HalfA.LeftFrameTypeId = (TLayoutableFrame.TTypeId)(HalfALeftComboBox.ItemsEx.get_Items(Index).Data);
             LoadControls();
         }

@@ -99,6 +99,5 @@ object AboutForm: TAboutForm
     Height = 25
     Caption = 'OK'
     ModalResult = 1
-    TabOrder = 0
   end
 end

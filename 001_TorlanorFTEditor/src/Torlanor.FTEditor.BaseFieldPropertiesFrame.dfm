@@ -10,7 +10,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
     Height = 180
     Align = alTop
     BevelOuter = bvNone
-    TabOrder = 0
     object DataTypeLabel: TLabel
       Left = 8
       Top = 8
@@ -30,7 +29,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Top = 32
       Width = 120
       Height = 21
-      TabOrder = 0
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
@@ -46,7 +44,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Top = 56
       Width = 40
       Height = 21
-      TabOrder = 1
       OnExit = IntegerEditExit
       OnKeyPress = IntegerEditKeyPress
     end
@@ -63,7 +60,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 2
       OnChange = ComboBoxChange
     end
     object HeadingsLabel: TLabel
@@ -78,7 +74,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Top = 104
       Width = 96
       Height = 21
-      TabOrder = 3
       OnExit = CommaTextEditExit
       OnKeyPress = CommaTextEditKeyPress
     end
@@ -88,7 +83,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 21
       Height = 21
       Caption = '...'
-      TabOrder = 4
       OnClick = HeadingsButtonClick
     end
     object FixedWidthRadioButton: TRadioButton
@@ -97,7 +91,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 88
       Height = 17
       Caption = 'Fixed Width'
-      TabOrder = 5
       OnClick = FixedWidthRadioButtonClick
     end
     object DelimitedRadioButton: TRadioButton
@@ -106,7 +99,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 88
       Height = 17
       Caption = 'Delimited'
-      TabOrder = 6
       OnClick = DelimitedRadioButtonClick
     end
     object ConstantCheckBox: TCheckBox
@@ -115,7 +107,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 88
       Height = 17
       Caption = 'Constant'
-      TabOrder = 7
       OnClick = CheckBoxClick
     end
     object NullConstantCheckBox: TCheckBox
@@ -124,7 +115,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 88
       Height = 17
       Caption = 'Null'
-      TabOrder = 8
       OnClick = CheckBoxClick
     end
   end
@@ -135,7 +125,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
     Height = 240
     Align = alClient
     BevelOuter = bvNone
-    TabOrder = 1
     object FxiedWidthTopPanel: TPanel
       Left = 0
       Top = 0
@@ -143,7 +132,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Height = 30
       Align = alTop
       BevelOuter = bvNone
-      TabOrder = 0
       object Label9: TLabel
         Left = 8
         Top = 8
@@ -156,7 +144,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         Top = 4
         Width = 40
         Height = 21
-        TabOrder = 0
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
@@ -168,7 +155,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Height = 210
       ActivePage = ValueTabSheet
       Align = alClient
-      TabOrder = 1
       object ValueTabSheet: TTabSheet
         Caption = 'Value'
         object Label14: TLabel
@@ -184,7 +170,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Width = 120
           Height = 22
           Style = csExDropDownList
-          TabOrder = 0
           OnChange = ComboBoxChange
         end
         object Label15: TLabel
@@ -200,7 +185,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Width = 120
           Height = 22
           Style = csExDropDownList
-          TabOrder = 1
           OnChange = ComboBoxChange
         end
         object Label20: TLabel
@@ -215,7 +199,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 56
           Width = 30
           Height = 21
-          TabOrder = 2
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -231,7 +214,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 56
           Width = 30
           Height = 21
-          TabOrder = 3
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -255,7 +237,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Width = 120
           Height = 22
           Style = csExDropDownList
-          TabOrder = 4
           OnChange = ComboBoxChange
         end
         object Label16: TLabel
@@ -270,7 +251,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 116
           Width = 30
           Height = 21
-          TabOrder = 5
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -293,7 +273,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 152
           Width = 30
           Height = 21
-          TabOrder = 6
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -327,7 +306,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Width = 120
           Height = 22
           Style = csExDropDownList
-          TabOrder = 0
           OnChange = ComboBoxChange
         end
         object Label11: TLabel
@@ -343,7 +321,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Width = 120
           Height = 22
           Style = csExDropDownList
-          TabOrder = 1
           OnChange = ComboBoxChange
         end
         object Label12: TLabel
@@ -358,7 +335,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 68
           Width = 30
           Height = 21
-          TabOrder = 2
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -374,7 +350,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 68
           Width = 30
           Height = 21
-          TabOrder = 3
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -405,7 +380,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Width = 120
           Height = 22
           Style = csExDropDownList
-          TabOrder = 4
           OnChange = ComboBoxChange
         end
         object Label18: TLabel
@@ -420,7 +394,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Top = 142
           Width = 30
           Height = 21
-          TabOrder = 5
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -448,7 +421,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
     Height = 240
     Align = alClient
     BevelOuter = bvNone
-    TabOrder = 2
     object DelimitedValueLabel: TLabel
       Left = 8
       Top = 8
@@ -476,7 +448,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 0
       OnChange = ComboBoxChange
     end
     object ValueWritePrefixSpaceCheckBox: TCheckBox
@@ -485,7 +456,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 208
       Height = 17
       Caption = 'Write Prefix Space'
-      TabOrder = 1
       OnClick = CheckBoxClick
     end
     object ValueAlwaysWriteOptionalQuoteCheckBox: TCheckBox
@@ -494,7 +464,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 208
       Height = 17
       Caption = 'Always Write Optional Quote'
-      TabOrder = 2
       OnClick = CheckBoxClick
     end
     object DelimitedHeadingLabel: TLabel
@@ -524,7 +493,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 3
       OnChange = ComboBoxChange
     end
     object HeadingWritePrefixSpaceCheckBox: TCheckBox
@@ -533,7 +501,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 208
       Height = 17
       Caption = 'Write Prefix Space'
-      TabOrder = 4
       OnClick = CheckBoxClick
     end
     object HeadingAlwaysWriteOptionalQuoteCheckBox: TCheckBox
@@ -542,7 +509,6 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Width = 208
       Height = 17
       Caption = 'Always Write Optional Quote'
-      TabOrder = 5
       OnClick = CheckBoxClick
     end
   end

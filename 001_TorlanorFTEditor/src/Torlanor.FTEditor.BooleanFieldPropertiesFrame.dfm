@@ -16,7 +16,6 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       Top = 180
       Width = 120
       Height = 21
-      TabOrder = 9
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
@@ -32,7 +31,6 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       Top = 204
       Width = 120
       Height = 21
-      TabOrder = 10
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
@@ -48,7 +46,6 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       Top = 228
       Width = 96
       Height = 21
-      TabOrder = 11
       OnExit = StylesEditExit
       OnKeyPress = StylesEditKeyPress
     end
@@ -58,7 +55,6 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       Width = 21
       Height = 21
       Caption = '...'
-      TabOrder = 12
       OnClick = StylesButtonClick
     end
     object ConstantValueCheckBox: TCheckBox
@@ -67,7 +63,6 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       Width = 120
       Height = 17
       Caption = 'Constant Value'
-      TabOrder = 13
       OnClick = CheckBoxClick
     end
   end

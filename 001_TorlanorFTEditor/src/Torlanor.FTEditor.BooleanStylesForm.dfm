@@ -12,7 +12,6 @@ object BooleanStylesForm: TBooleanStylesForm
     Width = 200
     Height = 17
     Caption = 'Ignore Case'
-    TabOrder = 0
     OnClick = CheckBoxClick
   end
   object MatchFirstCharOnlyCheckBox: TCheckBox
@@ -21,7 +20,6 @@ object BooleanStylesForm: TBooleanStylesForm
     Width = 200
     Height = 17
     Caption = 'Match First Char Only'
-    TabOrder = 1
     OnClick = CheckBoxClick
   end
   object IgnoreTrailingCharsCheckBox: TCheckBox
@@ -30,7 +28,6 @@ object BooleanStylesForm: TBooleanStylesForm
     Width = 200
     Height = 17
     Caption = 'Ignore Trailing Chars'
-    TabOrder = 2
     OnClick = CheckBoxClick
   end
   object FalseIfNotMatchTrueCheckBox: TCheckBox
@@ -39,7 +36,6 @@ object BooleanStylesForm: TBooleanStylesForm
     Width = 200
     Height = 17
     Caption = 'False If Not Match True'
-    TabOrder = 3
     OnClick = CheckBoxClick
   end
   object OkButton: TButton
@@ -49,7 +45,6 @@ object BooleanStylesForm: TBooleanStylesForm
     Height = 25
     Caption = 'OK'
     ModalResult = mrOk
-    TabOrder = 4
     OnClick = OkButtonClick
   end
   object CancelButton: TButton
@@ -59,6 +54,5 @@ object BooleanStylesForm: TBooleanStylesForm
     Height = 25
     Caption = 'Cancel'
     ModalResult = mrCancel
-    TabOrder = 5
   end
 end

@@ -12,7 +12,6 @@ object ColorSchemaForm: TColorSchemaForm
     Width = 304
     Height = 252
     Align = alClient
-    TabOrder = 0
     OnButtonClicked = SchemaButtonGroupButtonClicked
     OnKeyDown = SchemaButtonGroupKeyDown
   end
@@ -23,7 +22,6 @@ object ColorSchemaForm: TColorSchemaForm
     Height = 70
     Align = alBottom
     BevelOuter = bvNone
-    TabOrder = 1
     object SelectedPanel: TPanel
       Left = 0
       Top = 0
@@ -31,7 +29,6 @@ object ColorSchemaForm: TColorSchemaForm
       Height = 30
       Align = alTop
       BevelOuter = bvNone
-      TabOrder = 0
       object LoadSaveAsLabel: TLabel
         Left = 8
         Top = 9
@@ -44,7 +41,6 @@ object ColorSchemaForm: TColorSchemaForm
         Top = 5
         Width = 232
         Height = 21
-        TabOrder = 0
       end
     end
     object LoadSaveButton: TButton
@@ -52,7 +48,6 @@ object ColorSchemaForm: TColorSchemaForm
       Top = 38
       Width = 75
       Height = 25
-      TabOrder = 1
     end
     object DeleteButton: TButton
       Left = 92
@@ -60,7 +55,6 @@ object ColorSchemaForm: TColorSchemaForm
       Width = 75
       Height = 25
       Action = DeleteAction
-      TabOrder = 2
     end
     object CancelButton: TButton
       Left = 221
@@ -69,7 +63,6 @@ object ColorSchemaForm: TColorSchemaForm
       Height = 25
       Caption = 'Cancel'
       ModalResult = 2
-      TabOrder = 3
     end
   end
   object ActionList: TActionList

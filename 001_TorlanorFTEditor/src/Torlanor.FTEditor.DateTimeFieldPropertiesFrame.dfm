@@ -16,7 +16,6 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Top = 180
       Width = 120
       Height = 21
-      TabOrder = 9
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
@@ -32,7 +31,6 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Top = 204
       Width = 96
       Height = 21
-      TabOrder = 10
       OnExit = StylesEditExit
       OnKeyPress = StylesEditKeyPress
     end
@@ -42,7 +40,6 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Width = 21
       Height = 21
       Caption = '...'
-      TabOrder = 11
       OnClick = StylesButtonClick
     end
     object Label8: TLabel
@@ -57,7 +54,6 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Top = 228
       Width = 120
       Height = 21
-      TabOrder = 12
       OnChange = ConstantDatePickerChange
     end
     object Label27: TLabel
@@ -73,7 +69,6 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Width = 120
       Height = 21
       Kind = dtkTime
-      TabOrder = 13
       OnChange = ConstantTimePickerChange
     end
   end

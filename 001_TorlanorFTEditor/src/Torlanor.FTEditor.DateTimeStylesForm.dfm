@@ -12,7 +12,6 @@ object DateTimeStylesForm: TDateTimeStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Inner White'
-    TabOrder = 0
     OnClick = AllowInnerWhiteCheckBoxClick
   end
   object OkButton: TButton
@@ -22,7 +21,6 @@ object DateTimeStylesForm: TDateTimeStylesForm
     Height = 25
     Caption = 'OK'
     ModalResult = mrOk
-    TabOrder = 1
     OnClick = OkButtonClick
   end
   object CancelButton: TButton
@@ -32,6 +30,5 @@ object DateTimeStylesForm: TDateTimeStylesForm
     Height = 25
     Caption = 'Cancel'
     ModalResult = mrCancel
-    TabOrder = 2
   end
 end

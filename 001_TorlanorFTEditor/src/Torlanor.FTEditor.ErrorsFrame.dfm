@@ -9,14 +9,12 @@ object ErrorsFrame: TErrorsFrame
     Width = 400
     Height = 25
     Align = alTop
-    TabOrder = 0
     object LinePanel: TPanel
       Left = 1
       Top = 1
       Width = 72
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 0
       object Label1: TLabel
         Left = 2
         Top = 5
@@ -30,7 +28,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object LinePosPanel: TPanel
@@ -39,7 +36,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 1
       object Label2: TLabel
         Left = 2
         Top = 5
@@ -53,7 +49,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FilePosPanel: TPanel
@@ -62,7 +57,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 2
       object Label3: TLabel
         Left = 2
         Top = 5
@@ -76,7 +70,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object RecordPanel: TPanel
@@ -85,7 +78,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 84
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 3
       object Label4: TLabel
         Left = 2
         Top = 5
@@ -99,7 +91,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object TablePanel: TPanel
@@ -108,7 +99,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 78
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 4
       object Label5: TLabel
         Left = 2
         Top = 5
@@ -122,7 +112,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object ActiveIndexPanel: TPanel
@@ -131,7 +120,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 108
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 5
       object Label6: TLabel
         Left = 2
         Top = 5
@@ -145,7 +133,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object ItemIndexPanel: TPanel
@@ -154,7 +141,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 6
       object Label7: TLabel
         Left = 2
         Top = 5
@@ -168,7 +154,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldPanel: TPanel
@@ -177,7 +162,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 118
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 7
       object Label8: TLabel
         Left = 2
         Top = 5
@@ -191,7 +175,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object SequencePanel: TPanel
@@ -200,7 +183,6 @@ object ErrorsFrame: TErrorsFrame
       Width = 136
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 8
       object Label9: TLabel
         Left = 2
         Top = 5
@@ -214,7 +196,6 @@ object ErrorsFrame: TErrorsFrame
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
   end
@@ -233,6 +214,5 @@ object ErrorsFrame: TErrorsFrame
     Align = alClient
     ReadOnly = True
     ScrollBars = ssVertical
-    TabOrder = 1
   end
 end

@@ -15,7 +15,6 @@ object FieldHeadingsForm: TFieldHeadingsForm
     ColCount = 2
     Options = [goFixedVertLine, goFixedHorzLine, goVertLine, goHorzLine, goEditing]
     RowCount = 2
-    TabOrder = 0
   end
   object BottomPanel: TPanel
     Left = 0
@@ -24,14 +23,12 @@ object FieldHeadingsForm: TFieldHeadingsForm
     Height = 41
     Align = alBottom
     BevelOuter = bvNone
-    TabOrder = 1
     object ClearButton: TButton
       Left = 8
       Top = 8
       Width = 75
       Height = 25
       Caption = 'Clear'
-      TabOrder = 0
       OnClick = ClearButtonClick
     end
     object OkButton: TButton
@@ -42,7 +39,6 @@ object FieldHeadingsForm: TFieldHeadingsForm
       Caption = 'OK'
       Anchors = [akTop, akRight]
       ModalResult = mrOk
-      TabOrder = 1
       OnClick = OkButtonClick
     end
     object CancelButton: TButton
@@ -53,7 +49,6 @@ object FieldHeadingsForm: TFieldHeadingsForm
       Caption = 'Cancel'
       Anchors = [akTop, akRight]
       ModalResult = mrCancel
-      TabOrder = 2
     end
   end
 end

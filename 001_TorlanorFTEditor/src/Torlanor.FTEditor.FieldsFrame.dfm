@@ -34,7 +34,6 @@ object FieldsFrame: TFieldsFrame
       Height = 58
       Align = alTop
       BevelOuter = bvNone
-      TabOrder = 0
       object Label1: TLabel
         Left = 4
         Top = 8
@@ -48,7 +47,6 @@ object FieldsFrame: TFieldsFrame
         Width = 92
         Height = 22
         Style = csExDropDownList
-        TabOrder = 0
         OnChange = AddFieldComboBoxChange
       end
       object RemoveButton: TButton
@@ -57,7 +55,6 @@ object FieldsFrame: TFieldsFrame
         Width = 92
         Height = 24
         Caption = 'Remove'
-        TabOrder = 1
         OnClick = RemoveButtonClick
       end
     end
@@ -69,7 +66,6 @@ object FieldsFrame: TFieldsFrame
       Align = alClient
       ButtonOptions = [gboAllowReorder, gboFullSize, gboShowCaptions]
       ShowHint = True
-      TabOrder = 1
       OnButtonClicked = FieldsButtonGroupButtonClicked
       OnReorderButton = FieldsButtonGroupReorderButton
       OnStartDrag = FieldsButtonGroupStartDrag

@@ -10,7 +10,6 @@ inherited GridViewFrame: TGridViewFrame
         Width = 60
         Height = 23
         Caption = 'Generate'
-        TabOrder = 1
         OnClick = GenerateButtonClick
       end
     end
@@ -128,7 +127,6 @@ inherited GridViewFrame: TGridViewFrame
     DefaultDrawing = False
     FixedRows = 0
     RowCount = 1
-    TabOrder = 1
     OnDrawCell = GridDrawCell
     OnEnter = GridEnter
     OnExit = GridExit

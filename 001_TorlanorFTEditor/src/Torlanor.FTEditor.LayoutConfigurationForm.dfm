@@ -19,7 +19,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Top = 8
     Width = 200
     Height = 21
-    TabOrder = 0
     OnChange = NameEditChange
   end
   object DuplicateOrBlankNameLabel: TLabel
@@ -36,7 +35,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 538
     Height = 100
     Caption = 'Halves'
-    TabOrder = 1
     object Label3: TLabel
       Left = 136
       Top = 48
@@ -57,14 +55,12 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 72
       Caption = 'Arrangement'
-      TabOrder = 0
       object HalvesHorizontalRadioButton: TRadioButton
         Left = 8
         Top = 20
         Width = 100
         Height = 17
         Caption = 'Horizontal'
-        TabOrder = 0
         OnClick = HalvesHorizontalRadioButtonClick
       end
       object HalvesVerticalRadioButton: TRadioButton
@@ -73,7 +69,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
         Width = 100
         Height = 17
         Caption = 'Vertical'
-        TabOrder = 1
         OnClick = HalvesVerticalRadioButtonClick
       end
     end
@@ -83,7 +78,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 100
       Height = 17
       Caption = 'Tabbed'
-      TabOrder = 1
       OnClick = HalvesTabbedCheckBoxClick
     end
     object HalvesLeftTopHalfComboBox: TComboBoxEx
@@ -92,7 +86,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 2
       OnChange = HalvesLeftTopHalfComboBoxChange
     end
     object HalvesLeftTopFillRadioButton: TRadioButton
@@ -101,7 +94,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 60
       Height = 17
       Caption = 'Fill'
-      TabOrder = 3
       OnClick = HalvesLeftTopFillRadioButtonClick
     end
     object HalvesRightBottomHalfComboBox: TComboBoxEx
@@ -110,7 +102,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 4
       OnChange = HalvesRightBottomHalfComboBoxChange
     end
     object HalvesRightBottomFillRadioButton: TRadioButton
@@ -119,7 +110,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 60
       Height = 17
       Caption = 'Fill'
-      TabOrder = 5
       OnClick = HalvesRightBottomFillRadioButtonClick
     end
   end
@@ -129,7 +119,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 266
     Height = 224
     Caption = 'Half A'
-    TabOrder = 2
     object Label2: TLabel
       Left = 8
       Top = 20
@@ -171,7 +160,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 17
       Caption = 'Horizontal'
-      TabOrder = 0
       OnClick = HalfAHorizontalRadioButtonClick
     end
     object HalfAVerticalRadioButton: TRadioButton
@@ -180,7 +168,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 17
       Caption = 'Vertical'
-      TabOrder = 1
       OnClick = HalfAVerticalRadioButtonClick
     end
     object HalfA2Left1RightRadioButton: TRadioButton
@@ -189,7 +176,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 128
       Height = 17
       Caption = '2 Left, 1 Right'
-      TabOrder = 2
       OnClick = HalfA2Left1RightRadioButtonClick
     end
     object HalfA2Top1BottomRadioButton: TRadioButton
@@ -198,7 +184,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 128
       Height = 17
       Caption = '2 Top, 1 Bottom'
-      TabOrder = 3
       OnClick = HalfA2Top1BottomRadioButtonClick
     end
     object HalfATabbedCheckBox: TCheckBox
@@ -207,7 +192,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 100
       Height = 17
       Caption = 'Tabbed'
-      TabOrder = 4
       OnClick = HalfATabbedCheckBoxClick
     end
     object HalfALeftComboBox: TComboBoxEx
@@ -216,7 +200,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 5
       OnChange = HalfALeftComboBoxChange
     end
     object HalfALeftFillCheckBox: TCheckBox
@@ -225,7 +208,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 44
       Height = 17
       Caption = 'Fill'
-      TabOrder = 6
       OnClick = HalfALeftFillCheckBoxClick
     end
     object HalfAMiddleComboBox: TComboBoxEx
@@ -234,7 +216,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 7
       OnChange = HalfAMiddleComboBoxChange
     end
     object HalfAMiddleFillCheckBox: TCheckBox
@@ -243,7 +224,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 44
       Height = 17
       Caption = 'Fill'
-      TabOrder = 8
       OnClick = HalfAMiddleFillCheckBoxClick
     end
     object HalfARightComboBox: TComboBoxEx
@@ -252,7 +232,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 9
       OnChange = HalfARightComboBoxChange
     end
     object HalfARightFillCheckBox: TCheckBox
@@ -261,7 +240,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 44
       Height = 17
       Caption = 'Fill'
-      TabOrder = 10
       OnClick = HalfARightFillCheckBoxClick
     end
   end
@@ -271,7 +249,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 266
     Height = 224
     Caption = 'Half B'
-    TabOrder = 3
     object Label1: TLabel
       Left = 8
       Top = 20
@@ -313,7 +290,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 17
       Caption = 'Horizontal'
-      TabOrder = 0
       OnClick = HalfBHorizontalRadioButtonClick
     end
     object HalfBVerticalRadioButton: TRadioButton
@@ -322,7 +298,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 17
       Caption = 'Vertical'
-      TabOrder = 1
       OnClick = HalfBVerticalRadioButtonClick
     end
     object HalfB2Left1RightRadioButton: TRadioButton
@@ -331,7 +306,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 128
       Height = 17
       Caption = '2 Left, 1 Right'
-      TabOrder = 2
       OnClick = HalfB2Left1RightRadioButtonClick
     end
     object HalfB2Top1BottomRadioButton: TRadioButton
@@ -340,7 +314,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 128
       Height = 17
       Caption = '2 Top, 1 Bottom'
-      TabOrder = 3
       OnClick = HalfB2Top1BottomRadioButtonClick
     end
     object HalfBTabbedCheckBox: TCheckBox
@@ -349,7 +322,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 100
       Height = 17
       Caption = 'Tabbed'
-      TabOrder = 4
       OnClick = HalfBTabbedCheckBoxClick
     end
     object HalfBLeftComboBox: TComboBoxEx
@@ -358,7 +330,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 5
       OnChange = HalfBLeftComboBoxChange
     end
     object HalfBLeftFillCheckBox: TCheckBox
@@ -367,7 +338,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 44
       Height = 17
       Caption = 'Fill'
-      TabOrder = 6
       OnClick = HalfBLeftFillCheckBoxClick
     end
     object HalfBMiddleComboBox: TComboBoxEx
@@ -376,7 +346,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 7
       OnChange = HalfBMiddleComboBoxChange
     end
     object HalfBMiddleFillCheckBox: TCheckBox
@@ -385,7 +354,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 44
       Height = 17
       Caption = 'Fill'
-      TabOrder = 8
       OnClick = HalfBMiddleFillCheckBoxClick
     end
     object HalfBRightComboBox: TComboBoxEx
@@ -394,7 +362,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 120
       Height = 22
       Style = csExDropDownList
-      TabOrder = 9
       OnChange = HalfBRightComboBoxChange
     end
     object HalfBRightFillCheckBox: TCheckBox
@@ -403,7 +370,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       Width = 44
       Height = 17
       Caption = 'Fill'
-      TabOrder = 10
       OnClick = HalfBRightFillCheckBoxClick
     end
   end
@@ -413,7 +379,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 200
     Height = 17
     Caption = 'Reset sizes'
-    TabOrder = 4
   end
   object NewButton: TButton
     Left = 8
@@ -421,7 +386,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 75
     Height = 25
     Caption = 'New'
-    TabOrder = 5
     OnClick = NewButtonClick
   end
   object DeleteButton: TButton
@@ -430,7 +394,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 75
     Height = 25
     Caption = 'Delete'
-    TabOrder = 6
     OnClick = DeleteButtonClick
   end
   object ApplyButton: TButton
@@ -439,7 +402,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 75
     Height = 25
     Caption = 'Apply'
-    TabOrder = 7
     OnClick = ApplyButtonClick
   end
   object OkButton: TButton
@@ -448,7 +410,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 75
     Height = 25
     Caption = 'OK'
-    TabOrder = 8
     OnClick = OkButtonClick
   end
   object CancelButton: TButton
@@ -457,7 +418,6 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Width = 75
     Height = 25
     Caption = 'Cancel'
-    TabOrder = 9
     OnClick = CancelButtonClick
   end
 end

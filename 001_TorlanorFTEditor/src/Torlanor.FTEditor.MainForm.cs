@@ -144,6 +144,7 @@ namespace Torlanor.FTEditor
 				LFrm.set_CheckDuplicateConfigurationNameExistsEvent(CheckDuplicateConfigurationNameExists);
 				LFrm.set_RequestNewEvent(HandleRequestNewConfigurationEvent);
 				LFrm.set_RequestDeleteEvent(HandleRequestDeleteConfigurationEvent);
+				SaveConfiguration(true);
 				if (LFrm.ShowModal() == ModalResultOk)
 				{
 					// If the dialog reset explicit sizes, the current on-screen sizes are not
@@ -151,6 +152,16 @@ namespace Torlanor.FTEditor
 					SaveConfiguration(!LFrm.ExplicitSizesReset);
 					ConfigureLayoutFrame();
 					UpdateLayoutConfigurationsComboBox();
+				}
+				else
+				{
+					// The dialog edits the active layout in place, so Cancel reads the layouts back
+					// as they were saved when it opened (or by its Apply and New).
+					FLayoutConfigurations = new TLayoutConfigurations();
+					FLayoutConfigurations.Load(Configuration.Self.LayoutConfigurations);
+					FActiveLayoutConfiguration = FLayoutConfigurations.Get(Configuration.Self.ActiveLayoutConfigurationName);
+					UpdateLayoutConfigurationsComboBox();
+					ConfigureLayoutFrame();
 				}
 			}
 			finally

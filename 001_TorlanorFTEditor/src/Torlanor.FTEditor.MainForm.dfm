@@ -21,7 +21,6 @@ object MainForm: TMainForm
     Height = 30
     Align = alTop
     BevelOuter = bvNone
-    TabOrder = 0
     object Label1: TLabel
       Left = 8
       Top = 8
@@ -35,7 +34,6 @@ object MainForm: TMainForm
       Width = 150
       Height = 22
       Style = csExDropDownList
-      TabOrder = 0
       OnChange = LayoutConfigurationsComboBoxChange
     end
     object ConfigureLayoutButton: TButton
@@ -44,7 +42,6 @@ object MainForm: TMainForm
       Width = 75
       Height = 23
       Caption = 'Configure...'
-      TabOrder = 1
       OnClick = ConfigureLayoutButtonClick
     end
     object AutoParseCheckBox: TCheckBox
@@ -53,7 +50,6 @@ object MainForm: TMainForm
       Width = 100
       Height = 17
       Caption = 'Auto Parse'
-      TabOrder = 2
       OnClick = AutoParseCheckBoxClick
     end
     object AutoGenerateCheckBox: TCheckBox
@@ -62,7 +58,6 @@ object MainForm: TMainForm
       Width = 120
       Height = 17
       Caption = 'Auto Generate'
-      TabOrder = 3
       OnClick = AutoGenerateCheckBoxClick
     end
   end
@@ -80,14 +75,12 @@ object MainForm: TMainForm
     Width = 784
     Height = 50
     Align = alBottom
-    TabOrder = 1
     object MouseOverLineNrPanel: TPanel
       Left = 1
       Top = 1
       Width = 72
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 0
       object Label2: TLabel
         Left = 2
         Top = 5
@@ -101,7 +94,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverLinePosPanel: TPanel
@@ -110,7 +102,6 @@ object MainForm: TMainForm
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 1
       object Label3: TLabel
         Left = 2
         Top = 5
@@ -124,7 +115,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFilePosPanel: TPanel
@@ -133,7 +123,6 @@ object MainForm: TMainForm
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 2
       object Label4: TLabel
         Left = 2
         Top = 5
@@ -147,7 +136,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFieldNamePanel: TPanel
@@ -156,7 +144,6 @@ object MainForm: TMainForm
       Width = 118
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 3
       object Label5: TLabel
         Left = 2
         Top = 5
@@ -170,7 +157,6 @@ object MainForm: TMainForm
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFieldIndexPanel: TPanel
@@ -179,7 +165,6 @@ object MainForm: TMainForm
       Width = 102
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 4
       object Label6: TLabel
         Left = 2
         Top = 5
@@ -193,7 +178,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFieldValuePanel: TPanel
@@ -202,7 +186,6 @@ object MainForm: TMainForm
       Width = 138
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 5
       object Label7: TLabel
         Left = 2
         Top = 5
@@ -216,7 +199,6 @@ object MainForm: TMainForm
         Width = 100
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFieldPosPanel: TPanel
@@ -225,7 +207,6 @@ object MainForm: TMainForm
       Width = 102
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 6
       object Label8: TLabel
         Left = 2
         Top = 5
@@ -239,7 +220,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverSeqNamePanel: TPanel
@@ -248,7 +228,6 @@ object MainForm: TMainForm
       Width = 136
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 7
       object Label9: TLabel
         Left = 2
         Top = 5
@@ -262,7 +241,6 @@ object MainForm: TMainForm
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverItemIndexPanel: TPanel
@@ -271,7 +249,6 @@ object MainForm: TMainForm
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 8
       object Label10: TLabel
         Left = 2
         Top = 5
@@ -285,7 +262,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFieldTextPanel: TPanel
@@ -294,7 +270,6 @@ object MainForm: TMainForm
       Width = 132
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 9
       object Label11: TLabel
         Left = 2
         Top = 5
@@ -308,7 +283,6 @@ object MainForm: TMainForm
         Width = 100
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverRecordNrPanel: TPanel
@@ -317,7 +291,6 @@ object MainForm: TMainForm
       Width = 84
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 10
       object Label12: TLabel
         Left = 2
         Top = 5
@@ -331,7 +304,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverTableNrPanel: TPanel
@@ -340,7 +312,6 @@ object MainForm: TMainForm
       Width = 78
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 11
       object Label13: TLabel
         Left = 2
         Top = 5
@@ -354,7 +325,6 @@ object MainForm: TMainForm
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object MouseOverFieldHeadingPanel: TPanel
@@ -363,7 +333,6 @@ object MainForm: TMainForm
       Width = 130
       Height = 23
       BevelOuter = bvNone
-      TabOrder = 12
       object Label14: TLabel
         Left = 2
         Top = 5
@@ -377,7 +346,6 @@ object MainForm: TMainForm
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
   end

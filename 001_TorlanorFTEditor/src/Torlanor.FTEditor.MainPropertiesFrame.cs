@@ -291,7 +291,7 @@ namespace Torlanor.FTEditor
 				}
 				
 				bool TypeChanged;
-				// The type is always set to fstString, because the Char and String radio buttons
+				// The type is always set to ftsbString, because the Char and String radio buttons
 				// are two views of one substitution type. RefreshActiveSubstitution picks the Char
 				// button again whenever the value is exactly one character long.
 				FBinder.SetPropertyValue(TBinder.TPropertyId.piSubstitutionType, FActiveSubstitutionIdx, (object) TFieldedTextSubstitutionType.ftsbString, out TypeChanged);

@@ -10,7 +10,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
     Height = 240
     ActivePage = MainTabSheet
     Align = alClient
-    TabOrder = 0
     object MainTabSheet: TTabSheet
       Caption = 'Main'
       object CultureEditLabel: TLabel
@@ -25,7 +24,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 8
         Width = 96
         Height = 21
-        TabOrder = 0
         OnExit = CultureEditExit
         OnKeyPress = CultureEditKeyPress
       end
@@ -41,7 +39,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 32
         Width = 96
         Height = 21
-        TabOrder = 1
         OnExit = EncodingEditExit
         OnKeyPress = EncodingEditKeyPress
       end
@@ -57,7 +54,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 56
         Width = 30
         Height = 21
-        TabOrder = 2
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -73,7 +69,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 80
         Width = 30
         Height = 21
-        TabOrder = 3
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -89,7 +84,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 104
         Width = 30
         Height = 21
-        TabOrder = 4
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -99,7 +93,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 180
         Height = 17
         Caption = 'Ignore Blank Lines'
-        TabOrder = 5
         OnClick = CheckBoxClick
       end
       object IgnoreExtraFieldsCheckBox: TCheckBox
@@ -108,7 +101,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 180
         Height = 17
         Caption = 'Ignore Extra Fields'
-        TabOrder = 6
         OnClick = CheckBoxClick
       end
       object StuffedEmbeddedQuotesCheckBox: TCheckBox
@@ -117,7 +109,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 180
         Height = 17
         Caption = 'Stuffed Embedded Quotes'
-        TabOrder = 7
         OnClick = CheckBoxClick
       end
       object Bevel1: TBevel
@@ -140,7 +131,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 8
         OnChange = ComboBoxChange
       end
       object Label7: TLabel
@@ -155,7 +145,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 32
         Width = 30
         Height = 21
-        TabOrder = 9
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -172,7 +161,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 10
         OnChange = ComboBoxChange
       end
       object AllowInQuotesCheckBox: TCheckBox
@@ -181,7 +169,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 188
         Height = 17
         Caption = 'Allow End of Line in Quotes'
-        TabOrder = 11
         OnClick = CheckBoxClick
       end
     end
@@ -199,7 +186,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 8
         Width = 40
         Height = 21
-        TabOrder = 0
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
@@ -215,7 +201,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 32
         Width = 40
         Height = 21
-        TabOrder = 1
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
@@ -232,7 +217,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 2
         OnChange = ComboBoxChange
       end
       object Label12: TLabel
@@ -262,7 +246,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 3
         OnChange = ComboBoxChange
       end
       object HeadingWritePrefixSpaceCheckBox: TCheckBox
@@ -271,7 +254,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 184
         Height = 17
         Caption = 'Write Prefix Space'
-        TabOrder = 4
         OnClick = CheckBoxClick
       end
       object HeadingAlwaysWriteOptionalQuoteCheckBox: TCheckBox
@@ -280,7 +262,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 184
         Height = 17
         Caption = 'Always Write Optional Quote'
-        TabOrder = 5
         OnClick = CheckBoxClick
       end
       object Label14: TLabel
@@ -310,7 +291,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 6
         OnChange = ComboBoxChange
       end
       object Label16: TLabel
@@ -326,7 +306,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 7
         OnChange = ComboBoxChange
       end
       object Label21: TLabel
@@ -341,7 +320,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 80
         Width = 30
         Height = 21
-        TabOrder = 8
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -357,7 +335,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 104
         Width = 30
         Height = 21
-        TabOrder = 9
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -381,7 +358,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 10
         OnChange = ComboBoxChange
       end
       object Label24: TLabel
@@ -396,7 +372,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 164
         Width = 30
         Height = 21
-        TabOrder = 11
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
@@ -429,7 +404,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 32
         Width = 96
         Height = 21
-        TabOrder = 0
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
@@ -445,7 +419,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 32
         Width = 96
         Height = 21
-        TabOrder = 1
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
@@ -461,7 +434,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 56
         Width = 96
         Height = 21
-        TabOrder = 2
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
@@ -477,7 +449,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 56
         Width = 96
         Height = 21
-        TabOrder = 3
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
@@ -493,7 +464,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 80
         Width = 96
         Height = 21
-        TabOrder = 4
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
@@ -509,7 +479,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 80
         Width = 96
         Height = 21
-        TabOrder = 5
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
@@ -539,7 +508,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 136
         Width = 75
         Height = 21
-        TabOrder = 6
         OnExit = DesignNewFieldStylesIntegerEditExit
         OnKeyPress = DesignNewFieldStylesIntegerEditKeyPress
       end
@@ -549,7 +517,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 21
         Height = 21
         Caption = '...'
-        TabOrder = 7
         OnClick = DesignNewFieldStylesIntegerButtonClick
       end
       object Label34: TLabel
@@ -564,7 +531,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 136
         Width = 75
         Height = 21
-        TabOrder = 8
         OnExit = DesignNewFieldStylesFloatEditExit
         OnKeyPress = DesignNewFieldStylesFloatEditKeyPress
       end
@@ -574,7 +540,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 21
         Height = 21
         Caption = '...'
-        TabOrder = 9
         OnClick = DesignNewFieldStylesFloatButtonClick
       end
       object Label35: TLabel
@@ -589,7 +554,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 160
         Width = 75
         Height = 21
-        TabOrder = 10
         OnExit = DesignNewFieldStylesDecimalEditExit
         OnKeyPress = DesignNewFieldStylesDecimalEditKeyPress
       end
@@ -599,7 +563,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 21
         Height = 21
         Caption = '...'
-        TabOrder = 11
         OnClick = DesignNewFieldStylesDecimalButtonClick
       end
       object Label36: TLabel
@@ -614,7 +577,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 160
         Width = 75
         Height = 21
-        TabOrder = 12
         OnExit = DesignNewFieldStylesDateTimeEditExit
         OnKeyPress = DesignNewFieldStylesDateTimeEditKeyPress
       end
@@ -624,7 +586,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 21
         Height = 21
         Caption = '...'
-        TabOrder = 13
         OnClick = DesignNewFieldStylesDateTimeButtonClick
       end
       object Label32: TLabel
@@ -639,7 +600,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Top = 184
         Width = 75
         Height = 21
-        TabOrder = 14
         OnExit = DesignNewFieldStylesBooleanEditExit
         OnKeyPress = DesignNewFieldStylesBooleanEditKeyPress
       end
@@ -649,7 +609,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 21
         Height = 21
         Caption = '...'
-        TabOrder = 15
         OnClick = DesignNewFieldsStyleBooleanButtonClick
       end
       object SaveDesignOnlyMetaCheckBox: TCheckBox
@@ -659,7 +618,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 17
         Caption = 'Save Design Only Meta'
         Visible = False
-        TabOrder = 16
       end
     end
     object SubstitutionsTabSheet: TTabSheet
@@ -671,7 +629,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 33
         Align = alTop
         BevelOuter = bvNone
-        TabOrder = 0
         object Label5: TLabel
           Left = 8
           Top = 12
@@ -684,7 +641,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Top = 8
           Width = 30
           Height = 21
-          TabOrder = 0
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
@@ -694,7 +650,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 80
           Height = 17
           Caption = 'Enabled'
-          TabOrder = 1
           OnClick = CheckBoxClick
         end
       end
@@ -705,7 +660,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 178
         Align = alLeft
         BevelOuter = bvNone
-        TabOrder = 1
         object Label38: TLabel
           Left = 0
           Top = 0
@@ -721,7 +675,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Height = 134
           Align = alClient
           ButtonOptions = [gboFullSize, gboShowCaptions]
-          TabOrder = 0
           OnClick = SubstitutionsButtonGroupClick
         end
         object SubstitutionAddRemovePanel: TPanel
@@ -731,14 +684,12 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Height = 31
           Align = alBottom
           BevelOuter = bvNone
-          TabOrder = 1
           object SubstitutionsAddButton: TButton
             Left = 2
             Top = 3
             Width = 56
             Height = 25
             Caption = 'Add'
-            TabOrder = 0
             OnClick = SubstitutionsAddButtonClick
           end
           object SubstitutionsRemoveButton: TButton
@@ -747,7 +698,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
             Width = 56
             Height = 25
             Caption = 'Remove'
-            TabOrder = 1
             OnClick = SubstitutionsRemoveButtonClick
           end
         end
@@ -766,7 +716,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 178
         Align = alClient
         BevelOuter = bvNone
-        TabOrder = 2
         object Label39: TLabel
           Left = 8
           Top = 12
@@ -779,7 +728,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Top = 8
           Width = 30
           Height = 21
-          TabOrder = 0
           OnExit = SubstitutionTokenEditExit
           OnKeyPress = SubstitutionTokenEditKeyPress
         end
@@ -803,7 +751,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 60
           Height = 17
           Caption = 'String'
-          TabOrder = 1
           OnClick = SubstitutionTypeStringRadioButtonClick
         end
         object SubstitutionStringValueEdit: TEdit
@@ -811,7 +758,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Top = 56
           Width = 100
           Height = 21
-          TabOrder = 2
           OnEnter = SubstitutionStringValueEditEnter
           OnExit = SubstitutionStringValueEditExit
           OnKeyPress = SubstitutionStringValueEditKeyPress
@@ -822,7 +768,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 60
           Height = 17
           Caption = 'Char'
-          TabOrder = 3
           OnClick = SubstitutionTypeCharRadioButtonClick
         end
         object SubstitutionCharValueEdit: TEdit
@@ -830,7 +775,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Top = 80
           Width = 30
           Height = 21
-          TabOrder = 4
           OnEnter = SubstitutionCharValueEditEnter
           OnExit = SubstitutionCharValueEditExit
           OnKeyPress = SubstitutionCharValueEditKeyPress
@@ -841,7 +785,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 90
           Height = 17
           Caption = 'End of Line'
-          TabOrder = 5
           OnClick = SubstitutionTypeAutoEndOfLineRadioButtonClick
         end
         object SubstitutionTypeXmlCharLessThanRadioButton: TRadioButton
@@ -850,7 +793,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 80
           Height = 17
           Caption = '<'
-          TabOrder = 6
           OnClick = SubstitutionTypeXmlCharLessThanRadioButtonClick
         end
         object SubstitutionTypeXmlCharGreaterThanRadioButton: TRadioButton
@@ -859,7 +801,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 80
           Height = 17
           Caption = '>'
-          TabOrder = 7
           OnClick = SubstitutionTypeXmlCharGreaterThanRadioButtonClick
         end
         object SubstitutionTypeXmlCharAmpersandRadioButton: TRadioButton
@@ -868,7 +809,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 80
           Height = 17
           Caption = '&&'
-          TabOrder = 8
           OnClick = SubstitutionTypeXmlCharAmpersandRadioButtonClick
         end
         object SubstitutionTypeXmlCharApostropheRadioButton: TRadioButton
@@ -877,7 +817,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 80
           Height = 17
           Caption = ''''
-          TabOrder = 9
           OnClick = SubstitutionTypeXmlCharApostropheRadioButtonClick
         end
         object SubstitutionTypeXmlCharQuotationMarkRadioButton: TRadioButton
@@ -886,7 +825,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 80
           Height = 17
           Caption = '"'
-          TabOrder = 10
           OnClick = SubstitutionTypeXmlCharQuotationMarkRadioButtonClick
         end
       end
@@ -900,7 +838,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 148
         Align = alTop
         BevelOuter = bvNone
-        TabOrder = 0
         object FileNoteLabel: TLabel
           AutoSize = False
           Left = 8
@@ -922,7 +859,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 120
           Height = 17
           Caption = 'Declared'
-          TabOrder = 0
           OnClick = CheckBoxClick
         end
         object Label17: TLabel
@@ -938,7 +874,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Width = 96
           Height = 22
           Style = csExDropDownList
-          TabOrder = 1
           OnChange = ComboBoxChange
         end
         object Label18: TLabel
@@ -953,7 +888,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Top = 100
           Width = 256
           Height = 21
-          TabOrder = 2
           OnExit = StringEditExit
           OnKeyPress = StringEditKeyPress
         end
@@ -971,7 +905,6 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Width = 404
         Height = 63
         Align = alClient
-        TabOrder = 1
       end
     end
   end

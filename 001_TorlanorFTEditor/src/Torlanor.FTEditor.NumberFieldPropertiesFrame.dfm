@@ -16,7 +16,6 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
       Top = 180
       Width = 120
       Height = 21
-      TabOrder = 9
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
@@ -32,7 +31,6 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
       Top = 204
       Width = 96
       Height = 21
-      TabOrder = 10
       OnExit = StylesEditExit
       OnKeyPress = StylesEditKeyPress
     end
@@ -42,7 +40,6 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
       Width = 21
       Height = 21
       Caption = '...'
-      TabOrder = 11
       OnClick = StyleButtonClick
     end
     object Label8: TLabel
@@ -57,7 +54,6 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
       Top = 228
       Width = 120
       Height = 21
-      TabOrder = 12
     end
   end
 end

@@ -19,7 +19,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'Any'
-    TabOrder = 0
     OnClick = CompositeClick
   end
   object CurrencyRadioButton: TRadioButton
@@ -28,7 +27,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'Currency'
-    TabOrder = 1
     OnClick = CompositeClick
   end
   object FloatRadioButton: TRadioButton
@@ -37,7 +35,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'Float'
-    TabOrder = 2
     OnClick = CompositeClick
   end
   object HexNumberRadioButton: TRadioButton
@@ -46,7 +43,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'Hex Number'
-    TabOrder = 3
     OnClick = CompositeClick
   end
   object IntegerRadioButton: TRadioButton
@@ -55,7 +51,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'Integer'
-    TabOrder = 4
     OnClick = CompositeClick
   end
   object NumberRadioButton: TRadioButton
@@ -64,7 +59,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'Number'
-    TabOrder = 5
     OnClick = CompositeClick
   end
   object NoneRadioButton: TRadioButton
@@ -73,7 +67,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 110
     Height = 17
     Caption = 'None'
-    TabOrder = 6
     OnClick = CompositeClick
   end
   object AllowCurrencySymbolCheckBox: TCheckBox
@@ -82,7 +75,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Currency Symbol'
-    TabOrder = 7
     OnClick = StyleClick
   end
   object AllowDecimalPointCheckBox: TCheckBox
@@ -91,7 +83,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Decimal Point'
-    TabOrder = 8
     OnClick = StyleClick
   end
   object AllowExponentCheckBox: TCheckBox
@@ -100,7 +91,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Exponent'
-    TabOrder = 9
     OnClick = StyleClick
   end
   object AllowHexSpecifierCheckBox: TCheckBox
@@ -109,7 +99,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Hex Specifier'
-    TabOrder = 10
     OnClick = StyleClick
   end
   object AllowLeadingSignCheckBox: TCheckBox
@@ -118,7 +107,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Leading Sign'
-    TabOrder = 11
     OnClick = StyleClick
   end
   object AllowParenthesesCheckBox: TCheckBox
@@ -127,7 +115,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Parentheses'
-    TabOrder = 12
     OnClick = StyleClick
   end
   object AllowThousandsCheckBox: TCheckBox
@@ -136,7 +123,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Thousands'
-    TabOrder = 13
     OnClick = StyleClick
   end
   object AllowTrailingSignCheckBox: TCheckBox
@@ -145,7 +131,6 @@ object NumberStylesForm: TNumberStylesForm
     Width = 160
     Height = 17
     Caption = 'Allow Trailing Sign'
-    TabOrder = 14
     OnClick = StyleClick
   end
   object OkButton: TButton
@@ -155,7 +140,6 @@ object NumberStylesForm: TNumberStylesForm
     Height = 25
     Caption = 'OK'
     ModalResult = mrOk
-    TabOrder = 15
     OnClick = OkButtonClick
   end
   object CancelButton: TButton
@@ -165,6 +149,5 @@ object NumberStylesForm: TNumberStylesForm
     Height = 25
     Caption = 'Cancel'
     ModalResult = mrCancel
-    TabOrder = 16
   end
 end

@@ -12,7 +12,6 @@ object OptionsForm: TOptionsForm
     Width = 524
     Height = 361
     Align = alClient
-    TabOrder = 0
     object MetaTabSheet: TTabSheet
       Caption = 'Meta'
       object Label1: TLabel
@@ -42,7 +41,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Ignore declared meta'
-        TabOrder = 0
       end
       object ResetMetaForNewOpenTextCheckBox: TCheckBox
         Left = 8
@@ -50,7 +48,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Reset meta for new or opened text'
-        TabOrder = 1
       end
       object IndentMetaXmlCheckBox: TCheckBox
         Left = 8
@@ -58,14 +55,12 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Indent meta XML'
-        TabOrder = 2
       end
       object MetaIndentationEdit: TEdit
         Left = 144
         Top = 80
         Width = 50
         Height = 21
-        TabOrder = 3
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
@@ -75,14 +70,12 @@ object OptionsForm: TOptionsForm
         Width = 100
         Height = 22
         Style = csExDropDownList
-        TabOrder = 4
       end
       object EmbeddedMetaMarginEdit: TEdit
         Left = 144
         Top = 136
         Width = 50
         Height = 21
-        TabOrder = 5
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
@@ -92,7 +85,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Save design-only meta'
-        TabOrder = 6
       end
       object SaveMetaWithExplicitIndicesCheckBox: TCheckBox
         Left = 8
@@ -100,7 +92,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Save meta with explicit indices'
-        TabOrder = 7
       end
     end
     object ControlsTabSheet: TTabSheet
@@ -132,7 +123,6 @@ object OptionsForm: TOptionsForm
         Width = 120
         Height = 22
         Style = csExDropDownList
-        TabOrder = 0
       end
       object DisplayCultureComboBox: TComboBoxEx
         Left = 144
@@ -140,14 +130,12 @@ object OptionsForm: TOptionsForm
         Width = 120
         Height = 22
         Style = csExDropDownList
-        TabOrder = 1
       end
       object NamedDisplayCultureEdit: TEdit
         Left = 272
         Top = 36
         Width = 100
         Height = 21
-        TabOrder = 2
         OnExit = NamedDisplayCultureEditExit
         OnKeyPress = NamedDisplayCultureEditKeyPress
       end
@@ -157,14 +145,12 @@ object OptionsForm: TOptionsForm
         Width = 120
         Height = 22
         Style = csExDropDownList
-        TabOrder = 3
       end
       object NamedDisplayEncodingEdit: TEdit
         Left = 272
         Top = 64
         Width = 100
         Height = 21
-        TabOrder = 4
         OnExit = NamedDisplayEncodingEditExit
         OnKeyPress = NamedDisplayEncodingEditKeyPress
       end
@@ -177,7 +163,6 @@ object OptionsForm: TOptionsForm
         Width = 500
         Height = 110
         Caption = 'Font'
-        TabOrder = 0
         object TextFontExampleMemo: TMemo
           Left = 8
           Top = 20
@@ -186,7 +171,6 @@ object OptionsForm: TOptionsForm
           Lines.Strings = (
             'AaBbCcXxYyZz 0123456789')
           ReadOnly = True
-          TabOrder = 0
         end
         object TextFontSelectButton: TButton
           Left = 400
@@ -194,7 +178,6 @@ object OptionsForm: TOptionsForm
           Width = 90
           Height = 25
           Caption = 'Select...'
-          TabOrder = 1
           OnClick = TextFontSelectButtonClick
         end
         object TextFontResetButton: TButton
@@ -203,7 +186,6 @@ object OptionsForm: TOptionsForm
           Width = 90
           Height = 25
           Caption = 'Reset'
-          TabOrder = 2
           OnClick = TextFontResetButtonClick
         end
       end
@@ -213,7 +195,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Colour text'
-        TabOrder = 1
       end
       object WrapTextCheckBox: TCheckBox
         Left = 8
@@ -221,7 +202,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Wrap text'
-        TabOrder = 2
       end
       object TextTrackMouseCheckBox: TCheckBox
         Left = 8
@@ -229,7 +209,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Track mouse'
-        TabOrder = 3
       end
       object TextTrackCursorCheckBox: TCheckBox
         Left = 8
@@ -237,7 +216,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Track cursor'
-        TabOrder = 4
       end
     end
     object GridTabSheet: TTabSheet
@@ -255,14 +233,12 @@ object OptionsForm: TOptionsForm
         Width = 500
         Height = 84
         Caption = 'Font'
-        TabOrder = 0
         object GridFontExampleEdit: TEdit
           Left = 8
           Top = 20
           Width = 380
           Height = 21
           ReadOnly = True
-          TabOrder = 0
           Text = 'AaBbCcXxYyZz 0123456789'
         end
         object GridFontSelectButton: TButton
@@ -271,7 +247,6 @@ object OptionsForm: TOptionsForm
           Width = 90
           Height = 25
           Caption = 'Select...'
-          TabOrder = 1
           OnClick = GridFontSelectButtonClick
         end
         object GridFontResetButton: TButton
@@ -280,7 +255,6 @@ object OptionsForm: TOptionsForm
           Width = 90
           Height = 25
           Caption = 'Reset'
-          TabOrder = 2
           OnClick = GridFontResetButtonClick
         end
       end
@@ -290,7 +264,6 @@ object OptionsForm: TOptionsForm
         Width = 240
         Height = 17
         Caption = 'Horizontal lines'
-        TabOrder = 1
       end
       object GridVerticalLinesVisibleCheckBox: TCheckBox
         Left = 8
@@ -298,7 +271,6 @@ object OptionsForm: TOptionsForm
         Width = 240
         Height = 17
         Caption = 'Vertical lines'
-        TabOrder = 2
       end
       object FixedHeadingRowsCheckBox: TCheckBox
         Left = 8
@@ -306,7 +278,6 @@ object OptionsForm: TOptionsForm
         Width = 240
         Height = 17
         Caption = 'Fixed heading rows'
-        TabOrder = 3
       end
       object GridShowFieldNamesIfNoFixedHeadingRowsCheckBox: TCheckBox
         Left = 8
@@ -314,7 +285,6 @@ object OptionsForm: TOptionsForm
         Width = 240
         Height = 17
         Caption = 'Field names if no fixed heading rows'
-        TabOrder = 4
       end
       object GridTrackMouseCheckBox: TCheckBox
         Left = 8
@@ -322,7 +292,6 @@ object OptionsForm: TOptionsForm
         Width = 240
         Height = 17
         Caption = 'Track mouse'
-        TabOrder = 5
       end
       object GridTrackCursorCheckBox: TCheckBox
         Left = 8
@@ -330,14 +299,12 @@ object OptionsForm: TOptionsForm
         Width = 240
         Height = 17
         Caption = 'Track cursor'
-        TabOrder = 6
       end
       object GridNullTextEdit: TEdit
         Left = 72
         Top = 248
         Width = 100
         Height = 21
-        TabOrder = 7
       end
       object GridRowHeightGroupBox: TGroupBox
         Left = 264
@@ -345,7 +312,6 @@ object OptionsForm: TOptionsForm
         Width = 244
         Height = 80
         Caption = 'Row height'
-        TabOrder = 8
         object Label6: TLabel
           Left = 156
           Top = 48
@@ -359,7 +325,6 @@ object OptionsForm: TOptionsForm
           Width = 100
           Height = 17
           Caption = 'Automatic'
-          TabOrder = 0
           OnClick = GridRowHeightAutoRadioButtonClick
         end
         object GridRowHeightManualRadioButton: TRadioButton
@@ -368,7 +333,6 @@ object OptionsForm: TOptionsForm
           Width = 80
           Height = 17
           Caption = 'Manual'
-          TabOrder = 1
           OnClick = GridRowHeightManualRadioButtonClick
         end
         object GridRowHeightEdit: TEdit
@@ -376,7 +340,6 @@ object OptionsForm: TOptionsForm
           Top = 44
           Width = 54
           Height = 21
-          TabOrder = 2
           OnEnter = GridRowHeightEditEnter
           OnExit = GridRowHeightEditExit
           OnKeyPress = GridRowHeightEditKeyPress
@@ -392,14 +355,12 @@ object OptionsForm: TOptionsForm
         Height = 333
         Align = alLeft
         BevelOuter = bvNone
-        TabOrder = 0
         object ColoursButtonGroup: TButtonGroup
           Left = 0
           Top = 0
           Width = 220
           Height = 300
           Align = alClient
-          TabOrder = 0
           OnButtonClicked = ColoursButtonGroupButtonClicked
           OnKeyDown = ColoursButtonGroupKeyDown
         end
@@ -410,14 +371,12 @@ object OptionsForm: TOptionsForm
           Height = 33
           Align = alBottom
           BevelOuter = bvNone
-          TabOrder = 1
           object ColoursLoadSchemeButton: TButton
             Left = 4
             Top = 4
             Width = 100
             Height = 25
             Caption = 'Load Scheme...'
-            TabOrder = 0
             OnClick = ColoursLoadSchemeButtonClick
           end
           object ColoursSaveSchemeButton: TButton
@@ -426,7 +385,6 @@ object OptionsForm: TOptionsForm
             Width = 100
             Height = 25
             Caption = 'Save Scheme...'
-            TabOrder = 1
             OnClick = ColoursSaveSchemeButtonClick
           end
         end
@@ -438,7 +396,6 @@ object OptionsForm: TOptionsForm
         Height = 333
         Align = alClient
         BevelOuter = bvNone
-        TabOrder = 1
         object ColourItemLabel: TLabel
           Left = 8
           Top = 8
@@ -472,7 +429,6 @@ object OptionsForm: TOptionsForm
           Top = 32
           Width = 150
           Height = 22
-          TabOrder = 0
           OnChange = ColorBoxChange
         end
         object FontColorBox: TColorBox
@@ -480,7 +436,6 @@ object OptionsForm: TOptionsForm
           Top = 60
           Width = 150
           Height = 22
-          TabOrder = 1
           OnChange = ColorBoxChange
         end
         object ColourBoldFontStyleCheckBox: TCheckBox
@@ -489,7 +444,6 @@ object OptionsForm: TOptionsForm
           Width = 97
           Height = 17
           Caption = 'Bold'
-          TabOrder = 2
           OnClick = ColorFontStyleCheckBoxClick
         end
         object ColourItalicFontStyleCheckBox: TCheckBox
@@ -498,7 +452,6 @@ object OptionsForm: TOptionsForm
           Width = 97
           Height = 17
           Caption = 'Italic'
-          TabOrder = 3
           OnClick = ColorFontStyleCheckBoxClick
         end
         object ColourUnderlineFontStyleCheckBox: TCheckBox
@@ -507,7 +460,6 @@ object OptionsForm: TOptionsForm
           Width = 97
           Height = 17
           Caption = 'Underline'
-          TabOrder = 4
           OnClick = ColorFontStyleCheckBoxClick
         end
         object ColourStrikeOutFontStyleCheckBox: TCheckBox
@@ -516,7 +468,6 @@ object OptionsForm: TOptionsForm
           Width = 97
           Height = 17
           Caption = 'Strike out'
-          TabOrder = 5
           OnClick = ColorFontStyleCheckBoxClick
         end
         object ColourExampleMemo: TMemo
@@ -527,7 +478,6 @@ object OptionsForm: TOptionsForm
           Lines.Strings = (
             'Example')
           ReadOnly = True
-          TabOrder = 6
         end
       end
     end
@@ -546,7 +496,6 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 17
         Caption = 'Number lines and positions from zero'
-        TabOrder = 0
       end
       object SourceOnNewOpenTextGroupBox: TGroupBox
         Left = 8
@@ -554,14 +503,12 @@ object OptionsForm: TOptionsForm
         Width = 300
         Height = 114
         Caption = 'Source on new or opened text'
-        TabOrder = 1
         object CurrentSourceRadioButton: TRadioButton
           Left = 8
           Top = 20
           Width = 140
           Height = 17
           Caption = 'Current'
-          TabOrder = 0
           OnClick = CurrentSourceRadioButtonClick
         end
         object AllReadOnlySourceRadioButton: TRadioButton
@@ -570,7 +517,6 @@ object OptionsForm: TOptionsForm
           Width = 140
           Height = 17
           Caption = 'All read-only'
-          TabOrder = 1
           OnClick = AllReadOnlySourceRadioButtonClick
         end
         object TextSourceRadioButton: TRadioButton
@@ -579,7 +525,6 @@ object OptionsForm: TOptionsForm
           Width = 140
           Height = 17
           Caption = 'Text'
-          TabOrder = 2
           OnClick = TextSourceRadioButtonClick
         end
         object TextSourceLatchedCheckBox: TCheckBox
@@ -588,7 +533,6 @@ object OptionsForm: TOptionsForm
           Width = 100
           Height = 17
           Caption = 'Latched'
-          TabOrder = 3
           OnClick = TextSourceLatchedCheckBoxClick
         end
         object GridSourceRadioButton: TRadioButton
@@ -597,7 +541,6 @@ object OptionsForm: TOptionsForm
           Width = 140
           Height = 17
           Caption = 'Grid'
-          TabOrder = 4
           OnClick = GridSourceRadioButtonClick
         end
         object GridSourceLatchedCheckBox: TCheckBox
@@ -606,7 +549,6 @@ object OptionsForm: TOptionsForm
           Width = 100
           Height = 17
           Caption = 'Latched'
-          TabOrder = 5
           OnClick = GridSourceLatchedCheckBoxClick
         end
       end
@@ -619,7 +561,6 @@ object OptionsForm: TOptionsForm
     Height = 41
     Align = alBottom
     BevelOuter = bvNone
-    TabOrder = 1
     object OkButton: TButton
       Left = 352
       Top = 8
@@ -627,7 +568,6 @@ object OptionsForm: TOptionsForm
       Height = 25
       Action = OkAction
       ModalResult = 1
-      TabOrder = 0
     end
     object CancelButton: TButton
       Left = 440
@@ -636,7 +576,6 @@ object OptionsForm: TOptionsForm
       Height = 25
       Caption = 'Cancel'
       ModalResult = 2
-      TabOrder = 1
     end
   end
   object ActionList: TActionList

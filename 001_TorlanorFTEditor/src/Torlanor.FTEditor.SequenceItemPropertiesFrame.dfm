@@ -19,7 +19,6 @@ inherited SequenceItemPropertiesFrame: TSequenceItemPropertiesFrame
     Width = 160
     Height = 22
     Style = csExDropDownList
-    TabOrder = 0
     OnChange = FieldComboBoxChange
     OnDropDown = FieldComboBoxDropDown
   end
@@ -29,7 +28,6 @@ inherited SequenceItemPropertiesFrame: TSequenceItemPropertiesFrame
     Width = 97
     Height = 17
     Caption = 'Sort fields'
-    TabOrder = 1
     OnClick = SortCheckBoxClick
   end
   object Label2: TLabel

@@ -354,7 +354,7 @@ namespace Torlanor.FTEditor
 				IItemId = ((TSequenceListFrame.TItemTypeId)(((System.Byte)(IItemId)) + 1));
 			}
 			while (!(IItemId > TSequenceListFrame.TItemTypeId.itRedirect_ExactDecimal));
-			// Same ordering check for the redirect table, bounded by rtExactDecimal; a new
+			// Same ordering check for the redirect table, bounded by ftrtExactDecimal; a new
 			// redirect type needs a table entry in its enum position or the lookup by type picks
 			// the wrong frame class.
 			IRedirectType = Torlanor.FieldedText.TFieldedTextSequenceRedirectType.ftrtExactString;
@@ -503,7 +503,7 @@ namespace Torlanor.FTEditor
 		/// <summary>
 		/// Maps an add-menu id back to its redirect type by a linear search of
 		/// RedirectTypeInfoArray. Only redirect ids are valid; passing itSequence or itSequenceItem
-		/// finds nothing, trips the assertion and returns rtExactString.
+		/// finds nothing, trips the assertion and returns ftrtExactString.
 		/// </summary>
 		internal Torlanor.FieldedText.TFieldedTextSequenceRedirectType GetRedirectType(TSequenceListFrame.TItemTypeId id)
 		{

@@ -10,7 +10,6 @@ object SequenceListFrame: TSequenceListFrame
     Height = 150
     Align = alClient
     BevelOuter = bvNone
-    TabOrder = 0
     object AddRemovePanel: TPanel
       Left = 0
       Top = 0
@@ -18,14 +17,12 @@ object SequenceListFrame: TSequenceListFrame
       Height = 27
       Align = alTop
       BevelOuter = bvNone
-      TabOrder = 0
       object AddItemComboBox: TComboBoxEx
         Left = 2
         Top = 2
         Width = 170
         Height = 22
         Style = csExDropDownList
-        TabOrder = 0
         OnChange = AddItemComboBoxChange
         OnDropDown = AddItemComboBoxDropDown
       end
@@ -36,7 +33,6 @@ object SequenceListFrame: TSequenceListFrame
         Height = 25
         Caption = 'Remove'
         Enabled = False
-        TabOrder = 1
         OnClick = RemoveButtonClick
       end
     end
@@ -47,7 +43,6 @@ object SequenceListFrame: TSequenceListFrame
       Height = 123
       Align = alClient
       BevelOuter = bvNone
-      TabOrder = 1
       object Buttons: TCategoryButtons
         Left = 0
         Top = 0
@@ -64,7 +59,6 @@ object SequenceListFrame: TSequenceListFrame
           item
             Caption = 'Redirects'
           end>
-        TabOrder = 0
         OnDragDrop = ButtonsDragDrop
         OnDragOver = ButtonsDragOver
         OnMouseDown = ButtonsMouseDown
@@ -86,7 +80,6 @@ object SequenceListFrame: TSequenceListFrame
       Height = 123
       Align = alRight
       BevelOuter = bvNone
-      TabOrder = 2
     end
   end
 end

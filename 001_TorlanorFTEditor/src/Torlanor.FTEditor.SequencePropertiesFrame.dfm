@@ -18,7 +18,6 @@ inherited SequencePropertiesFrame: TSequencePropertiesFrame
     Top = 32
     Width = 160
     Height = 21
-    TabOrder = 0
     OnExit = NameEditExit
     OnKeyPress = NameEditKeyPress
   end
@@ -28,7 +27,6 @@ inherited SequencePropertiesFrame: TSequencePropertiesFrame
     Width = 97
     Height = 17
     Caption = 'Root'
-    TabOrder = 1
     OnClick = IsRootCheckBoxClick
   end
   object Label2: TLabel

@@ -19,7 +19,6 @@ inherited SequenceRedirect_BasePropertiesFrame: TSequenceRedirect_BaseProperties
     Width = 160
     Height = 22
     Style = csExDropDownList
-    TabOrder = 0
     OnChange = SequenceComboBoxChange
     OnDropDown = SequenceComboBoxDropDown
   end

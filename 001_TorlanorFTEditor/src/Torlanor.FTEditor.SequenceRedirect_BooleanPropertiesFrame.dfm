@@ -12,7 +12,6 @@ inherited SequenceRedirect_BooleanPropertiesFrame: TSequenceRedirect_BooleanProp
     Width = 97
     Height = 17
     Caption = 'Value'
-    TabOrder = 1
     OnClick = CheckBoxClick
   end
 end

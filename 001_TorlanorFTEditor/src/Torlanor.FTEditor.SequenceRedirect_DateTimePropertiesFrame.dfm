@@ -11,7 +11,6 @@ inherited SequenceRedirect_DateTimePropertiesFrame: TSequenceRedirect_DateTimePr
     Top = 60
     Width = 96
     Height = 21
-    TabOrder = 1
     OnChange = DatePickerChange
   end
   object TimePicker: TDateTimePicker
@@ -20,7 +19,6 @@ inherited SequenceRedirect_DateTimePropertiesFrame: TSequenceRedirect_DateTimePr
     Width = 76
     Height = 21
     Kind = dtkTime
-    TabOrder = 2
     OnChange = TimePickerChange
   end
 end

@@ -18,7 +18,6 @@ inherited SequenceRedirect_FloatPropertiesFrame: TSequenceRedirect_FloatProperti
     Top = 60
     Width = 160
     Height = 21
-    TabOrder = 1
     OnExit = ValueEditExit
     OnKeyPress = ValueEditKeyPress
   end

@@ -11,7 +11,6 @@ inherited SequenceRedirect_StringPropertiesFrame: TSequenceRedirect_StringProper
     Top = 60
     Width = 160
     Height = 21
-    TabOrder = 1
     OnExit = ValueEditExit
     OnKeyPress = ValueEditKeyPress
   end

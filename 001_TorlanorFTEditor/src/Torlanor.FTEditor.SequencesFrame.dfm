@@ -9,7 +9,6 @@ object SequencesFrame: TSequencesFrame
     Width = 150
     Height = 150
     Align = alClient
-    TabOrder = 0
     object ListTabSheet: TTabSheet
       Caption = 'List'
     end

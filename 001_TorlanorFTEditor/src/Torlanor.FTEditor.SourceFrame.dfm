@@ -10,7 +10,6 @@ object SourceFrame: TSourceFrame
     Width = 400
     Height = 50
     Align = alTop
-    TabOrder = 0
     object SourcePanel: TPanel
       Left = 1
       Top = 1
@@ -18,14 +17,12 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 0
       object SourceModeComboBox: TComboBoxEx
         Left = 2
         Top = 1
         Width = 96
         Height = 22
         Style = csExDropDownList
-        TabOrder = 0
         OnChange = SourceModeComboBoxChange
       end
     end
@@ -36,7 +33,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 1
       object Label1: TLabel
         Left = 2
         Top = 5
@@ -50,7 +46,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object CharsPanel: TPanel
@@ -60,7 +55,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 2
       object Label2: TLabel
         Left = 2
         Top = 5
@@ -74,7 +68,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object LineNrPanel: TPanel
@@ -84,7 +77,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 3
       object Label3: TLabel
         Left = 2
         Top = 5
@@ -98,7 +90,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object LinePosPanel: TPanel
@@ -108,7 +99,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 4
       object Label4: TLabel
         Left = 2
         Top = 5
@@ -122,7 +112,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FilePosPanel: TPanel
@@ -132,7 +121,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 5
       object Label5: TLabel
         Left = 2
         Top = 5
@@ -146,7 +134,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldIndexPanel: TPanel
@@ -156,7 +143,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 6
       object Label6: TLabel
         Left = 2
         Top = 5
@@ -170,7 +156,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldNamePanel: TPanel
@@ -180,7 +165,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 7
       object Label7: TLabel
         Left = 2
         Top = 5
@@ -194,7 +178,6 @@ object SourceFrame: TSourceFrame
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldPosPanel: TPanel
@@ -204,7 +187,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 8
       object Label8: TLabel
         Left = 2
         Top = 5
@@ -218,7 +200,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldValuePanel: TPanel
@@ -228,7 +209,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 9
       object Label9: TLabel
         Left = 2
         Top = 5
@@ -242,7 +222,6 @@ object SourceFrame: TSourceFrame
         Width = 100
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object ItemIndexPanel: TPanel
@@ -252,7 +231,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 10
       object Label10: TLabel
         Left = 2
         Top = 5
@@ -266,7 +244,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldTextPanel: TPanel
@@ -276,7 +253,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 11
       object Label11: TLabel
         Left = 2
         Top = 5
@@ -290,7 +266,6 @@ object SourceFrame: TSourceFrame
         Width = 100
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object RecordNrPanel: TPanel
@@ -300,7 +275,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 12
       object Label12: TLabel
         Left = 2
         Top = 5
@@ -314,7 +288,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object SeqNamePanel: TPanel
@@ -324,7 +297,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 13
       object Label13: TLabel
         Left = 2
         Top = 5
@@ -338,7 +310,6 @@ object SourceFrame: TSourceFrame
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object FieldHeadingPanel: TPanel
@@ -348,7 +319,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 14
       object Label14: TLabel
         Left = 2
         Top = 5
@@ -362,7 +332,6 @@ object SourceFrame: TSourceFrame
         Width = 80
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object TableNrPanel: TPanel
@@ -372,7 +341,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 15
       object Label15: TLabel
         Left = 2
         Top = 5
@@ -386,7 +354,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
     object RecordsPanel: TPanel
@@ -396,7 +363,6 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      TabOrder = 16
       object Label16: TLabel
         Left = 2
         Top = 5
@@ -410,7 +376,6 @@ object SourceFrame: TSourceFrame
         Width = 40
         Height = 21
         ReadOnly = True
-        TabOrder = 0
       end
     end
   end

@@ -16,7 +16,6 @@ inherited StringFieldPropertiesFrame: TStringFieldPropertiesFrame
       Top = 180
       Width = 120
       Height = 21
-      TabOrder = 9
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end

@@ -10,7 +10,6 @@ inherited TextViewFrame: TTextViewFrame
         Width = 60
         Height = 23
         Caption = 'Parse'
-        TabOrder = 1
         OnClick = ParseButtonClick
       end
     end
@@ -125,7 +124,6 @@ inherited TextViewFrame: TTextViewFrame
     Height = 147
     Align = alClient
     ScrollBars = ssBoth
-    TabOrder = 1
     OnChange = TextEditChange
     OnEnter = TextEditEnter
     OnExit = TextEditExit

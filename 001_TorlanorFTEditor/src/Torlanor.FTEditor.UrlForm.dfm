@@ -17,7 +17,6 @@ object UrlForm: TUrlForm
     Top = 8
     Width = 376
     Height = 21
-    TabOrder = 0
     Text = 'http://'
   end
   object OkButton: TButton
@@ -27,7 +26,6 @@ object UrlForm: TUrlForm
     Height = 25
     Action = OkAction
     ModalResult = 1
-    TabOrder = 1
   end
   object CancelButton: TButton
     Left = 341
@@ -36,7 +34,6 @@ object UrlForm: TUrlForm
     Height = 25
     Caption = 'Cancel'
     ModalResult = 2
-    TabOrder = 2
   end
   object ActionList: TActionList
     object OkAction: TAction

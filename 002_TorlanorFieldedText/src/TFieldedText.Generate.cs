@@ -244,7 +244,7 @@ namespace Torlanor.FieldedText
 							break;
 						}
 						string heading = field.get_Headings(FHeadingLineIndex);
-						AppendFieldText(field, heading ?? "", false, field.HeadingQuotedType, field.HeadingAlwaysWriteOptionalQuote, field.HeadingWritePrefixSpace, field.HeadingPadAlignment, field.HeadingPadCharType, field.HeadingPadChar, field.HeadingEndOfValueChar, field.HeadingTruncateType, field.HeadingTruncateChar, field.ValueNullChar);
+						AppendFieldText(field, heading, false, field.HeadingQuotedType, field.HeadingAlwaysWriteOptionalQuote, field.HeadingWritePrefixSpace, field.HeadingPadAlignment, field.HeadingPadCharType, field.HeadingPadChar, field.HeadingEndOfValueChar, field.HeadingTruncateType, field.HeadingTruncateChar, field.ValueNullChar);
 						FActiveItemIndex ++;
 					}
 					if (!Result)
@@ -519,43 +519,32 @@ namespace Torlanor.FieldedText
 			return builder.ToString();
 		} // SubstituteText
 
-		private static int SubstitutionMatchLength(TFieldedTextSubstitution substitution, string text, int position)
+		/// <summary>
+		/// How many characters at position the substitution stands for: an end of line (CR LF, CR
+		/// or LF) for the auto end of line, otherwise the text SubstitutionText gives it.
+		/// </summary>
+		private int SubstitutionMatchLength(TFieldedTextSubstitution substitution, string text, int position)
 		{
 			int Result = 0;
 			char ch = text[position];
-			switch (substitution.Type)
+			if (substitution.Type == TFieldedTextSubstitutionType.ftsbAutoEndOfLine)
 			{
-				case TFieldedTextSubstitutionType.ftsbString:
-					if (!string.IsNullOrEmpty(substitution.Value) && (string.CompareOrdinal(text, position, substitution.Value, 0, substitution.Value.Length) == 0))
-					{
-						Result = substitution.Value.Length;
-					}
-					break;
-				case TFieldedTextSubstitutionType.ftsbAutoEndOfLine:
-					if (ch == CarriageReturnChar)
-					{
-						Result = ((position + 1 < text.Length) && (text[position + 1] == LineFeedChar)) ? 2 : 1;
-					}
-					else if (ch == LineFeedChar)
-					{
-						Result = 1;
-					}
-					break;
-				case TFieldedTextSubstitutionType.ftsbXmlCharLessThan:
-					Result = (ch == XmlCharLessThanChar) ? 1 : 0;
-					break;
-				case TFieldedTextSubstitutionType.ftsbXmlCharGreaterThan:
-					Result = (ch == XmlCharGreaterThanChar) ? 1 : 0;
-					break;
-				case TFieldedTextSubstitutionType.ftsbXmlCharAmpersand:
-					Result = (ch == XmlCharAmpersandChar) ? 1 : 0;
-					break;
-				case TFieldedTextSubstitutionType.ftsbXmlCharApostrophe:
-					Result = (ch == XmlCharApostropheChar) ? 1 : 0;
-					break;
-				case TFieldedTextSubstitutionType.ftsbXmlCharQuotationMark:
-					Result = (ch == XmlCharQuotationMarkChar) ? 1 : 0;
-					break;
+				if (ch == CarriageReturnChar)
+				{
+					Result = ((position + 1 < text.Length) && (text[position + 1] == LineFeedChar)) ? 2 : 1;
+				}
+				else if (ch == LineFeedChar)
+				{
+					Result = 1;
+				}
+			}
+			else
+			{
+				string value = SubstitutionText(substitution);
+				if (!string.IsNullOrEmpty(value) && (string.CompareOrdinal(text, position, value, 0, value.Length) == 0))
+				{
+					Result = value.Length;
+				}
 			}
 			return Result;
 		} // SubstitutionMatchLength

@@ -413,7 +413,7 @@ namespace Torlanor.FieldedText
 				case TFieldedTextLineType.ftltSignature:
 					// The line ended before the signature was complete: not a declaration.
 					FSignatureCheckState = TSignatureCheckState.ftscNotDeclared;
-					ReplaySignatureCheckChars(FPosition - 1);
+					ReplayLineChars(FSignatureCheckChars.ToString(), FPosition - 1);
 					FinishLine();
 					return;
 				case TFieldedTextLineType.ftltDeclaration:
@@ -475,22 +475,21 @@ namespace Torlanor.FieldedText
 			else
 			{
 				FSignatureCheckState = TSignatureCheckState.ftscNotDeclared;
-				ReplaySignatureCheckChars(FPosition);
+				ReplayLineChars(FSignatureCheckChars.ToString(), FPosition);
 			}
 		}
 
 		/// <summary>
-		/// The held characters are handled again as the start of an ordinary line.
-		/// lastCharPosition is the position of the last held character.
+		/// Characters already read (the held signature check characters, or a line that is not
+		/// embedded meta) are handled again as the start of an ordinary line.
+		/// lastCharPosition is the position of the last of them.
 		/// </summary>
-		private void ReplaySignatureCheckChars(long lastCharPosition)
+		private void ReplayLineChars(string chars, long lastCharPosition)
 		{
-			string chars = FSignatureCheckChars.ToString();
 			long position = FPosition;
 			int linePos = FLinePos;
 			int index;
 
-			FSignatureCheckChars.Length = 0;
 			FLineType = TFieldedTextLineType.ftltUnknown;
 			FPosition = lastCharPosition - chars.Length + 1;
 			for (index = 0; index < chars.Length; index ++)
@@ -680,16 +679,7 @@ namespace Torlanor.FieldedText
 				// This line is not meta. It is handled again as an ordinary line.
 				if (FEmbeddedMetaState == TEmbeddedMetaState.ftemLoaded)
 				{
-					long position = FPosition;
-					int index;
-					FLineType = TFieldedTextLineType.ftltUnknown;
-					FPosition = FPosition - lineText.Length;
-					for (index = 0; index < lineText.Length; index ++)
-					{
-						ParseLineChar(lineText[index]);
-						FPosition ++;
-					}
-					FPosition = position;
+					ReplayLineChars(lineText, FPosition - 1);
 					if (FLineType == TFieldedTextLineType.ftltHeadingRecord)
 					{
 						FinishHeadingRecordLine();
@@ -980,11 +970,7 @@ namespace Torlanor.FieldedText
 				}
 				if (FCurrentFieldLength >= field.Width)
 				{
-					FinishField();
-					if (!FStopped)
-					{
-						StartField(FPosition + 1);
-					}
+					FinishFieldAtDelimiter();
 				}
 			}
 			else

@@ -18,7 +18,6 @@ namespace Torlanor.FieldedText
 	public partial class TFieldedText : IDisposable
 	{
 		#region Default constants
-		public const bool DefaultAllowEndOfLineInQuotes = DefaultAllowEndOfLineCharInQuotes;
 		public const TFieldedTextHeadingConstraint DefaultHeadingConstraint = TFieldedTextHeadingConstraint.ftcNone;
 		public const TFieldedTextFieldQuotedType DefaultHeadingQuotedType = TFieldedTextFieldQuotedType.ftqtOptional;
 		public const bool DefaultHeadingAlwaysWriteOptionalQuote = true;
@@ -171,7 +170,7 @@ namespace Torlanor.FieldedText
 			FQuoteChar = DefaultQuoteChar;
 			FDelimiterChar = DefaultDelimiterChar;
 			FLineCommentChar = DefaultLineCommentChar;
-			FAllowEndOfLineInQuotes = DefaultAllowEndOfLineInQuotes;
+			FAllowEndOfLineInQuotes = DefaultAllowEndOfLineCharInQuotes;
 			FIgnoreBlankLines = DefaultIgnoreBlankLines;
 			FIgnoreExtraChars = DefaultIgnoreExtraChars;
 			FStuffedEmbeddedQuotes = DefaultStuffedEmbeddedQuotes;

@@ -190,15 +190,15 @@ namespace Torlanor.FieldedText
 			FValueTruncateType = DefaultValueTruncateType;
 			FValueTruncateChar = DefaultValueTruncateChar;
 			FValueNullChar = DefaultValueNullChar;
-			FHeadingQuotedType = TFieldedTextFieldQuotedType.ftqtOptional;
-			FHeadingAlwaysWriteOptionalQuote = true;
-			FHeadingWritePrefixSpace = false;
-			FHeadingPadAlignment = TFieldedTextFieldPadAlignment.ftalLeft;
-			FHeadingPadCharType = TFieldedTextFieldPadCharType.ftpcEndOfValue;
-			FHeadingPadChar = ' ';
-			FHeadingTruncateType = TFieldedTextFieldTruncateType.ftttRight;
-			FHeadingTruncateChar = '#';
-			FHeadingEndOfValueChar = '\u0003';
+			FHeadingQuotedType = TFieldedText.DefaultHeadingQuotedType;
+			FHeadingAlwaysWriteOptionalQuote = TFieldedText.DefaultHeadingAlwaysWriteOptionalQuote;
+			FHeadingWritePrefixSpace = TFieldedText.DefaultHeadingWritePrefixSpace;
+			FHeadingPadAlignment = TFieldedText.DefaultHeadingPadAlignment;
+			FHeadingPadCharType = TFieldedText.DefaultHeadingPadCharType;
+			FHeadingPadChar = TFieldedText.DefaultHeadingPadChar;
+			FHeadingTruncateType = TFieldedText.DefaultHeadingTruncateType;
+			FHeadingTruncateChar = TFieldedText.DefaultHeadingTruncateChar;
+			FHeadingEndOfValueChar = TFieldedText.DefaultHeadingEndOfValueChar;
 			Initialise();
 		}
 
@@ -1125,18 +1125,6 @@ namespace Torlanor.FieldedText
 		public bool AutoLeftPad
 		{
 			get { return FAutoLeftPad; }
-		}
-
-		[Browsable(false)]
-		public int BytesSize
-		{
-			get { return FBytesSize; }
-		}
-
-		[Browsable(false)]
-		public byte EndOfValueByte
-		{
-			get { return FEndOfValueByte; }
 		}
 
 		[Browsable(false)]

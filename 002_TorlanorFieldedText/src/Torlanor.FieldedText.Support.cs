@@ -40,19 +40,16 @@ namespace Torlanor.FieldedText
 	}
 
 	/// <summary>
-	/// The sequences invoked in the current record, in order, each with the active item index at
-	/// which its items start. The first is the root.
+	/// The sequences invoked in the current record, in order. The first is the root.
 	/// </summary>
 	[TUnitName("Torlanor.FieldedText.Main")]
 	public class TInvokedSequences
 	{
 		private List<TFieldedTextSequence> FSequences;
-		private List<int> FStartIndices;
 
 		public TInvokedSequences()
 		{
 			FSequences = new List<TFieldedTextSequence>();
-			FStartIndices = new List<int>();
 		}
 
 		public int Count
@@ -65,11 +62,6 @@ namespace Torlanor.FieldedText
 			get { return FSequences[idx]; }
 		}
 
-		public int GetStartIndex(int idx)
-		{
-			return FStartIndices[idx];
-		}
-
 		/// <summary>True while only the root sequence has been invoked.</summary>
 		public bool OneOnly
 		{
@@ -78,14 +70,12 @@ namespace Torlanor.FieldedText
 
 		public void Add(int startIdx, TFieldedTextSequence sequence)
 		{
-			FStartIndices.Add(startIdx);
 			FSequences.Add(sequence);
 		}
 
 		public void Clear()
 		{
 			FSequences.Clear();
-			FStartIndices.Clear();
 		}
 
 		public void ResetRoot(TFieldedTextSequence rootSequence)

@@ -11,16 +11,8 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = false)]
 	public sealed class TUnitNameAttribute : Attribute
 	{
-		private readonly string FUnitName;
-
 		public TUnitNameAttribute(string unitName)
 		{
-			FUnitName = unitName;
-		}
-
-		public string UnitName
-		{
-			get { return FUnitName; }
 		}
 	}
 

@@ -264,7 +264,7 @@ namespace Borland.Vcl
 		public TActionMainMenuBar(Component AOwner)
 		{
 			Dock = DockStyle.Top;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 		}
 
 		protected override void OnHandleCreated(EventArgs e)

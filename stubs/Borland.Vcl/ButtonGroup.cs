@@ -63,7 +63,6 @@ namespace Borland.Vcl
 		private int FDownIndex = -1;
 		private int FButtonHeight = 24;
 		private bool FDropped;
-		public int ButtonWidth = 24;
 		public TGrpButtonOptions ButtonOptions = TGrpButtonOptions.gboShowCaptions | TGrpButtonOptions.gboFullSize;
 		public TGrpButtonEvent OnButtonClicked;
 		public TGrpButtonReorderEvent OnReorderButton;
@@ -78,9 +77,9 @@ namespace Borland.Vcl
 			MouseDown += DoMouseDown;
 			MouseMove += DoMouseMove;
 			MouseLeave += DoMouseLeave;
-			Enter += DoEnter;
+			TVcl.RepaintOnFocus(this);
 			KeyDown += DoKeyDown;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 			TVcl.SetSelfDrag(this, new TVcl.TSelfDrag
 			{
 				DragOver = delegate (object Source, int X, int Y)
@@ -199,17 +198,6 @@ namespace Borland.Vcl
 			FDownIndex = -1;
 		}
 
-		private void DoEnter(object sender, EventArgs e)
-		{
-			Invalidate();
-		}
-
-		protected override void OnLeave(EventArgs e)
-		{
-			base.OnLeave(e);
-			Invalidate();
-		}
-
 		protected override bool IsInputKey(Keys keyData)
 		{
 			return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
@@ -312,8 +300,8 @@ namespace Borland.Vcl
 			MouseDown += DoMouseDown;
 			MouseMove += DoMouseMove;
 			MouseLeave += DoMouseLeave;
-			Enter += DoEnter;
-			InitVcl(AOwner);
+			TVcl.RepaintOnFocus(this);
+			TVcl.InitVcl(this, AOwner, true);
 		}
 
 		public TButtonCategories Categories
@@ -486,17 +474,6 @@ namespace Borland.Vcl
 					if (entry.Button == null && entry.Rect.Contains(e.X, e.Y))
 						entry.Category.Collapsed = !entry.Category.Collapsed;
 			}
-		}
-
-		private void DoEnter(object sender, EventArgs e)
-		{
-			Invalidate();
-		}
-
-		protected override void OnLeave(EventArgs e)
-		{
-			base.OnLeave(e);
-			Invalidate();
 		}
 	}
 }

@@ -28,7 +28,6 @@ namespace Borland.Vcl
 
 	public interface TWinControl : TControl
 	{
-		void SetFocus();
 	}
 
 	public interface TCustomEdit : TWinControl

@@ -15,7 +15,7 @@ namespace Borland.Vcl
 
 		public TRichEdit(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			TextChanged += delegate { if (OnChange != null) OnChange(this); };
 		}
 
@@ -93,7 +93,7 @@ namespace Borland.Vcl
 
 		public TDateTimePicker(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			// Kind dtkDate (the default) shows a short date.
 			Format = DateTimePickerFormat.Short;
 			ValueChanged += delegate { if (OnChange != null) OnChange(this); };
@@ -130,7 +130,7 @@ namespace Borland.Vcl
 
 		public TPageControl(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			SelectedIndexChanged += delegate { if (OnChange != null) OnChange(this); };
 		}
 
@@ -160,7 +160,7 @@ namespace Borland.Vcl
 	{
 		public TTabSheet(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 		}
 
 		public string Caption
@@ -242,7 +242,7 @@ namespace Borland.Vcl
 			ShowPanels = true;
 			Dock = DockStyle.Bottom;
 			FPanels = new TStatusPanels(this);
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			DrawItem += delegate (object sender, StatusBarDrawItemEventArgs e)
 			{
 				foreach (TStatusPanel panel in FPanels)
@@ -418,7 +418,7 @@ namespace Borland.Vcl
 		public TComboBoxEx(Component AOwner)
 		{
 			FItemsEx = new TComboExItems(this);
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			SelectionChangeCommitted += delegate { if (OnChange != null) OnChange(this); };
 			TextUpdate += delegate { if (OnChange != null) OnChange(this); };
 			DropDown += delegate { if (OnDropDown != null) OnDropDown(this); };

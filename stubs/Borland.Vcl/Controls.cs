@@ -254,31 +254,50 @@ namespace Borland.Vcl
 			}
 		}
 
-		/// <summary>Hooks the common VCL events of a control onto its Windows Forms events.</summary>
-		public static void WireCommon(Control AControl, Func<TNotifyEvent> OnEnter, Func<TNotifyEvent> OnExit,
-			Func<TNotifyEvent> OnMouseEnter, Func<TNotifyEvent> OnMouseLeave, Func<TKeyPressEvent> OnKeyPress,
-			Func<TKeyEvent> OnKeyDown, Func<TMouseEvent> OnMouseDown, Func<TMouseMoveEvent> OnMouseMove, Func<TDragMode> DragMode)
+		/// <summary>
+		/// Hands a new control to its owner and hooks the VCL events its class declares (OnEnter, OnExit,
+		/// OnMouseEnter, OnMouseLeave, OnKeyPress, OnKeyDown, OnMouseDown, OnMouseMove, DragMode and, unless
+		/// the control runs OnClick itself, OnClick) onto its Windows Forms events.
+		/// </summary>
+		public static void InitVcl(Control AControl, System.ComponentModel.Component AOwner, bool AWireClick)
 		{
-			AControl.Enter += delegate { TNotifyEvent ev = OnEnter(); if (ev != null) ev(AControl); };
-			AControl.Leave += delegate { TNotifyEvent ev = OnExit(); if (ev != null) ev(AControl); };
-			AControl.MouseEnter += delegate { TNotifyEvent ev = OnMouseEnter(); if (ev != null) ev(AControl); };
-			AControl.MouseLeave += delegate { TNotifyEvent ev = OnMouseLeave(); if (ev != null) ev(AControl); };
-			AControl.KeyPress += delegate (object s, KeyPressEventArgs e) { KeyPress(AControl, e, OnKeyPress()); };
-			AControl.KeyDown += delegate (object s, KeyEventArgs e) { KeyDown(AControl, e, OnKeyDown()); };
+			TOwnership.Insert(AOwner, AControl);
+			AControl.Enter += delegate { Notify(AControl, "OnEnter"); };
+			AControl.Leave += delegate { Notify(AControl, "OnExit"); };
+			AControl.MouseEnter += delegate { Notify(AControl, "OnMouseEnter"); };
+			AControl.MouseLeave += delegate { Notify(AControl, "OnMouseLeave"); };
+			AControl.KeyPress += delegate (object s, KeyPressEventArgs e) { KeyPress(AControl, e, FieldOf<TKeyPressEvent>(AControl, "OnKeyPress")); };
+			AControl.KeyDown += delegate (object s, KeyEventArgs e) { KeyDown(AControl, e, FieldOf<TKeyEvent>(AControl, "OnKeyDown")); };
 			AControl.MouseDown += delegate (object s, MouseEventArgs e)
 			{
-				TMouseEvent ev = OnMouseDown();
+				TMouseEvent ev = FieldOf<TMouseEvent>(AControl, "OnMouseDown");
 				if (ev != null) ev(AControl, Button(e.Button), Shift(Control.MouseButtons), e.X, e.Y);
-				if (e.Button == MouseButtons.Left && DragMode() == TDragMode.dmAutomatic)
+				System.Reflection.FieldInfo dragMode = AControl.GetType().GetField("DragMode");
+				if (e.Button == MouseButtons.Left && dragMode != null && (TDragMode)dragMode.GetValue(AControl) == TDragMode.dmAutomatic)
 					BeginDrag(AControl, false, -1);
 			};
 			AControl.MouseMove += delegate (object s, MouseEventArgs e)
 			{
 				if (FDragging)
 					return;
-				TMouseMoveEvent ev = OnMouseMove();
+				TMouseMoveEvent ev = FieldOf<TMouseMoveEvent>(AControl, "OnMouseMove");
 				if (ev != null) ev(AControl, Shift(e.Button), e.X, e.Y);
 			};
+			if (AWireClick)
+				AControl.Click += delegate { Notify(AControl, "OnClick"); };
+		}
+
+		private static void Notify(Control AControl, string AName)
+		{
+			TNotifyEvent ev = FieldOf<TNotifyEvent>(AControl, AName);
+			if (ev != null) ev(AControl);
+		}
+
+		/// <summary>Repaints an owner-drawn control when it gets or loses the focus (its focus mark).</summary>
+		public static void RepaintOnFocus(Control AControl)
+		{
+			AControl.Enter += delegate { AControl.Invalidate(); };
+			AControl.Leave += delegate { AControl.Invalidate(); };
 		}
 
 		public static TPoint ScreenToClient(Control AControl, TPoint APoint)

@@ -16,7 +16,7 @@ namespace Borland.Vcl
 
 		public TPanel(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 		}
 
 		private bool FVclVisible = true;
@@ -53,40 +53,7 @@ namespace Borland.Vcl
 
 		public TFlowPanel(Component AOwner)
 		{
-			InitVcl(AOwner);
-		}
-
-		public bool AutoWrap
-		{
-			get { return WrapContents; }
-			set { WrapContents = value; }
-		}
-
-		public TFlowStyle FlowStyle
-		{
-			get
-			{
-				switch (FlowDirection)
-				{
-					case FlowDirection.RightToLeft: return TFlowStyle.fsRightLeftTopBottom;
-					case FlowDirection.TopDown: return TFlowStyle.fsTopBottomLeftRight;
-					case FlowDirection.BottomUp: return TFlowStyle.fsBottomTopLeftRight;
-					default: return TFlowStyle.fsLeftRightTopBottom;
-				}
-			}
-			set
-			{
-				switch (value)
-				{
-					case TFlowStyle.fsRightLeftTopBottom:
-					case TFlowStyle.fsRightLeftBottomTop: FlowDirection = FlowDirection.RightToLeft; break;
-					case TFlowStyle.fsTopBottomLeftRight:
-					case TFlowStyle.fsTopBottomRightLeft: FlowDirection = FlowDirection.TopDown; break;
-					case TFlowStyle.fsBottomTopLeftRight:
-					case TFlowStyle.fsBottomTopRightLeft: FlowDirection = FlowDirection.BottomUp; break;
-					default: FlowDirection = FlowDirection.LeftToRight; break;
-				}
-			}
+			TVcl.InitVcl(this, AOwner, true);
 		}
 	}
 
@@ -101,7 +68,7 @@ namespace Borland.Vcl
 			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw, true);
 			BackColor = System.Drawing.Color.Transparent;
 			TabStop = false;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 		}
 
 		public TBevelShape Shape
@@ -142,7 +109,7 @@ namespace Borland.Vcl
 
 		public TSplitter(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 			SplitterMoved += delegate { if (OnMoved != null) OnMoved(this); };
 		}
 	}
@@ -175,7 +142,7 @@ namespace Borland.Vcl
 		{
 			DropDownStyle = ComboBoxStyle.DropDownList;
 			DrawMode = DrawMode.OwnerDrawFixed;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			Items.Add(new TColorItem { Color = TColor.clDefault, Caption = "Default" });
 			foreach (string name in FStandardNames)
 				Items.Add(new TColorItem { Color = Units.Graphics.StringToColor(name), Caption = name.Substring(2) });

@@ -54,7 +54,7 @@ namespace Borland.Vcl
 		private void InitForm(Component AOwner)
 		{
 			KeyPreview = false;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			VisibleChanged += delegate { if (Visible && OnShow != null) OnShow(this); };
 			Resize += delegate { if (OnResize != null) OnResize(this); };
 			// The window gets its size when it is made, so OnResize also runs once before the form first shows.
@@ -133,18 +133,6 @@ namespace Borland.Vcl
 			}
 		}
 
-		public int ClientWidth
-		{
-			get { return ClientSize.Width; }
-			set { ClientSize = new System.Drawing.Size(value, ClientSize.Height); }
-		}
-
-		public int ClientHeight
-		{
-			get { return ClientSize.Height; }
-			set { ClientSize = new System.Drawing.Size(ClientSize.Width, value); }
-		}
-
 		/// <summary>Shows the form modally; the result is its ModalResult.</summary>
 		public int ShowModal()
 		{
@@ -212,7 +200,7 @@ namespace Borland.Vcl
 		/// <summary>Makes the frame and reads its resource.</summary>
 		public TFrame(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			TDfmStreaming.Load(this);
 		}
 

@@ -84,8 +84,6 @@ namespace Borland.Vcl
 
 	public enum TFontCharset : byte { }
 
-	public enum TFontPitch { fpDefault, fpVariable, fpFixed }
-
 	public enum TCursor : short { }
 
 	/// <summary>A font description; changing it updates whatever control or canvas it belongs to.</summary>

@@ -43,10 +43,10 @@ namespace Borland.Vcl
 			base.Controls.Add(FHScroll);
 			base.Controls.Add(FVScroll);
 			MouseDown += DoMouseDown;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			KeyDown += DoKeyDown;
 			KeyPress += DoKeyPress;
-			Enter += DoEnter;
+			TVcl.RepaintOnFocus(this);
 		}
 
 		// ---- dimensions ----
@@ -73,12 +73,6 @@ namespace Borland.Vcl
 		{
 			get { return FFixedRows; }
 			set { FFixedRows = Math.Max(0, Math.Min(value, FRowCount - 1)); Changed(); }
-		}
-
-		public int DefaultColWidth
-		{
-			get { return FDefaultColWidth; }
-			set { FDefaultColWidth = value; FColWidths.Clear(); Changed(); }
 		}
 
 		public int DefaultRowHeight
@@ -387,17 +381,6 @@ namespace Borland.Vcl
 		{
 			base.OnDoubleClick(e);
 			BeginEdit(null);
-		}
-
-		private void DoEnter(object sender, EventArgs e)
-		{
-			Invalidate();
-		}
-
-		protected override void OnLeave(EventArgs e)
-		{
-			base.OnLeave(e);
-			Invalidate();
 		}
 
 		// ---- in-place editing (a string grid with goEditing) ----

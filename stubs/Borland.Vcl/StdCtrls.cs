@@ -42,7 +42,7 @@ namespace Borland.Vcl
 
 		public TEdit(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			TextChanged += delegate { if (OnChange != null) OnChange(this); };
 		}
 	}
@@ -55,7 +55,7 @@ namespace Borland.Vcl
 		public TMemo(Component AOwner)
 		{
 			Multiline = true;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 			TextChanged += delegate { if (OnChange != null) OnChange(this); };
 		}
 
@@ -76,7 +76,7 @@ namespace Borland.Vcl
 		public TLabel(Component AOwner)
 		{
 			AutoSize = true;
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 		}
 
 		public string Caption
@@ -95,7 +95,7 @@ namespace Borland.Vcl
 
 		public TButton(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 			// OnClick (or the action) runs first; then ModalResult goes to the form, which may close it.
 			Click += delegate
 			{
@@ -176,7 +176,7 @@ namespace Borland.Vcl
 	{
 		public TCheckBox(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 			CheckedChanged += delegate { if (OnClick != null) OnClick(this); };
 		}
 
@@ -191,7 +191,7 @@ namespace Borland.Vcl
 	{
 		public TRadioButton(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, false);
 			CheckedChanged += delegate { if (Checked && OnClick != null) OnClick(this); };
 		}
 
@@ -206,7 +206,7 @@ namespace Borland.Vcl
 	{
 		public TGroupBox(Component AOwner)
 		{
-			InitVcl(AOwner);
+			TVcl.InitVcl(this, AOwner, true);
 		}
 
 		public string Caption

@@ -165,13 +165,9 @@ namespace Borland.Vcl
 
 	public enum TListItemsSortType { stNone, stData, stText, stBoth }
 
-	public enum TFlowStyle { fsLeftRightTopBottom, fsRightLeftTopBottom, fsLeftRightBottomTop, fsRightLeftBottomTop, fsTopBottomLeftRight, fsBottomTopLeftRight, fsTopBottomRightLeft, fsBottomTopRightLeft }
-
 	public enum TScrollStyle { ssNone, ssHorizontal, ssVertical, ssBoth }
 
 	public enum TStatusPanelStyle { psText, psOwnerDraw }
-
-	public enum TAlignment { taLeftJustify, taRightJustify, taCenter }
 
 	[Flags]
 	public enum TGridOptions

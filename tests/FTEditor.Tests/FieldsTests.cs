@@ -9,32 +9,23 @@ using Xunit;
 namespace FTEditor.Tests
 {
 	/// <summary>The fields frame, its field property frames and the headings dialog, joined to an engine and binder as the main form joins them.</summary>
-	public class FieldsTests
+	public class FieldsTests : EditorFixture
 	{
 		private static TFieldsFrame CreateFrame(out TEditEngine engine)
 		{
-			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
-			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
-			engine = new TEditEngine();
-			engine.MetaModifiedChangeEvent += () => { };
-			engine.SynchronisedChangeEvent += () => { };
-			engine.MetaChangeEvent += () => { };
-			TBinder binder = new TBinder(engine);
-			binder.ErrorCountChangeEvent += () => { };
+			engine = NewEngine();
 			// The form is never shown: the frames must load their controls all the same.
 			TForm form = new TForm(null, 0, default(TCustomForm.TCreateNewKind));
 			TFieldsFrame frame = new TFieldsFrame(form);
 			frame.Parent = form;
-			frame.Prepare(engine, binder);
+			frame.Prepare(engine, NewBinder(engine));
 			return frame;
 		}
 
 		/// <summary>Picks the type in the add combo as the user does; answers the property frame shown.</summary>
 		private static TBaseFieldPropertiesFrame Add(TFieldsFrame frame, string dataTypeCaption)
 		{
-			for (int i = 0; i < frame.AddFieldComboBox.ItemsEx.Count; i++)
-				if (frame.AddFieldComboBox.ItemsEx.get_Items(i).Caption == dataTypeCaption)
-					frame.AddFieldComboBox.ItemIndex = i;
+			frame.AddFieldComboBox.ItemIndex = IndexOf(frame.AddFieldComboBox, item => item.Caption == dataTypeCaption);
 			frame.AddFieldComboBoxChange(frame.AddFieldComboBox);
 			return Shown(frame);
 		}
@@ -44,43 +35,17 @@ namespace FTEditor.Tests
 			return (TBaseFieldPropertiesFrame)frame.PropertiesPanel.Controls[0];
 		}
 
-		private static XmlElement[] SavedFields(TEditEngine engine)
+		private XmlElement[] SavedFields(TEditEngine engine)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "FieldsTests-" + Guid.NewGuid() + ".ftm");
-			try
-			{
-				engine.SaveMetaAs(path);
-				XmlDocument doc = new XmlDocument();
-				doc.Load(path);
-				XmlNodeList nodes = doc.DocumentElement.SelectNodes("Field");
-				XmlElement[] Result = new XmlElement[nodes.Count];
-				for (int i = 0; i < nodes.Count; i++)
-					Result[i] = (XmlElement)nodes[i];
-				return Result;
-			}
-			finally
-			{
-				File.Delete(path);
-			}
-		}
-
-		/// <summary>Runs act on the first shown form of type T, from the modal loop of the dialog about to open.</summary>
-		private static void WhenShown<T>(Action<T> act) where T : System.Windows.Forms.Form
-		{
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-					if (form is T && form.Visible)
-					{
-						timer.Stop();
-						timer.Dispose();
-						act((T)form);
-						return;
-					}
-			};
-			timer.Start();
+			string path = Path.Combine(Folder, "m.ftm");
+			engine.SaveMetaAs(path);
+			XmlDocument doc = new XmlDocument();
+			doc.Load(path);
+			XmlNodeList nodes = doc.DocumentElement.SelectNodes("Field");
+			XmlElement[] Result = new XmlElement[nodes.Count];
+			for (int i = 0; i < nodes.Count; i++)
+				Result[i] = (XmlElement)nodes[i];
+			return Result;
 		}
 
 		[Fact]
@@ -113,19 +78,14 @@ namespace FTEditor.Tests
 		{
 			TFieldsFrame frame = CreateFrame(out TEditEngine engine);
 			TIntegerFieldPropertiesFrame p = (TIntegerFieldPropertiesFrame)Add(frame, "Integer");
-			p.NameEdit.Text = "Amount";
-			p.StringEditExit(p.NameEdit);
+			Enter(p.NameEdit, "Amount", p.StringEditExit);
 			p.FixedWidthRadioButton.Checked = true;
-			p.WidthEdit.Text = "12";
-			p.IntegerEditExit(p.WidthEdit);
-			p.ValuePadCharEdit.Text = "*";
-			p.CharEditExit(p.ValuePadCharEdit);
+			Enter(p.WidthEdit, "12", p.IntegerEditExit);
+			Enter(p.ValuePadCharEdit, "*", p.CharEditExit);
 			p.ConstantCheckBox.Checked = true;
 			p.NullConstantCheckBox.Checked = false;
-			p.ConstantValueEdit.Text = "42";
-			p.ConstantValueEditExit(p.ConstantValueEdit);
-			p.FormatEdit.Text = "000";
-			p.StringEditExit(p.FormatEdit);
+			Enter(p.ConstantValueEdit, "42", p.ConstantValueEditExit);
+			Enter(p.FormatEdit, "000", p.StringEditExit);
 			Assert.Equal("0.Int: Amount", frame.FieldsButtonGroup.Items.get_Items(0).Caption);
 
 			// Another type's frame replaces this one; coming back loads every value from the field.
@@ -145,22 +105,18 @@ namespace FTEditor.Tests
 		{
 			TFieldsFrame frame = CreateFrame(out TEditEngine engine);
 			TIntegerFieldPropertiesFrame p = (TIntegerFieldPropertiesFrame)Add(frame, "Integer");
-			p.IdEdit.Text = "7";
-			p.IntegerEditExit(p.IdEdit);
+			Enter(p.IdEdit, "7", p.IntegerEditExit);
 			System.Drawing.Color normal = p.IdEdit.BackColor;
 
-			p.IdEdit.Text = "7x";
-			p.IntegerEditExit(p.IdEdit);
-			p.StylesEdit.Text = "NoSuchStyle";
-			p.StylesEditExit(p.StylesEdit);
+			Enter(p.IdEdit, "7x", p.IntegerEditExit);
+			Enter(p.StylesEdit, "NoSuchStyle", p.StylesEditExit);
 
 			Assert.Equal(Torlanor.FTEditor.Units.Configuration.Self.Colors[5].Background, p.IdEdit.BackColor);
 			Assert.Equal(Torlanor.FTEditor.Units.Configuration.Self.Colors[5].Background, p.StylesEdit.BackColor);
 			Assert.Equal(7, engine.get_Fields(0).Id);
 			Assert.Equal("Integer", engine.get_Properties("Styles", 0, TEditEngine.TPropertyCategory.pcField).ToString());
 
-			p.IdEdit.Text = "8";
-			p.IntegerEditExit(p.IdEdit);
+			Enter(p.IdEdit, "8", p.IntegerEditExit);
 			Assert.Equal(normal.ToArgb(), p.IdEdit.BackColor.ToArgb());
 			Assert.Equal("8", SavedFields(engine)[0].GetAttribute("Id"));
 		}
@@ -171,8 +127,7 @@ namespace FTEditor.Tests
 			TFieldsFrame frame = CreateFrame(out TEditEngine engine);
 			engine.SetPropertyValue("HeadingLineCount", 0, TEditEngine.TPropertyCategory.pcMainMeta, 2, out bool modified);
 			TBaseFieldPropertiesFrame p = Add(frame, "String");
-			p.HeadingsEdit.Text = "Qty,Unit";
-			p.CommaTextEditExit(p.HeadingsEdit);
+			Enter(p.HeadingsEdit, "Qty,Unit", p.CommaTextEditExit);
 			TFieldedTextField field = engine.get_Fields(0);
 			Assert.True(p.HeadingsButton.Enabled);
 

@@ -9,12 +9,11 @@ using TArrangement = Torlanor.FTEditor.TLayoutConfiguration.TArrangement;
 
 namespace FTEditor.Tests
 {
-	public class LayoutTests
+	public class LayoutTests : EditorFixture
 	{
 		private static TLayoutFrame CreateLayoutFrame(List<TLayoutableFrame> frames)
 		{
-			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
-			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
+			NewConfiguration();
 			TLayoutFrame layoutFrame = new TLayoutFrame(null);
 			layoutFrame.Width = 1000;
 			layoutFrame.Height = 700;
@@ -99,31 +98,24 @@ namespace FTEditor.Tests
 			Assert.Equal("ReadOnly", slotConfigs[(int)TLayoutConfiguration.TFrameSlot.fsBMiddle].GetAttribute("SourceMode"));
 		}
 
-		private static TLayoutConfigurationForm CreateDialog(TLayoutConfigurations configs, TLayoutConfiguration active)
+		/// <summary>The layouts dialog on the layout at index of two (the second named &lt;Compact&gt;), joined to the list as the main form joins it.</summary>
+		private static TLayoutConfigurationForm CreateDialog(int index, out TLayoutConfigurations list)
 		{
+			TLayoutConfigurations configs = list = new TLayoutConfigurations();
+			configs.New();
+			configs.New().Name = "<Compact>";
 			TLayoutConfigurationForm form = new TLayoutConfigurationForm(null);
 			form.set_CheckDuplicateConfigurationNameExistsEvent(name => Enumerable.Range(0, configs.Count).Any(i => configs[i] != form.Configuration && string.Compare(configs[i].Name, name, true) == 0));
 			form.set_RequestNewEvent(() => configs.New());
 			form.set_RequestDeleteEvent(configs.Remove);
-			form.Configuration = active;
+			form.Configuration = configs[index];
 			return form;
-		}
-
-		private static int IndexOfData(TComboBoxEx comboBox, object data)
-		{
-			for (int i = 0; i < comboBox.ItemsEx.Count; i++)
-				if (comboBox.ItemsEx.get_Items(i).Data.Equals(data))
-					return i;
-			return -1;
 		}
 
 		[Fact]
 		public void RenamedAndNewLayoutsAreSavedAndLoadedBack()
 		{
-			TLayoutConfigurations configs = new TLayoutConfigurations();
-			TLayoutConfiguration first = configs.New();
-			configs.New().Name = "<Compact>";
-			TLayoutConfigurationForm form = CreateDialog(configs, first);
+			TLayoutConfigurationForm form = CreateDialog(0, out TLayoutConfigurations configs);
 
 			form.NameEdit.Text = "Mine";
 			Assert.True(form.OkButton.Enabled);
@@ -131,7 +123,7 @@ namespace FTEditor.Tests
 			Assert.Equal("Layout1", form.NameEdit.Text);
 			// Every frame type can be chosen for a slot.
 			Assert.Equal(7, form.HalfBRightComboBox.ItemsEx.Count);
-			form.HalfBRightComboBox.ItemIndex = IndexOfData(form.HalfBRightComboBox, TTypeId.ftErrors);
+			form.HalfBRightComboBox.ItemIndex = IndexOf(form.HalfBRightComboBox, item => item.Data.Equals(TTypeId.ftErrors));
 			form.HalfBRightComboBoxChange(null);
 			form.HalfB2Top1BottomRadioButton.Checked = true;
 
@@ -150,10 +142,7 @@ namespace FTEditor.Tests
 		[Fact]
 		public void BlankOrDuplicateNameIsRefused()
 		{
-			TLayoutConfigurations configs = new TLayoutConfigurations();
-			TLayoutConfiguration first = configs.New();
-			configs.New().Name = "<Compact>";
-			TLayoutConfigurationForm form = CreateDialog(configs, first);
+			TLayoutConfigurationForm form = CreateDialog(0, out TLayoutConfigurations configs);
 
 			form.NameEdit.Text = "<compact>";
 			Assert.False(form.ApplyButton.Enabled);
@@ -167,10 +156,8 @@ namespace FTEditor.Tests
 		[Fact]
 		public void DeleteClosesTheDialogWithOk()
 		{
-			TLayoutConfigurations configs = new TLayoutConfigurations();
-			TLayoutConfiguration first = configs.New();
-			TLayoutConfiguration second = configs.New();
-			TLayoutConfigurationForm form = CreateDialog(configs, second);
+			TLayoutConfigurationForm form = CreateDialog(1, out TLayoutConfigurations configs);
+			TLayoutConfiguration first = configs[0];
 			form.ResetSizesCheckBox.Checked = true;
 			form.Shown += delegate { form.DeleteButton.PerformClick(); };
 

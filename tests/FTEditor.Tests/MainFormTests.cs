@@ -8,41 +8,28 @@ using Xunit;
 namespace FTEditor.Tests
 {
 	/// <summary>The main window's jobs, run on the real TMainForm (its .dfm, FormCreate/FormShow) and its TEditEngine.</summary>
-	public class MainFormTests : IDisposable
+	public class MainFormTests : EditorFixture
 	{
 		private const string Meta = "<FieldedText HeadingLineCount=\"1\"><Field Name=\"Name\"/><Field Name=\"Age\" DataType=\"Integer\"/></FieldedText>";
 		private const string Text = "Name,Age\r\nAnn,31\r\n";
-		private readonly string FFolder;
-
-		static MainFormTests()
-		{
-			// The configuration is saved under the application data folder.
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "FTEditorMainFormTests." + Guid.NewGuid().ToString("N")));
-		}
+		private TMainForm FForm;
 
 		public MainFormTests()
 		{
-			FFolder = Path.Combine(Path.GetTempPath(), "H7MainForm" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(FFolder);
 			// each test starts from the default configuration
 			File.Delete(Path.Combine(TCommon.ApplicationDataFolder, "FTEditorConfig.xml"));
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
-			Directory.Delete(FFolder, true);
+			FForm?.Dispose();
+			base.Dispose();
 		}
 
-		private string WriteFile(string AName, string AContents)
+		/// <summary>Shows a new main form, disposed with the test.</summary>
+		private TMainForm ShowMainForm()
 		{
-			string path = Path.Combine(FFolder, AName);
-			File.WriteAllText(path, AContents);
-			return path;
-		}
-
-		private static TMainForm ShowMainForm()
-		{
-			TMainForm form = new TMainForm(null);
+			TMainForm form = FForm = new TMainForm(null);
 			// FormShow takes the test host's own command line for a text file and fails to open it
 			// after the layout is built; the exception goes where the application would show it.
 			System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>();
@@ -87,22 +74,15 @@ namespace FTEditor.Tests
 		public void StartShowsDefaultLayoutItsFramesAndTheStatusBar()
 		{
 			TMainForm form = ShowMainForm();
-			try
-			{
-				TComboExItems items = form.LayoutConfigurationsComboBox.ItemsEx;
-				Assert.Equal(new[] { "<Default>", "<Compact>", "<Sequences>" }, new[] { items[0].Caption, items[1].Caption, items[2].Caption });
-				Assert.Equal("<Default>", form.LayoutConfigurationsComboBox.Text);
-				Assert.Equal(5, LayoutFrame(form).LayoutableFrameCount);
-				Assert.NotNull(Frame<TTextViewFrame>(form));
-				Assert.Equal(6, form.StatusBar.Panels.Count);
-				Assert.Equal("Text", form.StatusBar.Panels[4].Text);
-				// status bar lowest, the mouse-over panel above it
-				Assert.True(form.StatusBar.Top > form.MouseOverPanel.Top);
-			}
-			finally
-			{
-				form.Dispose();
-			}
+			TComboExItems items = form.LayoutConfigurationsComboBox.ItemsEx;
+			Assert.Equal(new[] { "<Default>", "<Compact>", "<Sequences>" }, new[] { items[0].Caption, items[1].Caption, items[2].Caption });
+			Assert.Equal("<Default>", form.LayoutConfigurationsComboBox.Text);
+			Assert.Equal(5, LayoutFrame(form).LayoutableFrameCount);
+			Assert.NotNull(Frame<TTextViewFrame>(form));
+			Assert.Equal(6, form.StatusBar.Panels.Count);
+			Assert.Equal("Text", form.StatusBar.Panels[4].Text);
+			// status bar lowest, the mouse-over panel above it
+			Assert.True(form.StatusBar.Top > form.MouseOverPanel.Top);
 		}
 
 		[Fact]
@@ -110,35 +90,28 @@ namespace FTEditor.Tests
 		{
 			string path = WriteFile("a.csv", Text);
 			TMainForm form = ShowMainForm();
-			try
-			{
-				TTextViewFrame view = Frame<TTextViewFrame>(form);
-				form.OpenTextAction.Dialog.FileName = path;
-				form.OpenTextActionAccept(form.OpenTextAction);
-				Assert.Equal(Text, view.TextEdit.Text);
-				Assert.Equal("a.csv", form.StatusBar.Panels[5].Text);
+			TTextViewFrame view = Frame<TTextViewFrame>(form);
+			form.OpenTextAction.Dialog.FileName = path;
+			form.OpenTextActionAccept(form.OpenTextAction);
+			Assert.Equal(Text, view.TextEdit.Text);
+			Assert.Equal("a.csv", form.StatusBar.Panels[5].Text);
 
-				view.TextEdit.SelectionStart = view.TextEdit.TextLength;
-				view.TextEdit.SelectedText = "Bob,45";
-				Assert.Equal("TMod", form.StatusBar.Panels[1].Text);
-				form.SaveTextAction.Execute();
-				Assert.Equal("", form.StatusBar.Panels[1].Text);
-				Assert.EndsWith("Ann,31\r\nBob,45", File.ReadAllText(path));
+			view.TextEdit.SelectionStart = view.TextEdit.TextLength;
+			view.TextEdit.SelectedText = "Bob,45";
+			Assert.Equal("TMod", form.StatusBar.Panels[1].Text);
+			form.SaveTextAction.Execute();
+			Assert.Equal("", form.StatusBar.Panels[1].Text);
+			Assert.EndsWith("Ann,31\r\nBob,45", File.ReadAllText(path));
 
-				string other = Path.Combine(FFolder, "b.csv");
-				form.SaveTextAsAction.Dialog.FileName = other;
-				form.SaveTextAsActionAccept(form.SaveTextAsAction);
-				Assert.Equal(File.ReadAllText(path), File.ReadAllText(other));
-				Assert.Equal("b.csv", form.StatusBar.Panels[5].Text);
+			string other = Path.Combine(Folder, "b.csv");
+			form.SaveTextAsAction.Dialog.FileName = other;
+			form.SaveTextAsActionAccept(form.SaveTextAsAction);
+			Assert.Equal(File.ReadAllText(path), File.ReadAllText(other));
+			Assert.Equal("b.csv", form.StatusBar.Panels[5].Text);
 
-				form.NewTextAction.Execute();
-				Assert.Equal("", view.TextEdit.Text);
-				Assert.Equal("", form.StatusBar.Panels[5].Text);
-			}
-			finally
-			{
-				form.Dispose();
-			}
+			form.NewTextAction.Execute();
+			Assert.Equal("", view.TextEdit.Text);
+			Assert.Equal("", form.StatusBar.Panels[5].Text);
 		}
 
 		[Fact]
@@ -146,28 +119,21 @@ namespace FTEditor.Tests
 		{
 			string path = WriteFile("m.ftm", Meta);
 			TMainForm form = ShowMainForm();
-			try
-			{
-				form.OpenMetaAction.Dialog.FileName = path;
-				form.OpenMetaActionAccept(form.OpenMetaAction);
-				Assert.Equal("", form.StatusBar.Panels[2].Text);
-				Assert.Equal(2, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
+			form.OpenMetaAction.Dialog.FileName = path;
+			form.OpenMetaActionAccept(form.OpenMetaAction);
+			Assert.Equal("", form.StatusBar.Panels[2].Text);
+			Assert.Equal(2, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
 
-				string saved = Path.Combine(FFolder, "saved.ftm");
-				form.SaveMetaAsAction.Dialog.FileName = saved;
-				form.SaveMetaAsActionAccept(form.SaveMetaAsAction);
-				Torlanor.FieldedText.TFieldedText loaded = new Torlanor.FieldedText.TFieldedText();
-				Assert.True(loaded.LoadMeta(saved));
-				Assert.Equal(2, loaded.FieldCount);
+			string saved = Path.Combine(Folder, "saved.ftm");
+			form.SaveMetaAsAction.Dialog.FileName = saved;
+			form.SaveMetaAsActionAccept(form.SaveMetaAsAction);
+			Torlanor.FieldedText.TFieldedText loaded = new Torlanor.FieldedText.TFieldedText();
+			Assert.True(loaded.LoadMeta(saved));
+			Assert.Equal(2, loaded.FieldCount);
 
-				form.ResetMetaAction.Execute();
-				Assert.Equal("MMod", form.StatusBar.Panels[2].Text);
-				Assert.Equal(0, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
-			}
-			finally
-			{
-				form.Dispose();
-			}
+			form.ResetMetaAction.Execute();
+			Assert.Equal("MMod", form.StatusBar.Panels[2].Text);
+			Assert.Equal(0, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
 		}
 
 		[Fact]
@@ -176,23 +142,16 @@ namespace FTEditor.Tests
 			string metaPath = WriteFile("ref.ftm", Meta);
 			string path = WriteFile("d.csv", "|>Fielded Text<| Version=\"0.9\" MetaFile=\"" + metaPath + "\"\r\n" + Text);
 			TMainForm form = ShowMainForm();
-			try
-			{
-				form.SaveMetaToReferenceAction.Update();
-				Assert.False(form.SaveMetaToReferenceAction.Enabled);
-				form.OpenTextAction.Dialog.FileName = path;
-				form.OpenTextActionAccept(form.OpenTextAction);
-				Frame<TTextViewFrame>(form).ParseButtonClick(null);
-				form.SaveMetaToReferenceAction.Update();
-				Assert.True(form.SaveMetaToReferenceAction.Enabled);
-				File.Delete(metaPath);
-				form.SaveMetaToReferenceAction.Execute();
-				Assert.True(new Torlanor.FieldedText.TFieldedText().LoadMeta(metaPath));
-			}
-			finally
-			{
-				form.Dispose();
-			}
+			form.SaveMetaToReferenceAction.Update();
+			Assert.False(form.SaveMetaToReferenceAction.Enabled);
+			form.OpenTextAction.Dialog.FileName = path;
+			form.OpenTextActionAccept(form.OpenTextAction);
+			Frame<TTextViewFrame>(form).ParseButtonClick(null);
+			form.SaveMetaToReferenceAction.Update();
+			Assert.True(form.SaveMetaToReferenceAction.Enabled);
+			File.Delete(metaPath);
+			form.SaveMetaToReferenceAction.Execute();
+			Assert.True(new Torlanor.FieldedText.TFieldedText().LoadMeta(metaPath));
 		}
 
 		[Fact]
@@ -200,25 +159,35 @@ namespace FTEditor.Tests
 		{
 			string path = WriteFile("a.csv", Text);
 			TMainForm form = ShowMainForm();
-			try
+			form.OpenTextAction.Dialog.FileName = path;
+			form.OpenTextActionAccept(form.OpenTextAction);
+			TRichEdit edit = Frame<TTextViewFrame>(form).TextEdit;
+			edit.Focus();
+			System.Windows.Forms.Application.DoEvents();
+			form.EditSelectAll1.Execute();
+			Assert.Equal(edit.TextLength, edit.SelectionLength);
+			form.CutAction.Execute();
+			Assert.Equal("", edit.Text);
+			Assert.Equal("TMod", form.StatusBar.Panels[1].Text);
+			form.EditPaste1.Execute();
+			Assert.Equal(Text, edit.Text);
+		}
+
+		[Fact]
+		public void CancelledLayoutDialogLeavesTheLayoutsAsTheyWere()
+		{
+			TMainForm form = ShowMainForm();
+			WhenShown<TLayoutConfigurationForm>(delegate (TLayoutConfigurationForm dialog)
 			{
-				form.OpenTextAction.Dialog.FileName = path;
-				form.OpenTextActionAccept(form.OpenTextAction);
-				TRichEdit edit = Frame<TTextViewFrame>(form).TextEdit;
-				edit.Focus();
-				System.Windows.Forms.Application.DoEvents();
-				form.EditSelectAll1.Execute();
-				Assert.Equal(edit.TextLength, edit.SelectionLength);
-				form.CutAction.Execute();
-				Assert.Equal("", edit.Text);
-				Assert.Equal("TMod", form.StatusBar.Panels[1].Text);
-				form.EditPaste1.Execute();
-				Assert.Equal(Text, edit.Text);
-			}
-			finally
-			{
-				form.Dispose();
-			}
+				dialog.NameEdit.Text = "Changed";
+				dialog.CancelButton.PerformClick();
+			});
+			form.ConfigureLayoutButtonClick(form.ConfigureLayoutButton);
+			Assert.Equal("<Default>", form.LayoutConfigurationsComboBox.Text);
+			form.Close();
+
+			form = ShowMainForm();
+			Assert.Equal("<Default>", form.LayoutConfigurationsComboBox.Text);
 		}
 
 		[Fact]
@@ -235,18 +204,10 @@ namespace FTEditor.Tests
 			Assert.True(form.IsDisposed);
 
 			form = ShowMainForm();
-			try
-			{
-				Assert.Equal(new System.Drawing.Rectangle(30, 20, 900, 700), form.Bounds);
-				Assert.Equal("<Compact>", form.LayoutConfigurationsComboBox.Text);
-				Assert.True(form.AutoParseCheckBox.Checked);
-				Assert.False(form.MouseOverPanel.Visible);
-				form.MouseOverPanelVisibleAction.Execute();
-			}
-			finally
-			{
-				form.Close();
-			}
+			Assert.Equal(new System.Drawing.Rectangle(30, 20, 900, 700), form.Bounds);
+			Assert.Equal("<Compact>", form.LayoutConfigurationsComboBox.Text);
+			Assert.True(form.AutoParseCheckBox.Checked);
+			Assert.False(form.MouseOverPanel.Visible);
 		}
 	}
 }

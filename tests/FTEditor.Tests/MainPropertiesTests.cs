@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 using System.IO;
 using Borland.Vcl;
@@ -12,20 +11,14 @@ namespace FTEditor.Tests
 	/// The file-wide meta frame joined to a TEditEngine and TBinder as MainForm.HandleAddFrameEvent
 	/// does (Prepare), then filled by the engine's RefreshControls.
 	/// </summary>
-	public class MainPropertiesTests
+	public class MainPropertiesTests : EditorFixture
 	{
 		private int FErrorCountChanges;
 
 		private TMainPropertiesFrame CreateFrame(out TEditEngine engine)
 		{
-			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
-			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
-			engine = new TEditEngine();
-			engine.MetaModifiedChangeEvent += () => { };
-			engine.SynchronisedChangeEvent += () => { };
-			engine.MetaChangeEvent += () => { };
-			engine.TextModifiedChangeEvent += () => { };
-			TBinder binder = new TBinder(engine);
+			engine = NewEngine();
+			TBinder binder = NewBinder(engine);
 			binder.ErrorCountChangeEvent += () => FErrorCountChanges++;
 			TMainPropertiesFrame frame = new TMainPropertiesFrame(null);
 			frame.Prepare(engine, binder);
@@ -36,27 +29,6 @@ namespace FTEditor.Tests
 		private static object Meta(TEditEngine engine, string name)
 		{
 			return engine.get_Properties(name, 0, TEditEngine.TPropertyCategory.pcMainMeta);
-		}
-
-		/// <summary>Runs act on the first visible form of type T once the modal loop is running.</summary>
-		private static void WhenShown<T>(Action<T> act) where T : System.Windows.Forms.Form
-		{
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-				{
-					if (form is T && form.Visible)
-					{
-						timer.Stop();
-						timer.Dispose();
-						act((T) form);
-						return;
-					}
-				}
-			};
-			timer.Start();
 		}
 
 		[Fact]
@@ -71,35 +43,27 @@ namespace FTEditor.Tests
 			frame.IgnoreBlankLinesCheckBox.Checked = !frame.IgnoreBlankLinesCheckBox.Checked;
 			frame.HeadingQuotedTypeComboBox.ItemIndex = 1;
 			frame.ComboBoxChange(frame.HeadingQuotedTypeComboBox);
-			frame.HeadingLineCountEdit.Text = "1";
-			frame.IntegerEditExit(frame.HeadingLineCountEdit);
+			Enter(frame.HeadingLineCountEdit, "1", frame.IntegerEditExit);
 
 			Assert.Equal('\0', key);
 			Assert.True(engine.MetaModified);
 			Assert.Equal(';', Meta(engine, "DelimiterChar"));
 			Assert.Equal(TFieldedTextFieldQuotedType.ftqtAlways, Meta(engine, "HeadingQuotedType"));
-			string path = Path.Combine(Path.GetTempPath(), "H9MainProperties" + Guid.NewGuid().ToString("N") + ".ftm");
-			try
-			{
-				engine.SaveMetaAs(path);
-				TMainPropertiesFrame reloaded = CreateFrame(out TEditEngine engine2);
-				bool blankLinesDefault = reloaded.IgnoreBlankLinesCheckBox.Checked;
-				engine2.OpenMeta(path);
+			string path = Path.Combine(Folder, "m.ftm");
+			engine.SaveMetaAs(path);
+			TMainPropertiesFrame reloaded = CreateFrame(out TEditEngine engine2);
+			bool blankLinesDefault = reloaded.IgnoreBlankLinesCheckBox.Checked;
+			engine2.OpenMeta(path);
 
-				Assert.False(engine2.MetaModified);
-				Assert.Equal(";", reloaded.DelimiterCharEdit.Text);
-				Assert.Equal(!blankLinesDefault, reloaded.IgnoreBlankLinesCheckBox.Checked);
-				Assert.Equal(1, reloaded.HeadingQuotedTypeComboBox.ItemIndex);
-				Assert.Equal("1", reloaded.HeadingLineCountEdit.Text);
+			Assert.False(engine2.MetaModified);
+			Assert.Equal(";", reloaded.DelimiterCharEdit.Text);
+			Assert.Equal(!blankLinesDefault, reloaded.IgnoreBlankLinesCheckBox.Checked);
+			Assert.Equal(1, reloaded.HeadingQuotedTypeComboBox.ItemIndex);
+			Assert.Equal("1", reloaded.HeadingLineCountEdit.Text);
 
-				engine2.Parse(null, "H1;H2\r\na;b,c\r\n");
-				Assert.Equal("a", engine2.get_Cells(0, 1).ValueAsString);
-				Assert.Equal("b,c", engine2.get_Cells(1, 1).ValueAsString);
-			}
-			finally
-			{
-				File.Delete(path);
-			}
+			engine2.Parse(null, "H1;H2\r\na;b,c\r\n");
+			Assert.Equal("a", engine2.get_Cells(0, 1).ValueAsString);
+			Assert.Equal("b,c", engine2.get_Cells(1, 1).ValueAsString);
 		}
 
 		[Fact]
@@ -109,14 +73,10 @@ namespace FTEditor.Tests
 			object culture = Meta(engine, "CultureName");
 			System.Drawing.Color normal = frame.DelimiterCharEdit.BackColor;
 
-			frame.DelimiterCharEdit.Text = "";
-			frame.CharEditExit(frame.DelimiterCharEdit);
-			frame.HeadingLineCountEdit.Text = "x";
-			frame.IntegerEditExit(frame.HeadingLineCountEdit);
-			frame.CultureEdit.Text = "xx-no-such-culture";
-			frame.CultureEditExit(frame.CultureEdit);
-			frame.DesignNewFieldStylesBooleanEdit.Text = "NoSuchStyle";
-			frame.DesignNewFieldStylesBooleanEditExit(frame.DesignNewFieldStylesBooleanEdit);
+			Enter(frame.DelimiterCharEdit, "", frame.CharEditExit);
+			Enter(frame.HeadingLineCountEdit, "x", frame.IntegerEditExit);
+			Enter(frame.CultureEdit, "xx-no-such-culture", frame.CultureEditExit);
+			Enter(frame.DesignNewFieldStylesBooleanEdit, "NoSuchStyle", frame.DesignNewFieldStylesBooleanEditExit);
 
 			Assert.False(engine.MetaModified);
 			Assert.Equal(',', Meta(engine, "DelimiterChar"));
@@ -127,8 +87,7 @@ namespace FTEditor.Tests
 			Assert.Equal("x", frame.HeadingLineCountEdit.Text);
 
 			// A non-viewable char typed in prefixed form is accepted and clears the error.
-			frame.DelimiterCharEdit.Text = "#9";
-			frame.CharEditExit(frame.DelimiterCharEdit);
+			Enter(frame.DelimiterCharEdit, "#9", frame.CharEditExit);
 			Assert.Equal('\t', Meta(engine, "DelimiterChar"));
 			Assert.Equal(5, FErrorCountChanges);
 			Assert.Equal("#9", frame.DelimiterCharEdit.Text);
@@ -139,10 +98,8 @@ namespace FTEditor.Tests
 		{
 			TMainPropertiesFrame frame = CreateFrame(out TEditEngine engine);
 			frame.SubstitutionsAddButtonClick(frame.SubstitutionsAddButton);
-			frame.SubstitutionTokenEdit.Text = "n";
-			frame.SubstitutionTokenEditExit(frame.SubstitutionTokenEdit);
-			frame.SubstitutionStringValueEdit.Text = "NL";
-			frame.SubstitutionStringValueEditExit(frame.SubstitutionStringValueEdit);
+			Enter(frame.SubstitutionTokenEdit, "n", frame.SubstitutionTokenEditExit);
+			Enter(frame.SubstitutionStringValueEdit, "NL", frame.SubstitutionStringValueEditExit);
 			frame.SubstitutionsAddButtonClick(frame.SubstitutionsAddButton);
 			frame.SubstitutionTypeAutoEndOfLineRadioButton.Checked = true;
 

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Windows.Forms;
 using Borland.Vcl;
 using Torlanor.FTEditor;
 using Xunit;
@@ -8,32 +6,8 @@ using Config = Torlanor.FTEditor.Units.Configuration;
 
 namespace FTEditor.Tests
 {
-	public class OptionsTests
+	public class OptionsTests : EditorFixture
 	{
-		static OptionsTests()
-		{
-			// The configuration and colour schema folders live under the application data folder.
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "FTEditorOptionsTests." + Guid.NewGuid().ToString("N")));
-		}
-
-		/// <summary>Runs AAction on the first visible form of type T once a modal loop shows it.</summary>
-		private static void WhenShown<T>(Action<T> AAction) where T : Form
-		{
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-			timer.Tick += delegate
-			{
-				foreach (Form form in System.Windows.Forms.Application.OpenForms)
-					if (form is T && form.Visible)
-					{
-						timer.Stop();
-						timer.Dispose();
-						AAction((T)form);
-						return;
-					}
-			};
-			timer.Start();
-		}
-
 		private static TOptionsForm CreateOptionsForm()
 		{
 			Config.Self = TConfiguration.Load();
@@ -54,8 +28,7 @@ namespace FTEditor.Tests
 			WhenShown<TOptionsForm>(delegate (TOptionsForm f)
 			{
 				f.WrapTextCheckBox.Checked = wrap;
-				f.MetaIndentationEdit.Text = "5";
-				f.IntegerEditExit(f.MetaIndentationEdit);
+				Enter(f.MetaIndentationEdit, "5", f.IntegerEditExit);
 				f.GridNullTextEdit.Text = "(none)";
 				f.OkButton.PerformClick();
 			});
@@ -98,12 +71,9 @@ namespace FTEditor.Tests
 			TOptionsForm form = CreateOptionsForm();
 			TColor error = Config.Self.Colors[(int)TResolvedColorId.rcControlError].Background;
 
-			form.MetaIndentationEdit.Text = "2x";
-			form.IntegerEditExit(form.MetaIndentationEdit);
-			form.NamedDisplayCultureEdit.Text = "no-such-culture-x";
-			form.NamedDisplayCultureEditExit(form.NamedDisplayCultureEdit);
-			form.NamedDisplayEncodingEdit.Text = "no-such-encoding";
-			form.NamedDisplayEncodingEditExit(form.NamedDisplayEncodingEdit);
+			Enter(form.MetaIndentationEdit, "2x", form.IntegerEditExit);
+			Enter(form.NamedDisplayCultureEdit, "no-such-culture-x", form.NamedDisplayCultureEditExit);
+			Enter(form.NamedDisplayEncodingEdit, "no-such-encoding", form.NamedDisplayEncodingEditExit);
 			form.OkActionUpdate(form.OkAction);
 
 			Assert.Equal(error, form.MetaIndentationEdit.Color);
@@ -113,14 +83,11 @@ namespace FTEditor.Tests
 
 			// Each edit counts once however often it is rejected, and OK returns with the last fix.
 			form.IntegerEditExit(form.MetaIndentationEdit);
-			form.MetaIndentationEdit.Text = "3";
-			form.IntegerEditExit(form.MetaIndentationEdit);
-			form.NamedDisplayCultureEdit.Text = "en-GB";
-			form.NamedDisplayCultureEditExit(form.NamedDisplayCultureEdit);
+			Enter(form.MetaIndentationEdit, "3", form.IntegerEditExit);
+			Enter(form.NamedDisplayCultureEdit, "en-GB", form.NamedDisplayCultureEditExit);
 			form.OkActionUpdate(form.OkAction);
 			Assert.False(form.OkAction.Enabled);
-			form.NamedDisplayEncodingEdit.Text = "utf-16";
-			form.NamedDisplayEncodingEditExit(form.NamedDisplayEncodingEdit);
+			Enter(form.NamedDisplayEncodingEdit, "utf-16", form.NamedDisplayEncodingEditExit);
 			form.OkActionUpdate(form.OkAction);
 			Assert.True(form.OkAction.Enabled);
 			form.Release();

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Borland.Vcl;
 using Torlanor.FTEditor;
@@ -10,10 +9,8 @@ namespace FTEditor.Tests
 	/// Text view, grid view and errors frame joined to one TEditEngine as the main form joins them
 	/// (TMainForm.HandleAddFrameEvent: Prepare, then the frame's own configuration).
 	/// </summary>
-	public class ParseViewTests : IDisposable
+	public class ParseViewTests : EditorFixture
 	{
-		private const string Meta = "<FieldedText HeadingLineCount=\"1\"><Field Name=\"Name\"/><Field Name=\"Count\" DataType=\"Integer\"/></FieldedText>";
-		private readonly string FFolder;
 		private readonly TForm FHost;
 		private readonly TEditEngine FEngine;
 		private readonly TTextViewFrame FText;
@@ -22,20 +19,8 @@ namespace FTEditor.Tests
 
 		public ParseViewTests()
 		{
-			FFolder = Path.Combine(Path.GetTempPath(), "H8ParseView" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(FFolder);
-			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
-			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
-			FEngine = new TEditEngine();
-			// the main form's own subscriptions
-			FEngine.TextModifiedChangeEvent += () => { };
-			FEngine.MetaModifiedChangeEvent += () => { };
-			FEngine.SynchronisedChangeEvent += () => { };
-			FEngine.SequencesChangeEvent += () => { };
-			FEngine.FieldedTextFilePathSetEvent += () => { };
-			FEngine.MouseOverChangedEvent += () => { };
-			File.WriteAllText(Path.Combine(FFolder, "m.ftm"), Meta);
-			FEngine.OpenMeta(Path.Combine(FFolder, "m.ftm"));
+			FEngine = NewEngine();
+			FEngine.OpenMeta(WriteFile("m.ftm", "<FieldedText HeadingLineCount=\"1\"><Field Name=\"Name\"/><Field Name=\"Count\" DataType=\"Integer\"/></FieldedText>"));
 
 			FHost = new TForm(null);
 			FText = new TTextViewFrame(FHost);
@@ -52,18 +37,24 @@ namespace FTEditor.Tests
 			FHost.Show();
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			FHost.Dispose();
-			Directory.Delete(FFolder, true);
+			base.Dispose();
+		}
+
+		/// <summary>Types text into the active text view and clicks Parse.</summary>
+		private void Parse(string text)
+		{
+			FText.SourceState = TSourceState.ssActive;
+			FText.TextEdit.Text = text;
+			FText.ParseButtonClick(FText.ParseButton);
 		}
 
 		[Fact]
 		public void ParseButtonFillsGridAndClearsErrors()
 		{
-			FText.SourceState = TSourceState.ssActive;
-			FText.TextEdit.Text = "Name,Count\r\nAnn,3\r\nBob,42";
-			FText.ParseButtonClick(FText.ParseButton);
+			Parse("Name,Count\r\nAnn,3\r\nBob,42");
 
 			Assert.True(FEngine.Synchronised);
 			Assert.Equal(3, FGrid.Grid.RowCount);
@@ -77,9 +68,7 @@ namespace FTEditor.Tests
 		[Fact]
 		public void ParseErrorReachesErrorsFrameAndColoursErrorCell()
 		{
-			FText.SourceState = TSourceState.ssActive;
-			FText.TextEdit.Text = "Name,Count\r\nAnn,x";
-			FText.ParseButtonClick(FText.ParseButton);
+			Parse("Name,Count\r\nAnn,x");
 
 			Assert.Contains("Code: ", FErrors.ErrorsMemo.Text);
 			Assert.Equal("1", FErrors.LineEdit.Text);
@@ -90,15 +79,13 @@ namespace FTEditor.Tests
 		[Fact]
 		public void GenerateButtonWritesTextViewAndGenerateAsWritesFile()
 		{
-			FText.SourceState = TSourceState.ssActive;
-			FText.TextEdit.Text = "Name,Count\r\nAnn,3\r\nBob,42";
-			FText.ParseButtonClick(FText.ParseButton);
+			Parse("Name,Count\r\nAnn,3\r\nBob,42");
 			FText.TextEdit.Text = "";
 			FGrid.GenerateButtonClick(FGrid.GenerateButton);
 
 			Assert.Equal("\"Name\",\"Count\"\r\nAnn,3\r\nBob,42", FText.TextEdit.Text.TrimEnd());
-			FEngine.GenerateAsToFile(Path.Combine(FFolder, "out.txt"));
-			Assert.Equal(FEngine.Text, File.ReadAllText(Path.Combine(FFolder, "out.txt")));
+			FEngine.GenerateAsToFile(Path.Combine(Folder, "out.txt"));
+			Assert.Equal(FEngine.Text, File.ReadAllText(Path.Combine(Folder, "out.txt")));
 		}
 
 		[Fact]
@@ -118,9 +105,7 @@ namespace FTEditor.Tests
 		[Fact]
 		public void GridCursorFillsTextViewInfoAndMovesCaret()
 		{
-			FText.SourceState = TSourceState.ssActive;
-			FText.TextEdit.Text = "Name,Count\r\nAnn,3\r\nBob,42";
-			FText.ParseButtonClick(FText.ParseButton);
+			Parse("Name,Count\r\nAnn,3\r\nBob,42");
 			FEngine.SetCursorCell(FGrid, 1, 2);
 
 			Assert.Equal("2", FText.LineNrEdit.Text);
@@ -133,9 +118,7 @@ namespace FTEditor.Tests
 		[Fact]
 		public void EmptyFieldParsesAsNullAndGeneratesBackEmpty()
 		{
-			FText.SourceState = TSourceState.ssActive;
-			FText.TextEdit.Text = "Name,Count\r\nAnn,\r\nBob,42";
-			FText.ParseButtonClick(FText.ParseButton);
+			Parse("Name,Count\r\nAnn,\r\nBob,42");
 			Assert.Null(FEngine.get_Cells(1, 1).Value);
 			Assert.Equal(Torlanor.FTEditor.Units.Configuration.Self.GridNullText, FEngine.get_Cells(1, 1).ValueAsString);
 
@@ -147,11 +130,8 @@ namespace FTEditor.Tests
 		public void ParseWithoutErrorsFrameRaisesNothing()
 		{
 			FErrors.Unprepare();
-			FText.SourceState = TSourceState.ssActive;
-			FText.TextEdit.Text = "Name,Count\r\nAnn,x";
-			FText.ParseButtonClick(FText.ParseButton);
-			FText.TextEdit.Text = "Name,Count\r\nAnn,3";
-			FText.ParseButtonClick(FText.ParseButton);
+			Parse("Name,Count\r\nAnn,x");
+			Parse("Name,Count\r\nAnn,3");
 
 			Assert.True(FEngine.Synchronised);
 		}
@@ -160,8 +140,7 @@ namespace FTEditor.Tests
 		public void OpenTextWithLineLimitKeepsFirstLinesOnly()
 		{
 			Torlanor.FTEditor.Units.Configuration.Self.MaxOpenTextLines = 2;
-			File.WriteAllText(Path.Combine(FFolder, "t.txt"), "Name,Count\nAnn,3\nBob,42\n");
-			Assert.True(FEngine.OpenText(Path.Combine(FFolder, "t.txt"), out string error));
+			Assert.True(FEngine.OpenText(WriteFile("t.txt", "Name,Count\nAnn,3\nBob,42\n"), out string error));
 
 			Assert.Equal("Name,Count\r\nAnn,3", FEngine.Text);
 		}

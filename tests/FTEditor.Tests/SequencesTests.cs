@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Borland.Vcl;
@@ -15,30 +14,17 @@ namespace FTEditor.Tests
 	/// (TMainForm.HandleAddFrameEvent: TEditorFrame.Prepare), with a fields frame beside it as the
 	/// source of dragged fields.
 	/// </summary>
-	public class SequencesTests : IDisposable
+	public class SequencesTests : EditorFixture
 	{
 		private readonly TForm FHost;
 		private readonly TEditEngine FEngine;
-		private readonly TSequencesFrame FFrame;
 		private readonly TSequenceListFrame FList;
 		private readonly TFieldsFrame FFields;
 
 		public SequencesTests()
 		{
-			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
-			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
-			FEngine = new TEditEngine();
-			// the main form's own subscriptions
-			FEngine.TextModifiedChangeEvent += () => { };
-			FEngine.MetaModifiedChangeEvent += () => { };
-			FEngine.SynchronisedChangeEvent += () => { };
-			FEngine.SequencesChangeEvent += () => { };
-			FEngine.FieldedTextFilePathSetEvent += () => { };
-			FEngine.MouseOverChangedEvent += () => { };
-			FEngine.MetaChangeEvent += () => { };
-			FEngine.ParseEvent += () => { };
-			TBinder binder = new TBinder(FEngine);
-			binder.ErrorCountChangeEvent += () => { };
+			FEngine = NewEngine();
+			TBinder binder = NewBinder(FEngine);
 			FHost = new TForm(null);
 			FHost.Width = 400;
 			FHost.Height = 700;
@@ -46,11 +32,11 @@ namespace FTEditor.Tests
 			FFields.Parent = FHost;
 			FFields.Align = TAlign.alTop;
 			FFields.Prepare(FEngine, binder);
-			FFrame = new TSequencesFrame(FHost);
-			FFrame.Parent = FHost;
-			FFrame.Align = TAlign.alClient;
-			FFrame.Prepare(FEngine, binder);
-			foreach (Control control in FFrame.Controls)
+			TSequencesFrame frame = new TSequencesFrame(FHost);
+			frame.Parent = FHost;
+			frame.Align = TAlign.alClient;
+			frame.Prepare(FEngine, binder);
+			foreach (Control control in frame.Controls)
 				if (control is TSequenceListFrame)
 					FList = (TSequenceListFrame)control;
 			FHost.Show();
@@ -59,9 +45,10 @@ namespace FTEditor.Tests
 			FEngine.RefreshControls();
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			FHost.Dispose();
+			base.Dispose();
 		}
 
 		private TButtonCollection Category(int index)
@@ -78,14 +65,8 @@ namespace FTEditor.Tests
 		private void Add(string caption)
 		{
 			FList.AddItemComboBoxDropDown(FList.AddItemComboBox);
-			for (int i = 0; i < FList.AddItemComboBox.ItemsEx.Count; i++)
-				if (FList.AddItemComboBox.ItemsEx.get_Items(i).Caption == caption)
-				{
-					FList.AddItemComboBox.ItemIndex = i;
-					FList.AddItemComboBoxChange(FList.AddItemComboBox);
-					return;
-				}
-			throw new Exception("no add entry " + caption);
+			FList.AddItemComboBox.ItemIndex = IndexOf(FList.AddItemComboBox, item => item.Caption == caption);
+			FList.AddItemComboBoxChange(FList.AddItemComboBox);
 		}
 
 		/// <summary>Clicks a button as the user does: the selected item changes.</summary>
@@ -94,22 +75,10 @@ namespace FTEditor.Tests
 			FList.Buttons.SelectedItem = Category(category).get_Items(index);
 		}
 
-		private static void PickComboData(TComboBoxEx combo, object data)
-		{
-			for (int i = 0; i < combo.ItemsEx.Count; i++)
-				if (object.Equals(combo.ItemsEx.get_Items(i).Data, data))
-				{
-					combo.ItemIndex = i;
-					return;
-				}
-			throw new Exception("no combo entry");
-		}
-
 		private void SetSequenceName(string name)
 		{
 			TSequencePropertiesFrame frame = (TSequencePropertiesFrame)PropertiesFrame;
-			frame.NameEdit.Text = name;
-			frame.NameEditExit(frame.NameEdit);
+			Enter(frame.NameEdit, name, frame.NameEditExit);
 		}
 
 		[Fact]
@@ -123,17 +92,16 @@ namespace FTEditor.Tests
 			Add("Sequence Item");
 			TSequenceItemPropertiesFrame itemFrame = (TSequenceItemPropertiesFrame)PropertiesFrame;
 			itemFrame.FieldComboBoxDropDown(itemFrame.FieldComboBox);
-			PickComboData(itemFrame.FieldComboBox, FEngine.get_Fields(1));
+			itemFrame.FieldComboBox.ItemIndex = IndexOf(itemFrame.FieldComboBox, item => item.Data == FEngine.get_Fields(1));
 			itemFrame.FieldComboBoxChange(itemFrame.FieldComboBox);
 			Select(0, 0);
 			Select(1, 0);
 			Add("Redirect: String");
 			TSequenceRedirect_ExactStringPropertiesFrame redirectFrame = (TSequenceRedirect_ExactStringPropertiesFrame)PropertiesFrame;
 			redirectFrame.SequenceComboBoxDropDown(redirectFrame.SequenceComboBox);
-			PickComboData(redirectFrame.SequenceComboBox, FEngine.get_Sequences(1));
+			redirectFrame.SequenceComboBox.ItemIndex = IndexOf(redirectFrame.SequenceComboBox, item => item.Data == FEngine.get_Sequences(1));
 			redirectFrame.SequenceComboBoxChange(redirectFrame.SequenceComboBox);
-			redirectFrame.ValueEdit.Text = "A";
-			redirectFrame.ValueEditExit(redirectFrame.ValueEdit);
+			Enter(redirectFrame.ValueEdit, "A", redirectFrame.ValueEditExit);
 
 			Assert.Equal(new[] { "Main", "Ages" }, new[] { Category(0).get_Items(0).Caption, Category(0).get_Items(1).Caption });
 			Assert.Equal("0.ExStr: A", Category(2).get_Items(0).Caption);

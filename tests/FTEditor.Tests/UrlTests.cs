@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using Borland.Vcl;
 using Torlanor.FieldedText;
 using Torlanor.FTEditor;
 using Xunit;
@@ -12,33 +11,10 @@ using Xunit;
 namespace FTEditor.Tests
 {
 	/// <summary>Open text/meta from URL (TUrlForm + TEditEngine) and the About box links.</summary>
-	public class UrlTests
+	public class UrlTests : EditorFixture
 	{
 		private const string MetaXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><FieldedText Culture=\"de-DE\" DelimiterChar=\";\"><Field Name=\"A\"/><Field Name=\"B\"/></FieldedText>";
 		private const string TextContents = "Zoë;1\r\nAnna;2\r\n";
-
-		private static TEditEngine CreateEngine()
-		{
-			Torlanor.FTEditor.Units.Configuration.Self = new TConfiguration();
-			Torlanor.FTEditor.Units.Configuration.Self.Initialise();
-			Torlanor.FTEditor.Units.Configuration.Self.DisplayCultureType = TDisplayCultureType.dcFile;
-			TEditEngine engine = new TEditEngine();
-			engine.MetaModifiedChangeEvent += () => { };
-			engine.SynchronisedChangeEvent += () => { };
-			engine.MetaChangeEvent += () => { };
-			engine.TextModifiedChangeEvent += () => { };
-			engine.TextChangeEvent += (TFrame source) => { };
-			engine.FieldedTextFilePathSetEvent += () => { };
-			engine.NewOpenTextEvent += () => { };
-			return engine;
-		}
-
-		private static string TempFile(string contents)
-		{
-			string path = Path.Combine(Path.GetTempPath(), "FTEditorUrlTests-" + Guid.NewGuid().ToString("N"));
-			File.WriteAllText(path, contents, new UTF8Encoding(false));
-			return path;
-		}
 
 		/// <summary>Serves one body at http://127.0.0.1:port/ (404 for other paths) until disposed.</summary>
 		private sealed class LocalServer : IDisposable
@@ -112,57 +88,36 @@ namespace FTEditor.Tests
 		}
 
 		[Fact]
-		public void OpenTextFromFileAndLocalHttpUrl()
+		public void OpenTextFromUrl()
 		{
-			TEditEngine engine = CreateEngine();
-			string path = TempFile(TextContents);
-			try
-			{
-				engine.OpenTextFromUrl(new Uri(path).AbsoluteUri);
-				Assert.Equal(TextContents, engine.Text);
-				Assert.Equal("", engine.TextFilePath);
-				Assert.False(engine.TextModified);
-
-				engine.NewText();
-				using (LocalServer server = new LocalServer(TextContents))
-					engine.OpenTextFromUrl(server.Url + "data");
-				Assert.Equal(TextContents, engine.Text);
-				Assert.False(engine.TextModified);
-			}
-			finally
-			{
-				File.Delete(path);
-			}
+			TEditEngine engine = NewEngine();
+			using (LocalServer server = new LocalServer(TextContents))
+				engine.OpenTextFromUrl(server.Url + "data");
+			Assert.Equal(TextContents, engine.Text);
+			Assert.Equal("", engine.TextFilePath);
+			Assert.False(engine.TextModified);
+			engine.OpenTextFromUrl(new Uri(WriteFile("data.txt", "x,1")).AbsoluteUri);
+			Assert.Equal("x,1", engine.Text);
 		}
 
 		[Fact]
-		public void OpenMetaFromFileAndLocalHttpUrlTakesFileCulture()
+		public void OpenMetaFromUrlTakesFileCulture()
 		{
-			TEditEngine engine = CreateEngine();
-			string path = TempFile(MetaXml);
-			try
-			{
-				engine.OpenMetaFromUrl(new Uri(path).AbsoluteUri);
-				Assert.Equal(';', engine.get_Properties("DelimiterChar", 0, TEditEngine.TPropertyCategory.pcMainMeta));
-				Assert.Equal("de-DE", engine.DisplayCulture.Name);
-				Assert.False(engine.MetaModified);
-
-				engine.ResetMeta();
-				using (LocalServer server = new LocalServer(MetaXml))
-					engine.OpenMetaFromUrl(server.Url + "data");
-				Assert.Equal(';', engine.get_Properties("DelimiterChar", 0, TEditEngine.TPropertyCategory.pcMainMeta));
-				Assert.False(engine.MetaModified);
-			}
-			finally
-			{
-				File.Delete(path);
-			}
+			TEditEngine engine = NewEngine();
+			Torlanor.FTEditor.Units.Configuration.Self.DisplayCultureType = TDisplayCultureType.dcFile;
+			using (LocalServer server = new LocalServer(MetaXml))
+				engine.OpenMetaFromUrl(server.Url + "data");
+			Assert.Equal(';', engine.get_Properties("DelimiterChar", 0, TEditEngine.TPropertyCategory.pcMainMeta));
+			Assert.Equal("de-DE", engine.DisplayCulture.Name);
+			Assert.False(engine.MetaModified);
+			engine.OpenMetaFromUrl(new Uri(WriteFile("data.ftm", MetaXml.Replace(';', '|'))).AbsoluteUri);
+			Assert.Equal('|', engine.get_Properties("DelimiterChar", 0, TEditEngine.TPropertyCategory.pcMainMeta));
 		}
 
 		[Fact]
 		public void UnreachableUrlLeavesTextAndMetaAsTheyWere()
 		{
-			TEditEngine engine = CreateEngine();
+			TEditEngine engine = NewEngine();
 			using (LocalServer server = new LocalServer(TextContents))
 			{
 				engine.OpenTextFromUrl(server.Url + "data");
@@ -177,14 +132,11 @@ namespace FTEditor.Tests
 		[Fact]
 		public void AboutShowsVersionAndLinkGoesToBrowser()
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "FTEditorUrlTests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			string log = Path.Combine(folder, "log");
-			string script = Path.Combine(folder, "xdg-open");
-			File.WriteAllText(script, "#!/bin/sh\necho \"$1\" > " + log + ".tmp; mv " + log + ".tmp " + log + "\n");
+			string log = Path.Combine(Folder, "log");
+			string script = WriteFile("xdg-open", "#!/bin/sh\necho \"$1\" > " + log + ".tmp; mv " + log + ".tmp " + log + "\n");
 			System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
 			string oldPath = Environment.GetEnvironmentVariable("PATH");
-			Environment.SetEnvironmentVariable("PATH", folder + ":" + oldPath);
+			Environment.SetEnvironmentVariable("PATH", Folder + ":" + oldPath);
 			TAboutForm form = new TAboutForm(null);
 			try
 			{
@@ -200,7 +152,6 @@ namespace FTEditor.Tests
 			{
 				form.Release();
 				Environment.SetEnvironmentVariable("PATH", oldPath);
-				Directory.Delete(folder, true);
 			}
 		}
 	}

@@ -5,12 +5,12 @@ using Xunit;
 
 namespace FieldedText.Tests
 {
-	public class DataReaderTests
+	public class DataReaderTests : FieldedTextFixture
 	{
 		[Fact]
 		public void ReadsTwoTablesOfTypedValues()
 		{
-			TFieldedText ft = ParseTests.Load(ParseTests.SequencesMeta);
+			TFieldedText ft = Load(SequencesMeta);
 			ft.Open(new StringReader("P,Ann,30\nP,Bob,\nQ,9.5\n"));
 			using (TFieldedTextDataReader reader = new TFieldedTextDataReader(ft))
 			{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace FieldedText.Tests
 {
-	public class GenerateTests
+	public class GenerateTests : FieldedTextFixture
 	{
 		/// <summary>
 		/// Generates from rows of values (one per active item, null for Null), as the editor does:
@@ -32,7 +32,7 @@ namespace FieldedText.Tests
 
 		static void AssertParsesBack(string meta, string rootAttributes, string text, params object[][] rows)
 		{
-			AssertRows(rows, ParseTests.ParseRows(ParseTests.Load(meta, rootAttributes), text));
+			AssertRows(rows, ParseRows(Load(meta, rootAttributes), text));
 		}
 
 		static void AssertRows(object[][] rows, List<List<object>> parsed)
@@ -51,7 +51,7 @@ namespace FieldedText.Tests
 		[Fact]
 		public void DelimitedTextWithHeadingsQuotingAndAllDataTypesParsesBack()
 		{
-			TFieldedText ft = ParseTests.Load(SixTypesMeta, SixTypesRoot);
+			TFieldedText ft = Load(SixTypesMeta, SixTypesRoot);
 			ft.FieldHeadingEvent += delegate (TFieldedText sender, TFieldedTextField field, ref bool stop)
 			{
 				field.set_Headings(sender.HeadingLineIndex, field.Name == "Name" ? "Full, Name" : field.Name);
@@ -79,14 +79,14 @@ namespace FieldedText.Tests
 		[Fact]
 		public void FixedWidthTextPadsTruncatesAndRaisesForbiddenTruncation()
 		{
-			TFieldedText ft = ParseTests.Load(FixedMeta, "EndOfLineAutoWriteType=\"CrLf\"");
+			TFieldedText ft = Load(FixedMeta, "EndOfLineAutoWriteType=\"CrLf\"");
 			string text = Generate(ft, new object[] { "ab", 12L, "abcdef" }, new object[] { "wxyz", null, "x" });
 
 			Assert.Equal("ab.. 12def\r\nwxyz***x  \r\n", text);
 			AssertParsesBack(FixedMeta, "", text, new object[] { "ab", 12L, "def" }, new object[] { "wxyz", null, "x" });
 
 			// a truncation the field's truncate type forbids raises the field's truncation error
-			TFieldedText forbidding = ParseTests.Load(FixedMeta.Replace("\"Left\"", "\"Exception\""));
+			TFieldedText forbidding = Load(FixedMeta.Replace("\"Left\"", "\"Exception\""));
 			EFieldedTextFieldTruncated error = Assert.Throws<EFieldedTextFieldTruncated>(() => Generate(forbidding, new object[] { "ab", 1L, "abcd" }));
 			Assert.Equal("Tail", error.Field.Name);
 			Assert.False(forbidding.Generating);
@@ -95,18 +95,18 @@ namespace FieldedText.Tests
 		[Fact]
 		public void RecordsFollowTheSequenceThatRedirectsSelect()
 		{
-			TFieldedText ft = ParseTests.Load(ParseTests.SequencesMeta, "EndOfLineAutoWriteType=\"Lf\"");
+			TFieldedText ft = Load(SequencesMeta, "EndOfLineAutoWriteType=\"Lf\"");
 			object[][] rows = { new object[] { "P", "Ann", 30L }, new object[] { "Q", 9.5m }, new object[] { "P", "Bob", 41L } };
 			string text = Generate(ft, rows);
 
 			Assert.Equal("P,Ann,30\nQ,9.5\nP,Bob,41\n", text);
-			AssertParsesBack(ParseTests.SequencesMeta, "", text, rows);
+			AssertParsesBack(SequencesMeta, "", text, rows);
 		}
 
 		[Fact]
 		public void DeclarationWithEmbeddedMetaParsesBackWithoutMetaLoaded()
 		{
-			TFieldedText ft = ParseTests.Load("<Field Name=\"N\" DataType=\"Integer\"/><Field Name=\"S\"/>", "LineCommentChar=\"#\" EndOfLineType=\"Char\"");
+			TFieldedText ft = Load("<Field Name=\"N\" DataType=\"Integer\"/><Field Name=\"S\"/>", "LineCommentChar=\"#\" EndOfLineType=\"Char\"");
 			ft.Declared = true;
 			ft.MetaReferenceType = TFieldedTextMetaReferenceType.ftmrEmbedded;
 			object[][] rows = { new object[] { 5L, "a;b" }, new object[] { null, "c" } };
@@ -115,7 +115,7 @@ namespace FieldedText.Tests
 			Assert.StartsWith("|>Fielded Text<| Version=\"0.9\" MetaEmbedded=\"True\"" + Environment.NewLine + "# <FieldedText", text);
 			Assert.EndsWith("</FieldedText>" + Environment.NewLine + "5,\"a;b\";,c;", text);
 			TFieldedText reader = new TFieldedText();
-			AssertRows(rows, ParseTests.ParseRows(reader, text));
+			AssertRows(rows, ParseRows(reader, text));
 			Assert.Equal(TFieldedTextMetaReferenceType.ftmrEmbedded, reader.MetaReferenceType);
 		}
 	}

@@ -6,30 +6,8 @@ using Xunit;
 
 namespace FieldedText.Tests
 {
-	public class ParseTests
+	public class ParseTests : FieldedTextFixture
 	{
-		internal static TFieldedText Load(string fieldsXml, string rootAttributes = "")
-		{
-			TFieldedText ft = new TFieldedText();
-			Assert.True(ft.LoadMeta(new StringReader("<FieldedText " + rootAttributes + ">" + fieldsXml + "</FieldedText>")));
-			return ft;
-		}
-
-		/// <summary>Parses text and returns each record's field values (by AsObject, null for Null).</summary>
-		internal static List<List<object>> ParseRows(TFieldedText ft, string text, bool expectedResult = true)
-		{
-			List<List<object>> rows = new List<List<object>>();
-			ft.ParseEvent += delegate (TFieldedText sender, TFieldedTextParseEventType eventType, ref bool stop)
-			{
-				if (eventType == TFieldedTextParseEventType.ftpeNewRecord)
-					rows.Add(new List<object>());
-				else if (eventType == TFieldedTextParseEventType.ftpeFieldParsed && !sender.InHeadingLine)
-					rows[rows.Count - 1].Add(sender.CurrentField.Null ? null : sender.CurrentField.AsObject);
-			};
-			Assert.Equal(expectedResult, ft.Parse(new StringReader(text)));
-			return rows;
-		}
-
 		const string SixTypesMeta =
 			"<Field Name=\"Name\"/><Field Name=\"Active\" DataType=\"Boolean\"/><Field Name=\"Count\" DataType=\"Integer\"/>" +
 			"<Field Name=\"Ratio\" DataType=\"Float\"/><Field Name=\"When\" DataType=\"DateTime\" Format=\"yyyy-MM-dd\"/>" +
@@ -71,11 +49,6 @@ namespace FieldedText.Tests
 			Assert.Equal(new object[] { "cd", null }, rows[1]);
 		}
 
-		internal const string SequencesMeta =
-			"<Field Name=\"Kind\"/><Field Name=\"Name\"/><Field Name=\"Age\" DataType=\"Integer\"/><Field Name=\"Price\" DataType=\"Decimal\"/>" +
-			"<Sequence Name=\"Root\"><Item FieldIndex=\"0\"><Redirect SequenceName=\"P\" Value=\"P\"/><Redirect SequenceName=\"Q\" Value=\"Q\"/></Item></Sequence>" +
-			"<Sequence Name=\"P\" FieldIndices=\"1,2\"/><Sequence Name=\"Q\" FieldIndices=\"3\"/>";
-
 		[Fact]
 		public void RecordsSwitchSequenceThroughRedirects()
 		{
@@ -91,25 +64,17 @@ namespace FieldedText.Tests
 		[Fact]
 		public void ParseFromUrlCountsAndLimitsLines()
 		{
-			string path = Path.GetTempFileName();
-			try
-			{
-				File.WriteAllText(path, "1\n2\n3\n");
-				TFieldedText ft = Load("<Field Name=\"N\" DataType=\"Integer\"/>");
-				int events = 0;
-				ft.ParseEvent += delegate (TFieldedText sender, TFieldedTextParseEventType eventType, ref bool stop) { events++; };
+			string path = TempFile("1\n2\n3\n");
+			TFieldedText ft = Load("<Field Name=\"N\" DataType=\"Integer\"/>");
+			int events = 0;
+			ft.ParseEvent += delegate (TFieldedText sender, TFieldedTextParseEventType eventType, ref bool stop) { events++; };
 
-				Assert.True(ft.ParseFromUrl(new Uri(path).AbsoluteUri));
-				Assert.Equal(3, ft.RecordCount);
-				Assert.Equal(3L, ft[0].AsInt64);
-				events = 0;
-				Assert.True(ft.ParseFromUrl(new Uri(path).AbsoluteUri, true, 2));
-				Assert.Equal(new[] { 2, 2, 0 }, new[] { ft.LineCount, ft.RecordCount, events });
-			}
-			finally
-			{
-				File.Delete(path);
-			}
+			Assert.True(ft.ParseFromUrl(new Uri(path).AbsoluteUri));
+			Assert.Equal(3, ft.RecordCount);
+			Assert.Equal(3L, ft[0].AsInt64);
+			events = 0;
+			Assert.True(ft.ParseFromUrl(new Uri(path).AbsoluteUri, true, 2));
+			Assert.Equal(new[] { 2, 2, 0 }, new[] { ft.LineCount, ft.RecordCount, events });
 		}
 
 		[Fact]
@@ -171,30 +136,23 @@ namespace FieldedText.Tests
 		[Fact]
 		public void DeclaredMetaFileIsLoadedAndBadDeclarationGivesError()
 		{
-			string path = Path.GetTempFileName();
-			try
-			{
-				Load("<Field Name=\"A\"/><Field Name=\"B\" DataType=\"Integer\"/>").SaveMeta(path, true, false);
-				TFieldedText ft = new TFieldedText();
-				List<List<object>> rows = ParseRows(ft, Declaration + "MetaFile=\"" + path + "\"\nx,7\n");
-				Assert.Equal(new object[] { "x", 7L }, rows[0]);
-				Assert.Equal(path, ft.MetaReference);
+			string path = TempFile("");
+			Load("<Field Name=\"A\"/><Field Name=\"B\" DataType=\"Integer\"/>").SaveMeta(path, true, false);
+			TFieldedText ft = new TFieldedText();
+			List<List<object>> rows = ParseRows(ft, Declaration + "MetaFile=\"" + path + "\"\nx,7\n");
+			Assert.Equal(new object[] { "x", 7L }, rows[0]);
+			Assert.Equal(path, ft.MetaReference);
 
-				TFieldedText bad = new TFieldedText();
-				TFieldedTextErrorCode errorCode = TFieldedTextErrorCode.ftecNone;
-				bad.ErrorEvent += delegate (TFieldedText sender, TFieldedTextErrorCode code, TFieldedTextField field) { errorCode = code; };
-				ParseRows(bad, "|>Fielded Text<| Version=\"x.9\"\n", false);
-				Assert.Equal(TFieldedTextErrorCode.ftecDeclaration, errorCode);
-				Assert.Equal("Version: Invalid Major Version number", bad.DeclarationErrorDescription);
+			TFieldedText bad = new TFieldedText();
+			TFieldedTextErrorCode errorCode = TFieldedTextErrorCode.ftecNone;
+			bad.ErrorEvent += delegate (TFieldedText sender, TFieldedTextErrorCode code, TFieldedTextField field) { errorCode = code; };
+			ParseRows(bad, "|>Fielded Text<| Version=\"x.9\"\n", false);
+			Assert.Equal(TFieldedTextErrorCode.ftecDeclaration, errorCode);
+			Assert.Equal("Version: Invalid Major Version number", bad.DeclarationErrorDescription);
 
-				ParseRows(bad, Declaration + "MetaFile=\"" + path + ".missing\"\n", false);
-				Assert.Equal(TFieldedTextErrorCode.ftecMetaLoad, errorCode);
-				Assert.NotEqual("", bad.MetaLoadErrorDescription);
-			}
-			finally
-			{
-				File.Delete(path);
-			}
+			ParseRows(bad, Declaration + "MetaFile=\"" + path + ".missing\"\n", false);
+			Assert.Equal(TFieldedTextErrorCode.ftecMetaLoad, errorCode);
+			Assert.NotEqual("", bad.MetaLoadErrorDescription);
 		}
 	}
 }
