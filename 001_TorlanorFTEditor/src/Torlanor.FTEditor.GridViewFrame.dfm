@@ -2,12 +2,12 @@ inherited GridViewFrame: TGridViewFrame
   inherited TopFlowPanel
     OnClick = FrameComponentClick
     inherited SourcePanel
-      Width = 162
+      Width = 172
       OnClick = FrameComponentClick
       object GenerateButton: TButton
         Left = 101
         Top = 0
-        Width = 60
+        Width = 70
         Height = 23
         Caption = 'Generate'
         OnClick = GenerateButtonClick

@@ -168,11 +168,29 @@ namespace Borland.Delphi
 		}
 
 		/// <summary>
-		/// Delphi message dispatch: with no message method in the class, the message goes to
-		/// DefaultHandler, which does nothing.
+		/// Delphi message dispatch: a TMessage goes to the most derived method marked
+		/// [MessageMethod] with its number; with no such method, to DefaultHandler, which does
+		/// nothing.
 		/// </summary>
 		public static void Dispatch(object Self, ref object Message)
 		{
+			if (!(Message is Borland.Vcl.TMessage))
+				return;
+			int msg = ((Borland.Vcl.TMessage)Message).Msg;
+			for (Type type = Self.GetType(); type != null; type = type.BaseType)
+			{
+				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					MessageMethodAttribute attribute = (MessageMethodAttribute)Attribute.GetCustomAttribute(method, typeof(MessageMethodAttribute), false);
+					if (attribute != null && attribute.Msg == msg)
+					{
+						object[] args = new object[] { Message };
+						method.Invoke(Self, args);
+						Message = args[0];
+						return;
+					}
+				}
+			}
 		}
 	}
 }

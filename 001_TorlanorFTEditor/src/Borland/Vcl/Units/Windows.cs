@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Borland.Vcl.Units
@@ -19,30 +18,16 @@ namespace Borland.Vcl.Units
 			control.BeginInvoke((MethodInvoker)delegate
 			{
 				if (!control.IsDisposed)
-					Dispatch(control, Msg, wParam, lParam);
+				{
+					TMessage message = new TMessage();
+					message.Msg = (int)Msg;
+					message.WParam = wParam;
+					message.LParam = lParam;
+					object boxed = message;
+					Borland.Delphi.TObjectHelper.Dispatch(control, ref boxed);
+				}
 			});
 			return true;
-		}
-
-		/// <summary>Calls the most derived method of the target marked [MessageMethod(Msg)].</summary>
-		private static void Dispatch(object target, uint Msg, IntPtr wParam, IntPtr lParam)
-		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					Borland.Delphi.MessageMethodAttribute attribute = (Borland.Delphi.MessageMethodAttribute)Attribute.GetCustomAttribute(method, typeof(Borland.Delphi.MessageMethodAttribute), false);
-					if (attribute != null && attribute.Msg == (int)Msg)
-					{
-						TMessage message = new TMessage();
-						message.Msg = (int)Msg;
-						message.WParam = wParam;
-						message.LParam = lParam;
-						method.Invoke(target, new object[] { message });
-						return;
-					}
-				}
-			}
 		}
 	}
 }
