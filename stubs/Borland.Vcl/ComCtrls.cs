@@ -412,6 +412,8 @@ namespace Borland.Vcl
 	public partial class TComboBoxEx : ComboBox, TCustomListControl
 	{
 		private readonly TComboExItems FItemsEx;
+		private bool FKeyDown;
+		private int FDropDownIndex = -2;
 		public TNotifyEvent OnChange;
 		public TNotifyEvent OnDropDown;
 
@@ -419,9 +421,23 @@ namespace Borland.Vcl
 		{
 			FItemsEx = new TComboExItems(this);
 			TVcl.InitVcl(this, AOwner, true);
-			SelectionChangeCommitted += delegate { if (OnChange != null) OnChange(this); };
+			// OnChange is the user's choice only: a key on the closed combo, or a pick (by mouse or
+			// keys) in the drop-down list once it closes; an ItemIndex set in code raises nothing.
+			SelectedIndexChanged += delegate { if (FKeyDown && FDropDownIndex == -2 && OnChange != null) OnChange(this); };
+			KeyDown += delegate { FKeyDown = true; };
+			KeyUp += delegate { FKeyDown = false; };
 			TextUpdate += delegate { if (OnChange != null) OnChange(this); };
-			DropDown += delegate { if (OnDropDown != null) OnDropDown(this); };
+			DropDown += delegate
+			{
+				FDropDownIndex = SelectedIndex;
+				if (OnDropDown != null) OnDropDown(this);
+			};
+			DropDownClosed += delegate
+			{
+				int dropDownIndex = FDropDownIndex;
+				FDropDownIndex = -2;
+				if (SelectedIndex != dropDownIndex && OnChange != null) OnChange(this);
+			};
 		}
 
 		public TComboExItems ItemsEx
