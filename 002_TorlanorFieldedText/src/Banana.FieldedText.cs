@@ -70,7 +70,7 @@ namespace Torlanor.FieldedText
 
         protected override global::System.Type GetValueType()
         {
-            global::System.Type result = FValue.GetType();
+            global::System.Type result = typeof(string);
             return result;
         }
 

@@ -33,9 +33,9 @@ public partial class TFieldedTextSequenceRedirect_Date : TFieldedTextSequenceRed
 		if (!base.CheckTriggered(Field)) {
 			Result = false;
 		} else {
-			// This uses a cast to TFieldedTextField_DateTime rather than AsDateTime, so any other
-			// kind of field gives a null result here.
-			Result = (Field as TFieldedTextField_DateTime).Value.Date == FValue;
+			// This reads TFieldedTextField_DateTime's value rather than AsDateTime, so any other
+			// kind of field never triggers the redirect.
+			Result = Field is TFieldedTextField_DateTime && (Field as TFieldedTextField_DateTime).Value.Date == FValue;
 		}
 		return Result;
 	}

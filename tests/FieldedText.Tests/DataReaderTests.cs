@@ -17,6 +17,7 @@ namespace FieldedText.Tests
 				Assert.Equal(4, reader.FieldCount);
 				Assert.Equal(2, reader.GetOrdinal("Age"));
 				Assert.Equal("Age", reader.GetName(2));
+				Assert.Equal(typeof(string), reader.GetFieldType(1));
 				Assert.True(reader.Read());
 				Assert.Equal(new object[] { "P", "Ann", 30L }, new object[] { reader.GetString(0), reader.GetValue(1), reader.GetInt64(2) });
 				Assert.True(reader.Read());

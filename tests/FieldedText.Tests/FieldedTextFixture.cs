@@ -13,7 +13,7 @@ namespace FieldedText.Tests
 
 		internal const string SequencesMeta =
 			"<Field Name=\"Kind\"/><Field Name=\"Name\"/><Field Name=\"Age\" DataType=\"Integer\"/><Field Name=\"Price\" DataType=\"Decimal\"/>" +
-			"<Sequence Name=\"Root\"><Item FieldIndex=\"0\"><Redirect SequenceName=\"P\" Value=\"P\"/><Redirect SequenceName=\"Q\" Value=\"Q\"/></Item></Sequence>" +
+			"<Sequence Name=\"Root\"><Item FieldIndex=\"0\"><Redirect Type=\"Date\" SequenceName=\"Q\" Value=\"2000-01-01T00:00:00.0000000\"/><Redirect SequenceName=\"P\" Value=\"P\"/><Redirect SequenceName=\"Q\" Value=\"Q\"/></Item></Sequence>" +
 			"<Sequence Name=\"P\" FieldIndices=\"1,2\"/><Sequence Name=\"Q\" FieldIndices=\"3\"/>";
 
 		internal static TFieldedText Load(string fieldsXml, string rootAttributes = "")
