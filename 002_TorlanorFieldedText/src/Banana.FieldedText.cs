@@ -101,7 +101,7 @@ namespace Torlanor.FieldedText
             // Text is encoded starting at offset 1 so it does not overwrite the null indication
             // byte.
             size = CharEncoding.GetBytes(s, 0, s == null ? 0 : s.Length, FRawBytes, 1 /*Leave space for the Null Indicator*/);
-            global::System.Array.Resize(ref FRawBytes, size);
+            global::System.Array.Resize(ref FRawBytes, size + 1/*Null Indicator*/);
             byte[] result = FRawBytes;
             return result;
         }

@@ -190,7 +190,7 @@ namespace Torlanor.FieldedText
       {
         object result;
         CheckFieldIndex(fieldIdx);
-        result = FFieldedText[fieldIdx];
+        result = FFieldedText[fieldIdx].AsObject;
         return result;
       }
     }
@@ -451,7 +451,8 @@ namespace Torlanor.FieldedText
     }
 
     /// <summary>
-    /// One row per field: ColumnName, ColumnOrdinal, DataType and AllowDBNull.
+    /// One row per field: ColumnName, ColumnOrdinal, DataType, AllowDBNull and ColumnSize (the width
+    /// of a fixed-width field, else -1), the columns DataTable.Load reads.
     /// </summary>
     public System.Data.DataTable GetSchemaTable()
     {
@@ -462,8 +463,9 @@ namespace Torlanor.FieldedText
     result.Columns.Add("ColumnOrdinal", typeof(int));
     result.Columns.Add("DataType", typeof(Type));
     result.Columns.Add("AllowDBNull", typeof(bool));
+    result.Columns.Add("ColumnSize", typeof(int));
     for (i = 0; i < FieldCount; i++)
-      result.Rows.Add(GetName(i), i, GetFieldType(i), true);
+      result.Rows.Add(GetName(i), i, GetFieldType(i), true, FFieldedText[i].FixedWidth ? FFieldedText[i].Width : -1);
     return result;
     }
 

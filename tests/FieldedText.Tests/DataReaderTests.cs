@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using Torlanor.FieldedText;
 using Xunit;
@@ -35,6 +36,26 @@ namespace FieldedText.Tests
 				Assert.False(reader.NextResult());
 			}
 			Assert.True(ft.Parse(new StringReader("P,Cy,1\n")));
+		}
+
+		[Fact]
+		public void ReadsByIndexerAndBytesThenLoadsADataTable()
+		{
+			TFieldedText ft = Load("<Field Name=\"Name\"/><Field Name=\"Qty\" DataType=\"Integer\"/><Field Name=\"When\" DataType=\"DateTime\" Format=\"yyyy-MM-dd\"/>");
+			ft.Open(new StringReader("Ann,3,2020-03-04\nBob,,2021-05-06\nCy,7,\n"));
+			TFieldedTextDataReader reader = new TFieldedTextDataReader(ft);
+			Assert.True(reader.Read());
+			Assert.Equal(new object[] { "Ann", 3L }, new object[] { reader[0], reader["Qty"] });
+			byte[] bytes = new byte[(int)reader.GetBytes(0, 0, null, 0, 0)];
+			reader.GetBytes(0, 0, bytes, 0, bytes.Length);
+			Assert.Equal("Ann", System.Text.Encoding.ASCII.GetString(bytes, 1, 3));
+			DataTable table = new DataTable();
+			table.Load(reader);
+			Assert.Equal(2, table.Rows.Count);
+			Assert.Equal(typeof(long), table.Columns["Qty"].DataType);
+			Assert.Equal(DBNull.Value, table.Rows[0]["Qty"]);
+			Assert.Equal(new DateTime(2021, 5, 6), table.Rows[0]["When"]);
+			Assert.Equal(DBNull.Value, table.Rows[1]["When"]);
 		}
 	}
 }
