@@ -183,7 +183,7 @@ namespace Torlanor.FTEditor
 			FMainWindowHeight = 350;
 			FMainWindowLeft = 40;
 			FMouseOverPanelVisible = true;
-			FMouseOverPanelHeight = 19;
+			FMouseOverPanelHeight = 25;
 			DefaultNonViewableCharFormat = TNonViewableCharFormat.nv0xHex;
 			NamedDisplayCulture = System.Globalization.CultureInfo.CurrentCulture;
 			DisplayCultureType = TDisplayCultureType.dcLocal;

@@ -199,10 +199,10 @@ namespace Torlanor.FTEditor
                     FEditData.SetLastRecordAsNewTable();
                     break;
                 case TFieldedTextParseEventType.ftpeEmbeddedMetaLoaded:
-                    // Layout embedded in the text is not a user edit. Setting false never
+                    // Layout declared by the text is not a user edit. Setting false never
                     // unsynchronises, because SetMetaModified does that only for true.
                     MetaModified = false;
-                    // Embedded layout can carry its own culture, which the file display culture
+                    // Declared layout can carry its own culture, which the file display culture
                     // option reads.
                     UpdateDisplayCulture();
                     RefreshControls();
@@ -726,7 +726,7 @@ namespace Torlanor.FTEditor
             if (FMetaModified)
             {
                 SetSynchronised(false);
-                FMetaChangeEvent();
+                FMetaChangeEvent?.Invoke();
             }
         }
 
@@ -1346,7 +1346,7 @@ namespace Torlanor.FTEditor
             }
             // Raised after FSynchronising is cleared, so listeners see Synchronising as false. If
             // the parse throws, the flag is still cleared but neither event is raised.
-            FParseEvent();
+            FParseEvent?.Invoke();
             if (Result)
             {
                 FSuccessEvent?.Invoke();
@@ -1448,6 +1448,12 @@ namespace Torlanor.FTEditor
 
         public void SaveMetaAs(string filePath)
         {
+            // A relative path (a MetaFile reference) goes to the text file's folder, where the
+            // parse reads it.
+            if (!Path.IsPathRooted(filePath) && !string.IsNullOrEmpty(FFieldedText.FilePath))
+            {
+                filePath = Path.Combine(Path.GetDirectoryName(FFieldedText.FilePath), filePath);
+            }
             FFieldedText.SaveMeta(filePath, Configuration.Self.SaveDesignOnlyMeta, Configuration.Self.SaveMetaWithExplicitIndices);
         }
 
@@ -1478,7 +1484,10 @@ namespace Torlanor.FTEditor
             FFieldedText.FilePath = "";
             FFieldedTextFilePathSetEvent();
             FEditData.Reset();
-            FNewOpenTextEvent();
+            FMouseOverCell = null;
+            FCursorActiveCell = null;
+            SetSynchronised(false);
+            FNewOpenTextEvent?.Invoke();
             SetText(null, "");
             TextModified = false;
             UpdateDisplayCulture();
@@ -1560,6 +1569,9 @@ namespace Torlanor.FTEditor
                 FFieldedTextFilePathSetEvent();
 
                 FEditData.Reset();
+                FMouseOverCell = null;
+                FCursorActiveCell = null;
+                SetSynchronised(false);
                 if (FNewOpenTextEvent != null)
                 {
                     FNewOpenTextEvent();
@@ -1598,7 +1610,10 @@ namespace Torlanor.FTEditor
             FFieldedText.FilePath = "";
             FFieldedTextFilePathSetEvent();
             FEditData.Reset();
-            FNewOpenTextEvent();
+            FMouseOverCell = null;
+            FCursorActiveCell = null;
+            SetSynchronised(false);
+            FNewOpenTextEvent?.Invoke();
             SetText(null, TextContents);
             TextModified = false;
             UpdateDisplayCulture();

@@ -344,10 +344,10 @@ namespace Torlanor.FTEditor {
 		}
 		
 		/// <summary>
-		/// Display culture is passed in but not stored here. Only the DisplayCulture property sets
-		/// FDisplayCulture.
+		/// The display culture is stored for the cells the next parse adds.
 		/// </summary>
 		public void ResetParsing(System.Globalization.CultureInfo myDisplayCulture) { 
+			FDisplayCulture = myDisplayCulture;
 			FRows.Clear();
 			FAllCells.Clear();
 			FHeadingCount = 0;

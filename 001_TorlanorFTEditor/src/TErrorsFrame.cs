@@ -68,8 +68,21 @@ namespace Torlanor.FTEditor
 			// they describe the parse that just failed.
 			LineEdit.Text = FEditEngine.LineNumber.ToString();
 			LinePosEdit.Text = FEditEngine.LinePos.ToString();
+			FilePosEdit.Text = FEditEngine.Position.ToString();
 			RecordEdit.Text = FEditEngine.RecordNumber.ToString();
+			TableEdit.Text = FEditEngine.TableNumber.ToString();
 			ActiveIndexEdit.Text = FEditEngine.ActiveItemNumber.ToString();
+			// An error outside any sequence item blanks the item index and sequence boxes.
+			if (FEditEngine.CurrentSequenceItem != null)
+			{
+				ItemIndexEdit.Text = TEditEngine.IndexToNumber(FEditEngine.CurrentSequenceItem.Index).ToString();
+				SequenceEdit.Text = FEditEngine.CurrentSequence.Name;
+			}
+			else
+			{
+				ItemIndexEdit.Text = "";
+				SequenceEdit.Text = "";
+			}
 			myTField = FEditEngine.CurrentField;
 			// An error can occur outside any field, and then the field box is blanked so a stale
 			// name does not remain.
@@ -93,7 +106,7 @@ namespace Torlanor.FTEditor
 			{
 				ErrorsMemo.Lines.Add(DateTime.Now + ">  Success");
 			}
-			// Success clears every position box, including ones this frame never fills on error.
+			// Success clears every position box.
 			LineEdit.Text = "";
 			LinePosEdit.Text = "";
 			RecordEdit.Text = "";

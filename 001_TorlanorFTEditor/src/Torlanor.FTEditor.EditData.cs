@@ -24,7 +24,7 @@ namespace Torlanor.FTEditor
 			// text does not reach a cell whose string was already read.
 			if (valueAsString_ == null)
 			{
-				if (value_ == null) valueAsString_ = Torlanor.FTEditor.Units.Configuration.Self.GridNullText; else valueAsString_ = value_.ToString();
+				if (value_ == null) valueAsString_ = Torlanor.FTEditor.Units.Configuration.Self.GridNullText; else valueAsString_ = System.Convert.ToString(value_, displayCulture);
 			}
 			return valueAsString_;
 		}

@@ -116,6 +116,7 @@ namespace Torlanor.FTEditor
 			
 			MouseOverPanel.Height = Configuration.Self.MouseOverPanelHeight;
 			MouseOverPanel.Visible = Configuration.Self.MouseOverPanelVisible;
+			MouseOverPanelSplitter.Visible = Configuration.Self.MouseOverPanelVisible;
 			
 			var textFilter = "Text Files (*.ftx, *.txt, *.csv)|*.ftx;*.txt;*.csv|Fielded Text File (*.ftx)|*.ftx|All Files (*.*)|*.*";
 			var metaFilter = "Fielded Text Meta File (*.ftm)|*.ftm|XML File (*.xml)|*.xml|All Files (*.*)|*.*";

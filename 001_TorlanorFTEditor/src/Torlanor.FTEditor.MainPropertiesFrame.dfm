@@ -331,7 +331,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = 'End of Value Char'
       end
       object HeadingPadEoFCharEdit: TEdit
-        Left = 304
+        Left = 316
         Top = 104
         Width = 30
         Height = 21

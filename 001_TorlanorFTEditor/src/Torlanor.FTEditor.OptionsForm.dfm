@@ -118,7 +118,7 @@ object OptionsForm: TOptionsForm
         Caption = 'Display encoding'
       end
       object DefaultNonViewableCharacterFormatComboBox: TComboBoxEx
-        Left = 144
+        Left = 152
         Top = 8
         Width = 120
         Height = 22

@@ -381,8 +381,8 @@ namespace Torlanor.FTEditor
 		
 		/// <summary>
 		/// Called when the caption of the selected sequence, item or redirect may have changed;
-		/// only the category shown in the properties frame is updated, and Buttons.SelectedItem is
-		/// assumed to be that entry's button.
+		/// only the category shown in the properties frame is updated (for an item also the
+		/// redirects header), and Buttons.SelectedItem is assumed to be that entry's button.
 		/// </summary>
 		internal void HandleSsirCaptionChangeEvent()
 		{
@@ -396,6 +396,7 @@ namespace Torlanor.FTEditor
 			{
 				this.FSelectedSequenceItemCaption = this.CalculateSequenceItemCaption(this.FSelectedSequenceItem);
 				this.Buttons.SelectedItem.Caption = this.FSelectedSequenceItemCaption;
+				this.FRedirectsCategory.Caption = "Redirects [" + this.FSelectedSequenceItemCaption + "]";
 			}
 			else if (object.Equals(LFocusedCategory, this.FRedirectsCategory))
 			{
@@ -609,6 +610,7 @@ namespace Torlanor.FTEditor
 		internal void ProcessFocusSequence(System.Int32 idx)
 		{
 			this.SelectSequence(idx, false);
+			this.Buttons.SelectedItem = this.FSequencesCategory.Items.get_Items(idx);
 			TSequencePropertiesFrame LSequenceFrame;
 			if (this.FPropertiesFrame != null && this.FPropertiesFrame is TSequencePropertiesFrame)
 			{
@@ -668,6 +670,7 @@ namespace Torlanor.FTEditor
 		internal void ProcessFocusSequenceItem(System.Int32 idx)
 		{
 			this.SelectSequenceItem(idx, false);
+			this.Buttons.SelectedItem = this.FSequenceItemsCategory.Items.get_Items(idx);
 			TSequenceItemPropertiesFrame LSequenceItemFrame;
 			if (this.FPropertiesFrame != null && this.FPropertiesFrame is TSequenceItemPropertiesFrame)
 			{
@@ -736,6 +739,7 @@ namespace Torlanor.FTEditor
 		internal void ProcessFocusRedirect(System.Int32 idx)
 		{
 			this.SelectRedirect(idx);
+			this.Buttons.SelectedItem = this.FRedirectsCategory.Items.get_Items(idx);
 			TSequenceRedirect_BasePropertiesFrame LRedirectFrame = null;
 			System.Boolean LRecreate;
 			Torlanor.FieldedText.TFieldedTextSequenceRedirect LSelectedButtonRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(((Borland.Vcl.TBaseButtonItem)(this.FRedirectsCategory.Items.get_Items(idx))).Data));

@@ -623,6 +623,10 @@ namespace Torlanor.FieldedText
 					case TFieldedTextMetaReferenceType.ftmrFile:
 					case TFieldedTextMetaReferenceType.ftmrUrl:
 						LoadDeclaredMeta(null);
+						if (!Error)
+						{
+							TriggerParseEvent(TFieldedTextParseEventType.ftpeEmbeddedMetaLoaded);
+						}
 						break;
 					case TFieldedTextMetaReferenceType.ftmrEmbedded:
 						FEmbeddedMetaState = TEmbeddedMetaState.ftemExpected;

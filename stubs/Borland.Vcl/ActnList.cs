@@ -195,6 +195,7 @@ namespace Borland.Vcl
 		}
 	}
 
+	/// <summary>Does nothing: VCL's action bar customization dialog, which it opens, has no stand-in.</summary>
 	public class TCustomizeActionBars : TAction
 	{
 		public TCustomizeActionBars(Component AOwner) : base(AOwner)

@@ -51,7 +51,7 @@ namespace Borland.Vcl
 				g.FillRectangle(back, r);
 			ControlPaint.DrawBorder(g, r, SystemColors.ControlDark, ButtonBorderStyle.Solid);
 			TextRenderer.DrawText(g, ACaption, AFont, Rectangle.Inflate(r, -4, 0), ASelected ? SystemColors.HighlightText : AFore,
-				TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine);
+				TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
 		}
 	}
 

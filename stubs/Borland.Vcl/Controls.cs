@@ -93,7 +93,9 @@ namespace Borland.Vcl
 					docked.Add(child);
 			if (docked.Count < 2)
 				return;
-			List<Control> order = new List<Control>(docked);
+			// A control hidden in a shown parent has stale bounds (layout passes it by): it stays docked after
+			// the control it followed.
+			List<Control> order = docked.FindAll(delegate (Control C) { return C.Visible || !AParent.Visible; });
 			order.Sort(delegate (Control A, Control B)
 			{
 				int rankA = Rank(A.Dock), rankB = Rank(B.Dock);
@@ -110,6 +112,9 @@ namespace Borland.Vcl
 				}
 				return result != 0 ? result : docked.IndexOf(B).CompareTo(docked.IndexOf(A));
 			});
+			for (int i = docked.Count - 1; i >= 0; i--)
+				if (!order.Contains(docked[i]))
+					order.Insert(i == docked.Count - 1 ? 0 : order.IndexOf(docked[i + 1]) + 1, docked[i]);
 			AParent.SuspendLayout();
 			try
 			{

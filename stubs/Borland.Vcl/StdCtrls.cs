@@ -96,6 +96,8 @@ namespace Borland.Vcl
 		public TButton(Component AOwner)
 		{
 			TVcl.InitVcl(this, AOwner, false);
+			// Mono draws no caption whose line is taller than the button less its border (a 21-pixel "...").
+			Padding = new Padding(0, -1, 0, -1);
 			// OnClick (or the action) runs first; then ModalResult goes to the form, which may close it.
 			Click += delegate
 			{

@@ -155,6 +155,62 @@ namespace FTEditor.Tests
 		}
 
 		[Fact]
+		public void AnotherOpenedTextIsOutOfSyncUntilParsedAndDropsTheOldCells()
+		{
+			string metaPath = WriteFile("m.ftm", Meta);
+			TMainForm form = ShowMainForm();
+			form.OpenMetaAction.Dialog.FileName = metaPath;
+			form.OpenMetaActionAccept(form.OpenMetaAction);
+			form.OpenTextAction.Dialog.FileName = WriteFile("a.csv", Text);
+			form.OpenTextActionAccept(form.OpenTextAction);
+			TTextViewFrame view = Frame<TTextViewFrame>(form);
+			view.ParseButtonClick(null);
+			view.EditEngine.SetCursorCell(view, 0, 1);
+			Assert.Equal("Ann", view.FieldValueEdit.Text);
+
+			form.OpenTextAction.Dialog.FileName = WriteFile("b.csv", Text + "Bob,45\r\n");
+			form.OpenTextActionAccept(form.OpenTextAction);
+			Assert.Equal("", form.StatusBar.Panels[0].Text);
+			view.ParseButtonClick(null);
+			Assert.Equal("Sync", form.StatusBar.Panels[0].Text);
+			Assert.Equal("2", view.RecordsEdit.Text);
+			Assert.Equal("", view.FieldValueEdit.Text);
+		}
+
+		[Fact]
+		public void MetaFileDeclaredByTheTextFillsTheFramesAndIsSavedBesideIt()
+		{
+			string metaPath = WriteFile("ref.ftm", Meta);
+			string path = WriteFile("d.csv", "|>Fielded Text<| Version=\"0.9\" MetaFile=\"ref.ftm\"\r\n" + Text);
+			TMainForm form = ShowMainForm();
+			form.OpenTextAction.Dialog.FileName = path;
+			form.OpenTextActionAccept(form.OpenTextAction);
+			Frame<TTextViewFrame>(form).ParseButtonClick(null);
+			Assert.Equal(2, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
+
+			File.Delete(metaPath);
+			form.SaveMetaToReferenceAction.Execute();
+			Assert.True(new Torlanor.FieldedText.TFieldedText().LoadMeta(metaPath));
+		}
+
+		[Fact]
+		public void MetaEditInALayoutWithoutTextAndGridViews()
+		{
+			TMainForm form = ShowMainForm();
+			WhenShown<TLayoutConfigurationForm>(delegate (TLayoutConfigurationForm dialog)
+			{
+				dialog.HalvesRightBottomHalfComboBox.ItemIndex = IndexOf(dialog.HalvesRightBottomHalfComboBox, item => item.Data.Equals(TLayoutConfiguration.THalfId.lhNone));
+				dialog.HalvesRightBottomHalfComboBoxChange(null);
+				dialog.OkButton.PerformClick();
+			});
+			form.ConfigureLayoutButtonClick(form.ConfigureLayoutButton);
+			Assert.Null(Frame<TTextViewFrame>(form));
+
+			form.ResetMetaAction.Execute();
+			Assert.Equal("MMod", form.StatusBar.Panels[2].Text);
+		}
+
+		[Fact]
 		public void EditActionsWorkOnTheFocusedEdit()
 		{
 			string path = WriteFile("a.csv", Text);

@@ -189,6 +189,34 @@ namespace FTEditor.Tests
 		}
 
 		[Fact]
+		public void AfterReorderHighlightIsSelectionAndRemoveDeletesIt()
+		{
+			Add("Sequence");
+			SetSequenceName("A");
+			Add("Sequence");
+			SetSequenceName("B");
+			Select(0, 0);
+
+			// rows: 0 Sequences, 1 A, 2 B; the selected A is dragged onto B
+			Drag(FList.Buttons, Row(1), FList.Buttons, Row(2));
+			Assert.Equal("A", FList.Buttons.SelectedItem.Caption);
+			FList.RemoveButtonClick(FList.RemoveButton);
+			Assert.Equal(1, FEngine.SequenceCount);
+			Assert.Equal("B", FEngine.get_Sequences(0).Name);
+
+			Select(0, 0);
+			Add("Sequence Item");
+			Add("Sequence Item");
+			TFieldedTextSequenceItem second = FEngine.get_Sequences(0)[1];
+			// rows: 0 Sequences, 1 B, 2 Items, 3 item 0, 4 item 1; the selected item 1 is dragged onto item 0
+			Drag(FList.Buttons, Row(4), FList.Buttons, Row(3));
+			Assert.Same(second, FList.Buttons.SelectedItem.Data);
+			FList.RemoveButtonClick(FList.RemoveButton);
+			Assert.Equal(1, FEngine.get_Sequences(0).Count);
+			Assert.NotSame(second, FEngine.get_Sequences(0)[0]);
+		}
+
+		[Fact]
 		public void DroppingFieldAddsItemToSequenceOrSetsItemFieldThroughBinder()
 		{
 			Add("Sequence");
