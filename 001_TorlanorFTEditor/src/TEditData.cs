@@ -291,7 +291,6 @@ namespace Torlanor.FTEditor {
 			FRows = new TRows();
 			FAllCells = new TAllCells();
 			ResetParsing(myDisplayCulture);
-			FDisplayCulture = myDisplayCulture;
 		}
 
 		[System.ComponentModel.Browsable(false)]

@@ -77,12 +77,6 @@ namespace Torlanor.FieldedText
 			return Result;
 		}
 
-		public bool Parse(Uri parseUri)
-		{
-			bool Result = (Parse(parseUri, false, -1));
-			return Result;
-		}
-
 		/// <summary>
 		/// Opens the text for pull reading: ReadRecord then reads one record at a time until it
 		/// returns ftrrNoMoreRecords, and Close ends the reading.
@@ -1070,26 +1064,17 @@ namespace Torlanor.FieldedText
 
 		private void AppendSubstitution(char token)
 		{
-			int index;
-			bool found = false;
+			int index = IndexOfSubstitutionToken(token);
 
 			FSubstituting = false;
-			if (FSubstitutions != null)
-			{
-				for (index = 0; index < FSubstitutions.Length; index ++)
-				{
-					if (FSubstitutions[index].Token == token)
-					{
-						FCurrentFieldTextBuilder.Append(SubstitutionText(FSubstitutions[index]));
-						found = true;
-						break;
-					}
-				}
-			}
 			// A token with no substitution stands for itself.
-			if (!found)
+			if (index < 0)
 			{
 				FCurrentFieldTextBuilder.Append(token);
+			}
+			else
+			{
+				FCurrentFieldTextBuilder.Append(SubstitutionText(FSubstitutions[index]));
 			}
 		}
 

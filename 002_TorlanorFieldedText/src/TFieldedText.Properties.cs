@@ -258,20 +258,15 @@ namespace Torlanor.FieldedText
 
 		private bool LoadMetaFromXmlStream(Stream metaStream)
 		{
-			bool Result;
-			XmlDocument doc = new XmlDocument();
-			doc.XmlResolver = null;
 			try
 			{
-				doc.Load(metaStream);
+				return LoadMeta(metaStream);
 			}
 			catch (XmlException E)
 			{
 				SetMetaLoadError("Invalid Meta XML: " + E.Message, E);
 				return false;
 			}
-			Result = LoadMeta(doc);
-			return Result;
 		}
 		#endregion
 

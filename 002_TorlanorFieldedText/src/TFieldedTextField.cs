@@ -135,8 +135,7 @@ namespace Torlanor.FieldedText
 		#region Nested types
 		public enum TInvariantDateTimeFormat
 		{
-			Full,
-			Date
+			Full
 		}
 
 		/// <summary>
@@ -479,21 +478,6 @@ namespace Torlanor.FieldedText
 				}
 			}
 			FHeadings[idx] = Value ?? "";
-		}
-
-		[Browsable(false)]
-		public int HeadingCount
-		{
-			get { return FHeadings.Length; }
-			set
-			{
-				int oldLength = FHeadings.Length;
-				Array.Resize<string>(ref FHeadings, value);
-				for (int i = oldLength; i < value; i++)
-				{
-					FHeadings[i] = "";
-				}
-			}
 		}
 
 		/// <summary>The headings as comma text (TCommaText).</summary>
@@ -989,29 +973,17 @@ namespace Torlanor.FieldedText
 			return result;
 		}
 
-		private static string GetInvariantDateTimeFormatString(TInvariantDateTimeFormat format)
-		{
-			string result;
-			if (format == TInvariantDateTimeFormat.Date)
-			{
-				result = "yyyy-MM-dd";
-			}
-			else
-			{
-				result = "yyyy-MM-ddTHH:mm:ss.fffffff";
-			}
-			return result;
-		}
+		private const string InvariantDateTimeFormatString = "yyyy-MM-ddTHH:mm:ss.fffffff";
 
 		/// <summary>A date and time as meta text, the same on every machine.</summary>
 		public static string CalculateDateTimeInvariantFormatString(TInvariantDateTimeFormat format, DateTime value)
 		{
-			return value.ToString(GetInvariantDateTimeFormatString(format), CultureInfo.InvariantCulture);
+			return value.ToString(InvariantDateTimeFormatString, CultureInfo.InvariantCulture);
 		}
 
 		public static bool TryParseDateTimeInvariantFormatString(TInvariantDateTimeFormat format, string text, out DateTime value)
 		{
-			return DateTime.TryParseExact(text, GetInvariantDateTimeFormatString(format), CultureInfo.InvariantCulture, DateTimeStyles.None, out value);
+			return DateTime.TryParseExact(text, InvariantDateTimeFormatString, CultureInfo.InvariantCulture, DateTimeStyles.None, out value);
 		}
 		#endregion
 

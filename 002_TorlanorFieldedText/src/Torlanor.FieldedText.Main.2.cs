@@ -588,29 +588,6 @@ namespace Torlanor.FieldedText
 			writer.IndentChar = MetaTextIndentChar;
 		} // FormatXmlTextWriter
 
-		private void SaveSubstitutionsMeta(int idx, XmlElement element)
-		{
-			int index, loopMax, loopMin;
-			XmlElement substitutionElement;
-
-			// A null substitution array counts as empty and writes nothing.
-			loopMax = (FSubstitutions?.Length ?? 0) - 1;
-			loopMin = 0;
-			index = loopMin;
-			if (loopMax >= index)
-			{
-				loopMax ++;
-				do
-				{
-					// One Substitution child element is written per substitution, in array order.
-					// This is the order LoadSubstitutionsMeta reads them back by position.
-					substitutionElement = (XmlElement) element.AppendChild(element.OwnerDocument.CreateElement(MetaTag_Substitution));
-					FSubstitutions[index].SaveMeta(substitutionElement);
-					index ++;
-				} while (index != loopMax);
-			}
-		} // SaveSubstitutionsMeta
-
 		private void SaveSequencesMeta(XmlElement element, bool explicitIndices)
 		{
 			int index, loopMax, loopMin;

@@ -119,44 +119,6 @@ namespace Torlanor.FieldedText
 			FValues = new List<string>();
 		}
 
-		public int Count
-		{
-			get { return FNames.Count; }
-		}
-
-		public string GetName(int idx)
-		{
-			return FNames[idx];
-		}
-
-		public string GetValue(int idx)
-		{
-			return FValues[idx];
-		}
-
-		/// <summary>The value of a parameter, matched without regard to case; null if absent.</summary>
-		public string this[string name]
-		{
-			get
-			{
-				int idx = IndexOf(name);
-				return idx < 0 ? null : FValues[idx];
-			}
-		}
-
-		public int IndexOf(string name)
-		{
-			int idx;
-			for (idx = 0; idx < FNames.Count; idx++)
-			{
-				if (string.Compare(FNames[idx], name, StringComparison.OrdinalIgnoreCase) == 0)
-				{
-					return idx;
-				}
-			}
-			return -1;
-		}
-
 		public void Add(string name, string value)
 		{
 			FNames.Add(name);

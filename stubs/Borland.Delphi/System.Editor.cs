@@ -9,11 +9,8 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.ReturnValue | AttributeTargets.Parameter | AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false, Inherited = false)]
 	public sealed class TAliasTypeAttribute : Attribute
 	{
-		public readonly Type AliasType;
-
 		public TAliasTypeAttribute(Type AAliasType)
 		{
-			AliasType = AAliasType;
 		}
 	}
 
@@ -21,11 +18,8 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = false)]
 	public sealed class TIdentifierAttribute : Attribute
 	{
-		public readonly string Identifier;
-
 		public TIdentifierAttribute(string AIdentifier)
 		{
-			Identifier = AIdentifier;
 		}
 	}
 
@@ -74,7 +68,7 @@ namespace Borland.Delphi.Units
 		/// <summary>Raises EAssertionFailed for a failed assertion at FileName, line LineNumber.</summary>
 		public static void _Assert(string Msg, string FileName, int LineNumber)
 		{
-			throw new Borland.Vcl.EAssertionFailed(Msg + " (" + FileName + ", line " + LineNumber.ToString() + ")");
+			__na9e2653a6652c9751c5e0669(Msg, FileName, LineNumber);
 		}
 	}
 }

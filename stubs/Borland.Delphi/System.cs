@@ -20,16 +20,8 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false, Inherited = false)]
 	public sealed class TMethodAttribute : Attribute
 	{
-		private readonly uint FKind;
-
 		public TMethodAttribute(uint kind)
 		{
-			FKind = kind;
-		}
-
-		public uint Kind
-		{
-			get { return FKind; }
 		}
 	}
 

@@ -115,15 +115,10 @@ namespace Borland.Vcl
 		/// <summary>Brings Enabled/Checked up to date: OnUpdate, or the action's own rule.</summary>
 		public virtual bool Update()
 		{
-			if (OnUpdate != null)
-			{
-				OnUpdate(this);
-				return true;
-			}
-			return false;
+			return Fire(OnUpdate);
 		}
 
-		/// <summary>Updates the action, then runs it if it is enabled.</summary>
+		/// <summary>Updates the action, then runs it if it is enabled: OnExecute, or the action's own job.</summary>
 		public virtual bool Execute()
 		{
 			Update();
@@ -131,16 +126,19 @@ namespace Borland.Vcl
 				return false;
 			if (AutoCheck)
 				Checked = !Checked;
-			return ExecuteTarget();
+			return Fire(OnExecute) || ExecuteTarget();
 		}
 
+		private bool Fire(TNotifyEvent AEvent)
+		{
+			if (AEvent != null)
+				AEvent(this);
+			return AEvent != null;
+		}
+
+		/// <summary>The action's own job, run when it has no OnExecute (a plain action has none).</summary>
 		internal virtual bool ExecuteTarget()
 		{
-			if (OnExecute != null)
-			{
-				OnExecute(this);
-				return true;
-			}
 			return false;
 		}
 
@@ -160,27 +158,26 @@ namespace Borland.Vcl
 			}
 			foreach (TAction action in actions)
 			{
-				Component owner = TOwnership.Owner(action);
-				while (owner != null && !(owner is Form))
-					owner = TOwnership.Owner(owner);
-				Form form = owner as Form;
+				Form form = action.OwnerForm();
 				if (form != null && form.Visible && !form.IsDisposed)
 					action.Update();
 			}
 		}
 
+		/// <summary>The form the action belongs to (its owner's owner…), or null.</summary>
+		private Form OwnerForm()
+		{
+			Component owner = TOwnership.Owner(this);
+			while (owner != null && !(owner is Form))
+				owner = TOwnership.Owner(owner);
+			return owner as Form;
+		}
+
 		protected Control FocusedControl()
 		{
-			Form form = Form.ActiveForm;
 			// Without a window manager no form is active (and an open menu may hold the focus): the
 			// form the action belongs to is meant.
-			if (form == null)
-			{
-				Component owner = TOwnership.Owner(this);
-				while (owner != null && !(owner is Form))
-					owner = TOwnership.Owner(owner);
-				form = owner as Form;
-			}
+			Form form = Form.ActiveForm ?? OwnerForm();
 			Control Result = form;
 			while (Result is ContainerControl && ((ContainerControl)Result).ActiveControl != null)
 				Result = ((ContainerControl)Result).ActiveControl;
@@ -259,7 +256,6 @@ namespace Borland.Vcl
 	/// <summary>The main menu made from an action manager's action bar that names this control.</summary>
 	public partial class TActionMainMenuBar : MenuStrip
 	{
-		public TActionManager ActionManager;
 		private bool FBuilt;
 
 		public TActionMainMenuBar(Component AOwner)
@@ -284,22 +280,18 @@ namespace Borland.Vcl
 
 		private void Build()
 		{
-			if (ActionManager == null)
-				foreach (Component component in TOwnership.Components(TOwnership.Owner(this)))
-					if (component is TActionManager)
-						foreach (TActionBarItem bar in ((TActionManager)component).ActionBars)
-							if (bar.ActionBar == this)
-								ActionManager = (TActionManager)component;
-			if (FBuilt || ActionManager == null)
+			if (FBuilt)
 				return;
-			foreach (TActionBarItem bar in ActionManager.ActionBars)
-				if (bar.ActionBar == this)
-				{
-					FBuilt = true;
-					Items.Clear();
-					foreach (TActionClientItem client in bar.Items)
-						Items.Add(MakeItem(client));
-				}
+			foreach (Component component in TOwnership.Components(TOwnership.Owner(this)))
+				if (component is TActionManager)
+					foreach (TActionBarItem bar in ((TActionManager)component).ActionBars)
+						if (bar.ActionBar == this)
+						{
+							FBuilt = true;
+							Items.Clear();
+							foreach (TActionClientItem client in bar.Items)
+								Items.Add(MakeItem(client));
+						}
 		}
 
 		private static ToolStripItem MakeItem(TActionClientItem AClient)
@@ -328,8 +320,6 @@ namespace Borland.Vcl
 
 		internal override bool ExecuteTarget()
 		{
-			if (OnExecute != null)
-				return base.ExecuteTarget();
 			Form main = Units.Forms.Application.MainForm;
 			if (main != null)
 				main.Close();
@@ -344,8 +334,6 @@ namespace Borland.Vcl
 	{
 		private readonly TDialog FDialog;
 		public TNotifyEvent OnAccept;
-		public TNotifyEvent OnCancel;
-		public TNotifyEvent BeforeExecute;
 
 		protected TCommonDialogAction(Component AOwner, TDialog ADialog) : base(AOwner)
 		{
@@ -359,15 +347,8 @@ namespace Borland.Vcl
 
 		internal override bool ExecuteTarget()
 		{
-			if (BeforeExecute != null)
-				BeforeExecute(this);
-			if (FDialog.Execute())
-			{
-				if (OnAccept != null)
-					OnAccept(this);
-			}
-			else if (OnCancel != null)
-				OnCancel(this);
+			if (FDialog.Execute() && OnAccept != null)
+				OnAccept(this);
 			return true;
 		}
 	}
@@ -409,8 +390,6 @@ namespace Borland.Vcl
 
 		internal override bool ExecuteTarget()
 		{
-			if (OnExecute != null)
-				return base.ExecuteTarget();
 			TextBoxBase target = Target;
 			if (target == null)
 				return false;
@@ -487,8 +466,6 @@ namespace Borland.Vcl
 
 		internal override bool ExecuteTarget()
 		{
-			if (OnExecute != null)
-				return base.ExecuteTarget();
 			Units.Dialogs.OpenURL(URL);
 			return true;
 		}

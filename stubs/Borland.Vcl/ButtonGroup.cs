@@ -69,15 +69,12 @@ namespace Borland.Vcl
 
 		public TButtonGroup(Component AOwner)
 		{
-			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint
-				| ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
-			TabStop = true;
+			TVcl.OwnerDrawn(this, SetStyle);
 			AutoScroll = true;
 			FItems.OnChanged = ItemsChanged;
 			MouseDown += DoMouseDown;
 			MouseMove += DoMouseMove;
 			MouseLeave += DoMouseLeave;
-			TVcl.RepaintOnFocus(this);
 			KeyDown += DoKeyDown;
 			TVcl.InitVcl(this, AOwner, false);
 			TVcl.SetSelfDrag(this, new TVcl.TSelfDrag
@@ -292,15 +289,12 @@ namespace Borland.Vcl
 
 		public TCategoryButtons(Component AOwner)
 		{
-			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint
-				| ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
-			TabStop = true;
+			TVcl.OwnerDrawn(this, SetStyle);
 			AutoScroll = true;
 			FCategories.OnChanged = LayoutChanged;
 			MouseDown += DoMouseDown;
 			MouseMove += DoMouseMove;
 			MouseLeave += DoMouseLeave;
-			TVcl.RepaintOnFocus(this);
 			TVcl.InitVcl(this, AOwner, true);
 		}
 

@@ -1,6 +1,6 @@
 // Stands in for Borland VCL for .NET's Classes/Controls object model as the editor uses it:
 // TComponent with its owner (Owner, Components, FindComponent, freeing owned components),
-// TComponentHelper, TCollection, TList, EAssertionFailed, InitCheck and the control-type
+// TComponentHelper, TCollection, EAssertionFailed, InitCheck and the control-type
 // interfaces (TControl, TWinControl, TCustomEdit, TCustomListControl) that the concrete
 // Windows Forms based controls implement.
 using System;
@@ -280,10 +280,6 @@ namespace Borland.Vcl
 		{
 			return TOwnership.Components(Self)[Index];
 		}
-	}
-
-	public class TList : ArrayList
-	{
 	}
 
 	public class EAssertionFailed : Exception

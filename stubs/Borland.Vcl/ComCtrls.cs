@@ -279,10 +279,6 @@ namespace Borland.Vcl
 
 	public class TComboExItem : TListControlItem
 	{
-		public int ImageIndex = -1;
-		public int SelectedImageIndex = -1;
-		public int OverlayImageIndex = -1;
-		public int Indent;
 	}
 
 	/// <summary>The items of a TComboBoxEx, held in the combo box's own item list.</summary>
@@ -328,14 +324,11 @@ namespace Borland.Vcl
 			return Result;
 		}
 
+		/// <summary>Adds an item with a caption and data; no images are shown, so the image indexes and indent are not kept.</summary>
 		public TComboExItem AddItem(string Caption, int ImageIndex, int SelectedImageIndex, int OverlayImageIndex, int Indent, object Data)
 		{
 			TComboExItem Result = new TComboExItem();
 			Result.Caption = Caption;
-			Result.ImageIndex = ImageIndex;
-			Result.SelectedImageIndex = SelectedImageIndex;
-			Result.OverlayImageIndex = OverlayImageIndex;
-			Result.Indent = Indent;
 			Result.Data = Data;
 			Insert(Result);
 			return Result;

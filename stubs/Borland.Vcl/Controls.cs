@@ -261,8 +261,8 @@ namespace Borland.Vcl
 
 		/// <summary>
 		/// Hands a new control to its owner and hooks the VCL events its class declares (OnEnter, OnExit,
-		/// OnMouseEnter, OnMouseLeave, OnKeyPress, OnKeyDown, OnMouseDown, OnMouseMove, DragMode and, unless
-		/// the control runs OnClick itself, OnClick) onto its Windows Forms events.
+		/// OnMouseEnter, OnMouseLeave, OnKeyPress, OnKeyDown, OnMouseDown, OnMouseMove and, unless the
+		/// control runs OnClick itself, OnClick) onto its Windows Forms events.
 		/// </summary>
 		public static void InitVcl(Control AControl, System.ComponentModel.Component AOwner, bool AWireClick)
 		{
@@ -277,9 +277,6 @@ namespace Borland.Vcl
 			{
 				TMouseEvent ev = FieldOf<TMouseEvent>(AControl, "OnMouseDown");
 				if (ev != null) ev(AControl, Button(e.Button), Shift(Control.MouseButtons), e.X, e.Y);
-				System.Reflection.FieldInfo dragMode = AControl.GetType().GetField("DragMode");
-				if (e.Button == MouseButtons.Left && dragMode != null && (TDragMode)dragMode.GetValue(AControl) == TDragMode.dmAutomatic)
-					BeginDrag(AControl, false, -1);
 			};
 			AControl.MouseMove += delegate (object s, MouseEventArgs e)
 			{
@@ -298,9 +295,15 @@ namespace Borland.Vcl
 			if (ev != null) ev(AControl);
 		}
 
-		/// <summary>Repaints an owner-drawn control when it gets or loses the focus (its focus mark).</summary>
-		public static void RepaintOnFocus(Control AControl)
+		/// <summary>
+		/// Makes a control painted by its class (through its protected SetStyle) and focusable, repainted
+		/// when it gets or loses the focus (its focus mark).
+		/// </summary>
+		public static void OwnerDrawn(Control AControl, Action<ControlStyles, bool> ASetStyle)
 		{
+			ASetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint
+				| ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+			AControl.TabStop = true;
 			AControl.Enter += delegate { AControl.Invalidate(); };
 			AControl.Leave += delegate { AControl.Invalidate(); };
 		}

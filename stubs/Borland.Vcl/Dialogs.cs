@@ -11,7 +11,6 @@ namespace Borland.Vcl
 		public string Filter = "";
 		public string DefaultExt = "";
 		public string FileName = "";
-		public string InitialDir = "";
 		public string Title = "";
 		public int FilterIndex = 1;
 
@@ -33,7 +32,6 @@ namespace Borland.Vcl
 				dialog.DefaultExt = DefaultExt;
 				dialog.AddExtension = DefaultExt.Length > 0;
 				dialog.FileName = FileName;
-				dialog.InitialDirectory = InitialDir;
 				dialog.Title = Title;
 				dialog.FilterIndex = FilterIndex;
 				if (dialog.ShowDialog(Form.ActiveForm) != DialogResult.OK)

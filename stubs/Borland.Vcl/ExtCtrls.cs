@@ -57,11 +57,10 @@ namespace Borland.Vcl
 		}
 	}
 
-	/// <summary>A sunken or raised line or box.</summary>
+	/// <summary>A sunken line or box.</summary>
 	public partial class TBevel : Control
 	{
 		private TBevelShape FShape = TBevelShape.bsBox;
-		private bool FRaised;
 
 		public TBevel(Component AOwner)
 		{
@@ -77,16 +76,10 @@ namespace Borland.Vcl
 			set { FShape = value; Invalidate(); }
 		}
 
-		public TBevelStyle Style
-		{
-			get { return FRaised ? TBevelStyle.bsRaised : TBevelStyle.bsLowered; }
-			set { FRaised = value == TBevelStyle.bsRaised; Invalidate(); }
-		}
-
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			Border3DStyle style = FRaised ? Border3DStyle.RaisedInner : Border3DStyle.SunkenOuter;
+			Border3DStyle style = Border3DStyle.SunkenOuter;
 			Rectangle r = ClientRectangle;
 			switch (FShape)
 			{

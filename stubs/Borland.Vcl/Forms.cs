@@ -99,40 +99,6 @@ namespace Borland.Vcl
 			set { base.WindowState = value == TWindowState.wsMaximized ? FormWindowState.Maximized : value == TWindowState.wsMinimized ? FormWindowState.Minimized : FormWindowState.Normal; }
 		}
 
-		public TPosition Position
-		{
-			get { return StartPosition == FormStartPosition.CenterScreen ? TPosition.poScreenCenter : StartPosition == FormStartPosition.CenterParent ? TPosition.poOwnerFormCenter : TPosition.poDesigned; }
-			set
-			{
-				switch (value)
-				{
-					case TPosition.poScreenCenter:
-					case TPosition.poDesktopCenter: StartPosition = FormStartPosition.CenterScreen; break;
-					case TPosition.poMainFormCenter:
-					case TPosition.poOwnerFormCenter: StartPosition = FormStartPosition.CenterParent; break;
-					case TPosition.poDesigned: StartPosition = FormStartPosition.Manual; break;
-					default: StartPosition = FormStartPosition.WindowsDefaultLocation; break;
-				}
-			}
-		}
-
-		public TFormBorderStyle BorderStyle
-		{
-			get { return (TFormBorderStyle)(int)FormBorderStyle; }
-			set
-			{
-				switch (value)
-				{
-					case TFormBorderStyle.bsNone: FormBorderStyle = System.Windows.Forms.FormBorderStyle.None; break;
-					case TFormBorderStyle.bsSingle: FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle; break;
-					case TFormBorderStyle.bsDialog: FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog; MinimizeBox = false; MaximizeBox = false; break;
-					case TFormBorderStyle.bsToolWindow: FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow; break;
-					case TFormBorderStyle.bsSizeToolWin: FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow; break;
-					default: FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable; break;
-				}
-			}
-		}
-
 		/// <summary>Shows the form modally; the result is its ModalResult.</summary>
 		public int ShowModal()
 		{

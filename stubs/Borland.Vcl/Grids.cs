@@ -32,9 +32,7 @@ namespace Borland.Vcl
 
 		public TDrawGrid(Component AOwner)
 		{
-			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint
-				| ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
-			TabStop = true;
+			TVcl.OwnerDrawn(this, SetStyle);
 			BackColor = SystemColors.Window;
 			FHScroll.Dock = DockStyle.Bottom;
 			FVScroll.Dock = DockStyle.Right;
@@ -46,7 +44,6 @@ namespace Borland.Vcl
 			TVcl.InitVcl(this, AOwner, true);
 			KeyDown += DoKeyDown;
 			KeyPress += DoKeyPress;
-			TVcl.RepaintOnFocus(this);
 		}
 
 		// ---- dimensions ----

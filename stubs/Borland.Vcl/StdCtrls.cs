@@ -16,11 +16,6 @@ namespace Borland.Vcl
 			FEdit = AEdit;
 		}
 
-		public int Count
-		{
-			get { return FEdit.Lines.Length; }
-		}
-
 		public int Add(string S)
 		{
 			if (FEdit.TextLength == 0)
@@ -90,8 +85,6 @@ namespace Borland.Vcl
 	{
 		private TAction FAction;
 		private TModalResult FModalResult;
-		private bool FDefault;
-		private bool FCancel;
 
 		public TButton(Component AOwner)
 		{
@@ -136,41 +129,6 @@ namespace Borland.Vcl
 		{
 			get { return FModalResult; }
 			set { FModalResult = value; }
-		}
-
-		public bool Default
-		{
-			get { return FDefault; }
-			set { FDefault = value; ApplyFormButtons(); }
-		}
-
-		public bool Cancel
-		{
-			get { return FCancel; }
-			set { FCancel = value; ApplyFormButtons(); }
-		}
-
-		private void ApplyFormButtons()
-		{
-			Form form = FindForm();
-			if (form == null)
-				return;
-			if (FDefault)
-				form.AcceptButton = this;
-			if (FCancel)
-				form.CancelButton = this;
-		}
-
-		protected override void OnParentChanged(EventArgs e)
-		{
-			base.OnParentChanged(e);
-			ApplyFormButtons();
-		}
-
-		protected override void OnHandleCreated(EventArgs e)
-		{
-			base.OnHandleCreated(e);
-			ApplyFormButtons();
 		}
 	}
 

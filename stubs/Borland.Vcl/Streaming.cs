@@ -3,7 +3,6 @@
 // components, sets their names, fields, parents and properties, and binds the events to the root's
 // methods by name. Written from the .dfm text format and from what the editor's forms need.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -17,12 +16,7 @@ namespace Borland.Vcl
 	public static class TDfmStreaming
 	{
 		private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		/// <summary>Properties the form designer writes for its own use only.</summary>
-		private static readonly HashSet<string> FDesignerOnly = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-			{ "DesignSize", "ExplicitLeft", "ExplicitTop", "ExplicitWidth", "ExplicitHeight", "PixelsPerInch", "TextHeight", "OldCreateOrder", "DesignActivation" };
 		private static readonly Dictionary<string, Type> FTypes = new Dictionary<string, Type>();
-		private static Dictionary<string, object> FConstants;
-		private static readonly Dictionary<string, object> FUnitIdents = new Dictionary<string, object>();
 		private static readonly Dictionary<Type, Dictionary<string, MemberInfo>> FMembers = new Dictionary<Type, Dictionary<string, MemberInfo>>();
 
 		/// <summary>A fault in a .dfm or a member it names that the classes lack; the message names the dfm, line, component and property.</summary>
@@ -231,6 +225,8 @@ namespace Borland.Vcl
 
 			private bool IsIdent(string Name) { return FToken is string && string.Equals((string)FToken, Name, StringComparison.OrdinalIgnoreCase); }
 			private bool IsSymbol(char c) { return FToken is char && (char)FToken == c; }
+			/// <summary>Skips the index in brackets ([0]) that may follow an object's or collection item's name.</summary>
+			private void SkipIndex() { if (IsSymbol('[')) { Next(); Next(); Expect(']'); } }
 
 			private string ReadIdent()
 			{
@@ -266,12 +262,7 @@ namespace Borland.Vcl
 					Result.Name = Result.ClassName;	// "inherited Name" without the class
 					Result.ClassName = null;
 				}
-				if (IsSymbol('['))
-				{
-					Next();
-					Next();
-					Expect(']');
-				}
+				SkipIndex();
 				while (!IsIdent("end"))
 					if (IsIdent("object") || IsIdent("inherited") || IsIdent("inline"))
 						Result.Children.Add(ReadObject());
@@ -350,12 +341,7 @@ namespace Borland.Vcl
 						if (!IsIdent("item"))
 							throw Error("item expected");
 						Next();
-						if (IsSymbol('['))
-						{
-							Next();
-							Next();
-							Expect(']');
-						}
+						SkipIndex();
 						List<TDfmProperty> Item = new List<TDfmProperty>();
 						while (!IsIdent("end"))
 							Item.Add(ReadProperty());
@@ -531,12 +517,9 @@ namespace Borland.Vcl
 			{
 				foreach (TDfmProperty p in Properties)
 				{
-					string[] Path = p.Path.Split('.');
-					if (FDesignerOnly.Contains(Path[Path.Length - 1]))
-						continue;
 					try
 					{
-						SetPath(Instance, Path, 0, p, Component);
+						SetPath(Instance, p.Path.Split('.'), 0, p, Component);
 					}
 					catch (TargetInvocationException E)
 					{
@@ -556,14 +539,6 @@ namespace Borland.Vcl
 				bool Last = Index == Path.Length - 1;
 				if (m == null)
 				{
-					if (Last && Name == "Strings" && p.Value is TDfmList)
-					{
-						AddStrings(Instance, (TDfmList)p.Value);
-						return;
-					}
-					// Left and Top of a non-visual component only place it in the designer
-					if ((Name == "Left" || Name == "Top") && Path.Length == 1 && !(Instance is SWFControl))
-						return;
 					if (p.Value is TDfmBinary)
 						return;
 					throw Error(p.Line, Component, p.Path, string.Format("{0} has no property {1}", Instance.GetType().Name, Name));
@@ -591,7 +566,7 @@ namespace Borland.Vcl
 					BindEvent(Instance, m, t, Value, p, Component);
 					return;
 				}
-				if (Value is TDfmList && t != typeof(string[]))
+				if (Value is TDfmList)
 				{
 					object List = GetValue(Instance, m);
 					if (List == null)
@@ -684,59 +659,28 @@ namespace Borland.Vcl
 				return Result.ToString();
 			}
 
-			/// <summary>Fills a string list (TStrings, an IList, anything with Add) with the lines, replacing what it held.</summary>
+			/// <summary>Fills a string list (TStrings: Clear and Add) with the lines, replacing what it held.</summary>
 			private static void AddStrings(object List, TDfmList Lines)
 			{
 				MethodInfo Clear = FindMethod(List.GetType(), "Clear", 0);
-				MethodInfo Add = FindMethod(List.GetType(), "Add", typeof(string)) ?? FindMethod(List.GetType(), "Add", typeof(object));
-				if (Add == null && !(List is IList))
+				MethodInfo Add = FindMethod(List.GetType(), "Add", 1);
+				if (Clear == null || Add == null || Add.GetParameters()[0].ParameterType != typeof(string))
 					throw new InvalidOperationException(List.GetType().Name + " is not a list of strings");
-				if (Clear != null)
-					Clear.Invoke(List, null);
-				else if (List is IList)
-					((IList)List).Clear();
+				Clear.Invoke(List, null);
 				foreach (object Line in Lines.Items)
-				{
-					string s = Line is TDfmIdent ? ((TDfmIdent)Line).Name : Convert.ToString(Line, CultureInfo.InvariantCulture);
-					if (Add != null)
-						Add.Invoke(List, new object[] { s });
-					else
-						((IList)List).Add(s);
-				}
+					Add.Invoke(List, new object[] { Line is TDfmIdent ? ((TDfmIdent)Line).Name : Convert.ToString(Line, CultureInfo.InvariantCulture) });
 			}
 
-			/// <summary>Replaces a collection's items by new ones (Add()) with the items' properties.</summary>
+			/// <summary>Replaces a collection's items (Clear) by new ones (Add()) with the items' properties.</summary>
 			private void FillCollection(object Collection, TDfmCollection Items, TDfmProperty p, string Component)
 			{
-				Type ct = Collection.GetType();
-				MethodInfo Add = FindMethod(ct, "Add", 0);
-				Type ItemType = null;
-				if (Add == null)
-				{
-					foreach (PropertyInfo pi in ct.GetProperties())
-						if (pi.GetIndexParameters().Length == 1 && pi.GetIndexParameters()[0].ParameterType == typeof(int) && pi.PropertyType != typeof(object))
-							ItemType = pi.PropertyType;
-					if (!(Collection is IList) || ItemType == null)
-						throw Error(p.Line, Component, p.Path, ct.Name + " has no Add()");
-				}
-				MethodInfo Clear = FindMethod(ct, "Clear", 0);
-				if (Clear != null)
-					Clear.Invoke(Collection, null);
-				else if (Collection is IList)
-					((IList)Collection).Clear();
+				MethodInfo Clear = FindMethod(Collection.GetType(), "Clear", 0);
+				MethodInfo Add = FindMethod(Collection.GetType(), "Add", 0);
+				if (Clear == null || Add == null)
+					throw Error(p.Line, Component, p.Path, Collection.GetType().Name + " has no Clear() and Add()");
+				Clear.Invoke(Collection, null);
 				for (int i = 0; i < Items.Items.Count; i++)
-				{
-					object Item;
-					if (Add != null)
-						Item = Add.Invoke(Collection, null);
-					else
-					{
-						ConstructorInfo c = ItemType.GetConstructor(new Type[] { ct });
-						Item = c != null ? c.Invoke(new object[] { Collection }) : Activator.CreateInstance(ItemType, true);
-						((IList)Collection).Add(Item);
-					}
-					ApplyProperties(Item, Items.Items[i], string.Format("{0}.{1}[{2}]", Component, p.Path, i));
-				}
+					ApplyProperties(Add.Invoke(Collection, null), Items.Items[i], string.Format("{0}.{1}[{2}]", Component, p.Path, i));
 			}
 
 			/// <summary>Resolves the component references and calls Loaded once the whole form is read.</summary>
@@ -865,15 +809,6 @@ namespace Borland.Vcl
 			return null;
 		}
 
-		private static MethodInfo FindMethod(Type t, string Name, Type ParamType)
-		{
-			for (Type c = t; c != null; c = c.BaseType)
-				foreach (MethodInfo m in c.GetMethods(AllInstance))
-					if (m.Name == Name && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == ParamType)
-						return m;
-			return null;
-		}
-
 		private static Type MemberType(MemberInfo m)
 		{
 			return m is PropertyInfo ? ((PropertyInfo)m).PropertyType : m is FieldInfo ? ((FieldInfo)m).FieldType : ((EventInfo)m).EventHandlerType;
@@ -933,176 +868,27 @@ namespace Borland.Vcl
 					return true;
 				}
 				if (u.IsEnum)
-				{
 					foreach (string n in Enum.GetNames(u))
 						if (n == Ident.Name)
 							return (Result = Enum.Parse(u, n)) != null;
-					string Stripped = Ident.Name.TrimStart("abcdefghijklmnopqrstuvwxyz".ToCharArray());
-					foreach (string n in Enum.GetNames(u))
-						if (string.Equals(n, Ident.Name, StringComparison.OrdinalIgnoreCase) || Stripped.Length > 0 && string.Equals(n, Stripped, StringComparison.OrdinalIgnoreCase))
-							return (Result = Enum.Parse(u, n)) != null;
-				}
-				// a named constant: a static member of the type itself (TColor.clWindow), or of any VCL type (DEFAULT_CHARSET)
-				object Constant = StaticMember(u, Ident.Name) ?? UnitIdent(u, Ident.Name);
-				if (Constant == null && (u.IsValueType || u == typeof(string)))
-					Constant = Constants(Ident.Name);
-				if (Constant == null && u == typeof(System.Drawing.Color))
-				{
-					Type TColor = typeof(TDfmStreaming).Assembly.GetType("Borland.Vcl.TColor");
-					if (TColor != null && TryConvert(Value, TColor, out Constant) && TryConvert(Constant, u, out Result))
-						return true;
-				}
-				if (Constant == null)
-					return false;
-				Value = Constant;
+				return false;
 			}
-			if (Value is TDfmList && u == typeof(string[]))
-			{
-				List<string> Lines = new List<string>();
-				foreach (object Line in ((TDfmList)Value).Items)
-					Lines.Add(Convert.ToString(Line, CultureInfo.InvariantCulture));
-				Result = Lines.ToArray();
-				return true;
-			}
-			if (u == typeof(object) && Value is long && (long)Value >= int.MinValue && (long)Value <= int.MaxValue)
-				Value = (int)(long)Value;	// Tag and the like hold an Integer
 			if (Value == null || u.IsInstanceOfType(Value))
 			{
 				Result = Value;
 				return !(Value is TDfmList || Value is TDfmCollection);
 			}
-			if (Value is string && u == typeof(char) && ((string)Value).Length == 1)
+			if ((Value is long || Value is double) && u.IsEnum)
 			{
-				Result = ((string)Value)[0];
+				Result = Enum.ToObject(u, Convert.ToInt64(Value));
 				return true;
 			}
-			if (Value is long || Value is double || Value is int || Value is IConvertible && Value.GetType().IsPrimitive)
+			if ((Value is long || Value is double) && (u.IsPrimitive && u != typeof(bool) && u != typeof(char) || u == typeof(decimal)))
 			{
-				if (u.IsEnum)
-				{
-					Result = Enum.ToObject(u, Convert.ToInt64(Value));
-					return true;
-				}
-				if (u == typeof(DateTime))
-				{
-					Result = DateTime.FromOADate(Convert.ToDouble(Value));
-					return true;
-				}
-				if (u.IsPrimitive && u != typeof(bool) && u != typeof(char) || u == typeof(decimal))
-				{
-					if (Value is long && (u == typeof(int) || u == typeof(uint) || u == typeof(short) || u == typeof(ushort) || u == typeof(byte) || u == typeof(sbyte)))
-					{
-						long l = (long)Value;
-						// values written as unsigned ($FF000000) go into signed members bit for bit
-						if (u == typeof(int) && l > int.MaxValue && l <= uint.MaxValue)
-							l = unchecked((int)(uint)l);
-						else if (u == typeof(uint) && l < 0 && l >= int.MinValue)
-							l = unchecked((uint)(int)l);
-						Value = l;
-					}
-					Result = Convert.ChangeType(Value, u, CultureInfo.InvariantCulture);
-					return true;
-				}
-				if (u == typeof(System.Drawing.Color))
-				{
-					int c = unchecked((int)Convert.ToInt64(Value));
-					Result = System.Drawing.Color.FromArgb(c & 255, (c >> 8) & 255, (c >> 16) & 255);
-					return true;
-				}
+				Result = Convert.ChangeType(Value, u, CultureInfo.InvariantCulture);
+				return true;
 			}
-			// a conversion operator of the member's type (TColor from int, TDateTime from double, …)
-			foreach (MethodInfo m in u.GetMethods(BindingFlags.Static | BindingFlags.Public))
-				if ((m.Name == "op_Explicit" || m.Name == "op_Implicit") && m.ReturnType == u && m.GetParameters().Length == 1)
-				{
-					Type p = m.GetParameters()[0].ParameterType;
-					object Arg;
-					if (p != typeof(object) && p != u && TryConvert(Value, p, out Arg))
-					{
-						Result = m.Invoke(null, new object[] { Arg });
-						return true;
-					}
-				}
-			// or of the value's type (TColor to System.Drawing.Color)
-			foreach (MethodInfo m in Value.GetType().GetMethods(BindingFlags.Static | BindingFlags.Public))
-				if ((m.Name == "op_Explicit" || m.Name == "op_Implicit") && m.ReturnType == u && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == Value.GetType())
-				{
-					Result = m.Invoke(null, new object[] { Value });
-					return true;
-				}
 			return false;
-		}
-
-		private static object StaticMember(Type t, string Name)
-		{
-			const BindingFlags Flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy | BindingFlags.IgnoreCase;
-			FieldInfo f = t.GetField(Name, Flags);
-			if (f != null)
-				return f.GetValue(null);
-			PropertyInfo p = t.GetProperty(Name, Flags);
-			return p != null && p.GetIndexParameters().Length == 0 ? p.GetValue(null, null) : null;
-		}
-
-		/// <summary>
-		/// The value the VCL units' identifier functions give the name for this type: IdentTo&lt;X&gt;(string, ref int)
-		/// where the type's name ends in X (IdentToCharset for TFontCharset), or StringTo&lt;X&gt;(string) returning the type
-		/// (StringToColor for TColor).
-		/// </summary>
-		private static object UnitIdent(Type u, string Name)
-		{
-			string Key = u.FullName + "|" + Name;
-			object Result;
-			lock (FUnitIdents)
-				if (FUnitIdents.TryGetValue(Key, out Result))
-					return Result;
-			Result = LookUpUnitIdent(u, Name);
-			lock (FUnitIdents)
-				FUnitIdents[Key] = Result;
-			return Result;
-		}
-
-		private static object LookUpUnitIdent(Type u, string Name)
-		{
-			foreach (Type t in typeof(TDfmStreaming).Assembly.GetTypes())
-				if (t.IsAbstract && t.IsSealed && t.Namespace != null && t.Namespace.StartsWith("Borland.Vcl"))
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public))
-					{
-						ParameterInfo[] p = m.GetParameters();
-						if (m.Name.StartsWith("IdentTo") && m.Name.Length > 7 && u.Name.EndsWith(m.Name.Substring(7)) && m.ReturnType == typeof(bool)
-							&& p.Length == 2 && p[0].ParameterType == typeof(string) && p[1].ParameterType == typeof(int).MakeByRefType())
-						{
-							object[] Args = { Name, 0 };
-							if ((bool)m.Invoke(null, Args))
-								return Args[1];
-						}
-						else if (m.Name.StartsWith("StringTo") && m.ReturnType == u && p.Length == 1 && p[0].ParameterType == typeof(string))
-							try
-							{
-								return m.Invoke(null, new object[] { Name });
-							}
-							catch (TargetInvocationException)
-							{
-							}
-					}
-			return null;
-		}
-
-		/// <summary>A public constant or static read-only value of that name in the VCL stand-in (e.g. DEFAULT_CHARSET, crHandPoint).</summary>
-		private static object Constants(string Name)
-		{
-			lock (FTypes)
-			{
-				if (FConstants == null)
-				{
-					FConstants = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-					foreach (Type t in typeof(TDfmStreaming).Assembly.GetTypes())
-						if (t.Namespace != null && t.Namespace.StartsWith("Borland.Vcl") && !t.IsGenericTypeDefinition)
-							foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public))
-								if ((f.IsLiteral || f.IsInitOnly) && !t.IsEnum && !FConstants.ContainsKey(f.Name))
-									FConstants[f.Name] = f.IsLiteral ? f.GetRawConstantValue() : f.GetValue(null);
-				}
-				object Result;
-				return FConstants.TryGetValue(Name, out Result) ? Result : null;
-			}
 		}
 	}
 }

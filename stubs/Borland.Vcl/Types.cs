@@ -138,18 +138,12 @@ namespace Borland.Vcl
 
 	public enum TWindowState { wsNormal, wsMinimized, wsMaximized }
 
-	public enum TFormBorderStyle { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
-
-	public enum TPosition { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
-
 	[Flags]
 	public enum TShiftState { ssShift = 1, ssAlt = 2, ssCtrl = 4, ssLeft = 8, ssRight = 16, ssMiddle = 32, ssDouble = 64 }
 
 	public enum TMouseButton { mbLeft, mbRight, mbMiddle }
 
 	public enum TDragState { dsDragEnter, dsDragLeave, dsDragMove }
-
-	public enum TDragMode { dmManual, dmAutomatic }
 
 	public enum TTabPosition { tpTop, tpBottom, tpLeft, tpRight }
 
@@ -158,8 +152,6 @@ namespace Borland.Vcl
 	public enum TBevelKind { bkNone, bkTile, bkSoft, bkFlat }
 
 	public enum TBevelShape { bsBox, bsFrame, bsTopLine, bsBottomLine, bsLeftLine, bsRightLine, bsSpacer }
-
-	public enum TBevelStyle { bsLowered, bsRaised }
 
 	public enum TResizeStyle { rsNone, rsLine, rsUpdate, rsPattern }
 

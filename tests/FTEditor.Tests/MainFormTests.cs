@@ -137,16 +137,17 @@ namespace FTEditor.Tests
 		}
 
 		[Fact]
-		public void SaveMetaToReferenceWritesTheFileTheTextDeclares()
+		public void MetaFileDeclaredByTheTextFillsTheFramesAndIsSavedBesideIt()
 		{
 			string metaPath = WriteFile("ref.ftm", Meta);
-			string path = WriteFile("d.csv", "|>Fielded Text<| Version=\"0.9\" MetaFile=\"" + metaPath + "\"\r\n" + Text);
+			string path = WriteFile("d.csv", "|>Fielded Text<| Version=\"0.9\" MetaFile=\"ref.ftm\"\r\n" + Text);
 			TMainForm form = ShowMainForm();
 			form.SaveMetaToReferenceAction.Update();
 			Assert.False(form.SaveMetaToReferenceAction.Enabled);
 			form.OpenTextAction.Dialog.FileName = path;
 			form.OpenTextActionAccept(form.OpenTextAction);
 			Frame<TTextViewFrame>(form).ParseButtonClick(null);
+			Assert.Equal(2, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
 			form.SaveMetaToReferenceAction.Update();
 			Assert.True(form.SaveMetaToReferenceAction.Enabled);
 			File.Delete(metaPath);
@@ -175,22 +176,6 @@ namespace FTEditor.Tests
 			Assert.Equal("Sync", form.StatusBar.Panels[0].Text);
 			Assert.Equal("2", view.RecordsEdit.Text);
 			Assert.Equal("", view.FieldValueEdit.Text);
-		}
-
-		[Fact]
-		public void MetaFileDeclaredByTheTextFillsTheFramesAndIsSavedBesideIt()
-		{
-			string metaPath = WriteFile("ref.ftm", Meta);
-			string path = WriteFile("d.csv", "|>Fielded Text<| Version=\"0.9\" MetaFile=\"ref.ftm\"\r\n" + Text);
-			TMainForm form = ShowMainForm();
-			form.OpenTextAction.Dialog.FileName = path;
-			form.OpenTextActionAccept(form.OpenTextAction);
-			Frame<TTextViewFrame>(form).ParseButtonClick(null);
-			Assert.Equal(2, Frame<TFieldsFrame>(form).FieldsButtonGroup.Items.Count);
-
-			File.Delete(metaPath);
-			form.SaveMetaToReferenceAction.Execute();
-			Assert.True(new Torlanor.FieldedText.TFieldedText().LoadMeta(metaPath));
 		}
 
 		[Fact]

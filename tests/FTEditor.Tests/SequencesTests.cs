@@ -165,7 +165,7 @@ namespace FTEditor.Tests
 		}
 
 		[Fact]
-		public void DraggingButtonOntoAnotherOfItsCategoryMovesIt()
+		public void DraggingButtonOntoAnotherOfItsCategoryMovesItAndTheHighlightFollowsTheSelection()
 		{
 			Add("Sequence");
 			SetSequenceName("A");
@@ -174,46 +174,28 @@ namespace FTEditor.Tests
 			Add("Sequence");
 			SetSequenceName("B");
 			Select(0, 0);
+			Select(1, 1);
 
-			// rows: 0 Sequences, 1 A, 2 B, 3 Items, 4 item 0, 5 item 1
-			Drag(FList.Buttons, Row(2), FList.Buttons, Row(1));
-			Assert.Equal("B", FEngine.get_Sequences(0).Name);
-			Assert.Equal(new[] { "B", "A" }, new[] { Category(0).get_Items(0).Caption, Category(0).get_Items(1).Caption });
-
-			Select(0, 1);
-			TFieldedTextSequenceItem second = FEngine.get_Sequences(1)[1];
+			// rows: 0 Sequences, 1 A, 2 B, 3 Items, 4 item 0, 5 item 1; the selected item 1 is dragged onto item 0
+			TFieldedTextSequenceItem second = FEngine.get_Sequences(0)[1];
 			Drag(FList.Buttons, Row(5), FList.Buttons, Row(4));
-			Assert.Same(second, FEngine.get_Sequences(1)[0]);
+			Assert.Same(second, FEngine.get_Sequences(0)[0]);
 			Assert.StartsWith("0.", Category(1).get_Items(0).Caption);
 			Assert.True(FEngine.MetaModified);
-		}
-
-		[Fact]
-		public void AfterReorderHighlightIsSelectionAndRemoveDeletesIt()
-		{
-			Add("Sequence");
-			SetSequenceName("A");
-			Add("Sequence");
-			SetSequenceName("B");
-			Select(0, 0);
-
-			// rows: 0 Sequences, 1 A, 2 B; the selected A is dragged onto B
-			Drag(FList.Buttons, Row(1), FList.Buttons, Row(2));
-			Assert.Equal("A", FList.Buttons.SelectedItem.Caption);
-			FList.RemoveButtonClick(FList.RemoveButton);
-			Assert.Equal(1, FEngine.SequenceCount);
-			Assert.Equal("B", FEngine.get_Sequences(0).Name);
-
-			Select(0, 0);
-			Add("Sequence Item");
-			Add("Sequence Item");
-			TFieldedTextSequenceItem second = FEngine.get_Sequences(0)[1];
-			// rows: 0 Sequences, 1 B, 2 Items, 3 item 0, 4 item 1; the selected item 1 is dragged onto item 0
-			Drag(FList.Buttons, Row(4), FList.Buttons, Row(3));
 			Assert.Same(second, FList.Buttons.SelectedItem.Data);
 			FList.RemoveButtonClick(FList.RemoveButton);
 			Assert.Equal(1, FEngine.get_Sequences(0).Count);
 			Assert.NotSame(second, FEngine.get_Sequences(0)[0]);
+
+			// B is dragged onto the selected A
+			Select(0, 0);
+			Drag(FList.Buttons, Row(2), FList.Buttons, Row(1));
+			Assert.Equal("B", FEngine.get_Sequences(0).Name);
+			Assert.Equal(new[] { "B", "A" }, new[] { Category(0).get_Items(0).Caption, Category(0).get_Items(1).Caption });
+			Assert.Equal("A", FList.Buttons.SelectedItem.Caption);
+			FList.RemoveButtonClick(FList.RemoveButton);
+			Assert.Equal(1, FEngine.SequenceCount);
+			Assert.Equal("B", FEngine.get_Sequences(0).Name);
 		}
 
 		[Fact]
