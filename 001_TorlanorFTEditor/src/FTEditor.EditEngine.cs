@@ -1487,6 +1487,8 @@ namespace Torlanor.FTEditor
             FMouseOverCell = null;
             FCursorActiveCell = null;
             SetSynchronised(false);
+            FMouseOverChangedEvent?.Invoke();
+            FCursorActiveChangedEvent?.Invoke(false, true);
             FNewOpenTextEvent?.Invoke();
             SetText(null, "");
             TextModified = false;
@@ -1572,6 +1574,8 @@ namespace Torlanor.FTEditor
                 FMouseOverCell = null;
                 FCursorActiveCell = null;
                 SetSynchronised(false);
+                FMouseOverChangedEvent?.Invoke();
+                FCursorActiveChangedEvent?.Invoke(false, true);
                 if (FNewOpenTextEvent != null)
                 {
                     FNewOpenTextEvent();
@@ -1613,6 +1617,8 @@ namespace Torlanor.FTEditor
             FMouseOverCell = null;
             FCursorActiveCell = null;
             SetSynchronised(false);
+            FMouseOverChangedEvent?.Invoke();
+            FCursorActiveChangedEvent?.Invoke(false, true);
             FNewOpenTextEvent?.Invoke();
             SetText(null, TextContents);
             TextModified = false;

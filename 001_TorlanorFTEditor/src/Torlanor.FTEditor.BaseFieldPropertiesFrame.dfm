@@ -197,7 +197,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object ValuePadCharEdit: TEdit
           Left = 96
           Top = 56
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -212,7 +212,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object ValuePadEoFCharEdit: TEdit
           Left = 186
           Top = 56
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -249,7 +249,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object ValueTruncateCharEdit: TEdit
           Left = 96
           Top = 116
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -271,7 +271,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object ValueNullCharEdit: TEdit
           Left = 96
           Top = 152
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -333,7 +333,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object HeadingPadCharEdit: TEdit
           Left = 96
           Top = 68
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -348,7 +348,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object HeadingPadEoFCharEdit: TEdit
           Left = 186
           Top = 68
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -392,7 +392,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
         object HeadingTruncateCharEdit: TEdit
           Left = 96
           Top = 142
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress

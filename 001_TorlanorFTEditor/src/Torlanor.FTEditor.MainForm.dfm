@@ -225,7 +225,7 @@ object MainForm: TMainForm
     object MouseOverSeqNamePanel: TPanel
       Left = 1
       Top = 24
-      Width = 136
+      Width = 144
       Height = 23
       BevelOuter = bvNone
       object Label9: TLabel
@@ -236,7 +236,7 @@ object MainForm: TMainForm
         Caption = 'Sequence'
       end
       object MouseOverSeqNameEdit: TEdit
-        Left = 54
+        Left = 62
         Top = 1
         Width = 80
         Height = 21
@@ -330,7 +330,7 @@ object MainForm: TMainForm
     object MouseOverFieldHeadingPanel: TPanel
       Left = 527
       Top = 24
-      Width = 130
+      Width = 136
       Height = 23
       BevelOuter = bvNone
       object Label14: TLabel
@@ -341,7 +341,7 @@ object MainForm: TMainForm
         Caption = 'Heading'
       end
       object MouseOverFieldHeadingEdit: TEdit
-        Left = 48
+        Left = 54
         Top = 1
         Width = 80
         Height = 21

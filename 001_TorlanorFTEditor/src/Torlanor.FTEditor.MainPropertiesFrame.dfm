@@ -52,7 +52,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object DelimiterCharEdit: TEdit
         Left = 100
         Top = 56
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -67,7 +67,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object QuoteCharEdit: TEdit
         Left = 100
         Top = 80
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -82,7 +82,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object CommentCharEdit: TEdit
         Left = 100
         Top = 104
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -143,7 +143,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object EndOfLineCharEdit: TEdit
         Left = 304
         Top = 32
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -318,7 +318,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object HeadingPadCharEdit: TEdit
         Left = 304
         Top = 80
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -333,7 +333,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object HeadingPadEoFCharEdit: TEdit
         Left = 316
         Top = 104
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -370,7 +370,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
       object HeadingTruncateCharEdit: TEdit
         Left = 304
         Top = 164
-        Width = 30
+        Width = 34
         Height = 21
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
@@ -639,7 +639,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         object SubstitutionCharEdit: TEdit
           Left = 112
           Top = 8
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
@@ -726,7 +726,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         object SubstitutionTokenEdit: TEdit
           Left = 72
           Top = 8
-          Width = 30
+          Width = 34
           Height = 21
           OnExit = SubstitutionTokenEditExit
           OnKeyPress = SubstitutionTokenEditKeyPress
@@ -773,7 +773,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         object SubstitutionCharValueEdit: TEdit
           Left = 72
           Top = 80
-          Width = 30
+          Width = 34
           Height = 21
           OnEnter = SubstitutionCharValueEditEnter
           OnExit = SubstitutionCharValueEditExit

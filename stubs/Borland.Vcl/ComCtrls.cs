@@ -17,6 +17,8 @@ namespace Borland.Vcl
 		{
 			TVcl.InitVcl(this, AOwner, true);
 			TextChanged += delegate { if (OnChange != null) OnChange(this); };
+			// A click gives a rich edit the keyboard; Mono's RichTextBox takes it only while its form holds the focus.
+			MouseDown += delegate { Focus(); };
 		}
 
 		/// <summary>
@@ -417,7 +419,6 @@ namespace Borland.Vcl
 			// OnChange is the user's choice only: a key on the closed combo, or a pick (by mouse or
 			// keys) in the drop-down list once it closes; an ItemIndex set in code raises nothing.
 			SelectedIndexChanged += delegate { if (FKeyDown && FDropDownIndex == -2 && OnChange != null) OnChange(this); };
-			KeyDown += delegate { FKeyDown = true; };
 			KeyUp += delegate { FKeyDown = false; };
 			TextUpdate += delegate { if (OnChange != null) OnChange(this); };
 			DropDown += delegate
@@ -431,6 +432,13 @@ namespace Borland.Vcl
 				FDropDownIndex = -2;
 				if (SelectedIndex != dropDownIndex && OnChange != null) OnChange(this);
 			};
+		}
+
+		/// <summary>Marks the key before ComboBox moves the selection on it.</summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			FKeyDown = true;
+			base.OnKeyDown(e);
 		}
 
 		public TComboExItems ItemsEx

@@ -241,7 +241,7 @@ namespace Borland.Vcl
 			{
 				System.Drawing.Drawing2D.GraphicsState state = FGraphics.Save();
 				FGraphics.SetClip(r);
-				System.Windows.Forms.TextRenderer.DrawText(FGraphics, Text, font, new Point(X, Y), FFont.Color,
+				System.Windows.Forms.TextRenderer.DrawText(FGraphics, Text, font, Rectangle.FromLTRB(X, Y, r.Right, r.Bottom), FFont.Color,
 					System.Windows.Forms.TextFormatFlags.NoPrefix | System.Windows.Forms.TextFormatFlags.NoPadding);
 				FGraphics.Restore(state);
 			}

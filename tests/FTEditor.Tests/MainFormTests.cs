@@ -167,11 +167,15 @@ namespace FTEditor.Tests
 			TTextViewFrame view = Frame<TTextViewFrame>(form);
 			view.ParseButtonClick(null);
 			view.EditEngine.SetCursorCell(view, 0, 1);
+			view.EditEngine.SetMouseOverCell(view, 0, 1);
 			Assert.Equal("Ann", view.FieldValueEdit.Text);
+			Assert.Equal("Ann", form.MouseOverFieldValueEdit.Text);
 
 			form.OpenTextAction.Dialog.FileName = WriteFile("b.csv", Text + "Bob,45\r\n");
 			form.OpenTextActionAccept(form.OpenTextAction);
 			Assert.Equal("", form.StatusBar.Panels[0].Text);
+			Assert.Equal("", form.MouseOverFieldValueEdit.Text);
+			Assert.Equal("", view.FieldValueEdit.Text);
 			view.ParseButtonClick(null);
 			Assert.Equal("Sync", form.StatusBar.Panels[0].Text);
 			Assert.Equal("2", view.RecordsEdit.Text);
