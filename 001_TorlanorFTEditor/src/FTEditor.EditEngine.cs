@@ -1476,6 +1476,19 @@ namespace Torlanor.FTEditor
         }
 
         /// <summary>
+        /// A new text has no cells until it is parsed: the mouse-over and cursor cells are dropped,
+        /// their views are told, and the text is out of sync.
+        /// </summary>
+        private void DropCells()
+        {
+            FMouseOverCell = null;
+            FCursorActiveCell = null;
+            SetSynchronised(false);
+            FMouseOverChangedEvent?.Invoke();
+            FCursorActiveChangedEvent?.Invoke(false, true);
+        }
+
+        /// <summary>
         /// Same reset order as OpenText, with an empty path. TextModified is cleared after SetText
         /// because SetText sets it whenever the text changes.
         /// </summary>
@@ -1484,11 +1497,7 @@ namespace Torlanor.FTEditor
             FFieldedText.FilePath = "";
             FFieldedTextFilePathSetEvent();
             FEditData.Reset();
-            FMouseOverCell = null;
-            FCursorActiveCell = null;
-            SetSynchronised(false);
-            FMouseOverChangedEvent?.Invoke();
-            FCursorActiveChangedEvent?.Invoke(false, true);
+            DropCells();
             FNewOpenTextEvent?.Invoke();
             SetText(null, "");
             TextModified = false;
@@ -1571,11 +1580,7 @@ namespace Torlanor.FTEditor
                 FFieldedTextFilePathSetEvent();
 
                 FEditData.Reset();
-                FMouseOverCell = null;
-                FCursorActiveCell = null;
-                SetSynchronised(false);
-                FMouseOverChangedEvent?.Invoke();
-                FCursorActiveChangedEvent?.Invoke(false, true);
+                DropCells();
                 if (FNewOpenTextEvent != null)
                 {
                     FNewOpenTextEvent();
@@ -1614,11 +1619,7 @@ namespace Torlanor.FTEditor
             FFieldedText.FilePath = "";
             FFieldedTextFilePathSetEvent();
             FEditData.Reset();
-            FMouseOverCell = null;
-            FCursorActiveCell = null;
-            SetSynchronised(false);
-            FMouseOverChangedEvent?.Invoke();
-            FCursorActiveChangedEvent?.Invoke(false, true);
+            DropCells();
             FNewOpenTextEvent?.Invoke();
             SetText(null, TextContents);
             TextModified = false;

@@ -17,7 +17,8 @@ namespace Borland.Vcl
 		{
 			TVcl.InitVcl(this, AOwner, true);
 			TextChanged += delegate { if (OnChange != null) OnChange(this); };
-			// A click gives a rich edit the keyboard; Mono's RichTextBox takes it only while its form holds the focus.
+			// A click gives a rich edit the keyboard; Mono's RichTextBox takes it only while its form
+			// holds the focus.
 			MouseDown += delegate { Focus(); };
 		}
 

@@ -239,11 +239,8 @@ namespace Borland.Vcl
 			FillRect(Rect);
 			using (Font font = FFont.ToFont())
 			{
-				System.Drawing.Drawing2D.GraphicsState state = FGraphics.Save();
-				FGraphics.SetClip(r);
 				System.Windows.Forms.TextRenderer.DrawText(FGraphics, Text, font, Rectangle.FromLTRB(X, Y, r.Right, r.Bottom), FFont.Color,
 					System.Windows.Forms.TextFormatFlags.NoPrefix | System.Windows.Forms.TextFormatFlags.NoPadding);
-				FGraphics.Restore(state);
 			}
 		}
 
