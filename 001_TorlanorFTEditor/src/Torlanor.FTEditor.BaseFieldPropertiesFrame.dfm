@@ -203,14 +203,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnKeyPress = CharEditKeyPress
         end
         object Label21: TLabel
-          Left = 134
+          Left = 131
           Top = 60
           Width = 44
           Height = 13
           Caption = 'End Char'
         end
         object ValuePadEoFCharEdit: TEdit
-          Left = 186
+          Left = 185
           Top = 56
           Width = 34
           Height = 21
@@ -339,14 +339,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnKeyPress = CharEditKeyPress
         end
         object Label13: TLabel
-          Left = 134
+          Left = 131
           Top = 72
           Width = 44
           Height = 13
           Caption = 'End Char'
         end
         object HeadingPadEoFCharEdit: TEdit
-          Left = 186
+          Left = 185
           Top = 68
           Width = 34
           Height = 21

@@ -351,9 +351,9 @@ object MainForm: TMainForm
   end
   object StatusBar: TStatusBar
     Left = 0
-    Top = 543
+    Top = 538
     Width = 784
-    Height = 19
+    Height = 24
     Align = alBottom
     Panels = <
       item

@@ -293,7 +293,7 @@ object SourceFrame: TSourceFrame
     object SeqNamePanel: TPanel
       Left = 1
       Top = 93
-      Width = 136
+      Width = 144
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
@@ -305,7 +305,7 @@ object SourceFrame: TSourceFrame
         Caption = 'Sequence'
       end
       object SeqNameEdit: TEdit
-        Left = 54
+        Left = 62
         Top = 1
         Width = 80
         Height = 21
@@ -313,9 +313,9 @@ object SourceFrame: TSourceFrame
       end
     end
     object FieldHeadingPanel: TPanel
-      Left = 137
+      Left = 145
       Top = 93
-      Width = 130
+      Width = 136
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
@@ -327,7 +327,7 @@ object SourceFrame: TSourceFrame
         Caption = 'Heading'
       end
       object FieldHeadingEdit: TEdit
-        Left = 48
+        Left = 54
         Top = 1
         Width = 80
         Height = 21
@@ -335,7 +335,7 @@ object SourceFrame: TSourceFrame
       end
     end
     object TableNrPanel: TPanel
-      Left = 267
+      Left = 281
       Top = 93
       Width = 78
       Height = 23
