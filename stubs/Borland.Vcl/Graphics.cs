@@ -235,11 +235,10 @@ namespace Borland.Vcl
 		{
 			if (FGraphics == null)
 				return;
-			Rectangle r = Rect.ToRectangle();
 			FillRect(Rect);
 			using (Font font = FFont.ToFont())
 			{
-				System.Windows.Forms.TextRenderer.DrawText(FGraphics, Text, font, Rectangle.FromLTRB(X, Y, r.Right, r.Bottom), FFont.Color,
+				System.Windows.Forms.TextRenderer.DrawText(FGraphics, Text, font, Rectangle.FromLTRB(X, Y, Rect.Right, Rect.Bottom), FFont.Color,
 					System.Windows.Forms.TextFormatFlags.NoPrefix | System.Windows.Forms.TextFormatFlags.NoPadding);
 			}
 		}
