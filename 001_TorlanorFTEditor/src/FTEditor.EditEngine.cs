@@ -1380,6 +1380,7 @@ namespace Torlanor.FTEditor
             // current text. The state stays unsynchronised until the next Parse, even when Result
             // is false.
             SetSynchronised(false);
+            FGenerateEvent?.Invoke();
             if (Result)
             {
                 FSuccessEvent?.Invoke();
@@ -2007,6 +2008,7 @@ namespace Torlanor.FTEditor
             bool ActiveCellChanged;
             // Column and row indices come from the cell found at the position.
             FEditData.FindCellAtRichPos(pos, out ActiveCell, out FCursorActiveColIdx, out FCursorActiveRowIdx);
+            FCursorActiveRichPos = pos;
             if (System.Object.Equals(ActiveCell, FCursorActiveCell))
             {
                 ActiveCellChanged = false;

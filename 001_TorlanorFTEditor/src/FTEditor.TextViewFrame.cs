@@ -108,7 +108,7 @@ namespace Torlanor.FTEditor
             FCursorActive = false;
             // The cursor-cell highlight is only shown while this pane lacks focus, so after
             // leaving it may need to be redrawn.
-            if (!ReferenceEquals(FColoredCursorActiveCell, null))
+            if (Units.Configuration.Self.TextTrackCursor)
                 DoColorText(true);
         }
 
@@ -313,11 +313,11 @@ namespace Torlanor.FTEditor
                     try
                     {
                         ClearAllColors(this, ref Params);
-                        if (examiningCursorActiveCell && !ReferenceEquals(Params.CursorActiveCell, null))
+                        if (!ReferenceEquals(Params.CursorActiveCell, null))
                             ColorCell(this, ref Params, Params.CursorActiveCell);
                         // When the mouse and the cursor share a cell, it is painted once, with the
                         // mouse-over colour, because ColorCell checks the mouse cell first.
-                        if (examiningMouseOverCell && !ReferenceEquals(Params.MouseOverCell, null) && !Equals(Params.MouseOverCell, Params.CursorActiveCell))
+                        if (!ReferenceEquals(Params.MouseOverCell, null) && !Equals(Params.MouseOverCell, Params.CursorActiveCell))
                             ColorCell(this, ref Params, Params.MouseOverCell);
                     }
                     finally

@@ -288,17 +288,17 @@ namespace Torlanor.FTEditor
 					try
 					{
 						Grid.Col = c;
-						// The target row may be lower than FixedRows, and only then is it moved
-						// down by one before being assigned to Grid.Row.
+						// The target row may be lower than FixedRows, and only then is the first
+						// row below the fixed rows assigned to Grid.Row instead.
 						if ((r >= Grid.FixedRows))
 						{
 							Grid.Row = r;
 						}
 						else
 						{
-							// A fixed row cannot take the selection, so the next row is chosen
-							// instead.
-							Grid.Row = checked(r + 1);
+							// A fixed row cannot take the selection, so the first scrollable row is
+							// chosen instead.
+							Grid.Row = Grid.FixedRows;
 						}
 					}
 					finally

@@ -230,6 +230,7 @@ namespace Torlanor.FTEditor
                 // set initial values
                 FArrangement = TArrangement.la3Vertical;
                 FTabbed = false;
+                FExplicitSize = -1;
                 FLeftFrameTypeId = TLayoutableFrame.TTypeId.ftNone;
                 FLeftFrameFill = false;
                 FLeftFrameExplicitSize = -1;

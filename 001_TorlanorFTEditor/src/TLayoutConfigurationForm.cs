@@ -317,11 +317,12 @@ namespace Torlanor.FTEditor {
         }
 
         /// <summary>
-        /// Replaces the edited configuration with the one returned by the host.
-        /// FConfigurationOrigName is not updated here.
+        /// Replaces the edited configuration with the one returned by the host, whose name
+        /// becomes the original name.
         /// </summary>
         public void NewButtonClick(object Sender) {
             FConfiguration = FRequestNewEvent.Invoke();
+            FConfigurationOrigName = FConfiguration.Name;
             LoadControls();
         }
 
@@ -337,9 +338,12 @@ namespace Torlanor.FTEditor {
         }
 
         /// <summary>
-        /// The reset option never carries over between showings of the dialog.
+        /// The reset option and an earlier OK never carry over between showings of the dialog.
         /// </summary>
-        public void FormShow(object Sender) => ResetSizesCheckBox.Checked = false;
+        public void FormShow(object Sender) {
+            ResetSizesCheckBox.Checked = false;
+            FOk = false;
+        }
 
         internal bool GetApplyEnabled() => ApplyButton.Enabled;
 

@@ -892,9 +892,9 @@ namespace Torlanor.FTEditor
 
 		/// <summary>
 		/// Turns a hex string in the display encoding's bytes into a single char. Bytes are laid
-		/// out least significant first, from index 0 upward. Example: "41" gives Length 1 and byte
-		/// 0x41. "C3A9" gives Length 2, then byte[1] = 0xC3 and byte[0] = 0xA9. The method fails
-		/// unless the bytes decode to exactly one char.
+		/// out in the order CharToDisplayHex writes them, most significant first. Example: "41"
+		/// gives Length 1 and byte 0x41. "C3A9" gives Length 2, then byte[0] = 0xC3 and byte[1] =
+		/// 0xA9. The method fails unless the bytes decode to exactly one char.
 		/// </summary>
 		private Boolean TryDisplayHexToChar(String hexStr, out Char value) {
 			Encoding DisplayEncoding = CalculateDisplayCharEncoding();
@@ -924,7 +924,7 @@ namespace Torlanor.FTEditor
 						// Math.Pow is exact for powers of 256 up to 256^7, so the rounded divisor
 						// is exact.
 						Int64 remainder = Convert.ToInt64(Math.Round(Math.Pow(256, j)));
-						value8Array[j] = (Byte) (value64 / remainder);
+						value8Array[Length - 1 - j] = (Byte) (value64 / remainder);
 						value64 = value64 % remainder;
 					}
 					// Values that decode to zero chars or to several chars, such as a surrogate

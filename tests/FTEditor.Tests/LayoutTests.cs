@@ -137,6 +137,7 @@ namespace FTEditor.Tests
 			Assert.Equal(new[] { "Mine", "<Compact>", "Layout1" }, Enumerable.Range(0, loaded.Count).Select(i => loaded[i].Name).ToArray());
 			Assert.Equal(TTypeId.ftErrors, loaded.Get("Layout1").HalfB.RightFrameTypeId);
 			Assert.Equal(TArrangement.la2Top1Bottom, loaded.Get("Layout1").HalfB.Arrangement);
+			Assert.Equal(-1, loaded.Get("Layout1").HalfA.ExplicitSize);
 		}
 
 		[Fact]
@@ -151,6 +152,10 @@ namespace FTEditor.Tests
 			Assert.False(form.OkButton.Enabled);
 			form.NameEdit.Text = "Layout1";
 			Assert.True(form.OkButton.Enabled);
+			// A new layout may not take the name of the one edited before it.
+			form.NewButtonClick(null);
+			form.NameEdit.Text = "Layout1";
+			Assert.False(form.OkButton.Enabled);
 		}
 
 		[Fact]
@@ -164,6 +169,9 @@ namespace FTEditor.Tests
 			Assert.Equal((int)TModalResult.mrOk, form.ShowModal());
 			Assert.Same(first, configs[0]);
 			Assert.Single(configs);
+			// Shown again and closed by its close box, it gives Cancel.
+			WhenShown<TLayoutConfigurationForm>(shown => shown.Close());
+			Assert.Equal((int)TModalResult.mrCancel, form.ShowModal());
 		}
 	}
 }

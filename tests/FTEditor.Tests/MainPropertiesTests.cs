@@ -91,6 +91,10 @@ namespace FTEditor.Tests
 			Assert.Equal('\t', Meta(engine, "DelimiterChar"));
 			Assert.Equal(5, FErrorCountChanges);
 			Assert.Equal("#9", frame.DelimiterCharEdit.Text);
+			// A char of two bytes shown in hex is read back in the same byte order.
+			Enter(frame.DelimiterCharEdit, "0xC285", frame.CharEditExit);
+			Assert.Equal('\u0085', Meta(engine, "DelimiterChar"));
+			Assert.Equal("0xC285", frame.DelimiterCharEdit.Text);
 		}
 
 		[Fact]

@@ -113,6 +113,13 @@ namespace FTEditor.Tests
 			Assert.Equal("Count", FText.FieldNameEdit.Text);
 			Assert.Equal("42", FGrid.FieldValueEdit.Text);
 			Assert.Equal(21, FText.TextEdit.SelStart);
+
+			// A mouse-over that moves elsewhere leaves the cursor cell highlighted in the text view.
+			Torlanor.FTEditor.Units.Configuration.Self.TextTrackMouse = true;
+			FEngine.SetMouseOverCell(FGrid, 0, 1);
+			FText.TextEdit.Select(21, 2);
+			int focusedFont = Borland.Vcl.Units.Graphics.ColorToRGB(Torlanor.FTEditor.Units.Configuration.Self.Colors[(int)TResolvedColorId.rcGridFocusedCell].Font);
+			Assert.Equal(System.Drawing.ColorTranslator.FromWin32(focusedFont).ToArgb(), FText.TextEdit.SelectionColor.ToArgb());
 		}
 
 		[Fact]
