@@ -637,6 +637,7 @@ namespace Torlanor.FieldedText {
 		public override void ParseBytes([System.Runtime.InteropServices.InAttribute()] byte[] fieldBytes) {
 			FRawBytes = fieldBytes;
 			FValue = System.BitConverter.ToInt64(FRawBytes, 0);
+			FNull = false;
 		}
 		
 		public override string GetAsMetaXmlValue() {
@@ -846,10 +847,12 @@ namespace Torlanor.FieldedText {
 		public override void ParseBytes([System.Runtime.InteropServices.InAttribute()] byte[] fieldBytes) {
 			FRawBytes = fieldBytes;
 			FValue = System.BitConverter.ToDouble(FRawBytes, 0);
+			FNull = false;
 		}
 		
 		public override string GetAsMetaXmlValue() {
-			string result = Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			// "R" keeps every digit, so the reloaded constant equals the saved one.
+			string result = Value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
 			return result;
 		}
 		

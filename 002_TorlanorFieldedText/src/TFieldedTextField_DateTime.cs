@@ -248,8 +248,8 @@ namespace Torlanor.FieldedText
         public override void ParseBytes(byte[] fieldBytes)
         {
             FRawBytes = fieldBytes;
-            // FNull is not changed here.
             FValue = new DateTime(BitConverter.ToInt64(FRawBytes, 0));
+            FNull = false;
         }
 
         public override bool LoadMeta(XmlElement element, out int explicitIdx, out string errorDescription)
@@ -265,8 +265,9 @@ namespace Torlanor.FieldedText
                 {
                     string InStyles = element.GetAttribute(MetaTag_Styles);
                     // When parsing fails, FStyles is reset to DefaultStyles and the error text is
-                    // set.
+                    // set. Loaded styles are cleaned as assigned ones are.
                     Result = TryXmlValueToDateTimeStyles(this, InStyles, out FStyles);
+                    FStyles = CleanStyles(this, FStyles);
                     if (!Result)
                     {
                         errorDescription = "Invalid " + DataTypeName + " Style: " + InStyles;

@@ -274,6 +274,7 @@ namespace Torlanor.FieldedText
                 // The decimal constructor rejects an invalid flags part, for example a scale above
                 // 28, with an ArgumentException. That exception is wrapped as a parse error.
                 FValue = new decimal(Bits);
+                FNull = false;
             }
             catch (ArgumentException Error)
             {

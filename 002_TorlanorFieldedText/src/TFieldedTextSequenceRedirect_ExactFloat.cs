@@ -53,9 +53,8 @@ public partial class TFieldedTextSequenceRedirect_ExactFloat : TFieldedTextSeque
 
 	public override void SaveMeta(int idx, XmlElement element, bool specifyType, TFieldedTextSequences Sequences, bool explicitIndices) {
 		base.SaveMeta(idx, element, specifyType, Sequences, explicitIndices);
-		// The default ToString may round a double, so a saved and reloaded value can differ
-		// slightly from the original.
-		element.SetAttribute(MetaTag_Value, FValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		// "R" keeps every digit, so the reloaded value equals the original.
+		element.SetAttribute(MetaTag_Value, FValue.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	public override bool CheckTriggered(TFieldedTextField Field) {

@@ -58,7 +58,8 @@ namespace FieldedText.Tests
 			Assert.Equal("Y", ((TFieldedTextField_Boolean) ft[1]).TrueText);
 			Assert.Equal(System.Globalization.NumberStyles.AllowLeadingSign, ((TFieldedTextField_Number) ft[2]).Styles);
 			Assert.Equal("F2", ((TFieldedTextField_Number) ft[3]).Format);
-			Assert.Equal(System.Globalization.DateTimeStyles.AllowWhiteSpaces, ((TFieldedTextField_DateTime) ft[4]).Styles);
+			// loaded date-time styles lose the leading and trailing white-space flags, as assigned ones do
+			Assert.Equal(System.Globalization.DateTimeStyles.AllowInnerWhite, ((TFieldedTextField_DateTime) ft[4]).Styles);
 			Assert.Equal(12.5m, ft[5].AsDecimal);
 
 			Assert.Equal(3, ft.SequenceCount);

@@ -50,6 +50,20 @@ namespace FieldedText.Tests
 		}
 
 		[Fact]
+		public void BytesGiveANullNumberOrDateTimeFieldItsValue()
+		{
+			TFieldedText ft = Load(SixTypesMeta);
+			byte[] amount = new byte[16];
+			Buffer.BlockCopy(decimal.GetBits(12.34m), 0, amount, 0, 16);
+			ft[2].ParseBytes(BitConverter.GetBytes(42L));
+			ft[3].ParseBytes(BitConverter.GetBytes(1.5));
+			ft[4].ParseBytes(BitConverter.GetBytes(new DateTime(2020, 3, 4).Ticks));
+			ft[5].ParseBytes(amount);
+
+			Assert.Equal(new object[] { 42L, 1.5, new DateTime(2020, 3, 4), 12.34m }, new[] { ft[2].AsObject, ft[3].AsObject, ft[4].AsObject, ft[5].AsObject });
+		}
+
+		[Fact]
 		public void RecordsSwitchSequenceThroughRedirects()
 		{
 			TFieldedText ft = Load(SequencesMeta);
