@@ -11,8 +11,8 @@ namespace Torlanor.FTEditor
     public partial class TBooleanFieldPropertiesFrame: TBaseFieldPropertiesFrame
     {
         /// <summary>
-        /// Value 3 is passed as the mask to the styles editor and to every save. It limits which
-        /// TBooleanStyles bits this frame changes.
+        /// Value 3 (IgnoreCase, MatchFirstCharOnly: the field's default styles) is passed as the
+        /// default to the styles editor and to every save, which give it to an empty entry.
         /// </summary>
         private const TBooleanStyles StylesMask = (TBooleanStyles)3;
 
