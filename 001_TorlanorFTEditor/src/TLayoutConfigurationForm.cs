@@ -320,11 +320,7 @@ namespace Torlanor.FTEditor {
         /// Replaces the edited configuration with the one returned by the host, whose name
         /// becomes the original name.
         /// </summary>
-        public void NewButtonClick(object Sender) {
-            FConfiguration = FRequestNewEvent.Invoke();
-            FConfigurationOrigName = FConfiguration.Name;
-            LoadControls();
-        }
+        public void NewButtonClick(object Sender) => Configuration = FRequestNewEvent.Invoke();
 
         /// <summary>
         /// The configuration is handed to the host to delete, then dropped, and the dialog closes
