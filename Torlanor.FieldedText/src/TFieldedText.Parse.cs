@@ -10,7 +10,7 @@ namespace Torlanor.FieldedText
 
 	/// <summary>
 	/// The parse engine. Characters are read one at a time from FTextReader and passed through a
-	/// state machine made of the parser state fields in Torlanor.FieldedText.Main.2.cs: lines
+	/// state machine made of the parser state fields in TFieldedText.Internals.cs: lines
 	/// (end of line, comment, blank, declaration, embedded meta, heading, record), then fields
 	/// (delimited with quotes and substitutions, or fixed width), then sequences and tables.
 	/// Parse pushes every record through events; Open/ReadRecord pull one record at a time.
