@@ -225,13 +225,13 @@ namespace Torlanor.FieldedText
 							}
 							break;
 						case 21:
-							TFieldedTextFieldPadAlignment xmlValueHeadingPadAlignemnt;
+							TFieldedTextFieldPadAlignment xmlValueHeadingPadAlignment;
 							if (context.element.HasAttribute(MetaTag_HeadingPadAlignment))
 							{
 								context.AttrValue = context.element.GetAttribute(MetaTag_HeadingPadAlignment);
-								if (TFieldedTextField.TryXmlValueToPadAlignment(TFieldedTextField.MetaClass.Instance, context.AttrValue, out xmlValueHeadingPadAlignemnt))
+								if (TFieldedTextField.TryXmlValueToPadAlignment(TFieldedTextField.MetaClass.Instance, context.AttrValue, out xmlValueHeadingPadAlignment))
 								{
-									HeadingPadAlignment = xmlValueHeadingPadAlignemnt;
+									HeadingPadAlignment = xmlValueHeadingPadAlignment;
 								}
 								else
 								{
