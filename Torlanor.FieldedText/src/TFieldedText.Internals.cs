@@ -492,10 +492,10 @@ namespace Torlanor.FieldedText
 			string errorDescription;
 			int index;
 			TFieldedTextSequence sequence;
-			int result;
+			int sequenceIdx;
 			XmlNodeList sequenceElements;
 			int loopMax, loopMin;
-			bool rootSequenceName;
+			bool rootSpecified;
 			string sequenceErrorDescription;
 			bool hasRootSequence = false;
 
@@ -513,7 +513,7 @@ namespace Torlanor.FieldedText
 						sequence = new TFieldedTextSequence();
 						// The element position is passed in so the sequence can use it, for
 						// example as a default name, before its Name is used in error messages.
-						if (!sequence.LoadMeta(index, (XmlElement) sequenceElements[index], FFields, out rootSequenceName, out sequenceErrorDescription))
+						if (!sequence.LoadMeta(index, (XmlElement) sequenceElements[index], FFields, out rootSpecified, out sequenceErrorDescription))
 						{
 							SetMetaLoadError("Sequence (" + sequence.Name + ") " + sequenceErrorDescription);
 						}
@@ -529,8 +529,8 @@ namespace Torlanor.FieldedText
 								// root index. A sequence with a duplicate name is rejected before
 								// it is added, so the returned index always refers to this
 								// sequence.
-								result = FSequences.Add(sequence);
-								if (rootSequenceName)
+								sequenceIdx = FSequences.Add(sequence);
+								if (rootSpecified)
 								{
 									// Only one sequence may be the root. A second root is a load
 									// error, not a replacement of the first.
@@ -540,7 +540,7 @@ namespace Torlanor.FieldedText
 									}
 									else
 									{
-										FSequences.RootIndex = result;
+										FSequences.RootIndex = sequenceIdx;
 										hasRootSequence = true;
 									}
 								}
