@@ -325,22 +325,20 @@ namespace Torlanor.FieldedText {
 		/// told to drop their references to it, so it never handles its own removal.
 		/// </summary>
 		public void Remove(int idx) {
-			int remainingIdx;
 			TFieldedTextSequence removedSequence;
 			removedSequence = this[idx];
 			removedSequence.RequireIndexEvent -= new TFieldedTextRequireSequenceIndexEvent(this.HandleSequenceRequireIndexEvent);
 			removedSequence.QueryIsRootEvent -= new TFieldedTextQueryIsRootEvent(this.HandleSequenceQueryIsRootEvent);
 			removedSequence.SetIsRootEvent -= new TFieldedTextSetIsRootEvent(this.HandleSequenceSetIsRootEvent);
 			InnerList.RemoveAt(idx);
-			int stop = 0;
-			remainingIdx = this.Count - 1;
-			int seqIdx = stop;
-			if(remainingIdx >= seqIdx) {
-				remainingIdx++;
+			int stop = this.Count - 1;
+			int seqIdx = 0;
+			if(stop >= seqIdx) {
+				stop++;
 				do {
 					this[seqIdx].RemoveSequence(removedSequence);
 					seqIdx++;
-				} while(!(seqIdx == remainingIdx));
+				} while(!(seqIdx == stop));
 			}
 			// A removed root is replaced by the new first sequence, or by null once the list is
 			// empty.
@@ -384,16 +382,14 @@ namespace Torlanor.FieldedText {
 		///    </para>
 		/// </summary>
 		public void RemoveField(TFieldedTextField field) {
-			int idx;
-			int stop = 0;
-			idx = this.Count - 1;
-			int seqIdx = stop;
-			if(idx >= seqIdx) {
-				idx++;
+			int stop = this.Count - 1;
+			int seqIdx = 0;
+			if(stop >= seqIdx) {
+				stop++;
 				do {
 					this[seqIdx].RemoveField(field);
 					seqIdx++;
-				} while(!(seqIdx == idx));
+				} while(!(seqIdx == stop));
 			}
 		}
 	}
