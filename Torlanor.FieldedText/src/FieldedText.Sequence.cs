@@ -374,10 +374,10 @@ namespace Torlanor.FieldedText
 							XmlNodeList redirectElements = element.GetElementsByTagName(MetaTag_Redirect);
 							redirects = new TIndexedRedirect[redirectElements.Count];
 							I = 0;
-							int stop1 = redirectElements.Count - 1;
-							if (stop1 >= I)
+							int elementStop = redirectElements.Count - 1;
+							if (elementStop >= I)
 							{
-								stop1++;
+								elementStop++;
 								do
 								{
 									redirectElement = (XmlElement) redirectElements[I];
@@ -411,7 +411,7 @@ namespace Torlanor.FieldedText
 									}
 									I++;
 								}
-								while ( !(I == stop1));
+								while ( !(I == elementStop));
 							}
 							// If the element loop stopped early, the rest of the array still holds
 							// default entries, so it is only sorted and used when no error was
@@ -423,10 +423,10 @@ namespace Torlanor.FieldedText
 								// position by position below.
 								Array.Sort(redirects);
 								I = 0;
-								int stop2 = (redirects != null ? redirects.Length : 0) - 1;
-								if (stop2 >= I)
+								int redirectStop = (redirects != null ? redirects.Length : 0) - 1;
+								if (redirectStop >= I)
 								{
-									stop2++;
+									redirectStop++;
 									do
 									{
 										// After sorting, an entry with an explicit Index must sit
@@ -455,7 +455,7 @@ namespace Torlanor.FieldedText
 										}
 										I++;
 									}
-									while ( !(I == stop2));
+									while ( !(I == redirectStop));
 								}
 							}
 						}
@@ -484,10 +484,10 @@ namespace Torlanor.FieldedText
 			element.SetAttribute(MetaTag_FieldIndex, FieldIdx.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			TFieldedTextSequenceRedirectType defaultType = GetDefaultRedirectType();
 			I = 0;
-			int stop3 = FRedirects.Count - 1;
-			if (stop3 >= I)
+			int stop = FRedirects.Count - 1;
+			if (stop >= I)
 			{
-				stop3++;
+				stop++;
 				do
 				{
 					redirectElement = (XmlElement) element.AppendChild(element.OwnerDocument.CreateElement(MetaTag_Redirect));
@@ -497,7 +497,7 @@ namespace Torlanor.FieldedText
 					FRedirects[I].SaveMeta(I, redirectElement, !sequenceItemIsDefaultType, sequences, explicitIndices);
 					I++;
 				}
-				while ( !(I == stop3));
+				while ( !(I == stop));
 			}
 		}
 		
@@ -508,10 +508,10 @@ namespace Torlanor.FieldedText
 			errorDescription = "";
 			Result = true;
 			I = 0;
-			int stop4 = FRedirects.Count - 1;
-			if (stop4 >= I)
+			int stop = FRedirects.Count - 1;
+			if (stop >= I)
 			{
-				stop4++;
+				stop++;
 				do
 				{
 					// Stops at the first redirect whose sequence name cannot be resolved, and
@@ -524,7 +524,7 @@ namespace Torlanor.FieldedText
 					}
 					I++;
 				}
-				while ( !(I == stop4));
+				while ( !(I == stop));
 			}
 			return Result;
 		}
@@ -536,10 +536,10 @@ namespace Torlanor.FieldedText
 			redirectSequence = null;
 			Result = false;
 			I = 0;
-			int stop5 = RedirectCount - 1;
-			if (stop5 >= I)
+			int stop = RedirectCount - 1;
+			if (stop >= I)
 			{
-				stop5++;
+				stop++;
 				do
 				{
 					// The first triggered redirect wins, so the order of redirects decides which
@@ -552,7 +552,7 @@ namespace Torlanor.FieldedText
 					}
 					I++;
 				}
-				while ( !(I == stop5));
+				while ( !(I == stop));
 			}
 			return Result;
 		}
