@@ -150,15 +150,9 @@ namespace Torlanor.FieldedText
 		/// </summary>
 		protected override void OnClear()
 		{
-			int dn, _end_;
-			dn = 0;
-			_end_ = this.List.Count - 1;
+			for (int idx = 0; idx < this.List.Count; idx++)
 			{
-				int _stop_ = _end_ + 1;
-				for (int idx = dn; idx != _stop_; idx++)
-				{
-					this[idx].set_RequireIndexEvent((TFieldedTextRequireFieldIndexEvent)null);
-				}
+				this[idx].set_RequireIndexEvent((TFieldedTextRequireFieldIndexEvent)null);
 			}
 		}
 
@@ -237,18 +231,13 @@ namespace Torlanor.FieldedText
 			result = 0;
 			if (List.Count > 0)
 			{
-				int _end_;
-				_end_ = this.List.Count - 1;
+				// Counts case-insensitive matches only, so this can be 2 for "id" and "ID"
+				// even though IndexOf finds the exact one.
+				for (idx = 0; idx <= List.Count - 1; idx++)
 				{
-					int _step_ = 1;
-					// Counts case-insensitive matches only, so this can be 2 for "id" and "ID"
-					// even though IndexOf finds the exact one.
-					for (idx = 0; _step_ < 0 ? idx >= _end_ : idx <= _end_; idx = idx + _step_)
+					if (String.Compare(this[idx].Name, name, true, FCulture) == 0)
 					{
-						if (String.Compare(this[idx].Name, name, true, FCulture) == 0)
-						{
-							++(result);
-						}
+						++(result);
 					}
 				}
 			}
