@@ -112,10 +112,10 @@ namespace Torlanor.FieldedText
 	public partial class TFieldedTextFields : CollectionBase
 	{
 		protected CultureInfo FCulture;
-		private int HandleRequireIndexEvent(TFieldedTextField field_local)
+		private int HandleRequireIndexEvent(TFieldedTextField field)
 		{
 			int result;
-			result = IndexOf(field_local);
+			result = IndexOf(field);
 			return result;
 		}
 
@@ -218,10 +218,10 @@ namespace Torlanor.FieldedText
 			return result;
 		}
 
-		public int IndexOf(TFieldedTextField field_local)
+		public int IndexOf(TFieldedTextField field)
 		{
 			int result;
-			result = InnerList.IndexOf(field_local);
+			result = InnerList.IndexOf(field);
 			return result;
 		}
 
@@ -245,16 +245,16 @@ namespace Torlanor.FieldedText
 			return result;
 		}
 
-		public int Add(TFieldedTextField field_local)
+		public int Add(TFieldedTextField field)
 		{
 			int result;
-			result = List.Add(field_local);
+			result = List.Add(field);
 			return result;
 		}
 
-		public void Insert(int idx, TFieldedTextField field_local)
+		public void Insert(int idx, TFieldedTextField field)
 		{
-			List.Insert(idx, field_local);
+			List.Insert(idx, field);
 		}
 
 		/// <summary>
