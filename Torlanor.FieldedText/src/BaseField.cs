@@ -133,7 +133,7 @@ namespace Torlanor.FieldedText
 		/// </summary>
 		protected override void OnRemove(int index, Object value)
 		{
-			((TFieldedTextField)value).set_RequireIndexEvent((TFieldedTextRequireFieldIndexEvent)null);
+			((TFieldedTextField)value).set_RequireIndexEvent(null);
 		}
 
 		/// <summary>
@@ -152,7 +152,7 @@ namespace Torlanor.FieldedText
 		{
 			for (int idx = 0; idx < this.List.Count; idx++)
 			{
-				this[idx].set_RequireIndexEvent((TFieldedTextRequireFieldIndexEvent)null);
+				this[idx].set_RequireIndexEvent(null);
 			}
 		}
 
@@ -265,7 +265,7 @@ namespace Torlanor.FieldedText
 		public void Move(int oldIndex, int newIndex)
 		{
 			TFieldedTextField field;
-			field = (TFieldedTextField)this[oldIndex];
+			field = this[oldIndex];
 			InnerList.RemoveAt(oldIndex);
 			InnerList.Insert(newIndex, field);
 		}

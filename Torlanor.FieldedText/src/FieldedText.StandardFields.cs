@@ -157,7 +157,7 @@ namespace Torlanor.FieldedText {
 		}
 		
 		protected override Type GetValueType() {
-			Type result = ((object)FValue).GetType();
+			Type result = FValue.GetType();
 			return result;
 		}
 		
@@ -189,7 +189,7 @@ namespace Torlanor.FieldedText {
 		}
 		
 		protected override object GetValueAsObject() {
-			object result = (object) Value;
+			object result = Value;
 			return result;
 		}
 		
@@ -489,7 +489,7 @@ namespace Torlanor.FieldedText {
 		}
 		
 		protected override Type GetValueType() {
-			Type result = ((object)FValue).GetType();
+			Type result = FValue.GetType();
 			return result;
 		}
 		
@@ -514,7 +514,7 @@ namespace Torlanor.FieldedText {
 		}
 		
 		protected override object GetValueAsObject() {
-			object result = (object) Value;
+			object result = Value;
 			return result;
 		}
 		
@@ -712,7 +712,7 @@ namespace Torlanor.FieldedText {
 		}
 		
 		protected override Type GetValueType() {
-			Type result = ((object)FValue).GetType();
+			Type result = FValue.GetType();
 			return result;
 		}
 		
@@ -734,7 +734,7 @@ namespace Torlanor.FieldedText {
 		}
 		
 		protected override object GetValueAsObject() {
-			object result = (object) Value;
+			object result = Value;
 			return result;
 		}
 		

@@ -790,7 +790,7 @@ namespace Torlanor.FieldedText
 			}
 
 			// Any previous root is replaced, so the document ends up with exactly one meta root.
-			root = (XmlElement)(doc.CreateElement(MetaTag_Root));
+			root = doc.CreateElement(MetaTag_Root);
 			doc.AppendChild(root);
 			SaveMeta(root, includeDesignOnlyMeta, explicitIndices);
 		}

@@ -171,37 +171,37 @@ public abstract partial class TFieldedTextSequenceRedirect {
 	}
 
 	public static string ClassName(TFieldedTextSequenceRedirect.an Self) {
-		string Result = TObjectHelper.ClassName((_TClass) Self);
+		string Result = TObjectHelper.ClassName(Self);
 		return Result;
 	}
 
 	public static bool ClassNameIs(TFieldedTextSequenceRedirect.an Self, string Name) {
-		bool Result = TObjectHelper.ClassNameIs((_TClass) Self, Name);
+		bool Result = TObjectHelper.ClassNameIs(Self, Name);
 		return Result;
 	}
 
 	public static _TClass ClassParent(TFieldedTextSequenceRedirect.an Self) {
-		_TClass Result = TObjectHelper.ClassParent((_TClass) Self);
+		_TClass Result = TObjectHelper.ClassParent(Self);
 		return Result;
 	}
 
 	public static System.Type ClassInfo(TFieldedTextSequenceRedirect.an Self) {
-		System.Type Result = TObjectHelper.ClassInfo((_TClass) Self);
+		System.Type Result = TObjectHelper.ClassInfo(Self);
 		return Result;
 	}
 
 	public static bool InheritsFrom(TFieldedTextSequenceRedirect.an Self, _TClass AClass) {
-		bool Result = TObjectHelper.InheritsFrom((_TClass) Self, AClass);
+		bool Result = TObjectHelper.InheritsFrom(Self, AClass);
 		return Result;
 	}
 
 	public static System.Reflection.MemberInfo MethodAddress(TFieldedTextSequenceRedirect.an Self, string AName) {
-		System.Reflection.MemberInfo Result = TObjectHelper.MethodAddress((_TClass) Self, AName);
+		System.Reflection.MemberInfo Result = TObjectHelper.MethodAddress(Self, AName);
 		return Result;
 	}
 
 	public static string MethodName(TFieldedTextSequenceRedirect.an Self, System.Reflection.MemberInfo ACode) {
-		string Result = TObjectHelper.MethodName((_TClass) Self, ACode);
+		string Result = TObjectHelper.MethodName(Self, ACode);
 		return Result;
 	}
 
