@@ -293,7 +293,7 @@ namespace Torlanor.FieldedText
             errorCode = ProcessParsedNull();
             // Stores or checks the value only for a non-null result with no error, so a failed
             // parse leaves FValue as it was.
-            if (!FNull && (byte)errorCode == 0)
+            if (!FNull && errorCode == TFieldedTextErrorCode.ftecSuccessful)
             {
                 if (FConstant)
                 {

@@ -577,7 +577,7 @@ namespace Torlanor.FieldedText
 				context.element.SetAttribute(MetaTag_DelimiterChar, Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(DelimiterChar));
 			}
 
-			if (LineCommentChar != 4)
+			if (LineCommentChar != DefaultLineCommentChar)
 			{
 				context.element.SetAttribute(MetaTag_LineCommentChar, Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(LineCommentChar));
 			}
@@ -666,7 +666,7 @@ namespace Torlanor.FieldedText
 				context.element.SetAttribute(MetaTag_HeadingTruncateChar, Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(HeadingTruncateChar));
 			}
 
-			if (HeadingEndOfValueChar != 3)
+			if (HeadingEndOfValueChar != DefaultHeadingEndOfValueChar)
 			{
 				context.element.SetAttribute(MetaTag_HeadingEndOfValueChar, Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(HeadingEndOfValueChar));
 			}
