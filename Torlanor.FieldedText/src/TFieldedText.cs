@@ -525,8 +525,6 @@ namespace Torlanor.FieldedText
 
 		public void SaveMeta(XmlElement element, bool includeDesignOnlyMeta, bool explicitIndices)
 		{
-			bool DefaultAutoDetectCharEncoding = true;
-
 			SaveMetaContext context = default(SaveMetaContext);
 			context.element = element;
 
@@ -582,24 +580,23 @@ namespace Torlanor.FieldedText
 				context.element.SetAttribute(MetaTag_LineCommentChar, Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(LineCommentChar));
 			}
 
-			// These flags are compared against the same local true value used for
-			// AutoDetectCharEncoding, so each is written only when it is false.
-			if ((AllowEndOfLineInQuotes != DefaultAutoDetectCharEncoding))
+			// These flags default to true, so each is written only when it is false.
+			if ((AllowEndOfLineInQuotes != DefaultAllowEndOfLineCharInQuotes))
 			{
 				context.element.SetAttribute(MetaTag_AllowEndOfLineCharInQuotes, AllowEndOfLineInQuotes.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 
-			if ((IgnoreBlankLines != DefaultAutoDetectCharEncoding))
+			if ((IgnoreBlankLines != DefaultIgnoreBlankLines))
 			{
 				context.element.SetAttribute(MetaTag_IgnoreBlankLines, IgnoreBlankLines.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 
-			if ((IgnoreExtraChars != DefaultAutoDetectCharEncoding))
+			if ((IgnoreExtraChars != DefaultIgnoreExtraChars))
 			{
 				context.element.SetAttribute(MetaTag_IgnoreExtraChars, IgnoreExtraChars.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 
-			if ((StuffedEmbeddedQuotes != DefaultAutoDetectCharEncoding))
+			if ((StuffedEmbeddedQuotes != DefaultStuffedEmbeddedQuotes))
 			{
 				context.element.SetAttribute(MetaTag_StuffedEmbeddedQuotes, StuffedEmbeddedQuotes.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
@@ -631,7 +628,7 @@ namespace Torlanor.FieldedText
 				context.element.SetAttribute(MetaTag_HeadingQuotedType, TFieldedTextField.QuotedTypeToXmlValue(TFieldedTextField.MetaClass.Instance, HeadingQuotedType));
 			}
 
-			if ((HeadingAlwaysWriteOptionalQuote != DefaultAutoDetectCharEncoding))
+			if ((HeadingAlwaysWriteOptionalQuote != DefaultHeadingAlwaysWriteOptionalQuote))
 			{
 				context.element.SetAttribute(MetaTag_HeadingAlwaysWriteOptionalQuote, HeadingAlwaysWriteOptionalQuote.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
