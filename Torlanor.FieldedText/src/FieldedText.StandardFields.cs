@@ -406,8 +406,7 @@ namespace Torlanor.FieldedText {
 		[System.ComponentModel.Browsable(true)]
 		public bool Value {
 			get {
-				bool result__reference = GetValue();
-				return result__reference;
+				return GetValue();
 			}
 			[param: System.Runtime.InteropServices.InAttribute()]
 			set {
@@ -665,8 +664,7 @@ namespace Torlanor.FieldedText {
 		[System.ComponentModel.Browsable(true)]
 		public long Value {
 			get {
-				long result__reference = GetValue();
-				return result__reference;
+				return GetValue();
 			}
 			[param: System.Runtime.InteropServices.InAttribute()]
 			set {
@@ -870,8 +868,7 @@ namespace Torlanor.FieldedText {
 		[System.ComponentModel.Browsable(true)]
 		public double Value {
 			get {
-				double result__reference = GetValue();
-				return result__reference;
+				return GetValue();
 			}
 			[param: System.Runtime.InteropServices.InAttribute()]
 			set {
