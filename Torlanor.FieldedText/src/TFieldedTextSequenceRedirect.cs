@@ -77,15 +77,15 @@ public abstract partial class TFieldedTextSequenceRedirect {
 				// order.
 				explicitIdx = -1;
 			} else {
-				String tempString = element.GetAttribute(MetaTag_Index);
+				String indexText = element.GetAttribute(MetaTag_Index);
 				try {
 					// If parsing fails, explicitIdx stays 0, so the negative check below leaves
 					// the parse error message in place.
-					explicitIdx = Int32.Parse(tempString, System.Globalization.CultureInfo.InvariantCulture);
+					explicitIdx = Int32.Parse(indexText, System.Globalization.CultureInfo.InvariantCulture);
 				} catch (System.FormatException E) {
-					errorDescription = "Invalid Index: " + tempString;
+					errorDescription = "Invalid Index: " + indexText;
 				} catch (System.OverflowException E) {
-					errorDescription = "Index Overflow: " + tempString;
+					errorDescription = "Index Overflow: " + indexText;
 				}
 				// A negative value in the attribute, for example "-3", is rejected here.
 				if (explicitIdx < 0) {

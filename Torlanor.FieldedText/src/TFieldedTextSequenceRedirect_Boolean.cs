@@ -34,13 +34,13 @@ public partial class TFieldedTextSequenceRedirect_Boolean : TFieldedTextSequence
 			if (!element.HasAttribute(MetaTag_Value)) {
 				errorDescription = "Missing Value";
 			} else {
-				String tempString = element.GetAttribute(MetaTag_Value);
+				String valueText = element.GetAttribute(MetaTag_Value);
 				try {
 					// Boolean.Parse accepts only "True" or "False", ignoring case and surrounding
 					// white space, so "1" or "yes" is reported as invalid.
-					FValue = Boolean.Parse(tempString);
+					FValue = Boolean.Parse(valueText);
 				} catch (System.FormatException E) {
-					errorDescription = "Invalid Boolean Value: " + tempString;
+					errorDescription = "Invalid Boolean Value: " + valueText;
 				}
 			}
 			// Success depends only on errorDescription staying empty, so any branch that sets a

@@ -35,11 +35,11 @@ public abstract partial class TFieldedTextSequenceRedirect_DateTime : TFieldedTe
 			if (!element.HasAttribute(MetaTag_Value)) {
 				errorDescription = "Missing Value";
 			} else {
-				String tempString = element.GetAttribute(MetaTag_Value);
+				String valueText = element.GetAttribute(MetaTag_Value);
 				// The text must be in the Full invariant format, the same one SaveMeta writes, so
 				// the two round-trip.
-				if (!TFieldedTextField.TryParseDateTimeInvariantFormatString(TFieldedTextField.TInvariantDateTimeFormat.Full, tempString, out FValue)) {
-					errorDescription = "Invalid DateTime Value: " + tempString;
+				if (!TFieldedTextField.TryParseDateTimeInvariantFormatString(TFieldedTextField.TInvariantDateTimeFormat.Full, valueText, out FValue)) {
+					errorDescription = "Invalid DateTime Value: " + valueText;
 				}
 			}
 			Result = (errorDescription == "");

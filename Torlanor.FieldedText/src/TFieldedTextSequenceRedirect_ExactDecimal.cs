@@ -34,15 +34,15 @@ public partial class TFieldedTextSequenceRedirect_ExactDecimal : TFieldedTextSeq
 			if (!element.HasAttribute(MetaTag_Value)) {
 				errorDescription = "Missing Value";
 			} else {
-				String tempString = element.GetAttribute(MetaTag_Value);
+				String valueText = element.GetAttribute(MetaTag_Value);
 				try {
 					// Invariant culture is used; decimal keeps the scale, but the == comparison
 					// treats 1.0 and 1.00 as equal.
-					FValue = Decimal.Parse(tempString, System.Globalization.CultureInfo.InvariantCulture);
+					FValue = Decimal.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
 				} catch (System.FormatException E) {
-					errorDescription = "Invalid Decimal Value: " + tempString;
+					errorDescription = "Invalid Decimal Value: " + valueText;
 				} catch (System.OverflowException E) {
-					errorDescription = "Decimal Value Overflow: " + tempString;
+					errorDescription = "Decimal Value Overflow: " + valueText;
 				}
 			}
 			Result = (errorDescription == "");

@@ -35,15 +35,15 @@ public partial class TFieldedTextSequenceRedirect_ExactFloat : TFieldedTextSeque
 			if (!element.HasAttribute(MetaTag_Value)) {
 				errorDescription = "Missing Value";
 			} else {
-				String tempString = element.GetAttribute(MetaTag_Value);
+				String valueText = element.GetAttribute(MetaTag_Value);
 				try {
 					// Saving and loading both use invariant culture, so "1.5" is read the same way
 					// on every machine.
-					FValue = Double.Parse(tempString, System.Globalization.CultureInfo.InvariantCulture);
+					FValue = Double.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
 				} catch (System.FormatException E) {
-					errorDescription = "Invalid Double Value: " + tempString;
+					errorDescription = "Invalid Double Value: " + valueText;
 				} catch (System.OverflowException E) {
-					errorDescription = "Double Value Overflow: " + tempString;
+					errorDescription = "Double Value Overflow: " + valueText;
 				}
 			}
 			Result = (errorDescription == "");

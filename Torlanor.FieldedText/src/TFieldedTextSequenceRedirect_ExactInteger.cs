@@ -34,17 +34,17 @@ public partial class TFieldedTextSequenceRedirect_ExactInteger : TFieldedTextSeq
 			if (!element.HasAttribute(MetaTag_Value)) {
 				errorDescription = "Missing Value";
 			} else {
-				String tempString = element.GetAttribute(MetaTag_Value);
+				String valueText = element.GetAttribute(MetaTag_Value);
 				try {
 					// Invariant culture keeps the metadata portable, so group separators of the
 					// local culture are not accepted.
-					FValue = Int64.Parse(tempString, System.Globalization.CultureInfo.InvariantCulture);
+					FValue = Int64.Parse(valueText, System.Globalization.CultureInfo.InvariantCulture);
 				} catch (System.FormatException E) {
-					errorDescription = "Invalid Int64 Value: " + tempString;
+					errorDescription = "Invalid Int64 Value: " + valueText;
 				} catch (System.OverflowException E) {
 					// Values outside the Int64 range, for example 9223372036854775808, end up here
 					// rather than being clipped.
-					errorDescription = "Int64 Value Overflow: " + tempString;
+					errorDescription = "Int64 Value Overflow: " + valueText;
 				}
 			}
 			Result = (errorDescription == "");
