@@ -221,10 +221,8 @@ public partial class TFieldedTextSequence: CollectionBase {
   /// </summary>
   public void SetCulture(CultureInfo Value) {
     FCulture = Value;
-    {int __forEnd = Count - 1;
-    for (int Idx = 0; Idx <= __forEnd; Idx++) {
-        this[Idx].SetCulture(Value);
-      }
+    for (int Idx = 0; Idx < Count; Idx++) {
+      this[Idx].SetCulture(Value);
     }
   }
 
@@ -273,11 +271,9 @@ public partial class TFieldedTextSequence: CollectionBase {
   /// occurrence of the field is removed.
   /// </summary>
   public void RemoveField(TFieldedTextField field) {
-    {int Idx = Count - 1;
-    for (;Idx >= 0; Idx--) {
-        if (object.Equals(this[Idx].Field, field)) {
-          RemoveItem(Idx);
-        }
+    for (int Idx = Count - 1; Idx >= 0; Idx--) {
+      if (object.Equals(this[Idx].Field, field)) {
+        RemoveItem(Idx);
       }
     }
   }
@@ -292,12 +288,10 @@ public partial class TFieldedTextSequence: CollectionBase {
       result = false;
     } else {
       result = true;
-      {int __forEnd = Count - 1;
-      for (int PList = 0; PList <= __forEnd; PList++) {
-          if (!object.Equals(this[PList].Field, fields[PList])) {
-            result = false;
-            break;
-          }
+      for (int PList = 0; PList < Count; PList++) {
+        if (!object.Equals(this[PList].Field, fields[PList])) {
+          result = false;
+          break;
         }
       }
     }
@@ -308,10 +302,8 @@ public partial class TFieldedTextSequence: CollectionBase {
     Clear();
     // Capacity is set up front because the exact number of items is known.
     InnerList.Capacity = fieldList.Count;
-    {int __forEnd = fieldList.Count - 1;
-    for (int I = 0; I <= __forEnd; I++) {
-        AddField(fieldList[I]);
-      }
+    for (int I = 0; I < fieldList.Count; I++) {
+      AddField(fieldList[I]);
     }
   }
 
@@ -380,8 +372,7 @@ public partial class TFieldedTextSequence: CollectionBase {
 
       TIndexedItem[] indexedItems = new TIndexedItem[itemList.Count];
       
-      {int __forEnd = itemList.Count - 1;
-       for (int I = 0; I <= __forEnd; I++) {
+      for (int I = 0; I < itemList.Count; I++) {
         int explicitItemIdx;
         indexedItems[I].ImplicitIndex = I;
         indexedItems[I].Item = CreateItem(null);
@@ -395,7 +386,7 @@ public partial class TFieldedTextSequence: CollectionBase {
           // the Item elements.
           break;
         }
-      }}
+      }
 
      if (errorDescription == "") {
 
@@ -408,21 +399,19 @@ public partial class TFieldedTextSequence: CollectionBase {
           errorDescription = "Invalid Fields List: " + errorDescription;
         } else {
           Array.Resize(ref indexedItems, indexedItemsLength + (fIndices != null?fIndices.Length:0));
-          {int __forEnd = (fIndices != null?fIndices.Length:0) - 1;
-          for (int I = 0; I <= __forEnd; I++) {
-              if (  (fIndices[I] < 0) 
-                 || (fIndices[I] >= Fields.Count)
-              ) {
-                errorDescription = "Field Index out of range: " + fIndices[I];
-              } else {
-                // FieldIndices entries go after the Item elements, continuing the implicit
-                // numbering. With 3 Item elements, the first field index gets ImplicitIndex 3.
-                indexedItems[indexedItemsLength + I].ImplicitIndex = indexedItemsLength + I;
-                indexedItems[indexedItemsLength + I].Item = CreateItem(Fields[fIndices[I]]);
-                // -1 marks the entry as having no explicit index, so it is accepted at whatever
-                // position the sort gives it.
-                indexedItems[indexedItemsLength + I].ExplicitIndex = -1;
-              }
+          for (int I = 0; I < (fIndices != null?fIndices.Length:0); I++) {
+            if (  (fIndices[I] < 0) 
+               || (fIndices[I] >= Fields.Count)
+            ) {
+              errorDescription = "Field Index out of range: " + fIndices[I];
+            } else {
+              // FieldIndices entries go after the Item elements, continuing the implicit
+              // numbering. With 3 Item elements, the first field index gets ImplicitIndex 3.
+              indexedItems[indexedItemsLength + I].ImplicitIndex = indexedItemsLength + I;
+              indexedItems[indexedItemsLength + I].Item = CreateItem(Fields[fIndices[I]]);
+              // -1 marks the entry as having no explicit index, so it is accepted at whatever
+              // position the sort gives it.
+              indexedItems[indexedItemsLength + I].ExplicitIndex = -1;
             }
           }
         }
@@ -434,23 +423,21 @@ public partial class TFieldedTextSequence: CollectionBase {
         // entries from FieldIndices (ExplicitIndex -1) fill the remaining slots in order.
         Array.Sort(indexedItems);
         InnerList.Capacity = (indexedItems != null?indexedItems.Length:0);
-        {int __forEnd = (indexedItems != null ? indexedItems.Length : 0) - 1;
-        for (int I = 0; I <= __forEnd; I++) {
-            if ((indexedItems[I].ExplicitIndex < 0) || (indexedItems[I].ExplicitIndex == I)) {
-              AddItem(indexedItems[I].Item);
+        for (int I = 0; I < (indexedItems != null ? indexedItems.Length : 0); I++) {
+          if ((indexedItems[I].ExplicitIndex < 0) || (indexedItems[I].ExplicitIndex == I)) {
+            AddItem(indexedItems[I].Item);
+          } else {
+            // Two items with the same explicit index sort next to each other, so the second
+            // lands one slot after its own index.
+            if (indexedItems[I].ExplicitIndex == I - 1) {
+              errorDescription = "Duplicate Item Index";
+            } else if (indexedItems[I].ExplicitIndex > (indexedItems != null? indexedItems.Length:0) - 1) {
+              errorDescription = "Item Index out of range";
             } else {
-              // Two items with the same explicit index sort next to each other, so the second
-              // lands one slot after its own index.
-              if (indexedItems[I].ExplicitIndex == I - 1) {
-                errorDescription = "Duplicate Item Index";
-              } else if (indexedItems[I].ExplicitIndex > (indexedItems != null? indexedItems.Length:0) - 1) {
-                errorDescription = "Item Index out of range";
-              } else {
-                errorDescription = "Non-consecutive Item Index";
-              }
-              errorDescription += ": " + indexedItems[I].ExplicitIndex;
-              break;
+              errorDescription = "Non-consecutive Item Index";
             }
+            errorDescription += ": " + indexedItems[I].ExplicitIndex;
+            break;
           }
         }
       }
@@ -476,33 +463,27 @@ public partial class TFieldedTextSequence: CollectionBase {
       highExplicitIdx = Count;
     } else {
       highExplicitIdx = 0;
-      {int I = Count - 1;
-      for (; I >= 0; I--) {
-          if (this[I].RedirectCount > 0) {
-            highExplicitIdx = I + 1;
-            break;
-          }
+      for (int I = Count - 1; I >= 0; I--) {
+        if (this[I].RedirectCount > 0) {
+          highExplicitIdx = I + 1;
+          break;
         }
       }
     }
 
-    {int __forEnd = highExplicitIdx - 1;
-    for (int I = 0; I <= __forEnd; I++) {
-        XmlElement itemElement = (XmlElement)(element.AppendChild(element.OwnerDocument.CreateElement(MetaTag_Item)));
-        this[I].SaveMeta(I, itemElement, fields, sequences, explicitIndices);
-      }
+    for (int I = 0; I < highExplicitIdx; I++) {
+      XmlElement itemElement = (XmlElement)(element.AppendChild(element.OwnerDocument.CreateElement(MetaTag_Item)));
+      this[I].SaveMeta(I, itemElement, fields, sequences, explicitIndices);
     }
 
     int[] fieldIndices = null;
     // The FieldIndices attribute is written only when some items remain after the element part.
     if (highExplicitIdx < Count) {
       fieldIndices = new int[Count - highExplicitIdx];
-      {int __forEnd = Count - 1;
-      for (int I = highExplicitIdx; I <= __forEnd; I++) {
-          // IndexOf gives each item's field position in the shared field list, which LoadMeta
-          // range-checks against Fields.Count.
-          fieldIndices[I - highExplicitIdx] = fields.IndexOf(this[I].Field);
-        }
+      for (int I = highExplicitIdx; I < Count; I++) {
+        // IndexOf gives each item's field position in the shared field list, which LoadMeta
+        // range-checks against Fields.Count.
+        fieldIndices[I - highExplicitIdx] = fields.IndexOf(this[I].Field);
       }
       element.SetAttribute(MetaTag_FieldIndices, TCommaText.From(TCommaText.k.bw, fieldIndices));
     }
@@ -516,23 +497,19 @@ public partial class TFieldedTextSequence: CollectionBase {
     bool result;
     errorDescription  = string.Empty;
     result = true;
-    {int __forEnd = Count - 1;
-    for (int Idx = 0; Idx <= __forEnd; Idx++) {
-        if (!this[Idx].ResolveSequenceNames(sequences, out errorDescription)) {
-          errorDescription = "Item (" + Idx + ") " + errorDescription;
-          result = false;
-          break;
-        }
+    for (int Idx = 0; Idx < Count; Idx++) {
+      if (!this[Idx].ResolveSequenceNames(sequences, out errorDescription)) {
+        errorDescription = "Item (" + Idx + ") " + errorDescription;
+        result = false;
+        break;
       }
     }
     return result;
   }
 
   public void RemoveSequence(TFieldedTextSequence sequence) {
-    {int __forEnd = Count - 1;
-    for (int I = 0; I <= __forEnd; I++) {
-        this[I].RemoveSequence(sequence);
-      }
+    for (int I = 0; I < Count; I++) {
+      this[I].RemoveSequence(sequence);
     }
   }
 
