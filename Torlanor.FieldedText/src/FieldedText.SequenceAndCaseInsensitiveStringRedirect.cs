@@ -23,8 +23,8 @@ public partial class TFieldedTextSequence: CollectionBase {
     public TFieldedTextSequenceItem Item;
     public int CompareTo(Object obj) {
       int result;
-      TIndexedItem Indexedobj = (TIndexedItem)(obj);
-      result = Units.BaseField.FieldedTextCompareIndexedElements(ImplicitIndex, ExplicitIndex, Indexedobj.ImplicitIndex, Indexedobj.ExplicitIndex);
+      TIndexedItem other = (TIndexedItem)(obj);
+      result = Units.BaseField.FieldedTextCompareIndexedElements(ImplicitIndex, ExplicitIndex, other.ImplicitIndex, other.ExplicitIndex);
       return result;
     }
   }
@@ -288,8 +288,8 @@ public partial class TFieldedTextSequence: CollectionBase {
       result = false;
     } else {
       result = true;
-      for (int PList = 0; PList < Count; PList++) {
-        if (!object.Equals(this[PList].Field, fields[PList])) {
+      for (int Idx = 0; Idx < Count; Idx++) {
+        if (!object.Equals(this[Idx].Field, fields[Idx])) {
           result = false;
           break;
         }
