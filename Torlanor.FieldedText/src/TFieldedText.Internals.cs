@@ -352,7 +352,7 @@ namespace Torlanor.FieldedText
 
 		private void LoadSubstitutionsMeta(XmlElement element)
 		{
-			int index, loopMax, loopMin;
+			int index, loopMax;
 
 			XmlNodeList substitutionElements = element.GetElementsByTagName(MetaTag_Substitution);
 			// Setting SubstitutionCount sizes FSubstitutions to match the number of Substitution
@@ -360,8 +360,7 @@ namespace Torlanor.FieldedText
 			SubstitutionCount = substitutionElements.Count;
 
 			loopMax = substitutionElements.Count - 1;
-			loopMin = 0;
-			index = loopMin;
+			index = 0;
 			if (loopMax >= index)
 			{
 				loopMax ++;
@@ -384,7 +383,7 @@ namespace Torlanor.FieldedText
 		{
 			TIndexedFieldRec[] indexedFields = null;
 			XmlNodeList fieldElements = element.GetElementsByTagName(MetaTag_Field);
-			int index, loopMax, loopMin;
+			int index, loopMax;
 			XmlElement fieldElement;
 			string dataTypeAttribute;
 			TFieldedTextFieldDataType fieldDataType;
@@ -395,8 +394,7 @@ namespace Torlanor.FieldedText
 			// implicit index used as the fallback ordering key.
 			Array.Resize <TIndexedFieldRec>(ref indexedFields, fieldElementCount);
 			loopMax = fieldElements.Count - 1;
-			loopMin = 0;
-			index = loopMin;
+			index = 0;
 			if (loopMax >= index)
 			{
 				loopMax ++;
@@ -456,8 +454,7 @@ namespace Torlanor.FieldedText
 					// compare an entry with the one before it, starting at position 1.
 					AddField(indexedFields[0].Field);
 					loopMax = (indexedFields?.Length ?? 0) - 1;
-					loopMin = 1;
-					index = loopMin;
+					index = 1;
 					if (loopMax >= index)
 					{
 						loopMax ++;
@@ -494,7 +491,7 @@ namespace Torlanor.FieldedText
 			TFieldedTextSequence sequence;
 			int sequenceIdx;
 			XmlNodeList sequenceElements;
-			int loopMax, loopMin;
+			int loopMax;
 			bool rootSpecified;
 			string sequenceErrorDescription;
 			bool hasRootSequence = false;
@@ -503,8 +500,7 @@ namespace Torlanor.FieldedText
 			if (sequenceElements.Count > 0)
 			{
 				loopMax = sequenceElements.Count - 1;
-				loopMin = 0;
-				index = loopMin;
+				index = 0;
 				if (loopMax >= index)
 				{
 					loopMax ++;
@@ -558,8 +554,7 @@ namespace Torlanor.FieldedText
 				if (!Error)
 				{
 					loopMax = FSequences.Count - 1;
-					loopMin = 0;
-					index = loopMin;
+					index = 0;
 					if (loopMax >= index)
 					{
 						loopMax ++;
@@ -590,7 +585,7 @@ namespace Torlanor.FieldedText
 
 		private void SaveSequencesMeta(XmlElement element, bool explicitIndices)
 		{
-			int index, loopMax, loopMin;
+			int index, loopMax;
 			XmlElement sequenceElement;
 			int rootSequenceIndex;
 			bool sequenceRoot;
@@ -598,8 +593,7 @@ namespace Torlanor.FieldedText
 			rootSequenceIndex = FSequences.RootIndex;
 
 			loopMax = FSequences.Count - 1;
-			loopMin = 0;
-			index = loopMin;
+			index = 0;
 			if (loopMax >= index)
 			{
 				loopMax ++;
