@@ -277,11 +277,11 @@ namespace Torlanor.FieldedText
 		
 		public void RemoveRedirect(TFieldedTextSequenceRedirect redirect)
 		{
-			int Index;
-			Index = FRedirects.IndexOf(redirect);
-			if (Index >= 0)
+			int idx;
+			idx = FRedirects.IndexOf(redirect);
+			if (idx >= 0)
 			{
-				RemoveRedirect(Index);
+				RemoveRedirect(idx);
 			}
 		}
 		
@@ -304,10 +304,10 @@ namespace Torlanor.FieldedText
 			XmlElement redirectElement;
 			TFieldedTextSequenceRedirect redirect;
 			int I;
-			string Tag;
+			string attributeText;
 			int FieldIdx = 0;
 			TIndexedRedirect[] redirects;
-			int Index;
+			int redirectExplicitIdx;
 			errorDescription = "";
 			// Existing redirects are dropped even if loading later fails, so a failed load leaves
 			// this item with no redirects.
@@ -319,21 +319,21 @@ namespace Torlanor.FieldedText
 			}
 			else
 			{
-				Tag = element.GetAttribute(MetaTag_Index);
+				attributeText = element.GetAttribute(MetaTag_Index);
 				// If parsing fails, explicitIdx stays 0 and errorDescription carries the reason.
 				// Callers must check the result before trusting explicitIdx.
 				explicitIdx = 0;
 				try
 				{
-					explicitIdx = int.Parse(Tag, System.Globalization.CultureInfo.InvariantCulture);
+					explicitIdx = int.Parse(attributeText, System.Globalization.CultureInfo.InvariantCulture);
 				}
 				catch (FormatException)
 				{
-					errorDescription = "Invalid Index: " + Tag;
+					errorDescription = "Invalid Index: " + attributeText;
 				}
 				catch (OverflowException)
 				{
-					errorDescription = "Index Overflow: " + Tag;
+					errorDescription = "Index Overflow: " + attributeText;
 				}
 				if (0 > explicitIdx)
 				{
@@ -348,18 +348,18 @@ namespace Torlanor.FieldedText
 				}
 				else
 				{
-					Tag = element.GetAttribute(MetaTag_FieldIndex);
+					attributeText = element.GetAttribute(MetaTag_FieldIndex);
 					try
 					{
-						FieldIdx = int.Parse(Tag, System.Globalization.CultureInfo.InvariantCulture);
+						FieldIdx = int.Parse(attributeText, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					catch (FormatException)
 					{
-						errorDescription = "Invalid Field Index: " + Tag;
+						errorDescription = "Invalid Field Index: " + attributeText;
 					}
 					catch (OverflowException)
 					{
-						errorDescription = "Field Index Overflow: " + Tag;
+						errorDescription = "Field Index Overflow: " + attributeText;
 					}
 					if (string.IsNullOrEmpty(errorDescription))
 					{
@@ -398,7 +398,7 @@ namespace Torlanor.FieldedText
 									}
 									// The redirect's own error text is prefixed with the element's
 									// position so the failing Redirect element can be found.
-									if ( !redirect.LoadMeta(redirectElement, out Index, out errorDescription))
+									if ( !redirect.LoadMeta(redirectElement, out redirectExplicitIdx, out errorDescription))
 									{
 										errorDescription = "Redirect (" + I.ToString() + ") " + errorDescription;
 										break;
@@ -407,7 +407,7 @@ namespace Torlanor.FieldedText
 									{
 										redirects[I].Redirect = redirect;
 										redirects[I].ElementIndex = I;
-										redirects[I].ExplicitIndex = Index;
+										redirects[I].ExplicitIndex = redirectExplicitIdx;
 									}
 									I++;
 								}
