@@ -31,7 +31,6 @@ namespace Torlanor.FieldedText
 			do
 			{
 				{
-					Exception exception;
 					switch (stage)
 					{
 						case 1:
@@ -50,8 +49,7 @@ namespace Torlanor.FieldedText
 									// The caught exception is held in this runtime slot only while
 									// the error is recorded, then cleared.
 									Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-									exception = E;
-									SetMetaLoadError("Invalid Culture Name: " + context.AttrValue, exception);
+									SetMetaLoadError("Invalid Culture Name: " + context.AttrValue, E);
 									Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
 								}
 							}
@@ -69,8 +67,7 @@ namespace Torlanor.FieldedText
 								catch (ArgumentException E)
 								{
 									Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-									exception = E;
-									SetMetaLoadError("Invalid Encoding Name: " + context.AttrValue, exception);
+									SetMetaLoadError("Invalid Encoding Name: " + context.AttrValue, E);
 									Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
 								}
 							}
