@@ -135,7 +135,7 @@ namespace Torlanor.FieldedText
 					Result = CreateRedirect(type);
 					break;
 				}
-				type = (TFieldedTextSequenceRedirectType) ((byte) type + 1);
+				type++;
 			}
 			while ( !(type == TFieldedTextSequenceRedirectType.ftrtLimit));
 			return Result;
