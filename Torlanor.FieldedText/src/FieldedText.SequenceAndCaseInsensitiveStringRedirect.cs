@@ -391,24 +391,24 @@ public partial class TFieldedTextSequence: CollectionBase {
      if (errorDescription == "") {
 
       if (element.HasAttribute(MetaTag_FieldIndices)) {
-        int[] fIndices;
+        int[] fieldIndices;
         // The Item elements have already been read into the array; the field-index entries are
         // appended behind them.
         int indexedItemsLength = (indexedItems != null?indexedItems.Length:0);
-        if (!TCommaText.To(TCommaText.k.bw, element.GetAttribute(MetaTag_FieldIndices), out fIndices, out errorDescription)) {
+        if (!TCommaText.To(TCommaText.k.bw, element.GetAttribute(MetaTag_FieldIndices), out fieldIndices, out errorDescription)) {
           errorDescription = "Invalid Fields List: " + errorDescription;
         } else {
-          Array.Resize(ref indexedItems, indexedItemsLength + (fIndices != null?fIndices.Length:0));
-          for (int I = 0; I < (fIndices != null?fIndices.Length:0); I++) {
-            if (  (fIndices[I] < 0) 
-               || (fIndices[I] >= Fields.Count)
+          Array.Resize(ref indexedItems, indexedItemsLength + (fieldIndices != null?fieldIndices.Length:0));
+          for (int I = 0; I < (fieldIndices != null?fieldIndices.Length:0); I++) {
+            if (  (fieldIndices[I] < 0) 
+               || (fieldIndices[I] >= Fields.Count)
             ) {
-              errorDescription = "Field Index out of range: " + fIndices[I];
+              errorDescription = "Field Index out of range: " + fieldIndices[I];
             } else {
               // FieldIndices entries go after the Item elements, continuing the implicit
               // numbering. With 3 Item elements, the first field index gets ImplicitIndex 3.
               indexedItems[indexedItemsLength + I].ImplicitIndex = indexedItemsLength + I;
-              indexedItems[indexedItemsLength + I].Item = CreateItem(Fields[fIndices[I]]);
+              indexedItems[indexedItemsLength + I].Item = CreateItem(Fields[fieldIndices[I]]);
               // -1 marks the entry as having no explicit index, so it is accepted at whatever
               // position the sort gives it.
               indexedItems[indexedItemsLength + I].ExplicitIndex = -1;
