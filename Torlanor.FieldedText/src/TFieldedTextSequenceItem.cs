@@ -471,7 +471,7 @@ namespace Torlanor.FieldedText
 		{
 			int I;
 			XmlElement redirectElement;
-			bool sequenceItemIsDefaultType;
+			bool redirectIsDefaultType;
 			if (explicitIndices)
 			{
 				// Index is written only when explicit indices are requested. Without it, LoadMeta
@@ -493,8 +493,8 @@ namespace Torlanor.FieldedText
 					redirectElement = (XmlElement) element.AppendChild(element.OwnerDocument.CreateElement(MetaTag_Redirect));
 					// The Type attribute is written only when the type differs from the field's
 					// default. LoadMeta falls back to that default when a Type attribute is absent.
-					sequenceItemIsDefaultType = FRedirects[I].Type == defaultType;
-					FRedirects[I].SaveMeta(I, redirectElement, !sequenceItemIsDefaultType, sequences, explicitIndices);
+					redirectIsDefaultType = FRedirects[I].Type == defaultType;
+					FRedirects[I].SaveMeta(I, redirectElement, !redirectIsDefaultType, sequences, explicitIndices);
 					I++;
 				}
 				while ( !(I == stop));
