@@ -7,18 +7,18 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.AboutForm")]
 	public partial class TAboutForm : TForm
 	{
-		public TLabel Label1;
-		public TLabel Label2;
+		public TLabel TitleLabel;
+		public TLabel DescriptionLabel;
 		public TLabel VersionLabel;
-		public TLabel Label3;
-		public TLabel SourceForgeLineLabel;
+		public TLabel ProjectHomeLabel;
+		public TLabel SourceForgeLinkLabel;
 		public TLabel FieldedTextLinkLabel;
-		public TBevel Bevel1;
-		public TLabel Label6;
-		public TLabel Label7;
-		public TLabel Label8;
+		public TBevel LinksBevel;
+		public TLabel FieldedTextLabel;
+		public TLabel EditorPageLabel;
+		public TLabel TorlanorLabel;
 		public TLabel TorlanorLinkLabel;
-		public TButton Button1;
+		public TButton OkButton;
 		public TLabel TorlanorFTEditorLinkLabel;
 
 		public TAboutForm(System.ComponentModel.Component AOwner) : base(AOwner)
@@ -32,7 +32,7 @@ namespace Torlanor.FTEditor
 		{
 		}
 
-		public void SourceForgeLineLabelClick(object Sender)
+		public void SourceForgeLinkLabelClick(object Sender)
 		{
 			// A null first argument passes no calling object, so the link opens in a separate
 			// browser; the returned result is not checked.

@@ -5,7 +5,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.UrlForm")]
 	public class TUrlForm : TForm
 	{
-		public TLabel Label1;
+		public TLabel UrlLabel;
 		public TEdit UrlEdit;
 		public TButton OkButton;
 		public TButton CancelButton;

@@ -5,7 +5,7 @@ object AboutForm: TAboutForm
   Height = 300
   Caption = 'About'
   OnCreate = FormCreate
-  object Label1: TLabel
+  object TitleLabel: TLabel
     Left = 16
     Top = 16
     Width = 100
@@ -19,35 +19,35 @@ object AboutForm: TAboutForm
     Height = 13
     Caption = 'Version'
   end
-  object Label2: TLabel
+  object DescriptionLabel: TLabel
     Left = 16
     Top = 56
     Width = 200
     Height = 13
     Caption = 'Editor for Fielded Text files and their meta'
   end
-  object Label3: TLabel
+  object ProjectHomeLabel: TLabel
     Left = 16
     Top = 84
     Width = 80
     Height = 13
     Caption = 'Project home:'
   end
-  object SourceForgeLineLabel: TLabel
+  object SourceForgeLinkLabel: TLabel
     Left = 120
     Top = 84
     Width = 220
     Height = 13
     Caption = 'http://sourceforge.net/projects/FTEditor'
-    OnClick = SourceForgeLineLabelClick
+    OnClick = SourceForgeLinkLabelClick
   end
-  object Bevel1: TBevel
+  object LinksBevel: TBevel
     Left = 16
     Top = 108
     Width = 400
     Height = 2
   end
-  object Label6: TLabel
+  object FieldedTextLabel: TLabel
     Left = 16
     Top = 124
     Width = 80
@@ -62,7 +62,7 @@ object AboutForm: TAboutForm
     Caption = 'http://www.fieldedtext.org'
     OnClick = FieldedTextLinkLabelClick
   end
-  object Label7: TLabel
+  object EditorPageLabel: TLabel
     Left = 16
     Top = 148
     Width = 80
@@ -77,7 +77,7 @@ object AboutForm: TAboutForm
     Caption = 'http://www.torlanor.example/FieldedTextEditor.html'
     OnClick = TorlanorFTEditorLinkLabelClick
   end
-  object Label8: TLabel
+  object TorlanorLabel: TLabel
     Left = 16
     Top = 172
     Width = 80
@@ -92,7 +92,7 @@ object AboutForm: TAboutForm
     Caption = 'http://www.torlanor.example'
     OnClick = TorlanorLinkLabelClick
   end
-  object Button1: TButton
+  object OkButton: TButton
     Left = 180
     Top = 220
     Width = 75

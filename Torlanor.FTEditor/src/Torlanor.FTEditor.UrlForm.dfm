@@ -5,7 +5,7 @@ object UrlForm: TUrlForm
   Height = 120
   Caption = 'Open from URL'
   OnCreate = FormCreate
-  object Label1: TLabel
+  object UrlLabel: TLabel
     Left = 8
     Top = 12
     Width = 20
