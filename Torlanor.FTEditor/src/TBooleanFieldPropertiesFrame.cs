@@ -16,11 +16,11 @@ namespace Torlanor.FTEditor
         /// </summary>
         private const TBooleanStyles StylesMask = (TBooleanStyles)3;
 
-        public TLabel Label6;
+        public TLabel TrueTextLabel;
         public TEdit TrueTextEdit;
-        public TLabel Label27;
+        public TLabel FalseTextLabel;
         public TEdit FalseTextEdit;
-        public TLabel Label28;
+        public TLabel StylesLabel;
         public TEdit StylesEdit;
         public TButton StylesButton;
         public TCheckBox ConstantValueCheckBox;

@@ -22,23 +22,23 @@ namespace Torlanor.FTEditor
             #pragma warning restore 162
         }
 
-        public TLabel Label6;
+        public TLabel FormatLabel;
 
         public TEdit FormatEdit;
 
         public TDateTimePicker ConstantDatePicker;
 
-        public TLabel Label8;
+        public TLabel ConstantDateLabel;
 
         public TDateTimePicker ConstantTimePicker;
 
-        public TLabel Label27;
+        public TLabel ConstantTimeLabel;
 
         public TButton StylesButton;
 
         public TEdit StylesEdit;
 
-        public TLabel Label28;
+        public TLabel StylesLabel;
 
         public void StylesButtonClick(object Sender)
         {

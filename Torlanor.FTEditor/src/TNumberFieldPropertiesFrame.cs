@@ -9,11 +9,11 @@ namespace Torlanor.FTEditor
     [Borland.Delphi.TUnitName("Torlanor.FTEditor.NumberFieldPropertiesFrame")]
     public partial class TNumberFieldPropertiesFrame: TBaseFieldPropertiesFrame
     {
-        public TLabel Label6;
+        public TLabel FormatLabel;
         public TEdit FormatEdit;
-        public TLabel Label8;
+        public TLabel ConstantValueLabel;
         public TEdit ConstantValueEdit;
-        public TLabel Label27;
+        public TLabel StylesLabel;
         public TEdit StylesEdit;
         public TButton StyleButton;
 

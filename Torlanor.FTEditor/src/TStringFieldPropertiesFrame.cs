@@ -10,7 +10,7 @@ namespace Torlanor.FTEditor
     public partial class TStringFieldPropertiesFrame: TBaseFieldPropertiesFrame
     {
         public TEdit ConstantValueEdit;
-        public TLabel Label8;
+        public TLabel ConstantValueLabel;
 
         public TStringFieldPropertiesFrame(System.ComponentModel.Component AOwner)
             : base(AOwner)

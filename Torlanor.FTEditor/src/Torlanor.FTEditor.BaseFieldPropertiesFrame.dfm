@@ -17,7 +17,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Height = 13
       Caption = 'Field'
     end
-    object Label1: TLabel
+    object NameLabel: TLabel
       Left = 8
       Top = 36
       Width = 24
@@ -32,7 +32,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
-    object Label2: TLabel
+    object IdLabel: TLabel
       Left = 8
       Top = 60
       Width = 12
@@ -47,7 +47,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       OnExit = IntegerEditExit
       OnKeyPress = IntegerEditKeyPress
     end
-    object Label3: TLabel
+    object HeadingConstraintLabel: TLabel
       Left = 8
       Top = 84
       Width = 60
@@ -125,14 +125,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
     Height = 240
     Align = alClient
     BevelOuter = bvNone
-    object FxiedWidthTopPanel: TPanel
+    object FixedWidthTopPanel: TPanel
       Left = 0
       Top = 0
       Width = 230
       Height = 30
       Align = alTop
       BevelOuter = bvNone
-      object Label9: TLabel
+      object WidthLabel: TLabel
         Left = 8
         Top = 8
         Width = 30
@@ -157,7 +157,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Align = alClient
       object ValueTabSheet: TTabSheet
         Caption = 'Value'
-        object Label14: TLabel
+        object ValuePadAlignmentLabel: TLabel
           Left = 8
           Top = 12
           Width = 78
@@ -172,7 +172,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label15: TLabel
+        object ValuePadCharTypeLabel: TLabel
           Left = 8
           Top = 36
           Width = 78
@@ -187,7 +187,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label20: TLabel
+        object ValuePadCharLabel: TLabel
           Left = 8
           Top = 60
           Width = 48
@@ -202,7 +202,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Label21: TLabel
+        object ValuePadEoFCharLabel: TLabel
           Left = 131
           Top = 60
           Width = 44
@@ -217,14 +217,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Bevel3: TBevel
+        object ValueTruncateBevel: TBevel
           Left = 8
           Top = 84
           Width = 208
           Height = 2
           Shape = bsTopLine
         end
-        object Label22: TLabel
+        object ValueTruncateTypeLabel: TLabel
           Left = 8
           Top = 96
           Width = 78
@@ -239,7 +239,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label16: TLabel
+        object ValueTruncateCharLabel: TLabel
           Left = 8
           Top = 120
           Width = 78
@@ -254,14 +254,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Bevel4: TBevel
+        object ValueNullCharBevel: TBevel
           Left = 8
           Top = 144
           Width = 208
           Height = 2
           Shape = bsTopLine
         end
-        object Label23: TLabel
+        object ValueNullCharLabel: TLabel
           Left = 8
           Top = 156
           Width = 54
@@ -276,7 +276,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Label24: TLabel
+        object ValueNullCharNoteLabel: TLabel
           Left = 134
           Top = 156
           Width = 80
@@ -286,14 +286,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       end
       object HeadingTabSheet: TTabSheet
         Caption = 'Heading'
-        object Label19: TLabel
+        object HeadingPaddingLabel: TLabel
           Left = 8
           Top = 4
           Width = 42
           Height = 13
           Caption = 'Padding'
         end
-        object Label10: TLabel
+        object HeadingPadAlignmentLabel: TLabel
           Left = 8
           Top = 24
           Width = 78
@@ -308,7 +308,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label11: TLabel
+        object HeadingPadCharTypeLabel: TLabel
           Left = 8
           Top = 48
           Width = 78
@@ -323,7 +323,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label12: TLabel
+        object HeadingPadCharLabel: TLabel
           Left = 8
           Top = 72
           Width = 48
@@ -338,7 +338,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Label13: TLabel
+        object HeadingPadEoFCharLabel: TLabel
           Left = 131
           Top = 72
           Width = 44
@@ -353,21 +353,21 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Bevel1: TBevel
+        object HeadingTruncationBevel: TBevel
           Left = 8
           Top = 96
           Width = 208
           Height = 2
           Shape = bsTopLine
         end
-        object Label25: TLabel
+        object HeadingTruncationLabel: TLabel
           Left = 8
           Top = 102
           Width = 60
           Height = 13
           Caption = 'Truncation'
         end
-        object Label17: TLabel
+        object HeadingTruncateTypeLabel: TLabel
           Left = 8
           Top = 122
           Width = 78
@@ -382,7 +382,7 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label18: TLabel
+        object HeadingTruncateCharLabel: TLabel
           Left = 8
           Top = 146
           Width = 78
@@ -397,14 +397,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
           OnExit = CharEditExit
           OnKeyPress = CharEditKeyPress
         end
-        object Bevel2: TBevel
+        object HeadingNoteBevel: TBevel
           Left = 8
           Top = 170
           Width = 208
           Height = 2
           Shape = bsTopLine
         end
-        object Label26: TLabel
+        object HeadingNoteLabel: TLabel
           Left = 8
           Top = 176
           Width = 160
@@ -428,14 +428,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Height = 13
       Caption = 'Value'
     end
-    object Bevel5: TBevel
+    object DelimitedValueBevel: TBevel
       Left = 8
       Top = 24
       Width = 208
       Height = 2
       Shape = bsTopLine
     end
-    object Label5: TLabel
+    object ValueQuotedLabel: TLabel
       Left = 8
       Top = 36
       Width = 36
@@ -473,14 +473,14 @@ object BaseFieldPropertiesFrame: TBaseFieldPropertiesFrame
       Height = 13
       Caption = 'Heading'
     end
-    object Bevel6: TBevel
+    object DelimitedHeadingBevel: TBevel
       Left = 8
       Top = 124
       Width = 208
       Height = 2
       Shape = bsTopLine
     end
-    object Label4: TLabel
+    object HeadingQuotedLabel: TLabel
       Left = 8
       Top = 136
       Width = 36

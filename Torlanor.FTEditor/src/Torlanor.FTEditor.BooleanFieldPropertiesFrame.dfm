@@ -4,7 +4,7 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
     inherited DataTypeLabel
       Caption = 'Boolean Field'
     end
-    object Label6: TLabel
+    object TrueTextLabel: TLabel
       Left = 8
       Top = 184
       Width = 54
@@ -19,7 +19,7 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
-    object Label27: TLabel
+    object FalseTextLabel: TLabel
       Left = 8
       Top = 208
       Width = 60
@@ -34,7 +34,7 @@ inherited BooleanFieldPropertiesFrame: TBooleanFieldPropertiesFrame
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
-    object Label28: TLabel
+    object StylesLabel: TLabel
       Left = 8
       Top = 232
       Width = 36

@@ -4,7 +4,7 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
     inherited DataTypeLabel
       Caption = 'DateTime Field'
     end
-    object Label6: TLabel
+    object FormatLabel: TLabel
       Left = 8
       Top = 184
       Width = 36
@@ -19,7 +19,7 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
-    object Label28: TLabel
+    object StylesLabel: TLabel
       Left = 8
       Top = 208
       Width = 36
@@ -42,7 +42,7 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Caption = '...'
       OnClick = StylesButtonClick
     end
-    object Label8: TLabel
+    object ConstantDateLabel: TLabel
       Left = 8
       Top = 232
       Width = 80
@@ -56,7 +56,7 @@ inherited DateTimeFieldPropertiesFrame: TDateTimeFieldPropertiesFrame
       Height = 21
       OnChange = ConstantDatePickerChange
     end
-    object Label27: TLabel
+    object ConstantTimeLabel: TLabel
       Left = 8
       Top = 256
       Width = 80

@@ -4,7 +4,7 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
     inherited DataTypeLabel
       Caption = 'Number Field'
     end
-    object Label6: TLabel
+    object FormatLabel: TLabel
       Left = 8
       Top = 184
       Width = 36
@@ -19,7 +19,7 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
       OnExit = StringEditExit
       OnKeyPress = StringEditKeyPress
     end
-    object Label27: TLabel
+    object StylesLabel: TLabel
       Left = 8
       Top = 208
       Width = 36
@@ -42,7 +42,7 @@ inherited NumberFieldPropertiesFrame: TNumberFieldPropertiesFrame
       Caption = '...'
       OnClick = StyleButtonClick
     end
-    object Label8: TLabel
+    object ConstantValueLabel: TLabel
       Left = 8
       Top = 232
       Width = 84

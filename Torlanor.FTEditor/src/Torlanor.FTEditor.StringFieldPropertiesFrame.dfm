@@ -4,7 +4,7 @@ inherited StringFieldPropertiesFrame: TStringFieldPropertiesFrame
     inherited DataTypeLabel
       Caption = 'String Field'
     end
-    object Label8: TLabel
+    object ConstantValueLabel: TLabel
       Left = 8
       Top = 184
       Width = 84
