@@ -27,7 +27,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = CultureEditExit
         OnKeyPress = CultureEditKeyPress
       end
-      object Label1: TLabel
+      object EncodingLabel: TLabel
         Left = 8
         Top = 36
         Width = 48
@@ -42,7 +42,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = EncodingEditExit
         OnKeyPress = EncodingEditKeyPress
       end
-      object Label2: TLabel
+      object DelimiterCharLabel: TLabel
         Left = 8
         Top = 60
         Width = 84
@@ -57,7 +57,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
-      object Label3: TLabel
+      object QuoteCharLabel: TLabel
         Left = 8
         Top = 84
         Width = 60
@@ -72,7 +72,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
-      object Label4: TLabel
+      object CommentCharLabel: TLabel
         Left = 8
         Top = 108
         Width = 72
@@ -111,14 +111,14 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = 'Stuffed Embedded Quotes'
         OnClick = CheckBoxClick
       end
-      object Bevel1: TBevel
+      object EndOfLineBevel: TBevel
         Left = 204
         Top = 8
         Width = 2
         Height = 186
         Shape = bsLeftLine
       end
-      object Label6: TLabel
+      object EndOfLineTypeLabel: TLabel
         Left = 212
         Top = 12
         Width = 66
@@ -133,7 +133,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Style = csExDropDownList
         OnChange = ComboBoxChange
       end
-      object Label7: TLabel
+      object EndOfLineCharLabel: TLabel
         Left = 212
         Top = 36
         Width = 48
@@ -148,7 +148,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
-      object Label8: TLabel
+      object EndOfLineAutoWriteLabel: TLabel
         Left = 212
         Top = 60
         Width = 84
@@ -174,7 +174,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
     end
     object HeadingTabSheet: TTabSheet
       Caption = 'Heading'
-      object Label10: TLabel
+      object HeadingLineCountLabel: TLabel
         Left = 8
         Top = 12
         Width = 60
@@ -189,7 +189,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
-      object Label11: TLabel
+      object HeadingMainLineIndexLabel: TLabel
         Left = 8
         Top = 36
         Width = 90
@@ -204,7 +204,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = IntegerEditExit
         OnKeyPress = IntegerEditKeyPress
       end
-      object Label9: TLabel
+      object HeadingConstraintLabel: TLabel
         Left = 8
         Top = 60
         Width = 60
@@ -219,21 +219,21 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Style = csExDropDownList
         OnChange = ComboBoxChange
       end
-      object Label12: TLabel
+      object HeadingDelimitedLabel: TLabel
         Left = 8
         Top = 88
         Width = 54
         Height = 13
         Caption = 'Delimited'
       end
-      object Bevel2: TBevel
+      object HeadingDelimitedBevel: TBevel
         Left = 8
         Top = 104
         Width = 184
         Height = 2
         Shape = bsTopLine
       end
-      object Label13: TLabel
+      object HeadingQuotedTypeLabel: TLabel
         Left = 8
         Top = 116
         Width = 36
@@ -264,21 +264,21 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = 'Always Write Optional Quote'
         OnClick = CheckBoxClick
       end
-      object Label14: TLabel
+      object HeadingFixedWidthLabel: TLabel
         Left = 212
         Top = 8
         Width = 66
         Height = 13
         Caption = 'Fixed Width'
       end
-      object Bevel3: TBevel
+      object HeadingFixedWidthBevel: TBevel
         Left = 212
         Top = 24
         Width = 184
         Height = 2
         Shape = bsTopLine
       end
-      object Label15: TLabel
+      object HeadingPadAlignmentLabel: TLabel
         Left = 212
         Top = 36
         Width = 78
@@ -293,7 +293,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Style = csExDropDownList
         OnChange = ComboBoxChange
       end
-      object Label16: TLabel
+      object HeadingPadCharTypeLabel: TLabel
         Left = 212
         Top = 60
         Width = 78
@@ -308,7 +308,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Style = csExDropDownList
         OnChange = ComboBoxChange
       end
-      object Label21: TLabel
+      object HeadingPadCharLabel: TLabel
         Left = 212
         Top = 84
         Width = 48
@@ -323,7 +323,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
-      object Label22: TLabel
+      object HeadingPadEoFCharLabel: TLabel
         Left = 212
         Top = 108
         Width = 80
@@ -338,14 +338,14 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = CharEditExit
         OnKeyPress = CharEditKeyPress
       end
-      object Bevel4: TBevel
+      object HeadingTruncateBevel: TBevel
         Left = 212
         Top = 132
         Width = 184
         Height = 2
         Shape = bsTopLine
       end
-      object Label23: TLabel
+      object HeadingTruncateTypeLabel: TLabel
         Left = 212
         Top = 144
         Width = 78
@@ -360,7 +360,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Style = csExDropDownList
         OnChange = ComboBoxChange
       end
-      object Label24: TLabel
+      object HeadingTruncateCharLabel: TLabel
         Left = 212
         Top = 168
         Width = 78
@@ -378,21 +378,21 @@ object MainPropertiesFrame: TMainPropertiesFrame
     end
     object DesignTabSheet: TTabSheet
       Caption = 'Design'
-      object Label25: TLabel
+      object DesignNewFieldFormatsLabel: TLabel
         Left = 8
         Top = 8
         Width = 102
         Height = 13
         Caption = 'New Field Formats'
       end
-      object Bevel5: TBevel
+      object DesignNewFieldFormatsBevel: TBevel
         Left = 8
         Top = 24
         Width = 392
         Height = 2
         Shape = bsTopLine
       end
-      object Label27: TLabel
+      object DesignNewFieldFormatIntegerLabel: TLabel
         Left = 8
         Top = 36
         Width = 42
@@ -407,7 +407,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
-      object Label28: TLabel
+      object DesignNewFieldFormatFloatLabel: TLabel
         Left = 212
         Top = 36
         Width = 30
@@ -422,7 +422,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
-      object Label29: TLabel
+      object DesignNewFieldFormatDecimalLabel: TLabel
         Left = 8
         Top = 60
         Width = 42
@@ -437,7 +437,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
-      object Label30: TLabel
+      object DesignNewFieldFormatDateTimeLabel: TLabel
         Left = 212
         Top = 60
         Width = 48
@@ -452,7 +452,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
-      object Label26: TLabel
+      object DesignNewFieldTrueTextLabel: TLabel
         Left = 8
         Top = 84
         Width = 54
@@ -467,7 +467,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
-      object Label37: TLabel
+      object DesignNewFieldFalseTextLabel: TLabel
         Left = 212
         Top = 84
         Width = 60
@@ -482,21 +482,21 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = StringEditExit
         OnKeyPress = StringEditKeyPress
       end
-      object Label31: TLabel
+      object DesignNewFieldStylesLabel: TLabel
         Left = 8
         Top = 112
         Width = 96
         Height = 13
         Caption = 'New Field Styles'
       end
-      object Bevel6: TBevel
+      object DesignNewFieldStylesBevel: TBevel
         Left = 8
         Top = 128
         Width = 392
         Height = 2
         Shape = bsTopLine
       end
-      object Label33: TLabel
+      object DesignNewFieldStylesIntegerLabel: TLabel
         Left = 8
         Top = 140
         Width = 42
@@ -519,7 +519,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = '...'
         OnClick = DesignNewFieldStylesIntegerButtonClick
       end
-      object Label34: TLabel
+      object DesignNewFieldStylesFloatLabel: TLabel
         Left = 212
         Top = 140
         Width = 30
@@ -542,7 +542,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = '...'
         OnClick = DesignNewFieldStylesFloatButtonClick
       end
-      object Label35: TLabel
+      object DesignNewFieldStylesDecimalLabel: TLabel
         Left = 8
         Top = 164
         Width = 42
@@ -565,7 +565,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = '...'
         OnClick = DesignNewFieldStylesDecimalButtonClick
       end
-      object Label36: TLabel
+      object DesignNewFieldStylesDateTimeLabel: TLabel
         Left = 212
         Top = 164
         Width = 48
@@ -588,7 +588,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Caption = '...'
         OnClick = DesignNewFieldStylesDateTimeButtonClick
       end
-      object Label32: TLabel
+      object DesignNewFieldStylesBooleanLabel: TLabel
         Left = 8
         Top = 188
         Width = 42
@@ -603,13 +603,13 @@ object MainPropertiesFrame: TMainPropertiesFrame
         OnExit = DesignNewFieldStylesBooleanEditExit
         OnKeyPress = DesignNewFieldStylesBooleanEditKeyPress
       end
-      object DesignNewFieldsStyleBooleanButton: TButton
+      object DesignNewFieldStylesBooleanButton: TButton
         Left = 175
         Top = 184
         Width = 21
         Height = 21
         Caption = '...'
-        OnClick = DesignNewFieldsStyleBooleanButtonClick
+        OnClick = DesignNewFieldStylesBooleanButtonClick
       end
       object SaveDesignOnlyMetaCheckBox: TCheckBox
         Left = 212
@@ -629,7 +629,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 33
         Align = alTop
         BevelOuter = bvNone
-        object Label5: TLabel
+        object SubstitutionCharLabel: TLabel
           Left = 8
           Top = 12
           Width = 84
@@ -660,7 +660,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 178
         Align = alLeft
         BevelOuter = bvNone
-        object Label38: TLabel
+        object SubstitutionsLabel: TLabel
           Left = 0
           Top = 0
           Width = 120
@@ -716,7 +716,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
         Height = 178
         Align = alClient
         BevelOuter = bvNone
-        object Label39: TLabel
+        object SubstitutionTokenLabel: TLabel
           Left = 8
           Top = 12
           Width = 30
@@ -731,14 +731,14 @@ object MainPropertiesFrame: TMainPropertiesFrame
           OnExit = SubstitutionTokenEditExit
           OnKeyPress = SubstitutionTokenEditKeyPress
         end
-        object Bevel7: TBevel
+        object SubstitutionValueBevel: TBevel
           Left = 8
           Top = 36
           Width = 256
           Height = 2
           Shape = bsTopLine
         end
-        object Label40: TLabel
+        object SubstitutionValueLabel: TLabel
           Left = 8
           Top = 40
           Width = 30
@@ -831,7 +831,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
     end
     object FileTabSheet: TTabSheet
       Caption = 'File'
-      object Panel1: TPanel
+      object FilePanel: TPanel
         Left = 0
         Top = 0
         Width = 404
@@ -846,7 +846,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Height = 13
           Caption = 'Note: these properties are held in the text file''s declaration.'
         end
-        object Label19: TLabel
+        object DeclarationLabel: TLabel
           Left = 8
           Top = 32
           Width = 66
@@ -861,7 +861,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Caption = 'Declared'
           OnClick = CheckBoxClick
         end
-        object Label17: TLabel
+        object MetaReferenceTypeLabel: TLabel
           Left = 16
           Top = 80
           Width = 116
@@ -876,7 +876,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Style = csExDropDownList
           OnChange = ComboBoxChange
         end
-        object Label18: TLabel
+        object MetaReferenceLabel: TLabel
           Left = 16
           Top = 104
           Width = 100
@@ -891,7 +891,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           OnExit = StringEditExit
           OnKeyPress = StringEditKeyPress
         end
-        object Label20: TLabel
+        object FileParametersLabel: TLabel
           Left = 8
           Top = 132
           Width = 60

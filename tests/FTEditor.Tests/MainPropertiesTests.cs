@@ -135,7 +135,7 @@ namespace FTEditor.Tests
 			TBooleanStyles booleanStyles = (TBooleanStyles) Meta(engine, "NewBooleanFieldStyles");
 
 			WhenShown<TBooleanStylesForm>(form => { form.IgnoreTrailingCharsCheckBox.Checked = true; form.OkButton.PerformClick(); });
-			frame.DesignNewFieldsStyleBooleanButtonClick(frame.DesignNewFieldsStyleBooleanButton);
+			frame.DesignNewFieldStylesBooleanButtonClick(frame.DesignNewFieldStylesBooleanButton);
 			WhenShown<TNumberStylesForm>(form => { form.HexNumberRadioButton.Checked = true; form.OkButton.PerformClick(); });
 			frame.DesignNewFieldStylesIntegerButtonClick(frame.DesignNewFieldStylesIntegerButton);
 			WhenShown<TDateTimeStylesForm>(form => { form.AllowInnerWhiteCheckBox.Checked = true; form.OkButton.PerformClick(); });
