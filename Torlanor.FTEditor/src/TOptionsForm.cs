@@ -17,9 +17,9 @@ namespace Torlanor.FTEditor
 		public TPanel BottomPanel;
 		public TPageControl PageControl;
 		public TTabSheet MetaTabSheet;
-		public TLabel Label1;
-		public TLabel Label2;
-		public TLabel Label3;
+		public TLabel MetaIndentationLabel;
+		public TLabel MetaIndentCharLabel;
+		public TLabel EmbeddedMetaMarginLabel;
 		public TCheckBox IgnoreDeclaredMetaCheckBox;
 		public TCheckBox IndentMetaXmlCheckBox;
 		public TEdit MetaIndentationEdit;
@@ -28,11 +28,11 @@ namespace Torlanor.FTEditor
 		public TButton CancelButton;
 		public TTabSheet ControlsTabSheet;
 		public TComboBoxEx DefaultNonViewableCharacterFormatComboBox;
-		public TLabel Label4;
-		public TLabel Label7;
+		public TLabel DefaultNonViewableCharacterFormatLabel;
+		public TLabel DisplayCultureLabel;
 		public TComboBoxEx DisplayCultureComboBox;
 		public TEdit NamedDisplayCultureEdit;
-		public TLabel Label8;
+		public TLabel DisplayEncodingLabel;
 		public TComboBoxEx DisplayEncodingComboBox;
 		public TEdit NamedDisplayEncodingEdit;
 		public TCheckBox SaveDesignOnlyMetaCheckBox;
@@ -47,11 +47,11 @@ namespace Torlanor.FTEditor
 		public TButtonGroup ColoursButtonGroup;
 		public TPanel ColoursPropertyPanel;
 		public TLabel ColourItemLabel;
-		public TLabel Label9;
-		public TLabel Label10;
+		public TLabel ColourBackgroundLabel;
+		public TLabel ColourFontLabel;
 		public TColorBox BackgroundColorBox;
 		public TColorBox FontColorBox;
-		public TLabel Label11;
+		public TLabel ColourFontStyleLabel;
 		public TButton GridFontSelectButton;
 		public TFontDialog FontDialog;
 		public TCheckBox ColourBoldFontStyleCheckBox;
@@ -93,10 +93,10 @@ namespace Torlanor.FTEditor
 		public TRadioButton GridSourceRadioButton;
 		public TCheckBox GridSourceLatchedCheckBox;
 		public TCheckBox WrapTextCheckBox;
-		public TLabel Label5;
+		public TLabel GridNullTextLabel;
 		public TEdit GridNullTextEdit;
-		public TLabel Label6;
-		public TLabel Label12;
+		public TLabel GridRowHeightPixelsLabel;
+		public TLabel SourceOnNewOpenTextNoteLabel;
 
 		#endregion
 

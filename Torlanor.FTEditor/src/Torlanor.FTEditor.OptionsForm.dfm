@@ -14,21 +14,21 @@ object OptionsForm: TOptionsForm
     Align = alClient
     object MetaTabSheet: TTabSheet
       Caption = 'Meta'
-      object Label1: TLabel
+      object MetaIndentationLabel: TLabel
         Left = 24
         Top = 84
         Width = 56
         Height = 13
         Caption = 'Indentation'
       end
-      object Label2: TLabel
+      object MetaIndentCharLabel: TLabel
         Left = 24
         Top = 112
         Width = 80
         Height = 13
         Caption = 'Indent character'
       end
-      object Label3: TLabel
+      object EmbeddedMetaMarginLabel: TLabel
         Left = 8
         Top = 140
         Width = 110
@@ -96,21 +96,21 @@ object OptionsForm: TOptionsForm
     end
     object ControlsTabSheet: TTabSheet
       Caption = 'Controls'
-      object Label4: TLabel
+      object DefaultNonViewableCharacterFormatLabel: TLabel
         Left = 8
         Top = 12
         Width = 130
         Height = 13
         Caption = 'Non-viewable characters'
       end
-      object Label7: TLabel
+      object DisplayCultureLabel: TLabel
         Left = 8
         Top = 40
         Width = 72
         Height = 13
         Caption = 'Display culture'
       end
-      object Label8: TLabel
+      object DisplayEncodingLabel: TLabel
         Left = 8
         Top = 68
         Width = 82
@@ -220,7 +220,7 @@ object OptionsForm: TOptionsForm
     end
     object GridTabSheet: TTabSheet
       Caption = 'Grid'
-      object Label5: TLabel
+      object GridNullTextLabel: TLabel
         Left = 8
         Top = 252
         Width = 44
@@ -312,7 +312,7 @@ object OptionsForm: TOptionsForm
         Width = 244
         Height = 80
         Caption = 'Row height'
-        object Label6: TLabel
+        object GridRowHeightPixelsLabel: TLabel
           Left = 156
           Top = 48
           Width = 30
@@ -403,21 +403,21 @@ object OptionsForm: TOptionsForm
           Height = 13
           Caption = 'Item'
         end
-        object Label9: TLabel
+        object ColourBackgroundLabel: TLabel
           Left = 8
           Top = 36
           Width = 56
           Height = 13
           Caption = 'Background'
         end
-        object Label10: TLabel
+        object ColourFontLabel: TLabel
           Left = 8
           Top = 64
           Width = 22
           Height = 13
           Caption = 'Font'
         end
-        object Label11: TLabel
+        object ColourFontStyleLabel: TLabel
           Left = 8
           Top = 92
           Width = 48
@@ -483,7 +483,7 @@ object OptionsForm: TOptionsForm
     end
     object OtherTabSheet: TTabSheet
       Caption = 'Other'
-      object Label12: TLabel
+      object SourceOnNewOpenTextNoteLabel: TLabel
         Left = 8
         Top = 152
         Width = 300
