@@ -7,7 +7,7 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
   OnClose = FormClose
   OnCreate = FormCreate
   OnShow = FormShow
-  object Label23: TLabel
+  object NameLabel: TLabel
     Left = 8
     Top = 12
     Width = 27
@@ -29,27 +29,27 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
     Caption = 'Name is blank or already used'
     Visible = False
   end
-  object MetaDataGroupBox: TGroupBox
+  object HalvesGroupBox: TGroupBox
     Left = 8
     Top = 36
     Width = 538
     Height = 100
     Caption = 'Halves'
-    object Label3: TLabel
+    object HalvesLeftTopHalfLabel: TLabel
       Left = 136
       Top = 48
       Width = 60
       Height = 13
       Caption = 'Left/Top'
     end
-    object Label4: TLabel
+    object HalvesRightBottomHalfLabel: TLabel
       Left = 136
       Top = 76
       Width = 70
       Height = 13
       Caption = 'Right/Bottom'
     end
-    object GroupBox1: TGroupBox
+    object HalvesArrangementGroupBox: TGroupBox
       Left = 8
       Top = 16
       Width = 120
@@ -113,41 +113,41 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       OnClick = HalvesRightBottomFillRadioButtonClick
     end
   end
-  object GroupBox2: TGroupBox
+  object HalfAGroupBox: TGroupBox
     Left = 8
     Top = 144
     Width = 266
     Height = 224
     Caption = 'Half A'
-    object Label2: TLabel
+    object HalfAArrangementLabel: TLabel
       Left = 8
       Top = 20
       Width = 60
       Height = 13
       Caption = 'Arrangement'
     end
-    object Label5: TLabel
+    object HalfAFrameLabel: TLabel
       Left = 88
       Top = 112
       Width = 32
       Height = 13
       Caption = 'Frame'
     end
-    object Label7: TLabel
+    object HalfALeftLabel: TLabel
       Left = 8
       Top = 136
       Width = 60
       Height = 13
       Caption = 'Left/Top'
     end
-    object Label8: TLabel
+    object HalfAMiddleLabel: TLabel
       Left = 8
       Top = 164
       Width = 60
       Height = 13
       Caption = 'Middle'
     end
-    object Label6: TLabel
+    object HalfARightLabel: TLabel
       Left = 8
       Top = 192
       Width = 70
@@ -243,41 +243,41 @@ object LayoutConfigurationForm: TLayoutConfigurationForm
       OnClick = HalfARightFillCheckBoxClick
     end
   end
-  object GroupBox3: TGroupBox
+  object HalfBGroupBox: TGroupBox
     Left = 280
     Top = 144
     Width = 266
     Height = 224
     Caption = 'Half B'
-    object Label1: TLabel
+    object HalfBArrangementLabel: TLabel
       Left = 8
       Top = 20
       Width = 60
       Height = 13
       Caption = 'Arrangement'
     end
-    object Label9: TLabel
+    object HalfBFrameLabel: TLabel
       Left = 88
       Top = 112
       Width = 32
       Height = 13
       Caption = 'Frame'
     end
-    object Label10: TLabel
+    object HalfBLeftLabel: TLabel
       Left = 8
       Top = 136
       Width = 60
       Height = 13
       Caption = 'Left/Top'
     end
-    object Label11: TLabel
+    object HalfBMiddleLabel: TLabel
       Left = 8
       Top = 164
       Width = 60
       Height = 13
       Caption = 'Middle'
     end
-    object Label12: TLabel
+    object HalfBRightLabel: TLabel
       Left = 8
       Top = 192
       Width = 70
