@@ -21,7 +21,7 @@ object MainForm: TMainForm
     Height = 30
     Align = alTop
     BevelOuter = bvNone
-    object Label1: TLabel
+    object LayoutConfigurationsLabel: TLabel
       Left = 8
       Top = 8
       Width = 36
@@ -81,7 +81,7 @@ object MainForm: TMainForm
       Width = 72
       Height = 23
       BevelOuter = bvNone
-      object Label2: TLabel
+      object MouseOverLineNrLabel: TLabel
         Left = 2
         Top = 5
         Width = 24
@@ -102,7 +102,7 @@ object MainForm: TMainForm
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      object Label3: TLabel
+      object MouseOverLinePosLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -123,7 +123,7 @@ object MainForm: TMainForm
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      object Label4: TLabel
+      object MouseOverFilePosLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -144,7 +144,7 @@ object MainForm: TMainForm
       Width = 118
       Height = 23
       BevelOuter = bvNone
-      object Label5: TLabel
+      object MouseOverFieldNameLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -165,7 +165,7 @@ object MainForm: TMainForm
       Width = 102
       Height = 23
       BevelOuter = bvNone
-      object Label6: TLabel
+      object MouseOverFieldIndexLabel: TLabel
         Left = 2
         Top = 5
         Width = 54
@@ -186,7 +186,7 @@ object MainForm: TMainForm
       Width = 138
       Height = 23
       BevelOuter = bvNone
-      object Label7: TLabel
+      object MouseOverFieldValueLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -207,7 +207,7 @@ object MainForm: TMainForm
       Width = 102
       Height = 23
       BevelOuter = bvNone
-      object Label8: TLabel
+      object MouseOverFieldPosLabel: TLabel
         Left = 2
         Top = 5
         Width = 54
@@ -228,7 +228,7 @@ object MainForm: TMainForm
       Width = 144
       Height = 23
       BevelOuter = bvNone
-      object Label9: TLabel
+      object MouseOverSeqNameLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -249,7 +249,7 @@ object MainForm: TMainForm
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      object Label10: TLabel
+      object MouseOverItemIndexLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -270,7 +270,7 @@ object MainForm: TMainForm
       Width = 132
       Height = 23
       BevelOuter = bvNone
-      object Label11: TLabel
+      object MouseOverFieldTextLabel: TLabel
         Left = 2
         Top = 5
         Width = 24
@@ -291,7 +291,7 @@ object MainForm: TMainForm
       Width = 84
       Height = 23
       BevelOuter = bvNone
-      object Label12: TLabel
+      object MouseOverRecordNrLabel: TLabel
         Left = 2
         Top = 5
         Width = 36
@@ -312,7 +312,7 @@ object MainForm: TMainForm
       Width = 78
       Height = 23
       BevelOuter = bvNone
-      object Label13: TLabel
+      object MouseOverTableNrLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -333,7 +333,7 @@ object MainForm: TMainForm
       Width = 136
       Height = 23
       BevelOuter = bvNone
-      object Label14: TLabel
+      object MouseOverFieldHeadingLabel: TLabel
         Left = 2
         Top = 5
         Width = 42
@@ -419,10 +419,10 @@ object MainForm: TMainForm
                 Action = CopyAction
               end
               item
-                Action = EditPaste1
+                Action = PasteAction
               end
               item
-                Action = EditSelectAll1
+                Action = SelectAllAction
               end>
             Caption = '&Edit'
           end
@@ -534,12 +534,12 @@ object MainForm: TMainForm
       Caption = '&Copy'
       ShortCut = 16451
     end
-    object EditPaste1: TEditPaste
+    object PasteAction: TEditPaste
       Category = 'Edit'
       Caption = '&Paste'
       ShortCut = 16470
     end
-    object EditSelectAll1: TEditSelectAll
+    object SelectAllAction: TEditSelectAll
       Category = 'Edit'
       Caption = 'Select &All'
       ShortCut = 16449

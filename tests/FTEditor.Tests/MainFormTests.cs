@@ -209,12 +209,12 @@ namespace FTEditor.Tests
 			TRichEdit edit = Frame<TTextViewFrame>(form).TextEdit;
 			edit.Focus();
 			System.Windows.Forms.Application.DoEvents();
-			form.EditSelectAll1.Execute();
+			form.SelectAllAction.Execute();
 			Assert.Equal(edit.TextLength, edit.SelectionLength);
 			form.CutAction.Execute();
 			Assert.Equal("", edit.Text);
 			Assert.Equal("TMod", form.StatusBar.Panels[1].Text);
-			form.EditPaste1.Execute();
+			form.PasteAction.Execute();
 			Assert.Equal(Text, edit.Text);
 		}
 
