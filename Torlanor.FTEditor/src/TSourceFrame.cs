@@ -12,97 +12,97 @@ namespace Torlanor.FTEditor {
         
         public Borland.Vcl.TPanel CharsPanel;
         
-        public Borland.Vcl.TLabel Label2;
+        public Borland.Vcl.TLabel CharsLabel;
         
         public Borland.Vcl.TEdit CharsEdit;
         
         public Borland.Vcl.TPanel FilePosPanel;
         
-        public Borland.Vcl.TLabel Label5;
+        public Borland.Vcl.TLabel FilePosLabel;
         
         public Borland.Vcl.TEdit FilePosEdit;
         
         public Borland.Vcl.TPanel LineCountPanel;
         
-        public Borland.Vcl.TLabel Label1;
+        public Borland.Vcl.TLabel LineCountLabel;
         
         public Borland.Vcl.TEdit LineCountEdit;
         
         public Borland.Vcl.TPanel LineNrPanel;
         
-        public Borland.Vcl.TLabel Label3;
+        public Borland.Vcl.TLabel LineNrLabel;
         
         public Borland.Vcl.TEdit LineNrEdit;
         
         public Borland.Vcl.TPanel LinePosPanel;
         
-        public Borland.Vcl.TLabel Label4;
+        public Borland.Vcl.TLabel LinePosLabel;
         
         public Borland.Vcl.TEdit LinePosEdit;
         
         public Borland.Vcl.TPanel FieldHeadingPanel;
         
-        public Borland.Vcl.TLabel Label14;
+        public Borland.Vcl.TLabel FieldHeadingLabel;
         
         public Borland.Vcl.TEdit FieldHeadingEdit;
         
         public Borland.Vcl.TPanel FieldIndexPanel;
         
-        public Borland.Vcl.TLabel Label6;
+        public Borland.Vcl.TLabel FieldIndexLabel;
         
         public Borland.Vcl.TEdit FieldIndexEdit;
         
         public Borland.Vcl.TPanel FieldNamePanel;
         
-        public Borland.Vcl.TLabel Label7;
+        public Borland.Vcl.TLabel FieldNameLabel;
         
         public Borland.Vcl.TEdit FieldNameEdit;
         
         public Borland.Vcl.TPanel FieldPosPanel;
         
-        public Borland.Vcl.TLabel Label8;
+        public Borland.Vcl.TLabel FieldPosLabel;
         
         public Borland.Vcl.TEdit FieldPosEdit;
         
         public Borland.Vcl.TPanel FieldTextPanel;
         
-        public Borland.Vcl.TLabel Label11;
+        public Borland.Vcl.TLabel FieldTextLabel;
         
         public Borland.Vcl.TEdit FieldTextEdit;
         
         public Borland.Vcl.TPanel FieldValuePanel;
         
-        public Borland.Vcl.TLabel Label9;
+        public Borland.Vcl.TLabel FieldValueLabel;
         
         public Borland.Vcl.TEdit FieldValueEdit;
         
         public Borland.Vcl.TPanel ItemIndexPanel;
         
-        public Borland.Vcl.TLabel Label10;
+        public Borland.Vcl.TLabel ItemIndexLabel;
         
         public Borland.Vcl.TEdit ItemIndexEdit;
         
         public Borland.Vcl.TPanel RecordNrPanel;
         
-        public Borland.Vcl.TLabel Label12;
+        public Borland.Vcl.TLabel RecordNrLabel;
         
         public Borland.Vcl.TEdit RecordNrEdit;
         
         public Borland.Vcl.TPanel SeqNamePanel;
         
-        public Borland.Vcl.TLabel Label13;
+        public Borland.Vcl.TLabel SeqNameLabel;
         
         public Borland.Vcl.TEdit SeqNameEdit;
         
         public Borland.Vcl.TPanel TableNrPanel;
         
-        public Borland.Vcl.TLabel Label15;
+        public Borland.Vcl.TLabel TableNrLabel;
         
         public Borland.Vcl.TEdit TableNrEdit;
         
         public Borland.Vcl.TPanel RecordsPanel;
         
-        public Borland.Vcl.TLabel Label16;
+        public Borland.Vcl.TLabel RecordsLabel;
         
         public Borland.Vcl.TEdit RecordsEdit;
         

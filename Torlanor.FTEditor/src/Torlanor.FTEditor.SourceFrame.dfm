@@ -33,7 +33,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label1: TLabel
+      object LineCountLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -55,7 +55,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label2: TLabel
+      object CharsLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -77,7 +77,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label3: TLabel
+      object LineNrLabel: TLabel
         Left = 2
         Top = 5
         Width = 24
@@ -99,7 +99,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label4: TLabel
+      object LinePosLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -121,7 +121,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label5: TLabel
+      object FilePosLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -143,7 +143,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label6: TLabel
+      object FieldIndexLabel: TLabel
         Left = 2
         Top = 5
         Width = 54
@@ -165,7 +165,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label7: TLabel
+      object FieldNameLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -187,7 +187,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label8: TLabel
+      object FieldPosLabel: TLabel
         Left = 2
         Top = 5
         Width = 54
@@ -209,7 +209,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label9: TLabel
+      object FieldValueLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -231,7 +231,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label10: TLabel
+      object ItemIndexLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -253,7 +253,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label11: TLabel
+      object FieldTextLabel: TLabel
         Left = 2
         Top = 5
         Width = 24
@@ -275,7 +275,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label12: TLabel
+      object RecordNrLabel: TLabel
         Left = 2
         Top = 5
         Width = 36
@@ -297,7 +297,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label13: TLabel
+      object SeqNameLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -319,7 +319,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label14: TLabel
+      object FieldHeadingLabel: TLabel
         Left = 2
         Top = 5
         Width = 42
@@ -341,7 +341,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label15: TLabel
+      object TableNrLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -363,7 +363,7 @@ object SourceFrame: TSourceFrame
       Height = 23
       BevelOuter = bvNone
       ParentColor = True
-      object Label16: TLabel
+      object RecordsLabel: TLabel
         Left = 2
         Top = 5
         Width = 42

@@ -15,97 +15,97 @@ inherited TextViewFrame: TTextViewFrame
     end
     inherited LineCountPanel
       OnClick = FrameComponentClick
-      inherited Label1
+      inherited LineCountLabel
         OnClick = FrameComponentClick
       end
     end
     inherited CharsPanel
       OnClick = FrameComponentClick
-      inherited Label2
+      inherited CharsLabel
         OnClick = FrameComponentClick
       end
     end
     inherited LineNrPanel
       OnClick = FrameComponentClick
-      inherited Label3
+      inherited LineNrLabel
         OnClick = FrameComponentClick
       end
     end
     inherited LinePosPanel
       OnClick = FrameComponentClick
-      inherited Label4
+      inherited LinePosLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FilePosPanel
       OnClick = FrameComponentClick
-      inherited Label5
+      inherited FilePosLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FieldIndexPanel
       OnClick = FrameComponentClick
-      inherited Label6
+      inherited FieldIndexLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FieldNamePanel
       OnClick = FrameComponentClick
-      inherited Label7
+      inherited FieldNameLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FieldPosPanel
       OnClick = FrameComponentClick
-      inherited Label8
+      inherited FieldPosLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FieldValuePanel
       OnClick = FrameComponentClick
-      inherited Label9
+      inherited FieldValueLabel
         OnClick = FrameComponentClick
       end
     end
     inherited ItemIndexPanel
       OnClick = FrameComponentClick
-      inherited Label10
+      inherited ItemIndexLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FieldTextPanel
       OnClick = FrameComponentClick
-      inherited Label11
+      inherited FieldTextLabel
         OnClick = FrameComponentClick
       end
     end
     inherited RecordNrPanel
       OnClick = FrameComponentClick
-      inherited Label12
+      inherited RecordNrLabel
         OnClick = FrameComponentClick
       end
     end
     inherited SeqNamePanel
       OnClick = FrameComponentClick
-      inherited Label13
+      inherited SeqNameLabel
         OnClick = FrameComponentClick
       end
     end
     inherited FieldHeadingPanel
       OnClick = FrameComponentClick
-      inherited Label14
+      inherited FieldHeadingLabel
         OnClick = FrameComponentClick
       end
     end
     inherited TableNrPanel
       OnClick = FrameComponentClick
-      inherited Label15
+      inherited TableNrLabel
         OnClick = FrameComponentClick
       end
     end
     inherited RecordsPanel
       OnClick = FrameComponentClick
-      inherited Label16
+      inherited RecordsLabel
         OnClick = FrameComponentClick
       end
     end
