@@ -15,7 +15,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 72
       Height = 23
       BevelOuter = bvNone
-      object Label1: TLabel
+      object LineLabel: TLabel
         Left = 2
         Top = 5
         Width = 24
@@ -36,7 +36,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      object Label2: TLabel
+      object LinePosLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -57,7 +57,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      object Label3: TLabel
+      object FilePosLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -78,7 +78,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 84
       Height = 23
       BevelOuter = bvNone
-      object Label4: TLabel
+      object RecordLabel: TLabel
         Left = 2
         Top = 5
         Width = 36
@@ -99,7 +99,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 78
       Height = 23
       BevelOuter = bvNone
-      object Label5: TLabel
+      object TableLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -120,7 +120,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 108
       Height = 23
       BevelOuter = bvNone
-      object Label6: TLabel
+      object ActiveIndexLabel: TLabel
         Left = 2
         Top = 5
         Width = 60
@@ -141,7 +141,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 96
       Height = 23
       BevelOuter = bvNone
-      object Label7: TLabel
+      object ItemIndexLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
@@ -162,7 +162,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 118
       Height = 23
       BevelOuter = bvNone
-      object Label8: TLabel
+      object FieldLabel: TLabel
         Left = 2
         Top = 5
         Width = 30
@@ -183,7 +183,7 @@ object ErrorsFrame: TErrorsFrame
       Width = 136
       Height = 23
       BevelOuter = bvNone
-      object Label9: TLabel
+      object SequenceLabel: TLabel
         Left = 2
         Top = 5
         Width = 48
