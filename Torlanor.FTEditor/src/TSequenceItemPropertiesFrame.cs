@@ -10,11 +10,11 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceItemPropertiesFrame")]
 	public class TSequenceItemPropertiesFrame : TSequenceBasePropertiesFrame
 	{
-        public TLabel Label1;
+        public TLabel FieldLabel;
 
-        public TLabel Label2;
+        public TLabel RedirectsLabel;
 
-        public TLabel Label3;
+        public TLabel TitleLabel;
 
         public TLabel RedirectsCountLabel;
 

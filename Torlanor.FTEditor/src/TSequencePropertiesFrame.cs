@@ -11,13 +11,13 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequencePropertiesFrame")]
 	public class TSequencePropertiesFrame : TSequenceBasePropertiesFrame
 	{
-        public TLabel Label1;
+        public TLabel NameLabel;
 
         public TEdit NameEdit;
 
-        public TLabel Label2;
+        public TLabel ItemsLabel;
 
-        public TLabel Label3;
+        public TLabel TitleLabel;
 
         public TLabel ItemsCountLabel;
 

@@ -10,11 +10,11 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_BasePropertiesFrame")]
 	public abstract class TSequenceRedirect_BasePropertiesFrame : TSequenceBasePropertiesFrame
 	{
-        public TLabel Label1;
+        public TLabel SequenceLabel;
 
         public TComboBoxEx SequenceComboBox;
 
-        public TLabel Label3;
+        public TLabel TitleLabel;
 
         protected internal abstract Torlanor.FieldedText.TFieldedTextSequenceRedirect GetRedirect();
 

@@ -11,7 +11,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_BooleanPropertiesFrame")]
 	public class TSequenceRedirect_BooleanPropertiesFrame : TSequenceRedirect_BasePropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         public TCheckBox ValueCheckBox;
 

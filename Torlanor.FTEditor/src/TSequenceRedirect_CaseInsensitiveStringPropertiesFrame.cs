@@ -10,7 +10,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_CaseInsensitiveStringPropertiesFrame")]
 	public class TSequenceRedirect_CaseInsensitiveStringPropertiesFrame : TSequenceRedirect_StringPropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         internal TFieldedTextSequenceRedirect_CaseInsensitiveString FRedirect;
 

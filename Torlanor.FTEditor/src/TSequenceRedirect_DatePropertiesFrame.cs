@@ -10,7 +10,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_DatePropertiesFrame")]
 	public class TSequenceRedirect_DatePropertiesFrame : TSequenceRedirect_DateTimePropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         internal TFieldedTextSequenceRedirect_Date FRedirect;
 

@@ -11,7 +11,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_DecimalPropertiesFrame")]
 	public class TSequenceRedirect_DecimalPropertiesFrame : TSequenceRedirect_BasePropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         public TLabel ValueLabel;
 

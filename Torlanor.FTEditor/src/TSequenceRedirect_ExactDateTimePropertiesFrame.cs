@@ -10,7 +10,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_ExactDateTimePropertiesFrame")]
 	public class TSequenceRedirect_ExactDateTimePropertiesFrame : TSequenceRedirect_DateTimePropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         internal TFieldedTextSequenceRedirect_ExactDateTime FRedirect;
 

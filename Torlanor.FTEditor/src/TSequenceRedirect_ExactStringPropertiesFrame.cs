@@ -10,7 +10,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_ExactStringPropertiesFrame")]
 	public class TSequenceRedirect_ExactStringPropertiesFrame : TSequenceRedirect_StringPropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         internal TFieldedTextSequenceRedirect_ExactString FRedirect;
 

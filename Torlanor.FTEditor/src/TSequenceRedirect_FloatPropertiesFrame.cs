@@ -11,7 +11,7 @@ namespace Torlanor.FTEditor
 	[Borland.Delphi.TUnitName("Torlanor.FTEditor.SequenceRedirect_FloatPropertiesFrame")]
 	public class TSequenceRedirect_FloatPropertiesFrame : TSequenceRedirect_BasePropertiesFrame
 	{
-        public TLabel Label2;
+        public TLabel RedirectTypeLabel;
 
         public TLabel ValueLabel;
 

@@ -1,12 +1,12 @@
 inherited SequenceItemPropertiesFrame: TSequenceItemPropertiesFrame
-  object Label3: TLabel
+  object TitleLabel: TLabel
     Left = 8
     Top = 8
     Width = 72
     Height = 13
     Caption = 'Sequence Item'
   end
-  object Label1: TLabel
+  object FieldLabel: TLabel
     Left = 8
     Top = 36
     Width = 22
@@ -30,7 +30,7 @@ inherited SequenceItemPropertiesFrame: TSequenceItemPropertiesFrame
     Caption = 'Sort fields'
     OnClick = SortCheckBoxClick
   end
-  object Label2: TLabel
+  object RedirectsLabel: TLabel
     Left = 8
     Top = 88
     Width = 45

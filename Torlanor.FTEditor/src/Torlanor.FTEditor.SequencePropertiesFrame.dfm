@@ -1,12 +1,12 @@
 inherited SequencePropertiesFrame: TSequencePropertiesFrame
-  object Label3: TLabel
+  object TitleLabel: TLabel
     Left = 8
     Top = 8
     Width = 48
     Height = 13
     Caption = 'Sequence'
   end
-  object Label1: TLabel
+  object NameLabel: TLabel
     Left = 8
     Top = 36
     Width = 27
@@ -29,7 +29,7 @@ inherited SequencePropertiesFrame: TSequencePropertiesFrame
     Caption = 'Root'
     OnClick = IsRootCheckBoxClick
   end
-  object Label2: TLabel
+  object ItemsLabel: TLabel
     Left = 8
     Top = 88
     Width = 29

@@ -1,12 +1,12 @@
 inherited SequenceRedirect_BasePropertiesFrame: TSequenceRedirect_BasePropertiesFrame
-  object Label3: TLabel
+  object TitleLabel: TLabel
     Left = 8
     Top = 8
     Width = 42
     Height = 13
     Caption = 'Redirect'
   end
-  object Label1: TLabel
+  object SequenceLabel: TLabel
     Left = 8
     Top = 36
     Width = 48

@@ -1,5 +1,5 @@
 inherited SequenceRedirect_CaseInsensitiveStringPropertiesFrame: TSequenceRedirect_CaseInsensitiveStringPropertiesFrame
-  object Label2: TLabel
+  object RedirectTypeLabel: TLabel
     Left = 72
     Top = 8
     Width = 120

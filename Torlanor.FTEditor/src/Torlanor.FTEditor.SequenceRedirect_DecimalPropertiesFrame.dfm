@@ -1,5 +1,5 @@
 inherited SequenceRedirect_DecimalPropertiesFrame: TSequenceRedirect_DecimalPropertiesFrame
-  object Label2: TLabel
+  object RedirectTypeLabel: TLabel
     Left = 72
     Top = 8
     Width = 40

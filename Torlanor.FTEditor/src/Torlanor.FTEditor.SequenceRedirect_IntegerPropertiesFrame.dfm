@@ -1,5 +1,5 @@
 inherited SequenceRedirect_IntegerPropertiesFrame: TSequenceRedirect_IntegerPropertiesFrame
-  object Label2: TLabel
+  object RedirectTypeLabel: TLabel
     Left = 72
     Top = 8
     Width = 40
