@@ -19,7 +19,7 @@ namespace Torlanor.FTEditor
 			public Borland.Vcl.TSplitter Splitter;
 			public Borland.Vcl.TPanel FieldListPanel;
 			public Borland.Vcl.TComboBoxEx AddFieldComboBox;
-			public Borland.Vcl.TLabel Label1;
+			public Borland.Vcl.TLabel AddFieldLabel;
 			public Borland.Vcl.TPanel FieldAddRemovePanel;
 			public Borland.Vcl.TButton RemoveButton;
 		

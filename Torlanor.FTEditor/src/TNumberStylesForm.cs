@@ -29,7 +29,7 @@ namespace Torlanor.FTEditor
 		public TRadioButton IntegerRadioButton;
 		public TRadioButton NumberRadioButton;
 		public TRadioButton NoneRadioButton;
-		public TLabel Label1;
+		public TLabel PresetsLabel;
 		public TButton OkButton;
 		public TButton CancelButton;
 

@@ -34,7 +34,7 @@ object FieldsFrame: TFieldsFrame
       Height = 58
       Align = alTop
       BevelOuter = bvNone
-      object Label1: TLabel
+      object AddFieldLabel: TLabel
         Left = 4
         Top = 8
         Width = 20

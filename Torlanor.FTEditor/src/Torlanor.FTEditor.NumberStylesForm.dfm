@@ -6,7 +6,7 @@ object NumberStylesForm: TNumberStylesForm
   Caption = 'Number Styles'
   OnClose = FormClose
   OnCreate = FormCreate
-  object Label1: TLabel
+  object PresetsLabel: TLabel
     Left = 8
     Top = 8
     Width = 42
