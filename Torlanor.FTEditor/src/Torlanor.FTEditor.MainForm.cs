@@ -204,8 +204,7 @@ namespace Torlanor.FTEditor
 					try
 					{
 						FEditEngine.UpdateDisplayCulture();
-						var SelfLoopEnd = checked(FLayoutFrame.LayoutableFrameCount - 1);
-						for (X = 0; X <= SelfLoopEnd; X++)
+						for (X = 0; X <= FLayoutFrame.LayoutableFrameCount - 1; X++)
 						{
 							(FLayoutFrame[X] as TEditorFrame).NotifyConfigurationChange();
 						}
@@ -313,8 +312,7 @@ namespace Torlanor.FTEditor
 			Configuration.Self.AutoParse = AutoParseCheckBox.Checked;
 			if (Configuration.Self.AutoParse)
 			{
-				var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-				for (X = 0; X <= SelfLoopEnd; X++)
+				for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1; X++)
 				{
 					if (FSourceFrames[X].Active)
 					{
@@ -330,8 +328,7 @@ namespace Torlanor.FTEditor
 			Configuration.Self.AutoGenerate = AutoGenerateCheckBox.Checked;
 			if (Configuration.Self.AutoGenerate)
 			{
-				var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-				for (X = 0; X <= SelfLoopEnd; X++)
+				for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1; X++)
 				{
 					if (FSourceFrames[X].Active)
 					{
@@ -567,8 +564,7 @@ namespace Torlanor.FTEditor
 			Boolean latchedFound;
 			
 			latchedFound = false;
-			var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1; X++)
 			{
 				if (!ReferenceEquals(FSourceFrames[X], sender))
 				{
@@ -582,8 +578,7 @@ namespace Torlanor.FTEditor
 			
 			if (!latchedFound)
 			{
-				var SelfLoopEnd1 = checked((FSourceFrames?.Length ?? 0) - 1);
-				for (Y = 0; Y <= SelfLoopEnd1; Y++)
+				for (Y = 0; Y <= (FSourceFrames?.Length ?? 0) - 1; Y++)
 				{
 					if (!ReferenceEquals(FSourceFrames[Y], sender))
 					{
@@ -871,11 +866,9 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		void CreateDefaultLayoutConfigurations()
 		{
-			TLayoutConfiguration LLayoutConfiguration;
-			
-			LLayoutConfiguration = CreateDefaultLayoutConfiguration();
-			LLayoutConfiguration = CreateCompactConfiguration();
-			LLayoutConfiguration = CreateSequencesLayoutConfiguration();
+			CreateDefaultLayoutConfiguration();
+			CreateCompactConfiguration();
+			CreateSequencesLayoutConfiguration();
 		}
 		
 		void SetDefaultActiveLayoutConfiguration()
@@ -1000,8 +993,7 @@ namespace Torlanor.FTEditor
 			Int32 X;
 			
 			result = false;
-			var SelfLoopEnd = checked(FLayoutConfigurations.Count - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= FLayoutConfigurations.Count - 1; X++)
 			{
 				if (!ReferenceEquals(FLayoutConfigurations[X], FActiveLayoutConfiguration))
 				{
@@ -1026,8 +1018,7 @@ namespace Torlanor.FTEditor
 			
 			LayoutConfigurationsComboBox.Items.Clear();
 			
-			var SelfLoopEnd = checked(FLayoutConfigurations.Count - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= FLayoutConfigurations.Count - 1; X++)
 			{
 				LayoutConfigurationsComboBox.ItemsEx.AddItem(FLayoutConfigurations[X].Name, -1, -1, -1, 0, FLayoutConfigurations[X]);
 				if (ReferenceEquals(FLayoutConfigurations[X], FActiveLayoutConfiguration))
@@ -1173,8 +1164,7 @@ namespace Torlanor.FTEditor
 			// The array is rebuilt from nothing in layout order. It stays null when the layout has
 			// no source frames, and the loops elsewhere treat that as empty.
 			FSourceFrames = null;
-			var SelfLoopEnd = checked(FLayoutFrame.LayoutableFrameCount - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= FLayoutFrame.LayoutableFrameCount - 1; X++)
 			{
 				if (FLayoutFrame[X] is TSourceFrame)
 				{
@@ -1200,8 +1190,7 @@ namespace Torlanor.FTEditor
 			noneFound = true;
 			activeFound = true;
 			
-			var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-			for (X = 0; X <= SelfLoopEnd && noneFound; X++)
+			for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1 && noneFound; X++)
 			{
 				switch (FSourceFrames[X].SourceState)
 				{
