@@ -1177,18 +1177,17 @@ namespace Torlanor.FTEditor
 		
 		/// <summary>
 		/// Derives the status summary from frame states. The first active frame decides Text or
-		/// Grid and stops the scan. The flag named activeFound actually means "all read-only": it
-		/// stays true only when every frame is ssReadOnly. With no frames at all, it stays true, so
-		/// the summary becomes ReadOnly rather than None.
+		/// Grid and stops the scan. allReadOnly stays true only when every frame is ssReadOnly.
+		/// With no frames at all, it stays true, so the summary becomes ReadOnly rather than None.
 		/// </summary>
 		void UpdateActiveSourceSummary()
 		{
 			Int32 X;
-			Boolean activeFound;
+			Boolean allReadOnly;
 			Boolean noneFound;
 			
 			noneFound = true;
-			activeFound = true;
+			allReadOnly = true;
 			
 			for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1 && noneFound; X++)
 			{
@@ -1196,7 +1195,7 @@ namespace Torlanor.FTEditor
 				{
 					case TSourceState.ssActive:
 						noneFound = false;
-						activeFound = false;
+						allReadOnly = false;
 						if (FSourceFrames[X].GetTypeId() == TLayoutableFrame.TTypeId.ftGridView)
 						{
 							FActiveSourceSummary = TActiveSourceSummary.asGrid;
@@ -1207,7 +1206,7 @@ namespace Torlanor.FTEditor
 						}
 						break;
 					case TSourceState.ssSelectable:
-						activeFound = false;
+						allReadOnly = false;
 						break;
 					case TSourceState.ssReadOnly:
 						break;
@@ -1219,7 +1218,7 @@ namespace Torlanor.FTEditor
 			
 			// This check is tested before noneFound, so the all-read-only case, including an empty
 			// frame list, wins over None.
-			if (activeFound)
+			if (allReadOnly)
 			{
 				FActiveSourceSummary = TActiveSourceSummary.asReadOnly;
 			}
