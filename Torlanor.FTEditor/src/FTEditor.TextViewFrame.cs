@@ -304,10 +304,10 @@ namespace Torlanor.FTEditor
                 // the one last painted, or full colouring is still left over.
                 ViewStateLocals Params = new ViewStateLocals();
                 Params.MouseOverCell = DetermineMouseOverCell(this);
-                bool examiningMouseOverCell = !Equals(Params.MouseOverCell, FColoredMouseOverCell);
+                bool mouseOverCellChanged = !Equals(Params.MouseOverCell, FColoredMouseOverCell);
                 Params.CursorActiveCell = DetermineCursorActiveCell(this);
-                bool examiningCursorActiveCell = !Equals(Params.CursorActiveCell, FColoredCursorActiveCell);
-                if (FColored || examiningMouseOverCell || examiningCursorActiveCell)
+                bool cursorActiveCellChanged = !Equals(Params.CursorActiveCell, FColoredCursorActiveCell);
+                if (FColored || mouseOverCellChanged || cursorActiveCellChanged)
                 {
                     PrepColor(ref Params, this);
                     try
