@@ -74,9 +74,7 @@ namespace Torlanor.FTEditor
 					// Must be the Field heading column
 					if ((cIdx < FFieldNames?.Length) )
 					{
-						var myStringArray = FFieldNames;
-						var myString = ((cIdx < (myStringArray == null? 0: myStringArray.Length)) ? myStringArray[cIdx] : throw new Exception("Index out of range"));
-						myText = myString;
+						myText = FFieldNames[cIdx];
 					}
 					else
 					{
@@ -153,15 +151,9 @@ namespace Torlanor.FTEditor
 					myText = myCell.ValueAsString;
 				}
 			}
-			var myBrush = Grid.Canvas.Brush;
-			var myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId];
-			myBrush.Color = myColor.Background;
-			var myFont = Grid.Canvas.Font;
-			myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId];
-			myFont.Color = myColor.Font;
-			var myFont1 = Grid.Canvas.Font;
-			myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId];
-			myFont1.Style = myColor.FontStyles;
+			Grid.Canvas.Brush.Color = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId].Background;
+			Grid.Canvas.Font.Color = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId].Font;
+			Grid.Canvas.Font.Style = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)colorId].FontStyles;
 			Grid.Canvas.FillRect(myRectCopy.Rect);
 			// The 2-pixel offset keeps the text clear of the cell border and of any indent from
 			// RectIndent.
@@ -427,22 +419,16 @@ namespace Torlanor.FTEditor
 		{
 			base.ProcessConfigurationChange();
 			Grid.Font = Torlanor.FTEditor.Units.Configuration.Self.GridFont;
-			var myDrawGrid = Grid;
-			var myColor = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView];
-			myDrawGrid.Color = myColor.Background;
-			var myFont = Grid.Font;
-			var myColor1 = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView];
-			myFont.Color = myColor1.Font;
-			var myFont1 = Grid.Font;
-			var myColor2 = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView];
-			myFont1.Style = myColor2.FontStyles;
+			Grid.Color = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView].Background;
+			Grid.Font.Color = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView].Font;
+			Grid.Font.Style = Torlanor.FTEditor.Units.Configuration.Self.Colors[(byte)TResolvedColorId.rcGridView].FontStyles;
 			if (!Torlanor.FTEditor.Units.Configuration.Self.GridRowHeightAuto)
 			{
 				Grid.DefaultRowHeight = Torlanor.FTEditor.Units.Configuration.Self.GridManualRowHeight;
 			}
 			else
 			{
-				Grid.DefaultRowHeight = CalculateGridAutoRowHeight((this as TGridViewFrame), Grid.Font);
+				Grid.DefaultRowHeight = CalculateGridAutoRowHeight(this, Grid.Font);
 			}
 			if (Torlanor.FTEditor.Units.Configuration.Self.GridHorizontalLinesVisible)
 			{
@@ -564,7 +550,6 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public static int CalculateGridAutoRowHeight(TGridViewFrame Self, Borland.Vcl.TFont aFont)
 		{
-			int result = default;
 			int calcHeight;
 			
 			calcHeight = aFont.Height;
@@ -577,8 +562,7 @@ namespace Torlanor.FTEditor
 				calcHeight = checked(calcHeight * -1);
 				calcHeight = checked(calcHeight + 4);
 			}
-			result = calcHeight;
-			return result;
+			return calcHeight;
 		}
 
 	}
