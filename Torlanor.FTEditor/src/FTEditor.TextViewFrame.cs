@@ -66,7 +66,7 @@ namespace Torlanor.FTEditor
             // VK_PRIOR..VK_DOWN covers page, end/home and arrow keys. The caret has not moved yet
             // during KeyDown, so a posted message reads SelStart after the key is handled.
             if (K >= VK_PRIOR && K <= VK_DOWN)
-                Borland.Vcl.Units.Windows.PostMessage(this.Handle, (uint)WM_CELL_SELECTED, System.IntPtr.Zero, System.IntPtr.Zero);
+                Borland.Vcl.Units.Windows.PostMessage(this.Handle, WM_CELL_SELECTED, System.IntPtr.Zero, System.IntPtr.Zero);
         }
 
         public void TextEditMouseEnter(object Sender)
@@ -209,7 +209,7 @@ namespace Torlanor.FTEditor
             tPoint.X = x;
             tPoint.Y = y;
             object PointObj = tPoint;
-            System.IntPtr CharPos = TextEdit.Perform((uint)Borland.Vcl.Units.Messages.EM_CHARFROMPOS, System.IntPtr.Zero, ref PointObj);
+            System.IntPtr CharPos = TextEdit.Perform(Borland.Vcl.Units.Messages.EM_CHARFROMPOS, System.IntPtr.Zero, ref PointObj);
             // checked: an offset beyond int range throws OverflowException rather than wrapping.
             int Result = checked((int)CharPos.ToInt64());
             return Result;

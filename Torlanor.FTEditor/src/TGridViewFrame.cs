@@ -177,11 +177,10 @@ namespace Torlanor.FTEditor
 				CanSelect = checked(FEditEngine.CanSelectCell(ACol - 1, ARow - FDataRowOffset));
 				if ((CanSelect && FEditEngine.Synchronised))
 				{
-					// Message 2048 is handled by WMCellSelected. Posting it defers the cursor
+					// WM_CELL_SELECTED is handled by WMCellSelected. Posting it defers the cursor
 					// update until the grid has finished changing Col and Row, so the new
 					// selection can be read there.
-					uint iMSG = 2048;
-					Windows.PostMessage(Handle, iMSG, IntPtr.Zero, IntPtr.Zero);
+					Windows.PostMessage(Handle, TTextViewFrame.WM_CELL_SELECTED, IntPtr.Zero, IntPtr.Zero);
 				}
 			}
 		}
@@ -499,7 +498,7 @@ namespace Torlanor.FTEditor
 		#region new Methods in Grid View Frame
 		#region message handlers
 
-		[MessageMethod(2048)]
+		[MessageMethod(TTextViewFrame.WM_CELL_SELECTED)]
 		public virtual void WMCellSelected(ref TMessage Msg)
 		{
 			int idx;

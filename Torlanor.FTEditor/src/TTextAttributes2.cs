@@ -89,7 +89,7 @@ namespace Torlanor.FTEditor {
             if (new global::System.Func<bool>(delegate() {
                     return richEdit.HandleAllocated();
                 })()) {
-                global::Borland.Vcl.Units.Messages.SendStructMessage(richEdit.Handle, 1092, ((global::Borland.Vcl.THandle)(point)), FFormat);
+                global::Borland.Vcl.Units.Messages.SendStructMessage(richEdit.Handle, global::Borland.Vcl.Units.Messages.EM_SETCHARFORMAT, ((global::Borland.Vcl.THandle)(point)), FFormat);
             }
         }
     }
