@@ -82,14 +82,11 @@ namespace Torlanor.FTEditor {
         }
         
         public void Save(global::Borland.Vcl.TRichEdit richEdit) {
-            int point;
-            point = 1;
+            const int SCF_SELECTION = 1;
             // Without an allocated handle nothing is sent, so the formatting must be saved again
             // once the handle exists.
-            if (new global::System.Func<bool>(delegate() {
-                    return richEdit.HandleAllocated();
-                })()) {
-                global::Borland.Vcl.Units.Messages.SendStructMessage(richEdit.Handle, global::Borland.Vcl.Units.Messages.EM_SETCHARFORMAT, ((global::Borland.Vcl.THandle)(point)), FFormat);
+            if (richEdit.HandleAllocated()) {
+                global::Borland.Vcl.Units.Messages.SendStructMessage(richEdit.Handle, global::Borland.Vcl.Units.Messages.EM_SETCHARFORMAT, ((global::Borland.Vcl.THandle)(SCF_SELECTION)), FFormat);
             }
         }
     }
