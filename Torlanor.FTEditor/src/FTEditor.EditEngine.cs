@@ -512,17 +512,11 @@ namespace Torlanor.FTEditor
                 switch (cat)
                 {
                     case TEditEngine.TPropertyCategory.pcField:
-                        object AnonymousResult;
-                        AnonymousResult = get_FieldProperties(name, idx);
-                        return AnonymousResult;
+                        return get_FieldProperties(name, idx);
                     case TEditEngine.TPropertyCategory.pcSubstitution:
-                        object AnonymousResult1;
-                        AnonymousResult1 = get_SubstitutionProperties(name, idx);
-                        return AnonymousResult1;
+                        return get_SubstitutionProperties(name, idx);
                     case TEditEngine.TPropertyCategory.pcSequence:
-                        object AnonymousResult2;
-                        AnonymousResult2 = get_SequenceProperties(name, idx);
-                        return AnonymousResult2;
+                        return get_SequenceProperties(name, idx);
                     // Not reached for any declared category value.
                     default:
                         {
@@ -534,9 +528,7 @@ namespace Torlanor.FTEditor
             }
             else
             {
-                object AnonymousResult3;
-                AnonymousResult3 = this[name];
-                return AnonymousResult3;
+                return this[name];
             }
         }
 
@@ -1902,15 +1894,7 @@ namespace Torlanor.FTEditor
         /// </summary>
         public bool IsMouseOverCell(TCell cell)
         {
-            bool IsOver = (!(FMouseOverCell == null) && System.Object.Equals(cell, FMouseOverCell));
-            if (IsOver)
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return (!(FMouseOverCell == null) && System.Object.Equals(cell, FMouseOverCell));
         }
 
         /// <summary>
@@ -2071,15 +2055,7 @@ namespace Torlanor.FTEditor
         /// </summary>
         public bool IsCursorActiveCell(TCell cell)
         {
-            bool IsActive = (!(FCursorActiveCell == null) && System.Object.Equals(cell, FCursorActiveCell));
-            if (IsActive)
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return (!(FCursorActiveCell == null) && System.Object.Equals(cell, FCursorActiveCell));
         }
         #endregion
 
