@@ -1789,20 +1789,20 @@ namespace Torlanor.FTEditor
             else
             {
                 result = new string[Math.Max(FFieldedText.RootSequence.Count, 0)];
-                int lowIdx2;
-                int highIdx2;
-                int fieldIdx2;
-                lowIdx2 = 0;
-                highIdx2 = checked(FFieldedText.RootSequence.Count - 1);
-                fieldIdx2 = lowIdx2;
-                if (fieldIdx2 <= highIdx2)
+                int lowIdx;
+                int highIdx;
+                int itemIdx;
+                lowIdx = 0;
+                highIdx = checked(FFieldedText.RootSequence.Count - 1);
+                itemIdx = lowIdx;
+                if (itemIdx <= highIdx)
                 {
-                    highIdx2++;
+                    highIdx++;
                     do
                     {
-                        result[fieldIdx2] = FFieldedText.RootSequence[fieldIdx2].Field.Name;
-                        fieldIdx2++;
-                    } while (fieldIdx2 != highIdx2);
+                        result[itemIdx] = FFieldedText.RootSequence[itemIdx].Field.Name;
+                        itemIdx++;
+                    } while (itemIdx != highIdx);
                 }
             }
             return result;
