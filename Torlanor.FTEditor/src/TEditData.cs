@@ -430,34 +430,34 @@ namespace Torlanor.FTEditor {
 		/// <summary>
 		/// Turns a cell's file offset into display offsets using the line table. Example: the line
 		/// has RichPos 11 and FilePos 100, with filePos 104 and textLength 3. The end is 107, so
-		/// lineRichStart is 18, colRichStart 15, cellRichStart 4 and cellRichLength 3.
+		/// cellRichEnd is 18, cellRichPos 15, cellLinePos 4 and cellRichLength 3.
 		/// </summary>
 		public void AddCell(int activeIndex, object value, Torlanor.FieldedText.TFieldedTextSequenceItem sequenceItem, long filePos, int textLength) { 
 			int i = default(int);
 			TCell cell = default(TCell);
 			TRow row = default(TRow);
 			int lastRecRow = default(int);
-			int colRichStart = default(int);
-			int cellRichStart = default(int);
+			int cellRichPos = default(int);
+			int cellLinePos = default(int);
 			int cellRichLength = default(int);
 			lastRecRow = LastRowIdx;
 			row = LastRow;
-			long newRichEnd = filePos + textLength;
+			long cellFileEnd = filePos + textLength;
 			// This is the display position of the cell's end, computed on the current line.
-			int lineRichStart = checked((int) (FLines[FLastLineIdx].RichPos + (newRichEnd - FLines[FLastLineIdx].FilePos)));
+			int cellRichEnd = checked((int) (FLines[FLastLineIdx].RichPos + (cellFileEnd - FLines[FLastLineIdx].FilePos)));
 			// Walks back to the latest line starting at or before filePos, so a cell that began on
 			// an earlier line maps to that line.
 			for (i = FLastLineIdx; i >= 0; i--) {
 				int s = checked((int) (filePos - FLines[i].FilePos));
 				if (s >= 0) break;
 			}
-			colRichStart = FLines[i].RichPos + checked((int) (filePos - FLines[i].FilePos));
+			cellRichPos = FLines[i].RichPos + checked((int) (filePos - FLines[i].FilePos));
 			// The cell's offset within its own line, not within the whole text.
-			cellRichStart = checked((int) (filePos - FLines[i].FilePos));
+			cellLinePos = checked((int) (filePos - FLines[i].FilePos));
 			// This can cover several lines when the cell spans line breaks, because both ends are
 			// display offsets.
-			cellRichLength = lineRichStart - colRichStart;
-			cell = new TCell(activeIndex, value, sequenceItem, filePos, colRichStart, i, cellRichStart, textLength, cellRichLength, row, FDisplayCulture);
+			cellRichLength = cellRichEnd - cellRichPos;
+			cell = new TCell(activeIndex, value, sequenceItem, filePos, cellRichPos, i, cellLinePos, textLength, cellRichLength, row, FDisplayCulture);
 			i = row.Cells.Add(cell);
 			// Tracks the widest row so the grid can size its column count.
 			if (i >= FMaxCellsInRowCount) {
