@@ -473,14 +473,14 @@ namespace Torlanor.FTEditor {
 		/// active field index.
 		/// </summary>
 		public void SetError(int activeIndex) { 
-			TCell temp = default(TCell);
-			TRow tempRow = default(TRow);
-			tempRow = LastRow;
-			if (tempRow != null) {
+			TCell lastCell = default(TCell);
+			TRow lastRow = default(TRow);
+			lastRow = LastRow;
+			if (lastRow != null) {
 				LastRow.Error = true;
-				temp = LastRow.LastCell;
-				if (temp != default(TCell) && temp.ActiveIndex == activeIndex) {
-					temp.Error = true;
+				lastCell = LastRow.LastCell;
+				if (lastCell != default(TCell) && lastCell.ActiveIndex == activeIndex) {
+					lastCell.Error = true;
 				}
 			}
 		}
