@@ -206,9 +206,7 @@ namespace Torlanor.FTEditor {
 		
 		private long GetCharCount() { 
 			long result;
-			string sx1 = default(string);
-			sx1 = FText;
-			result = ((sx1 != default(string)) ? ((System.String) (sx1)).Length : 0);
+			result = ((FText != default(string)) ? FText.Length : 0);
 			return result;
 		}
 		
