@@ -71,7 +71,6 @@ namespace Torlanor.FTEditor
         /// </summary>
         public override void Refresh()
         {
-            int r;
             base.Refresh();
             FLoadingControlsCount = 
                 checked((FLoadingControlsCount + 1));
@@ -82,13 +81,9 @@ namespace Torlanor.FTEditor
                 FBinder.LoadBooleanStylesEdit(StylesEdit, FFieldIndex);
                 // As with the other constant values, the checkbox is live only for a constant,
                 // non-null field. Otherwise it is disabled and unchecked.
-                if (!ConstantCheckBox.Checked || NullConstantCheckBox.Checked)
-                    r = 0;
-                else
-                    r = 1;
-                bool b = r != 0;
-                ConstantValueCheckBox.Enabled = b;
-                if (b)
+                bool AutoEnable = ConstantCheckBox.Checked && !NullConstantCheckBox.Checked;
+                ConstantValueCheckBox.Enabled = AutoEnable;
+                if (AutoEnable)
                     FBinder.LoadCheckBox(ConstantValueCheckBox, FFieldIndex);
                 else
                     ConstantValueCheckBox.Checked = false;

@@ -30,18 +30,13 @@ namespace Torlanor.FTEditor
 
         public override void Refresh()
         {
-            int r;
             base.Refresh();
             // The base Refresh has already loaded the format and styles. The constant value is
             // then shown only for a constant, non-null field, and otherwise it is read-only and
             // cleared.
-            if (!ConstantCheckBox.Checked || NullConstantCheckBox.Checked)
-                r = 0;
-            else
-                r = 1;
-            bool b = r != 0;
-            ConstantValueEdit.ReadOnly = !b;
-            if (b)
+            bool AutoEnable = ConstantCheckBox.Checked && !NullConstantCheckBox.Checked;
+            ConstantValueEdit.ReadOnly = !AutoEnable;
+            if (AutoEnable)
                 FBinder.LoadInt64Edit(ConstantValueEdit, FFieldIndex);
             else
                 FBinder.ClearEdit(ConstantValueEdit);

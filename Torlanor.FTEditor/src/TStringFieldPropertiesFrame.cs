@@ -20,17 +20,12 @@ namespace Torlanor.FTEditor
 
         public override void Refresh()
         {
-            int r;
             base.Refresh();
             // The constant value can be edited only for a constant, non-null field. Otherwise it
             // is read-only and shown empty.
-            if (!ConstantCheckBox.Checked || NullConstantCheckBox.Checked)
-                r = 0;
-            else
-                r = 1;
-            bool b = r != 0;
-            ConstantValueEdit.ReadOnly = !b;
-            if (b)
+            bool AutoEnable = ConstantCheckBox.Checked && !NullConstantCheckBox.Checked;
+            ConstantValueEdit.ReadOnly = !AutoEnable;
+            if (AutoEnable)
                 FBinder.LoadStringEdit(ConstantValueEdit, FFieldIndex);
             else
                 FBinder.ClearEdit(ConstantValueEdit);
