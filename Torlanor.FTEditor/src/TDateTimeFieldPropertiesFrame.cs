@@ -84,10 +84,10 @@ namespace Torlanor.FTEditor
 
         public TDateTimeFieldPropertiesFrame(Component AOwner) : base (AOwner)
         {
-            ((TControl)(FormatEdit)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeFormat);
-            ((TControl)(StylesEdit)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeStyles);
-            ((TControl)(ConstantDatePicker)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
-            ((TControl)(ConstantTimePicker)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
+            FormatEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeFormat);
+            StylesEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeStyles);
+            ConstantDatePicker.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
+            ConstantTimePicker.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
         }
 
         public override void Refresh()

@@ -35,7 +35,7 @@ namespace Torlanor.FTEditor
 
         public TDecimalFieldPropertiesFrame(Component AOwner) : base (AOwner)
         {
-            ((TControl)(ConstantValueEdit)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDecimalValue);
+            ConstantValueEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDecimalValue);
         }
 
         public override void Refresh()

@@ -40,7 +40,7 @@ namespace Torlanor.FTEditor
 
         public TFloatFieldPropertiesFrame(Component AOwner) : base (AOwner)
         {
-            ((TControl)(ConstantValueEdit)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piFloatValue);
+            ConstantValueEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piFloatValue);
         }
 
         public override void Refresh()
