@@ -71,17 +71,17 @@ namespace Torlanor.FTEditor
         {
             get
             {
-                TColorItemValue[] c0;
-                c0 = new TColorItemValue[39];
-                System.Array.Copy((System.Array)FValues, (System.Array)c0, 39);
-                return c0;
+                TColorItemValue[] result;
+                result = new TColorItemValue[39];
+                System.Array.Copy(FValues, result, 39);
+                return result;
             }
             set
             {
                 // Cloning first means a caller that changes its array while the copy runs cannot
                 // change the stored values.
                 if (value != null) value = (TColorItemValue[])value.Clone();
-                System.Array.Copy((System.Array)value, (System.Array)FValues, 39);
+                System.Array.Copy(value, FValues, 39);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Torlanor.FTEditor
             if (myValues != null) myValues = (TColorItemValue[])myValues.Clone();
             FValues = new TColorItemValue[39];
             FName = myName;
-            System.Array.Copy((System.Array)myValues, (System.Array)FValues, 39);
+            System.Array.Copy(myValues, FValues, 39);
         }
 
         [Borland.Delphi.TMethodAttribute(4)]
