@@ -49,11 +49,9 @@ namespace Torlanor.FTEditor
         public void ClearButtonClick(System.Object Sender)
         {
             int i;
-            int stop1;
             // Row 0 is the caption, so clearing starts at row 1 and the index column is left
             // alone.
-            stop1 = checked((Grid.RowCount - 1));
-            for (i = 1; i <= stop1; i++)
+            for (i = 1; i <= Grid.RowCount - 1; i++)
             {
                 Grid.set_Cells(1, i, "");
             }
@@ -64,12 +62,10 @@ namespace Torlanor.FTEditor
             string Result = default;
             int i;
             string[] headings;
-            int stop1;
             // Row count minus the caption row gives the number of headings. For example, RowCount
             // 4 gives 3 headings taken from rows 1 to 3. Max guards against an empty grid.
             headings = new string[System.Math.Max(checked((Grid.RowCount - 1)), 0)];
-            stop1 = checked((Grid.RowCount - 2));
-            for (i = 0; i <= stop1; i++)
+            for (i = 0; i <= Grid.RowCount - 2; i++)
             {
                 headings[i] = Grid.get_Cells(1, checked((i + 1)));
             }
@@ -81,12 +77,10 @@ namespace Torlanor.FTEditor
         {
             int i;
             string[] values;
-            int stop1;
             // Has fewer values than rows: the remaining rows are blanked. Has extra values: they
             // are dropped. A null array counts as empty.
             values = TCommaText.ToStringArray(TCommaText.DefaultSeparatorChars, Value);
-            stop1 = checked((Grid.RowCount - 2));
-            for (i = 0; i <= stop1; i++)
+            for (i = 0; i <= Grid.RowCount - 2; i++)
             {
                 if (i < (values != null ? values.Length : 0))
                     Grid.set_Cells(1, checked((i + 1)), values[i]);
@@ -110,9 +104,7 @@ namespace Torlanor.FTEditor
         {
             int i;
             Grid.RowCount = checked((Value + 1));
-            int stop1;
-            stop1 = checked((Value - 1));
-            for (i = 0; i <= stop1; i++)
+            for (i = 0; i <= checked(Value - 1); i++)
             {
                 Grid.set_Cells(0, checked((i + 1)), i.ToString());
             }
