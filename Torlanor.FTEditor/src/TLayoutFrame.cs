@@ -277,7 +277,7 @@ public class TLayoutFrame : TFrame
                 splitter.Parent = parentControl;
 
                 var right = CreateLayoutableFrame(half.CalculatedIdFills[2].FrameTypeId, $"{parentControl.Name}_Right");
-                var frameAddObject = half.CalculatedIdFills[2].Config;
+                var rightConfig = half.CalculatedIdFills[2].Config;
                 right.Parent = parentControl;
                 right.Left = splitter.Left + splitter.Width;
                 right.Align = TAlign.alClient;
@@ -318,7 +318,7 @@ public class TLayoutFrame : TFrame
                 }
 
                 FFrameSlotInfos[(int)half.CalculatedIdFills[2].Slot].Frame = right;
-                FAddFrameEvent(this, right, frameAddObject);
+                FAddFrameEvent(this, right, rightConfig);
 
                 // Splitter width is not counted. A left part of 300 and a right part of 200 give
                 // 500, and the height is the taller of the two sides.
@@ -355,7 +355,7 @@ public class TLayoutFrame : TFrame
                 splitter.Parent = parentControl;
 
                 var bottom = CreateLayoutableFrame(half.CalculatedIdFills[2].FrameTypeId, $"{parentControl.Name}_Bottom");
-                var frameAddObject = half.CalculatedIdFills[2].Config;
+                var bottomConfig = half.CalculatedIdFills[2].Config;
                 bottom.Parent = parentControl;
                 bottom.Top = splitter.Top + splitter.Height;
                 bottom.Align = TAlign.alClient;
@@ -392,7 +392,7 @@ public class TLayoutFrame : TFrame
                 }
 
                 FFrameSlotInfos[(int)half.CalculatedIdFills[2].Slot].Frame = bottom;
-                FAddFrameEvent(this, bottom, frameAddObject);
+                FAddFrameEvent(this, bottom, bottomConfig);
 
                 implicitHeight = height + explicitHeight;
                 if (implicitTopWidth > bottom.ImplicitWidth)
