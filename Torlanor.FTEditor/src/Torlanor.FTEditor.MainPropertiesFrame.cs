@@ -146,17 +146,17 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void CharEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleCharEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
+			FBinder.HandleCharEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
 		}
 		
 		public void CharEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleCharEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
+			FBinder.HandleCharEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
 		}
 		
 		public void CultureEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveCultureEdit(CultureEdit, 0);
+			FBinder.SaveCultureEdit(CultureEdit, 0);
 		}
 		
 		public void CultureEditKeyPress(System.Object Sender, ref char Key)
@@ -165,7 +165,7 @@ namespace Torlanor.FTEditor
 			// Setting Key to '\0' consumes the keystroke so the edit does not process it further.
 			if ((int) Key == (int) '\r')
 			{
-				((TBinder) (FBinder)).SaveCultureEdit(CultureEdit, 0);
+				FBinder.SaveCultureEdit(CultureEdit, 0);
 				Key = '\0';
 			}
 		}
@@ -446,59 +446,59 @@ namespace Torlanor.FTEditor
 			// saved back as if the user had made an edit.
 			if (!LoadingControls)
 			{
-				((TBinder) (FBinder)).HandleCheckBoxClick(((Borland.Vcl.TCheckBox) (Sender)), 0);
+				FBinder.HandleCheckBoxClick(((Borland.Vcl.TCheckBox) (Sender)), 0);
 			}
 			
 		}
 		
 		public void IntegerEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleIntegerEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
+			FBinder.HandleIntegerEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
 		}
 		
 		public void IntegerEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleIntegerEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
+			FBinder.HandleIntegerEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
 		}
 		
 		public void StringEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleStringEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
+			FBinder.HandleStringEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
 		}
 		
 		public void StringEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleStringEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
+			FBinder.HandleStringEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
 		}
 		
 		public void DesignNewFieldStylesDateTimeEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleDateTimeStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None, ref Key);
+			FBinder.HandleDateTimeStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None, ref Key);
 		}
 		
 		public void DesignNewFieldStylesDateTimeEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveDateTimeStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None);
+			FBinder.SaveDateTimeStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None);
 		}
 		
 		public void DesignNewFieldStylesIntegerEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer);
+			FBinder.SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer);
 		}
 		
 		public void DesignNewFieldStylesIntegerEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer, ref Key);
+			FBinder.HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer, ref Key);
 		}
 		
 		public void DesignNewFieldStylesFloatEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float);
+			FBinder.SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float);
 		}
 		
 		public void DesignNewFieldStylesFloatEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float, ref Key);
+			FBinder.HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float, ref Key);
 		}
 		
 		/// <summary>
@@ -506,17 +506,17 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void DesignNewFieldStylesDecimalEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency);
+			FBinder.SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency);
 		}
 		
 		public void DesignNewFieldStylesDecimalEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency, ref Key);
+			FBinder.HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency, ref Key);
 		}
 		
 		public void ComboBoxChange(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleComboBoxChange(((Borland.Vcl.TComboBoxEx) (Sender)), 0);
+			FBinder.HandleComboBoxChange(((Borland.Vcl.TComboBoxEx) (Sender)), 0);
 		}
 		
 		public void DesignNewFieldStylesIntegerButtonClick(System.Object Sender)
@@ -530,7 +530,7 @@ namespace Torlanor.FTEditor
 			// The dialog starts from the edit's text and from the currently bound styles value.
 			// When the dialog is accepted, the new text is put in the edit and saved through the
 			// same path as a manual edit. A cancelled dialog changes nothing.
-			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveNumberStylesEdit(Ed, 0, DefaultStyles);
@@ -544,7 +544,7 @@ namespace Torlanor.FTEditor
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesFloatEdit;
 			NumberStyles DefaultStyles = NumberStyles.Float;
 			string NewTextValue;
-			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveNumberStylesEdit(Ed, 0, DefaultStyles);
@@ -558,7 +558,7 @@ namespace Torlanor.FTEditor
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesDecimalEdit;
 			NumberStyles DefaultStyles = NumberStyles.Currency;
 			string NewTextValue;
-			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveNumberStylesEdit(Ed, 0, DefaultStyles);
@@ -572,7 +572,7 @@ namespace Torlanor.FTEditor
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesDateTimeEdit;
 			DateTimeStyles DefaultStyles = DateTimeStyles.None;
 			string NewTextValue;
-			if (FBinder.EditDateTimeStyles(this, Ed.Text, (DateTimeStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditDateTimeStyles(this, Ed.Text, (DateTimeStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveDateTimeStylesEdit(Ed, 0, DefaultStyles);
@@ -582,12 +582,12 @@ namespace Torlanor.FTEditor
 		
 		public void DesignNewFieldStylesBooleanEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveBooleanStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles);
+			FBinder.SaveBooleanStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles);
 		}
 		
 		public void DesignNewFieldStylesBooleanEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleBooleanStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles, ref Key);
+			FBinder.HandleBooleanStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles, ref Key);
 		}
 		
 		public void DesignNewFieldStylesBooleanButtonClick(System.Object Sender)
@@ -598,7 +598,7 @@ namespace Torlanor.FTEditor
 			// same edit.
 			TBooleanStyles DefaultStyles = DefaultBooleanStyles;
 			string NewTextValue;
-			if (FBinder.EditBooleanStyles(this, Ed.Text, (TBooleanStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditBooleanStyles(this, Ed.Text, (TBooleanStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveBooleanStylesEdit(Ed, 0, DefaultStyles);
