@@ -225,7 +225,7 @@ namespace Torlanor.FTEditor
 				// no selection there is nothing to drop.
 				if (LButtonIndex >= 0)
 				{
-					LField = ((Torlanor.FieldedText.TFieldedTextField)(((Borland.Vcl.TBaseButtonItem)(LButtonGroup.Items.get_Items(LButtonIndex))).Data));
+					LField = ((Torlanor.FieldedText.TFieldedTextField)(LButtonGroup.Items.get_Items(LButtonIndex).Data));
 					if (LSequenceItem != null)
 					{
 						// Clearing the selection first forces a selected-item change event even
@@ -259,15 +259,15 @@ namespace Torlanor.FTEditor
 				// itself is rebuilt by the refresh at the end of this branch.
 				if (object.Equals(LTargetCategory, this.FSequencesCategory))
 				{
-					LSourceSequence = ((Torlanor.FieldedText.TFieldedTextSequence)(((Borland.Vcl.TBaseButtonItem)(LSourceButton)).Data));
-					LTargetSequence = ((Torlanor.FieldedText.TFieldedTextSequence)(((Borland.Vcl.TBaseButtonItem)(LTargetButton)).Data));
+					LSourceSequence = ((Torlanor.FieldedText.TFieldedTextSequence)(LSourceButton.Data));
+					LTargetSequence = ((Torlanor.FieldedText.TFieldedTextSequence)(LTargetButton.Data));
 					this.FEditEngine.MoveSequence(LSourceSequence.Index, LTargetSequence.Index);
 					this.FSelectedSequenceCaption = this.CalculateSequenceCaption(this.FSelectedSequence);
 				}
 				else if (object.Equals(LTargetCategory, this.FSequenceItemsCategory))
 				{
-					LSourceSequenceItem = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(((Borland.Vcl.TBaseButtonItem)(LSourceButton)).Data));
-					LTargetSequenceItem = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(((Borland.Vcl.TBaseButtonItem)(LTargetButton)).Data));
+					LSourceSequenceItem = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(LSourceButton.Data));
+					LTargetSequenceItem = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(LTargetButton.Data));
 					this.FEditEngine.MoveSequenceItem(this.FSelectedSequence, LSourceSequenceItem.Index, LTargetSequenceItem.Index);
 					// The moved item stays the selection, and its caption is recomputed because
 					// item captions begin with the item's index, which the move changed.
@@ -277,8 +277,8 @@ namespace Torlanor.FTEditor
 				}
 				else if (object.Equals(LTargetCategory, this.FRedirectsCategory))
 				{
-					LSourceSequenceRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(((Borland.Vcl.TBaseButtonItem)(LSourceButton)).Data));
-					LTargetSequenceRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(((Borland.Vcl.TBaseButtonItem)(LTargetButton)).Data));
+					LSourceSequenceRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(LSourceButton.Data));
+					LTargetSequenceRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(LTargetButton.Data));
 					this.FEditEngine.MoveSequenceRedirect(this.FSelectedSequenceItem, LSourceSequenceRedirect.Index, LTargetSequenceRedirect.Index);
 					// Redirect captions also start with the index, so the caption is recomputed to
 					// match the redirect at its new position.
@@ -540,8 +540,8 @@ namespace Torlanor.FTEditor
 		{
 			Borland.Vcl.TButtonItem LButtonItem = this.FSequencesCategory.Items.Add();
 			Torlanor.FieldedText.TFieldedTextSequence LSequence = this.FEditEngine.InsertSequence(LButtonItem.Index);
-			((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Caption = this.CalculateSequenceCaption(LSequence);
-			((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data = LSequence;
+			LButtonItem.Caption = this.CalculateSequenceCaption(LSequence);
+			LButtonItem.Data = LSequence;
 			this.SelectSequence(LButtonItem.Index, false);
 			this.Buttons.SelectedItem = LButtonItem;
 		}
@@ -571,8 +571,8 @@ namespace Torlanor.FTEditor
 				// The button's index doubles as the insert position, keeping model order and
 				// button order the same.
 				Torlanor.FieldedText.TFieldedTextSequenceItem LSequenceItem = this.FEditEngine.InsertSequenceItem(this.FSelectedSequence, LIndex, field);
-				((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Caption = this.CalculateSequenceItemCaption(LSequenceItem);
-				((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data = LSequenceItem;
+				LButtonItem.Caption = this.CalculateSequenceItemCaption(LSequenceItem);
+				LButtonItem.Data = LSequenceItem;
 				this.SelectSequenceItem(LIndex, false);
 				this.Buttons.SelectedItem = LButtonItem;
 				result = LIndex;
@@ -596,8 +596,8 @@ namespace Torlanor.FTEditor
 				// A new redirect always points at the first sequence as its target; the user
 				// changes it in the redirect frame.
 				LRedirect.Sequence = this.FEditEngine.get_Sequences(0);
-				((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Caption = this.CalculateRedirectCaption(LRedirect);
-				((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data = LRedirect;
+				LButtonItem.Caption = this.CalculateRedirectCaption(LRedirect);
+				LButtonItem.Data = LRedirect;
 				this.SelectRedirect(LIndex);
 				this.Buttons.SelectedItem = LButtonItem;
 			}
@@ -637,7 +637,7 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		internal void SelectSequence(System.Int32 idx, System.Boolean forceRefreshItems)
 		{
-			Torlanor.FieldedText.TFieldedTextSequence LValue = ((Torlanor.FieldedText.TFieldedTextSequence)(((Borland.Vcl.TBaseButtonItem)(this.FSequencesCategory.Items.get_Items(idx))).Data));
+			Torlanor.FieldedText.TFieldedTextSequence LValue = ((Torlanor.FieldedText.TFieldedTextSequence)(this.FSequencesCategory.Items.get_Items(idx).Data));
 			if (!object.Equals(LValue, this.FSelectedSequence))
 			{
 				this.FSelectedSequence = LValue;
@@ -694,7 +694,7 @@ namespace Torlanor.FTEditor
 		
 		internal void SelectSequenceItem(System.Int32 idx, System.Boolean forceRefreshRedirects)
 		{
-			Torlanor.FieldedText.TFieldedTextSequenceItem LValue = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(((Borland.Vcl.TBaseButtonItem)(this.FSequenceItemsCategory.Items.get_Items(idx))).Data));
+			Torlanor.FieldedText.TFieldedTextSequenceItem LValue = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(this.FSequenceItemsCategory.Items.get_Items(idx).Data));
 			if (!object.Equals(LValue, this.FSelectedSequenceItem))
 			{
 				this.FSelectedSequenceItem = LValue;
@@ -742,7 +742,7 @@ namespace Torlanor.FTEditor
 			this.Buttons.SelectedItem = this.FRedirectsCategory.Items.get_Items(idx);
 			TSequenceRedirect_BasePropertiesFrame LRedirectFrame = null;
 			System.Boolean LRecreate;
-			Torlanor.FieldedText.TFieldedTextSequenceRedirect LSelectedButtonRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(((Borland.Vcl.TBaseButtonItem)(this.FRedirectsCategory.Items.get_Items(idx))).Data));
+			Torlanor.FieldedText.TFieldedTextSequenceRedirect LSelectedButtonRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(this.FRedirectsCategory.Items.get_Items(idx).Data));
 			if (this.FPropertiesFrame == null || !(this.FPropertiesFrame is TSequenceRedirect_BasePropertiesFrame))
 			{
 				LRecreate = true;
@@ -770,7 +770,7 @@ namespace Torlanor.FTEditor
 		
 		internal void SelectRedirect(System.Int32 idx)
 		{
-			this.FSelectedRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(((Borland.Vcl.TBaseButtonItem)(this.FRedirectsCategory.Items.get_Items(idx))).Data));
+			this.FSelectedRedirect = ((Torlanor.FieldedText.TFieldedTextSequenceRedirect)(this.FRedirectsCategory.Items.get_Items(idx).Data));
 			this.FSelectedRedirectCaption = this.CalculateRedirectCaption(this.FSelectedRedirect);
 		}
 		
@@ -870,8 +870,8 @@ namespace Torlanor.FTEditor
 					{
 						LButtonItem = this.FSequencesCategory.Items.get_Items(LCount);
 					}
-					((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Caption = LCaption;
-					((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data = LSequence;
+					LButtonItem.Caption = LCaption;
+					LButtonItem.Data = LSequence;
 					if (System.String.CompareOrdinal(this.FSelectedSequenceCaption, LCaption) == 0 && this.FSelectedSequence == null)
 					{
 						LSelectedIndex = LCount;
@@ -945,8 +945,8 @@ namespace Torlanor.FTEditor
 					{
 						LButtonItem = this.FSequenceItemsCategory.Items.get_Items(LCount);
 					}
-					((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Caption = LCaption;
-					((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data = LSequenceItem;
+					LButtonItem.Caption = LCaption;
+					LButtonItem.Data = LSequenceItem;
 					if (System.String.CompareOrdinal(this.FSelectedSequenceItemCaption, LCaption) == 0 && this.FSelectedSequenceItem == null)
 					{
 						LSelectedIndex = LCount;
@@ -1014,8 +1014,8 @@ namespace Torlanor.FTEditor
 					{
 						LButtonItem = this.FRedirectsCategory.Items.get_Items(LCount);
 					}
-					((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Caption = LCaption;
-					((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data = LRedirect;
+					LButtonItem.Caption = LCaption;
+					LButtonItem.Data = LRedirect;
 					if (System.String.CompareOrdinal(this.FSelectedRedirectCaption, LCaption) == 0 && this.FSelectedRedirect == null)
 					{
 						LSelectedIndex = LCount;
@@ -1158,7 +1158,7 @@ namespace Torlanor.FTEditor
 						{
 							if (LButtonItem != null)
 							{
-								addToSequence = ((Torlanor.FieldedText.TFieldedTextSequence)(((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data));
+								addToSequence = ((Torlanor.FieldedText.TFieldedTextSequence)(LButtonItem.Data));
 								result = true;
 							}
 						}
@@ -1172,7 +1172,7 @@ namespace Torlanor.FTEditor
 							}
 							else
 							{
-								modifySequenceItem = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(((Borland.Vcl.TBaseButtonItem)(LButtonItem)).Data));
+								modifySequenceItem = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(LButtonItem.Data));
 								result = true;
 							}
 						}
@@ -1317,7 +1317,7 @@ namespace Torlanor.FTEditor
 				do
 				{
 					Borland.Vcl.TButtonItem buttonItem = this.FSequenceItemsCategory.Items.get_Items(j);
-					Torlanor.FieldedText.TFieldedTextSequenceItem item = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(((Borland.Vcl.TBaseButtonItem)(buttonItem)).Data));
+					Torlanor.FieldedText.TFieldedTextSequenceItem item = ((Torlanor.FieldedText.TFieldedTextSequenceItem)(buttonItem.Data));
 					if (item != null)
 					{
 						if (object.Equals(item.Field, field))
