@@ -86,20 +86,20 @@ namespace Torlanor.FTEditor
 			public void FieldsButtonGroupStartDrag(object Sender, ref TDragObject DragObject)
 			{
 				TPoint point = default(TPoint);
-				bool b;
+				bool gotCursorPos;
 				try
                 {
 					// The cursor lookup sits in a try so a failure only skips selecting the button
 					// under the cursor; the drag still starts.
 					point = FieldsButtonGroup.ScreenToClient(Borland.Vcl.Units.Controls.Mouse.CursorPos);
-					b = true;
+					gotCursorPos = true;
 				}
 				catch (System.Exception)
 				{
-					b = false;
+					gotCursorPos = false;
 				}
 
-				if (b)
+				if (gotCursorPos)
 				{
 					int index = FieldsButtonGroup.IndexOfButtonAt(point.X, point.Y);
 					SelectIndex(index);
