@@ -62,10 +62,9 @@ namespace Torlanor.FTEditor
 
         public void TextEditKeyDown(object Sender, ref ushort Key, TShiftState Shift)
         {
-            ushort K = Key;
             // VK_PRIOR..VK_DOWN covers page, end/home and arrow keys. The caret has not moved yet
             // during KeyDown, so a posted message reads SelStart after the key is handled.
-            if (K >= VK_PRIOR && K <= VK_DOWN)
+            if (Key >= VK_PRIOR && Key <= VK_DOWN)
                 Borland.Vcl.Units.Windows.PostMessage(this.Handle, WM_CELL_SELECTED, System.IntPtr.Zero, System.IntPtr.Zero);
         }
 
@@ -211,8 +210,7 @@ namespace Torlanor.FTEditor
             object PointObj = tPoint;
             System.IntPtr CharPos = TextEdit.Perform(Borland.Vcl.Units.Messages.EM_CHARFROMPOS, System.IntPtr.Zero, ref PointObj);
             // checked: an offset beyond int range throws OverflowException rather than wrapping.
-            int Result = checked((int)CharPos.ToInt64());
-            return Result;
+            return checked((int)CharPos.ToInt64());
         }
 
         /// <summary>
