@@ -62,11 +62,10 @@ namespace Torlanor.FTEditor
 
         public void TextEditKeyDown(object Sender, ref ushort Key, TShiftState Shift)
         {
-            ushort K = Key;
             // VK_PRIOR..VK_DOWN covers page, end/home and arrow keys. The caret has not moved yet
             // during KeyDown, so a posted message reads SelStart after the key is handled.
-            if (K >= VK_PRIOR && K <= VK_DOWN)
-                Borland.Vcl.Units.Windows.PostMessage(this.Handle, (uint)WM_CELL_SELECTED, System.IntPtr.Zero, System.IntPtr.Zero);
+            if (Key >= VK_PRIOR && Key <= VK_DOWN)
+                Borland.Vcl.Units.Windows.PostMessage(this.Handle, WM_CELL_SELECTED, System.IntPtr.Zero, System.IntPtr.Zero);
         }
 
         public void TextEditMouseEnter(object Sender)
@@ -209,10 +208,9 @@ namespace Torlanor.FTEditor
             tPoint.X = x;
             tPoint.Y = y;
             object PointObj = tPoint;
-            System.IntPtr CharPos = TextEdit.Perform((uint)Borland.Vcl.Units.Messages.EM_CHARFROMPOS, System.IntPtr.Zero, ref PointObj);
+            System.IntPtr CharPos = TextEdit.Perform(Borland.Vcl.Units.Messages.EM_CHARFROMPOS, System.IntPtr.Zero, ref PointObj);
             // checked: an offset beyond int range throws OverflowException rather than wrapping.
-            int Result = checked((int)CharPos.ToInt64());
-            return Result;
+            return checked((int)CharPos.ToInt64());
         }
 
         /// <summary>
@@ -304,10 +302,10 @@ namespace Torlanor.FTEditor
                 // the one last painted, or full colouring is still left over.
                 ViewStateLocals Params = new ViewStateLocals();
                 Params.MouseOverCell = DetermineMouseOverCell(this);
-                bool examiningMouseOverCell = !Equals(Params.MouseOverCell, FColoredMouseOverCell);
+                bool mouseOverCellChanged = !Equals(Params.MouseOverCell, FColoredMouseOverCell);
                 Params.CursorActiveCell = DetermineCursorActiveCell(this);
-                bool examiningCursorActiveCell = !Equals(Params.CursorActiveCell, FColoredCursorActiveCell);
-                if (FColored || examiningMouseOverCell || examiningCursorActiveCell)
+                bool cursorActiveCellChanged = !Equals(Params.CursorActiveCell, FColoredCursorActiveCell);
+                if (FColored || mouseOverCellChanged || cursorActiveCellChanged)
                 {
                     PrepColor(ref Params, this);
                     try

@@ -22,23 +22,23 @@ namespace Torlanor.FTEditor
             #pragma warning restore 162
         }
 
-        public TLabel Label6;
+        public TLabel FormatLabel;
 
         public TEdit FormatEdit;
 
         public TDateTimePicker ConstantDatePicker;
 
-        public TLabel Label8;
+        public TLabel ConstantDateLabel;
 
         public TDateTimePicker ConstantTimePicker;
 
-        public TLabel Label27;
+        public TLabel ConstantTimeLabel;
 
         public TButton StylesButton;
 
         public TEdit StylesEdit;
 
-        public TLabel Label28;
+        public TLabel StylesLabel;
 
         public void StylesButtonClick(object Sender)
         {
@@ -84,10 +84,10 @@ namespace Torlanor.FTEditor
 
         public TDateTimeFieldPropertiesFrame(Component AOwner) : base (AOwner)
         {
-            ((TControl)(FormatEdit)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeFormat);
-            ((TControl)(StylesEdit)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeStyles);
-            ((TControl)(ConstantDatePicker)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
-            ((TControl)(ConstantTimePicker)).Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
+            FormatEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeFormat);
+            StylesEdit.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeStyles);
+            ConstantDatePicker.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
+            ConstantTimePicker.Tag = TBinder.CreateControlTag(TBinder.u.fs, TBinder.TPropertyId.piDateTimeValue);
         }
 
         public override void Refresh()

@@ -17,7 +17,7 @@ namespace Torlanor.FTEditor
 		public TActionManager ActionManager;
 		public TAction NewTextAction;
 		public TPanel MainMenuPanel;
-		public TLabel Label1;
+		public TLabel LayoutConfigurationsLabel;
 		public TComboBoxEx LayoutConfigurationsComboBox;
 		public TButton ConfigureLayoutButton;
 		public TFileOpen OpenTextAction;
@@ -30,8 +30,8 @@ namespace Torlanor.FTEditor
 		public TFileExit ExitAction;
 		public TEditCut CutAction;
 		public TEditCopy CopyAction;
-		public TEditPaste EditPaste1;
-		public TEditSelectAll EditSelectAll1;
+		public TEditPaste PasteAction;
+		public TEditSelectAll SelectAllAction;
 		public TActionMainMenuBar ActionMainMenuBar;
 		public TCustomizeActionBars CustomizeActionBarsAction;
 		public TAction OptionsAction;
@@ -42,45 +42,45 @@ namespace Torlanor.FTEditor
 		public TCheckBox AutoGenerateCheckBox;
 		public TFlowPanel MouseOverPanel;
 		public TPanel MouseOverLineNrPanel;
-		public TLabel Label2;
+		public TLabel MouseOverLineNrLabel;
 		public TEdit MouseOverLineNrEdit;
 		public TPanel MouseOverLinePosPanel;
-		public TLabel Label3;
+		public TLabel MouseOverLinePosLabel;
 		public TEdit MouseOverLinePosEdit;
 		public TPanel MouseOverFilePosPanel;
-		public TLabel Label4;
+		public TLabel MouseOverFilePosLabel;
 		public TEdit MouseOverFilePosEdit;
 		public TPanel MouseOverFieldNamePanel;
-		public TLabel Label5;
+		public TLabel MouseOverFieldNameLabel;
 		public TEdit MouseOverFieldNameEdit;
 		public TPanel MouseOverFieldIndexPanel;
-		public TLabel Label6;
+		public TLabel MouseOverFieldIndexLabel;
 		public TEdit MouseOverFieldIndexEdit;
 		public TPanel MouseOverFieldValuePanel;
-		public TLabel Label7;
+		public TLabel MouseOverFieldValueLabel;
 		public TEdit MouseOverFieldValueEdit;
 		public TPanel MouseOverFieldPosPanel;
-		public TLabel Label8;
+		public TLabel MouseOverFieldPosLabel;
 		public TEdit MouseOverFieldPosEdit;
 		public TPanel MouseOverSeqNamePanel;
-		public TLabel Label9;
+		public TLabel MouseOverSeqNameLabel;
 		public TEdit MouseOverSeqNameEdit;
 		public TPanel MouseOverItemIndexPanel;
-		public TLabel Label10;
+		public TLabel MouseOverItemIndexLabel;
 		public TEdit MouseOverItemIndexEdit;
 		public TPanel MouseOverFieldTextPanel;
-		public TLabel Label11;
+		public TLabel MouseOverFieldTextLabel;
 		public TEdit MouseOverFieldTextEdit;
 		public TAction MouseOverPanelVisibleAction;
 		public TPanel MouseOverRecordNrPanel;
-		public TLabel Label12;
+		public TLabel MouseOverRecordNrLabel;
 		public TEdit MouseOverRecordNrEdit;
 		public TPanel MouseOverTableNrPanel;
-		public TLabel Label13;
+		public TLabel MouseOverTableNrLabel;
 		public TEdit MouseOverTableNrEdit;
 		public TSplitter MouseOverPanelSplitter;
 		public TPanel MouseOverFieldHeadingPanel;
-		public TLabel Label14;
+		public TLabel MouseOverFieldHeadingLabel;
 		public TEdit MouseOverFieldHeadingEdit;
 		public TAction GenerateAction;
 		public TFileSaveAs GenerateAsAction;
@@ -204,8 +204,7 @@ namespace Torlanor.FTEditor
 					try
 					{
 						FEditEngine.UpdateDisplayCulture();
-						var SelfLoopEnd = checked(FLayoutFrame.LayoutableFrameCount - 1);
-						for (X = 0; X <= SelfLoopEnd; X++)
+						for (X = 0; X <= FLayoutFrame.LayoutableFrameCount - 1; X++)
 						{
 							(FLayoutFrame[X] as TEditorFrame).NotifyConfigurationChange();
 						}
@@ -313,8 +312,7 @@ namespace Torlanor.FTEditor
 			Configuration.Self.AutoParse = AutoParseCheckBox.Checked;
 			if (Configuration.Self.AutoParse)
 			{
-				var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-				for (X = 0; X <= SelfLoopEnd; X++)
+				for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1; X++)
 				{
 					if (FSourceFrames[X].Active)
 					{
@@ -330,8 +328,7 @@ namespace Torlanor.FTEditor
 			Configuration.Self.AutoGenerate = AutoGenerateCheckBox.Checked;
 			if (Configuration.Self.AutoGenerate)
 			{
-				var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-				for (X = 0; X <= SelfLoopEnd; X++)
+				for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1; X++)
 				{
 					if (FSourceFrames[X].Active)
 					{
@@ -567,8 +564,7 @@ namespace Torlanor.FTEditor
 			Boolean latchedFound;
 			
 			latchedFound = false;
-			var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1; X++)
 			{
 				if (!ReferenceEquals(FSourceFrames[X], sender))
 				{
@@ -582,8 +578,7 @@ namespace Torlanor.FTEditor
 			
 			if (!latchedFound)
 			{
-				var SelfLoopEnd1 = checked((FSourceFrames?.Length ?? 0) - 1);
-				for (Y = 0; Y <= SelfLoopEnd1; Y++)
+				for (Y = 0; Y <= (FSourceFrames?.Length ?? 0) - 1; Y++)
 				{
 					if (!ReferenceEquals(FSourceFrames[Y], sender))
 					{
@@ -871,11 +866,9 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		void CreateDefaultLayoutConfigurations()
 		{
-			TLayoutConfiguration LLayoutConfiguration;
-			
-			LLayoutConfiguration = CreateDefaultLayoutConfiguration();
-			LLayoutConfiguration = CreateCompactConfiguration();
-			LLayoutConfiguration = CreateSequencesLayoutConfiguration();
+			CreateDefaultLayoutConfiguration();
+			CreateCompactConfiguration();
+			CreateSequencesLayoutConfiguration();
 		}
 		
 		void SetDefaultActiveLayoutConfiguration()
@@ -1000,8 +993,7 @@ namespace Torlanor.FTEditor
 			Int32 X;
 			
 			result = false;
-			var SelfLoopEnd = checked(FLayoutConfigurations.Count - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= FLayoutConfigurations.Count - 1; X++)
 			{
 				if (!ReferenceEquals(FLayoutConfigurations[X], FActiveLayoutConfiguration))
 				{
@@ -1026,8 +1018,7 @@ namespace Torlanor.FTEditor
 			
 			LayoutConfigurationsComboBox.Items.Clear();
 			
-			var SelfLoopEnd = checked(FLayoutConfigurations.Count - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= FLayoutConfigurations.Count - 1; X++)
 			{
 				LayoutConfigurationsComboBox.ItemsEx.AddItem(FLayoutConfigurations[X].Name, -1, -1, -1, 0, FLayoutConfigurations[X]);
 				if (ReferenceEquals(FLayoutConfigurations[X], FActiveLayoutConfiguration))
@@ -1173,8 +1164,7 @@ namespace Torlanor.FTEditor
 			// The array is rebuilt from nothing in layout order. It stays null when the layout has
 			// no source frames, and the loops elsewhere treat that as empty.
 			FSourceFrames = null;
-			var SelfLoopEnd = checked(FLayoutFrame.LayoutableFrameCount - 1);
-			for (X = 0; X <= SelfLoopEnd; X++)
+			for (X = 0; X <= FLayoutFrame.LayoutableFrameCount - 1; X++)
 			{
 				if (FLayoutFrame[X] is TSourceFrame)
 				{
@@ -1187,27 +1177,25 @@ namespace Torlanor.FTEditor
 		
 		/// <summary>
 		/// Derives the status summary from frame states. The first active frame decides Text or
-		/// Grid and stops the scan. The flag named activeFound actually means "all read-only": it
-		/// stays true only when every frame is ssReadOnly. With no frames at all, it stays true, so
-		/// the summary becomes ReadOnly rather than None.
+		/// Grid and stops the scan. allReadOnly stays true only when every frame is ssReadOnly.
+		/// With no frames at all, it stays true, so the summary becomes ReadOnly rather than None.
 		/// </summary>
 		void UpdateActiveSourceSummary()
 		{
 			Int32 X;
-			Boolean activeFound;
+			Boolean allReadOnly;
 			Boolean noneFound;
 			
 			noneFound = true;
-			activeFound = true;
+			allReadOnly = true;
 			
-			var SelfLoopEnd = checked((FSourceFrames?.Length ?? 0) - 1);
-			for (X = 0; X <= SelfLoopEnd && noneFound; X++)
+			for (X = 0; X <= (FSourceFrames?.Length ?? 0) - 1 && noneFound; X++)
 			{
 				switch (FSourceFrames[X].SourceState)
 				{
 					case TSourceState.ssActive:
 						noneFound = false;
-						activeFound = false;
+						allReadOnly = false;
 						if (FSourceFrames[X].GetTypeId() == TLayoutableFrame.TTypeId.ftGridView)
 						{
 							FActiveSourceSummary = TActiveSourceSummary.asGrid;
@@ -1218,7 +1206,7 @@ namespace Torlanor.FTEditor
 						}
 						break;
 					case TSourceState.ssSelectable:
-						activeFound = false;
+						allReadOnly = false;
 						break;
 					case TSourceState.ssReadOnly:
 						break;
@@ -1230,7 +1218,7 @@ namespace Torlanor.FTEditor
 			
 			// This check is tested before noneFound, so the all-read-only case, including an empty
 			// frame list, wins over None.
-			if (activeFound)
+			if (allReadOnly)
 			{
 				FActiveSourceSummary = TActiveSourceSummary.asReadOnly;
 			}

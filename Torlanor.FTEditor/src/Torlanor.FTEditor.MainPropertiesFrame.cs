@@ -19,29 +19,29 @@ namespace Torlanor.FTEditor
 		public Borland.Vcl.TTabSheet MainTabSheet;
 		public Borland.Vcl.TLabel CultureEditLabel;
 		public Borland.Vcl.TEdit CultureEdit;
-		public Borland.Vcl.TLabel Label1;
+		public Borland.Vcl.TLabel EncodingLabel;
 		public Borland.Vcl.TEdit EncodingEdit;
 		public Borland.Vcl.TTabSheet HeadingTabSheet;
 		public Borland.Vcl.TTabSheet DesignTabSheet;
 		public Borland.Vcl.TTabSheet SubstitutionsTabSheet;
 		public Borland.Vcl.TTabSheet FileTabSheet;
-		public Borland.Vcl.TLabel Label2;
+		public Borland.Vcl.TLabel DelimiterCharLabel;
 		public Borland.Vcl.TEdit DelimiterCharEdit;
-		public Borland.Vcl.TLabel Label3;
+		public Borland.Vcl.TLabel QuoteCharLabel;
 		public Borland.Vcl.TEdit QuoteCharEdit;
-		public Borland.Vcl.TLabel Label4;
+		public Borland.Vcl.TLabel CommentCharLabel;
 		public Borland.Vcl.TEdit CommentCharEdit;
 		public Borland.Vcl.TCheckBox IgnoreBlankLinesCheckBox;
 		public Borland.Vcl.TCheckBox AllowInQuotesCheckBox;
 		public Borland.Vcl.TCheckBox IgnoreExtraFieldsCheckBox;
-		public Borland.Vcl.TLabel Label6;
+		public Borland.Vcl.TLabel EndOfLineTypeLabel;
 		public Borland.Vcl.TComboBoxEx EndOfLineTypeComboBox;
-		public Borland.Vcl.TLabel Label7;
+		public Borland.Vcl.TLabel EndOfLineCharLabel;
 		public Borland.Vcl.TEdit EndOfLineCharEdit;
-		public Borland.Vcl.TLabel Label8;
+		public Borland.Vcl.TLabel EndOfLineAutoWriteLabel;
 		public Borland.Vcl.TComboBoxEx EndOfLineAutoWriteComboBox;
-		public Borland.Vcl.TBevel Bevel1;
-		public Borland.Vcl.TLabel Label9;
+		public Borland.Vcl.TBevel EndOfLineBevel;
+		public Borland.Vcl.TLabel HeadingConstraintLabel;
 		public Borland.Vcl.TComboBoxEx HeadingConstraintComboBox;
 		public Borland.Vcl.TComboBoxEx HeadingQuotedTypeComboBox;
 		public Borland.Vcl.TComboBoxEx HeadingPadAlignmentComboBox;
@@ -50,61 +50,61 @@ namespace Torlanor.FTEditor
 		public Borland.Vcl.TComboBoxEx HeadingTruncateTypeComboBox;
 		public Borland.Vcl.TEdit HeadingLineCountEdit;
 		public Borland.Vcl.TEdit HeadingMainLineIndexEdit;
-		public Borland.Vcl.TLabel Label10;
-		public Borland.Vcl.TLabel Label11;
-		public Borland.Vcl.TBevel Bevel2;
-		public Borland.Vcl.TLabel Label12;
-		public Borland.Vcl.TLabel Label13;
+		public Borland.Vcl.TLabel HeadingLineCountLabel;
+		public Borland.Vcl.TLabel HeadingMainLineIndexLabel;
+		public Borland.Vcl.TBevel HeadingDelimitedBevel;
+		public Borland.Vcl.TLabel HeadingDelimitedLabel;
+		public Borland.Vcl.TLabel HeadingQuotedTypeLabel;
 		public Borland.Vcl.TCheckBox StuffedEmbeddedQuotesCheckBox;
-		public Borland.Vcl.TLabel Label14;
-		public Borland.Vcl.TLabel Label15;
-		public Borland.Vcl.TLabel Label16;
+		public Borland.Vcl.TLabel HeadingFixedWidthLabel;
+		public Borland.Vcl.TLabel HeadingPadAlignmentLabel;
+		public Borland.Vcl.TLabel HeadingPadCharTypeLabel;
 		public Borland.Vcl.TValueListEditor FileParametersValueListEditor;
-		public Borland.Vcl.TPanel Panel1;
+		public Borland.Vcl.TPanel FilePanel;
 		public Borland.Vcl.TCheckBox DeclaredCheckBox;
-		public Borland.Vcl.TLabel Label17;
+		public Borland.Vcl.TLabel MetaReferenceTypeLabel;
 		public Borland.Vcl.TComboBoxEx MetaReferenceTypeComboBox;
 		public Borland.Vcl.TEdit MetaReferenceEdit;
-		public Borland.Vcl.TLabel Label18;
-		public Borland.Vcl.TLabel Label19;
-		public Borland.Vcl.TLabel Label20;
-		public Borland.Vcl.TBevel Bevel3;
-		public Borland.Vcl.TLabel Label21;
-		public Borland.Vcl.TLabel Label22;
+		public Borland.Vcl.TLabel MetaReferenceLabel;
+		public Borland.Vcl.TLabel DeclarationLabel;
+		public Borland.Vcl.TLabel FileParametersLabel;
+		public Borland.Vcl.TBevel HeadingFixedWidthBevel;
+		public Borland.Vcl.TLabel HeadingPadCharLabel;
+		public Borland.Vcl.TLabel HeadingPadEoFCharLabel;
 		public Borland.Vcl.TEdit HeadingPadCharEdit;
-		public Borland.Vcl.TBevel Bevel4;
-		public Borland.Vcl.TLabel Label23;
-		public Borland.Vcl.TLabel Label24;
+		public Borland.Vcl.TBevel HeadingTruncateBevel;
+		public Borland.Vcl.TLabel HeadingTruncateTypeLabel;
+		public Borland.Vcl.TLabel HeadingTruncateCharLabel;
 		public Borland.Vcl.TEdit HeadingTruncateCharEdit;
 		public Borland.Vcl.TPanel SubstitutionsTopPanel;
-		public Borland.Vcl.TLabel Label5;
+		public Borland.Vcl.TLabel SubstitutionCharLabel;
 		public Borland.Vcl.TEdit SubstitutionCharEdit;
 		public Borland.Vcl.TCheckBox SubstitutionsEnabledCheckBox;
 		public Borland.Vcl.TCheckBox SaveDesignOnlyMetaCheckBox;
-		public Borland.Vcl.TBevel Bevel5;
-		public Borland.Vcl.TLabel Label25;
+		public Borland.Vcl.TBevel DesignNewFieldFormatsBevel;
+		public Borland.Vcl.TLabel DesignNewFieldFormatsLabel;
 		public Borland.Vcl.TEdit DesignNewFieldFormatIntegerEdit;
-		public Borland.Vcl.TLabel Label27;
+		public Borland.Vcl.TLabel DesignNewFieldFormatIntegerLabel;
 		public Borland.Vcl.TEdit DesignNewFieldFormatFloatEdit;
-		public Borland.Vcl.TLabel Label28;
+		public Borland.Vcl.TLabel DesignNewFieldFormatFloatLabel;
 		public Borland.Vcl.TEdit DesignNewFieldFormatDecimalEdit;
-		public Borland.Vcl.TLabel Label29;
+		public Borland.Vcl.TLabel DesignNewFieldFormatDecimalLabel;
 		public Borland.Vcl.TEdit DesignNewFieldFormatDateTimeEdit;
-		public Borland.Vcl.TLabel Label30;
-		public Borland.Vcl.TBevel Bevel6;
-		public Borland.Vcl.TLabel Label31;
+		public Borland.Vcl.TLabel DesignNewFieldFormatDateTimeLabel;
+		public Borland.Vcl.TBevel DesignNewFieldStylesBevel;
+		public Borland.Vcl.TLabel DesignNewFieldStylesLabel;
 		public Borland.Vcl.TEdit DesignNewFieldStylesIntegerEdit;
-		public Borland.Vcl.TLabel Label33;
+		public Borland.Vcl.TLabel DesignNewFieldStylesIntegerLabel;
 		public Borland.Vcl.TEdit DesignNewFieldStylesFloatEdit;
-		public Borland.Vcl.TLabel Label34;
+		public Borland.Vcl.TLabel DesignNewFieldStylesFloatLabel;
 		public Borland.Vcl.TEdit DesignNewFieldStylesDecimalEdit;
-		public Borland.Vcl.TLabel Label35;
+		public Borland.Vcl.TLabel DesignNewFieldStylesDecimalLabel;
 		public Borland.Vcl.TEdit DesignNewFieldStylesDateTimeEdit;
-		public Borland.Vcl.TLabel Label36;
+		public Borland.Vcl.TLabel DesignNewFieldStylesDateTimeLabel;
 		public Borland.Vcl.TLabel FileNoteLabel;
 		public Borland.Vcl.TPanel SubstitutionPropertiesPanel;
 		public Borland.Vcl.TPanel SubstitutionsListPanel;
-		public Borland.Vcl.TLabel Label38;
+		public Borland.Vcl.TLabel SubstitutionsLabel;
 		public Borland.Vcl.TSplitter SubstitutionsSplitter;
 		public Borland.Vcl.TButtonGroup SubstitutionsButtonGroup;
 		public Borland.Vcl.TRadioButton SubstitutionTypeStringRadioButton;
@@ -113,10 +113,10 @@ namespace Torlanor.FTEditor
 		public Borland.Vcl.TEdit SubstitutionCharValueEdit;
 		public Borland.Vcl.TRadioButton SubstitutionTypeAutoEndOfLineRadioButton;
 		public Borland.Vcl.TRadioButton SubstitutionTypeXmlCharLessThanRadioButton;
-		public Borland.Vcl.TLabel Label39;
+		public Borland.Vcl.TLabel SubstitutionTokenLabel;
 		public Borland.Vcl.TEdit SubstitutionTokenEdit;
-		public Borland.Vcl.TBevel Bevel7;
-		public Borland.Vcl.TLabel Label40;
+		public Borland.Vcl.TBevel SubstitutionValueBevel;
+		public Borland.Vcl.TLabel SubstitutionValueLabel;
 		public Borland.Vcl.TRadioButton SubstitutionTypeXmlCharGreaterThanRadioButton;
 		public Borland.Vcl.TRadioButton SubstitutionTypeXmlCharAmpersandRadioButton;
 		public Borland.Vcl.TRadioButton SubstitutionTypeXmlCharApostropheRadioButton;
@@ -128,11 +128,11 @@ namespace Torlanor.FTEditor
 		public Borland.Vcl.TButton DesignNewFieldStylesFloatButton;
 		public Borland.Vcl.TButton DesignNewFieldStylesDecimalButton;
 		public Borland.Vcl.TButton DesignNewFieldStylesDateTimeButton;
-		public Borland.Vcl.TLabel Label32;
+		public Borland.Vcl.TLabel DesignNewFieldStylesBooleanLabel;
 		public Borland.Vcl.TEdit DesignNewFieldStylesBooleanEdit;
-		public Borland.Vcl.TButton DesignNewFieldsStyleBooleanButton;
-		public Borland.Vcl.TLabel Label26;
-		public Borland.Vcl.TLabel Label37;
+		public Borland.Vcl.TButton DesignNewFieldStylesBooleanButton;
+		public Borland.Vcl.TLabel DesignNewFieldTrueTextLabel;
+		public Borland.Vcl.TLabel DesignNewFieldFalseTextLabel;
 		public Borland.Vcl.TEdit DesignNewFieldTrueTextEdit;
 		public Borland.Vcl.TEdit DesignNewFieldFalseTextEdit;
 		public Borland.Vcl.TCheckBox HeadingWritePrefixSpaceCheckBox;
@@ -146,17 +146,17 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void CharEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleCharEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
+			FBinder.HandleCharEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
 		}
 		
 		public void CharEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleCharEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
+			FBinder.HandleCharEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
 		}
 		
 		public void CultureEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveCultureEdit(CultureEdit, 0);
+			FBinder.SaveCultureEdit(CultureEdit, 0);
 		}
 		
 		public void CultureEditKeyPress(System.Object Sender, ref char Key)
@@ -165,7 +165,7 @@ namespace Torlanor.FTEditor
 			// Setting Key to '\0' consumes the keystroke so the edit does not process it further.
 			if ((int) Key == (int) '\r')
 			{
-				((TBinder) (FBinder)).SaveCultureEdit(CultureEdit, 0);
+				FBinder.SaveCultureEdit(CultureEdit, 0);
 				Key = '\0';
 			}
 		}
@@ -446,59 +446,59 @@ namespace Torlanor.FTEditor
 			// saved back as if the user had made an edit.
 			if (!LoadingControls)
 			{
-				((TBinder) (FBinder)).HandleCheckBoxClick(((Borland.Vcl.TCheckBox) (Sender)), 0);
+				FBinder.HandleCheckBoxClick(((Borland.Vcl.TCheckBox) (Sender)), 0);
 			}
 			
 		}
 		
 		public void IntegerEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleIntegerEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
+			FBinder.HandleIntegerEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
 		}
 		
 		public void IntegerEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleIntegerEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
+			FBinder.HandleIntegerEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
 		}
 		
 		public void StringEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleStringEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
+			FBinder.HandleStringEditExit(((Borland.Vcl.TEdit) (Sender)), 0);
 		}
 		
 		public void StringEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleStringEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
+			FBinder.HandleStringEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, ref Key);
 		}
 		
 		public void DesignNewFieldStylesDateTimeEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleDateTimeStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None, ref Key);
+			FBinder.HandleDateTimeStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None, ref Key);
 		}
 		
 		public void DesignNewFieldStylesDateTimeEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveDateTimeStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None);
+			FBinder.SaveDateTimeStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DateTimeStyles.None);
 		}
 		
 		public void DesignNewFieldStylesIntegerEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer);
+			FBinder.SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer);
 		}
 		
 		public void DesignNewFieldStylesIntegerEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer, ref Key);
+			FBinder.HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Integer, ref Key);
 		}
 		
 		public void DesignNewFieldStylesFloatEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float);
+			FBinder.SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float);
 		}
 		
 		public void DesignNewFieldStylesFloatEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float, ref Key);
+			FBinder.HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Float, ref Key);
 		}
 		
 		/// <summary>
@@ -506,17 +506,17 @@ namespace Torlanor.FTEditor
 		/// </summary>
 		public void DesignNewFieldStylesDecimalEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency);
+			FBinder.SaveNumberStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency);
 		}
 		
 		public void DesignNewFieldStylesDecimalEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency, ref Key);
+			FBinder.HandleNumberStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, NumberStyles.Currency, ref Key);
 		}
 		
 		public void ComboBoxChange(System.Object Sender)
 		{
-			((TBinder) (FBinder)).HandleComboBoxChange(((Borland.Vcl.TComboBoxEx) (Sender)), 0);
+			FBinder.HandleComboBoxChange(((Borland.Vcl.TComboBoxEx) (Sender)), 0);
 		}
 		
 		public void DesignNewFieldStylesIntegerButtonClick(System.Object Sender)
@@ -530,7 +530,7 @@ namespace Torlanor.FTEditor
 			// The dialog starts from the edit's text and from the currently bound styles value.
 			// When the dialog is accepted, the new text is put in the edit and saved through the
 			// same path as a manual edit. A cancelled dialog changes nothing.
-			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveNumberStylesEdit(Ed, 0, DefaultStyles);
@@ -544,7 +544,7 @@ namespace Torlanor.FTEditor
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesFloatEdit;
 			NumberStyles DefaultStyles = NumberStyles.Float;
 			string NewTextValue;
-			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveNumberStylesEdit(Ed, 0, DefaultStyles);
@@ -558,7 +558,7 @@ namespace Torlanor.FTEditor
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesDecimalEdit;
 			NumberStyles DefaultStyles = NumberStyles.Currency;
 			string NewTextValue;
-			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditNumberStyles(this, Ed.Text, (NumberStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveNumberStylesEdit(Ed, 0, DefaultStyles);
@@ -572,7 +572,7 @@ namespace Torlanor.FTEditor
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesDateTimeEdit;
 			DateTimeStyles DefaultStyles = DateTimeStyles.None;
 			string NewTextValue;
-			if (FBinder.EditDateTimeStyles(this, Ed.Text, (DateTimeStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditDateTimeStyles(this, Ed.Text, (DateTimeStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveDateTimeStylesEdit(Ed, 0, DefaultStyles);
@@ -582,15 +582,15 @@ namespace Torlanor.FTEditor
 		
 		public void DesignNewFieldStylesBooleanEditExit(System.Object Sender)
 		{
-			((TBinder) (FBinder)).SaveBooleanStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles);
+			FBinder.SaveBooleanStylesEdit(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles);
 		}
 		
 		public void DesignNewFieldStylesBooleanEditKeyPress(System.Object Sender, ref char Key)
 		{
-			((TBinder) (FBinder)).HandleBooleanStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles, ref Key);
+			FBinder.HandleBooleanStylesEditKeyPress(((Borland.Vcl.TEdit) (Sender)), 0, DefaultBooleanStyles, ref Key);
 		}
 		
-		public void DesignNewFieldsStyleBooleanButtonClick(System.Object Sender)
+		public void DesignNewFieldStylesBooleanButtonClick(System.Object Sender)
 		{
 			//local variables
 			Borland.Vcl.TEdit Ed = DesignNewFieldStylesBooleanEdit;
@@ -598,7 +598,7 @@ namespace Torlanor.FTEditor
 			// same edit.
 			TBooleanStyles DefaultStyles = DefaultBooleanStyles;
 			string NewTextValue;
-			if (FBinder.EditBooleanStyles(this, Ed.Text, (TBooleanStyles) ((TBinder) (FBinder)).GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
+			if (FBinder.EditBooleanStyles(this, Ed.Text, (TBooleanStyles) FBinder.GetPropertyValue(Ed, 0), DefaultStyles, out NewTextValue))
 			{
 				Ed.Text = NewTextValue;
 				FBinder.SaveBooleanStylesEdit(Ed, 0, DefaultStyles);
