@@ -843,7 +843,7 @@ object MainPropertiesFrame: TMainPropertiesFrame
           Left = 8
           Top = 8
           Width = 392
-          Height = 13
+          Height = 17
           Caption = 'Note: these properties are held in the text file''s declaration.'
         end
         object DeclarationLabel: TLabel
