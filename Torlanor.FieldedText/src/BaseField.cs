@@ -150,7 +150,7 @@ namespace Torlanor.FieldedText
 		/// </summary>
 		protected override void OnClear()
 		{
-			for (int idx = 0; idx < this.List.Count; idx++)
+			for (int idx = 0; idx <= List.Count - 1; idx++)
 			{
 				this[idx].set_RequireIndexEvent(null);
 			}
