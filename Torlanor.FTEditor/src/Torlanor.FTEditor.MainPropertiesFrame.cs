@@ -199,6 +199,7 @@ namespace Torlanor.FTEditor
 			if (FActiveSubstitutionIdx >= 0)
 			{
 				FEditEngine.DeleteSubstitution(FActiveSubstitutionIdx);
+				(SubstitutionsButtonGroup.Items).Delete(FActiveSubstitutionIdx);
 				// After a deletion the index may point past the end. It is clamped to the new last
 				// entry, and becomes -1 when the list is empty, which clears the selection.
 				if (FActiveSubstitutionIdx >= FEditEngine.SubstitutionCount)
@@ -744,7 +745,9 @@ namespace Torlanor.FTEditor
 			int stop;
 			Borland.Vcl.TGrpButtonItem gi;
 			// The selection is remembered by token rather than by index, because a refresh can
-			// remove or reorder entries. The token is read before the button items are rebuilt.
+			// remove or reorder entries, or follow a meta that has replaced them all. The token is
+			// read from the active button item's caption, which starts with it, before the button
+			// items are rebuilt.
 			char ActiveToken;
 			if (FActiveSubstitutionIdx < 0)
 			{
@@ -752,7 +755,7 @@ namespace Torlanor.FTEditor
 			}
 			else
 			{
-				ActiveToken = FEditEngine.get_SubstitutionToken(FActiveSubstitutionIdx);
+				ActiveToken = (SubstitutionsButtonGroup.Items)[FActiveSubstitutionIdx].Caption[1 - 1];
 			}
 			
 			unchecked

@@ -126,6 +126,21 @@ namespace FTEditor.Tests
 			Assert.Equal(1, frame.SubstitutionsButtonGroup.Items.Count);
 			Assert.Equal(TFieldedTextSubstitutionType.ftsbAutoEndOfLine, engine.get_SubstitutionType(0));
 			Assert.Equal(0, frame.SubstitutionsButtonGroup.ItemIndex);
+
+			// A meta load keeps the selection on its token where the new meta has it, else selects nothing.
+			frame.SubstitutionsAddButtonClick(frame.SubstitutionsAddButton);
+			string path = Path.Combine(Folder, "s.ftm");
+			engine.SaveMetaAs(path);
+			frame.SubstitutionsButtonGroup.ItemIndex = 0;
+			frame.SubstitutionsButtonGroupClick(frame.SubstitutionsButtonGroup);
+			frame.SubstitutionsRemoveButtonClick(frame.SubstitutionsRemoveButton);
+			engine.OpenMeta(path);
+			Assert.Equal(2, frame.SubstitutionsButtonGroup.Items.Count);
+			Assert.Equal(1, frame.SubstitutionsButtonGroup.ItemIndex);
+			Assert.Equal("b", frame.SubstitutionTokenEdit.Text);
+			engine.ResetMeta();
+			Assert.Equal(0, frame.SubstitutionsButtonGroup.Items.Count);
+			Assert.Equal(-1, frame.SubstitutionsButtonGroup.ItemIndex);
 		}
 
 		[Fact]
