@@ -418,7 +418,9 @@ namespace Torlanor.FTEditor {
         }
         
         /// <summary>
-        /// Item order sets the initial selection: index 0 is Selectable.
+        /// Item order sets the initial selection: index 0 is Selectable. A new frame is selectable,
+        /// not active, until its saved state is loaded or it is chosen as the source, so Prepare
+        /// neither parses nor generates from it.
         /// </summary>
         public TSourceFrame(global::System.ComponentModel.Component AOwner) : 
                 base(AOwner) {
@@ -426,6 +428,7 @@ namespace Torlanor.FTEditor {
             SourceModeComboBox.ItemsEx.AddItem("Latched", -1, -1, -1, -1, TSourceMode.smLatched);
             SourceModeComboBox.ItemsEx.AddItem("Read Only", -1, -1, -1, -1, TSourceMode.smReadOnly);
             SourceModeComboBox.ItemIndex = 0;
+            SourceState = TSourceState.ssSelectable;
         }
         
         /// <summary>

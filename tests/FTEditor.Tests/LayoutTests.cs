@@ -98,6 +98,32 @@ namespace FTEditor.Tests
 			Assert.Equal("ReadOnly", slotConfigs[(int)TLayoutConfiguration.TFrameSlot.fsBMiddle].GetAttribute("SourceMode"));
 		}
 
+		[Fact]
+		public void SwitchWithAutoGenerateKeepsTheTextWhileTheTextViewIsTheSource()
+		{
+			List<TLayoutableFrame> frames = new List<TLayoutableFrame>();
+			TLayoutFrame layoutFrame = CreateLayoutFrame(frames);
+			TEditEngine engine = NewEngine();
+			TBinder binder = NewBinder(engine);
+			// Joined as TMainForm.HandleAddFrameEvent joins each new frame.
+			layoutFrame.AddFrameEvent += (sender, frame, config) => { ((TEditorFrame)frame).Prepare(engine, binder); if (config != null) frame.LoadFromXml(config); };
+			engine.OpenMeta(WriteFile("m.ftm", "<FieldedText HeadingLineCount=\"1\"><Field Name=\"Name\"/><Field Name=\"Qty\" DataType=\"Integer\"/></FieldedText>"));
+			layoutFrame.ConfigureLayout(CreateTabbedConfiguration());
+			engine.Parse(null, "Name,Qty\r\nApple,10\r\n");
+			string edited = "Name,Qty\r\nApple,10EDITED\r\n";
+			engine.SetText(frames.OfType<TTextViewFrame>().Single(), edited);
+			Torlanor.FTEditor.Units.Configuration.Self.AutoGenerate = true;
+
+			layoutFrame.ConfigureLayout(CreateTabbedConfiguration());
+			Assert.Equal(5, layoutFrame.LayoutableFrameCount);
+			Assert.Equal(edited, engine.Text);
+			// Chosen as the source, the grid view generates again.
+			TGridViewFrame grid = frames.OfType<TGridViewFrame>().Single();
+			grid.SourceState = TSourceState.ssActive;
+			grid.NotifyConfigurationChange();
+			Assert.DoesNotContain("EDITED", engine.Text);
+		}
+
 		/// <summary>The layouts dialog on the layout at index of two (the second named &lt;Compact&gt;), joined to the list as the main form joins it.</summary>
 		private static TLayoutConfigurationForm CreateDialog(int index, out TLayoutConfigurations list)
 		{

@@ -80,7 +80,7 @@ namespace FTEditor.Tests
 			Assert.Equal(5, LayoutFrame(form).LayoutableFrameCount);
 			Assert.NotNull(Frame<TTextViewFrame>(form));
 			Assert.Equal(6, form.StatusBar.Panels.Count);
-			Assert.Equal("Text", form.StatusBar.Panels[4].Text);
+			Assert.Equal("None", form.StatusBar.Panels[4].Text);
 			// status bar lowest, the mouse-over panel above it
 			Assert.True(form.StatusBar.Top > form.MouseOverPanel.Top);
 		}
