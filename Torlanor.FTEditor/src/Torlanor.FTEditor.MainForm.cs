@@ -1435,6 +1435,8 @@ namespace Torlanor.FTEditor
 					Assert("Assertion failure", "C:\\Torlanor\\FieldedText\\Editor\\trunk\\Torlanor.FTEditor.MainForm.pas", 1163);
 					break;
 			}
+			
+			UpdateActiveSourceSummary();
 		}
 		
 		/// <summary>

@@ -95,6 +95,7 @@ namespace FTEditor.Tests
 			form.OpenTextActionAccept(form.OpenTextAction);
 			Assert.Equal(Text, view.TextEdit.Text);
 			Assert.Equal("a.csv", form.StatusBar.Panels[5].Text);
+			Assert.Equal("Text", form.StatusBar.Panels[4].Text);
 
 			view.TextEdit.SelectionStart = view.TextEdit.TextLength;
 			view.TextEdit.SelectedText = "Bob,45";
@@ -112,6 +113,7 @@ namespace FTEditor.Tests
 			form.NewTextAction.Execute();
 			Assert.Equal("", view.TextEdit.Text);
 			Assert.Equal("", form.StatusBar.Panels[5].Text);
+			Assert.Equal("Text", form.StatusBar.Panels[4].Text);
 		}
 
 		[Fact]
